@@ -1,0 +1,18 @@
+using System;
+
+namespace SeldeTro.BusinessLogic
+{
+public class AppAllowance
+    {
+        int Id;
+        int DailyAppListId;
+        string AppName;
+        DateTime? FirstScanTime;
+        /// <summary>
+        /// Kept as a separate string beside the nullable first scan time above.
+        /// </summary>
+        String FormattedFirstScanTime;
+        DateTime? LastScanTime;
+        String FormattedLastScanTime;
+    }
+}

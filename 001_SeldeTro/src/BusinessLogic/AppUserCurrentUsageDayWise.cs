@@ -1,0 +1,18 @@
+using System;
+
+namespace SeldeTro.BusinessLogic
+{
+    public class AppUserCurrentUsageDayWise
+    {
+        public int Id { get; set; }
+        public int UsageTypeId { get; set; }
+        public int SerialNumber { get; set; }
+        public int UserGroupId { get; set; }
+        public int AppGroupId { get; set; }
+        /// <summary>
+        /// Date is a full DateTime, so grouping by day depends on callers storing a consistent time
+        /// part.
+        /// </summary>
+        public DateTime Date { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace SeldeTro.BusinessLogic
+{
+    /// <summary>
+    /// This has the same fields and types as AppUserCurrentUsageDayWise, but the two classes are
+    /// unrelated by inheritance.
+    /// </summary>
+    public class AppUserCurrentUsageDayWiseFullDetails
+    {
+        public int Id { get; set; }
+        public int UsageTypeId { get; set; }
+        public int SerialNumber { get; set; }
+        public int UserGroupId { get; set; }
+        public int AppGroupId { get; set; }
+        public DateTime Date { get; set; }
+    }
+}

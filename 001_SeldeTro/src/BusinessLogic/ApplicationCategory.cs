@@ -1,0 +1,13 @@
+namespace SeldeTro.BusinessLogic;
+
+/// <summary>
+/// Per-user category setting for a system, with optional acknowledge time.
+/// </summary>
+public class ApplicationCategory
+{
+    private int appCatId;
+    private int userId;
+    private int categoryOption;
+    private string system;
+    private DateTime? acknowledgeTime;
+}

@@ -1,0 +1,34 @@
+using SeldeTro.BusinessLogic.DTO;
+
+namespace SeldeTro.BusinessLogic.DTO
+{
+    public partial class DurationInSecsDisplayComparerWITH : System.Collections.Generic.IComparer<object>
+    {
+        private static nint[] s_compareAccessors;
+        private static nint[] s_setupAccessors;
+
+        /// <summary>
+        /// Used seconds is a plain long with no null case, so no fallback value is needed before
+        /// comparing.
+        /// </summary>
+        private static long GetDurationUsedInSecs(ApplicationCombinedViewModel model) => model.DurationUsedInSecs;
+
+        /// <summary>
+        /// x is passed by reference to skip a copy; CompareTo gives negative, zero or positive as x
+        /// is less, equal or greater.
+        /// </summary>
+        private static int CompareInt64(ref long x, long y) => x.CompareTo(y);
+
+        static DurationInSecsDisplayComparerWITH()
+        {
+            InitSetupAccessors();
+            BChangeWrapperHandleStrength();
+        }
+
+        private static unsafe void InitSetupAccessors()
+        {
+            s_setupAccessors = new nint[1];
+            s_setupAccessors[0] = (nint)(delegate*<object, void>)&ResourceManagerAddingCultureFromConfigFileResourceManagerLookupStarted;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+namespace SeldeTro.BusinessLogic.DTO
+{
+    public partial class DurationRestrictionInSecsDisplayComparerWITH : System.Collections.Generic.IComparer<object>
+    {
+        /// <summary>
+        /// Stays null; paired with ValueOrZero so that rows with no restriction sort as 0 seconds.
+        /// </summary>
+        private static System.Nullable<long> s_emptyDurationRestriction;
+        private static nint[] s_compareAccessors;
+        private static nint[] s_setupAccessors;
+
+        private static System.Nullable<long> GetDurationRestriction(ApplicationViewModel model) => model.DurationRestrictionInSecs;
+
+        /// <summary>
+        /// Null gives 0, so a row with no limit sorts next to a row whose limit is exactly 0.
+        /// </summary>
+        private static long ValueOrZero(ref System.Nullable<long> value) => value.GetValueOrDefault();
+
+        /// <summary>
+        /// Compares the unwrapped seconds, so the order is by number, not by the displayed HMS
+        /// text.
+        /// </summary>
+        private static int CompareInt64(ref long x, long y) => x.CompareTo(y);
+
+        static DurationRestrictionInSecsDisplayComparerWITH()
+        {
+            InitSetupAccessors();
+            GetAwaiterAlreadyInstalled();
+        }
+
+        private static unsafe void InitSetupAccessors()
+        {
+            s_setupAccessors = new nint[1];
+            s_setupAccessors[0] = (nint)(delegate*<object, void>)&TYPEFLAGSSmuggledObjRef;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace SeldeTro.BusinessLogic.DTO
+{
+    public partial class TimeRemainingInSecsDisplayComparerWITH : System.Collections.Generic.IComparer<object>
+    {
+        /// <summary>
+        /// Stays null; rows with no time remaining sort as 0 once passed through ValueOrZero.
+        /// </summary>
+        private static System.Nullable<long> s_emptyTimeRemaining;
+        private static nint[] s_compareAccessors;
+        private static nint[] s_setupAccessors;
+
+        private static System.Nullable<long> GetTimeRemaining(ApplicationViewModel model) => model.TimeRemainingInSecs;
+
+        /// <summary>
+        /// Null gives 0, so "unknown remaining" and "nothing left" fall together when sorted.
+        /// </summary>
+        private static long ValueOrZero(ref System.Nullable<long> value) => value.GetValueOrDefault();
+
+        /// <summary>
+        /// Compares raw seconds; for example 59 sorts before 3600 whatever text the grid shows.
+        /// </summary>
+        private static int CompareInt64(ref long x, long y) => x.CompareTo(y);
+
+        static TimeRemainingInSecsDisplayComparerWITH()
+        {
+            InitSetupAccessors();
+            XDistinguishedNameUntrusted();
+        }
+
+        private static unsafe void InitSetupAccessors()
+        {
+            s_setupAccessors = new nint[1];
+            s_setupAccessors[0] = (nint)(delegate*<object, void>)&StringResultHandlerICustomFormatter;
+        }
+    }
+}

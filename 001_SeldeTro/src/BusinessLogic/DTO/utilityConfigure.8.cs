@@ -1,0 +1,6 @@
+namespace SeldeTro.BusinessLogic.DTO
+{
+    public static partial class utilityConfigure
+    {
+    }
+}

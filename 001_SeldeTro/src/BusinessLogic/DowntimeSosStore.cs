@@ -1,0 +1,175 @@
+using System;
+using KaizenModel;
+using Microsoft.Win32;
+using Newtonsoft.Json;
+using NLog;
+using SeldeTro.DAL;
+using System.Data;
+using System.Collections.Concurrent;
+
+namespace SeldeTro.BusinessLogic
+{
+    public static partial class DowntimeSosStore
+    {
+        private static string RegPath;
+
+        private static Microsoft.Win32.RegistryKey GetReadRoot()
+        {
+            return Registry.CurrentUser;
+        }
+
+        private static Microsoft.Win32.RegistryKey GetWriteRoot()
+        {
+            return Registry.CurrentUser;
+        }
+
+        private static Microsoft.Win32.RegistryKey OpenSubKey(Microsoft.Win32.RegistryKey parentKey, string subKeyName)
+        {
+            return parentKey.OpenSubKey(subKeyName);
+        }
+
+        private static Microsoft.Win32.RegistryKey CreateSubKey(Microsoft.Win32.RegistryKey parentKey, string subKeyName)
+        {
+            return parentKey.CreateSubKey(subKeyName);
+        }
+
+        private static string GetReadValueName(int index)
+        {
+            return ValueName(index);
+        }
+
+        private static string GetWriteValueName(int index)
+        {
+            return ValueName(index);
+        }
+
+        private static object ReadValue(Microsoft.Win32.RegistryKey key, string valueName)
+        {
+            return key.GetValue(valueName);
+        }
+
+        private static string ValueToString(object value)
+        {
+            return value.ToString();
+        }
+
+        private static string FormatDate(ref DateTime date, string format)
+        {
+            return date.ToString(format);
+        }
+
+        private static bool StampsMatch(string first, string second)
+        {
+            return first == second;
+        }
+
+        private static string StampRead(DateTime date)
+        {
+            return Stamp(date);
+        }
+
+        private static string StampCompare(DateTime date)
+        {
+            return Stamp(date);
+        }
+
+        private static string Concat(string first, string second)
+        {
+            return first + second;
+        }
+
+        private static string StampWrite(DateTime date)
+        {
+            return Stamp(date);
+        }
+
+        private static bool ValuesMatch(string first, string second)
+        {
+            return first == second;
+        }
+
+        private static void DisposeReadKey(IDisposable disposable)
+        {
+            disposable.Dispose();
+        }
+
+        private static void WriteValue(Microsoft.Win32.RegistryKey key, string valueName, object value)
+        {
+            key.SetValue(valueName, value);
+        }
+
+        private static void DisposeWriteKey(IDisposable disposable)
+        {
+            disposable.Dispose();
+        }
+
+        // Finds the deny window the current time falls in; if several match, the one ending last wins.
+        private static bool TryGetActiveDenyWindow(User user, out DateTime windowStart, out DateTime windowEnd)
+        {
+            // The outputs are defaulted first so that every early return leaves them set; callers
+            // should rely on them only when the method returns true.
+            windowStart = default;
+            windowEnd = default;
+
+            if (user == null)
+                return false;
+
+            // The clock is read once so the range check and the date arithmetic below use the same
+            // instant.
+            DateTime currentDateTime = DateTime.Now;
+            TimeSpan currentTime = currentDateTime.TimeOfDay;
+            bool bIsInDowntime = false;
+            // Only the time of day of each stored value is used; its date part is ignored.
+            var downtimePeriods = new (DateTime? Start, DateTime? End)[]
+            {
+                (user.dtOneStartDeny, user.dtOneEndDeny),
+                (user.dtTwoStartDeny, user.dtTwoEndDeny),
+                (user.dtThreeStartDeny, user.dtThreeEndDeny),
+                (user.dtFourStartDeny, user.dtFourEndDeny)
+            };
+
+            for (int i = 0; i < downtimePeriods.Length; i++)
+            {
+                var window = downtimePeriods[i];
+                // A slot with either end unset is treated as no window at all.
+                if (!window.Start.HasValue || !window.End.HasValue)
+                    continue;
+
+                TimeSpan startTime = window.Start.Value.TimeOfDay;
+                TimeSpan endTime = window.End.Value.TimeOfDay;
+
+                if (!TimeRangeUtils.IsTimeInRange(currentTime, startTime, endTime))
+                    continue;
+
+                // window that started before midnight belongs to yesterday
+                DateTime startDay = currentTime >= startTime ? currentDateTime.Date : currentDateTime.Date.AddDays(-1);
+                // Example: a 22:00 to 06:00 window checked at 02:00 is before the start time, so
+                // start falls on yesterday's date at 22:00.
+                DateTime start = startDay.Add(startTime);
+                // The end is built on the start's date, not today's, so that a window crossing
+                // midnight can be detected by the comparison below.
+                DateTime end = start.Date.Add(endTime);
+
+                // For 22:00 to 06:00, the end is yesterday 06:00, which is not after the start, so
+                // it moves to today 06:00. When start and end are equal, the end also lands one
+                // full day after the start.
+                if (end <= start)
+                    end = end.AddDays(1);
+
+                // The comparison is strict, so when two matching windows end at the same moment,
+                // the earlier slot is kept.
+                if (bIsInDowntime && end <= windowEnd)
+                    continue;
+
+                windowStart = start;
+                windowEnd = end;
+                bIsInDowntime = true;
+            }
+
+            return bIsInDowntime;
+        }
+
+        private static string IntToString(ref int value) => value.ToString();
+
+    }
+}

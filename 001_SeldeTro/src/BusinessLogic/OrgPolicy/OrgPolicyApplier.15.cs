@@ -1,0 +1,7 @@
+using KaizenModel;
+namespace SeldeTro.BusinessLogic.OrgPolicy
+{
+public static partial class OrgPolicyApplier
+{
+}
+}

@@ -1,0 +1,5 @@
+namespace SeldeTro.BusinessLogic.OrgPolicy;
+
+public static partial class OrgPolicyApplier
+{
+}

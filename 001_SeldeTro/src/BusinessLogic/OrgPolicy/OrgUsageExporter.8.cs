@@ -1,0 +1,6 @@
+namespace SeldeTro.BusinessLogic.OrgPolicy
+{
+    public static partial class OrgUsageExporter
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using HP;
+using KaizenData;
+using KaizenModel.Table;
+using Microsoft.EntityFrameworkCore;
+
+namespace SeldeTro.BusinessLogic
+{
+    /// <summary>
+    /// One stored screen picture within a group; file name and path are kept separately, and the
+    /// creation date may be null.
+    /// </summary>
+    public class RandomPics
+    {
+        private int id;
+        private int groupId;
+        private string fileName;
+        private string filePath;
+        private string title;
+        private DateTime? createdAt;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace SeldeTro.BusinessLogic
+{
+    public class RulesBroken
+    {
+        public int Id { get; set; }
+        public int SerialNumber { get; set; }
+        public DateTime BrokenDateandTime { get; set; }
+        public string AppName { get; set; }
+        /// <summary>
+        /// EmailID is a plain string, and this class applies no format check.
+        /// </summary>
+        public string EmailID { get; set; }
+    }
+}

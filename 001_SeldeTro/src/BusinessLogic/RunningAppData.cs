@@ -1,0 +1,17 @@
+using System;
+
+namespace SeldeTro.BusinessLogic
+{
+public class RunningAppData
+    {
+        int Id;
+        int SystemProperty;
+        string AppName;
+        int Total;
+        /// <summary>
+        /// Not nullable, so an unset scan time holds DateTime.MinValue rather than null.
+        /// </summary>
+        DateTime LastScanTime;
+        }
+
+}

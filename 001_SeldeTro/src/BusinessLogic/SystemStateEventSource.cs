@@ -1,0 +1,10 @@
+namespace SeldeTro.BusinessLogic;
+
+/// <summary>
+/// WindowsEventLog is 0 and is the default source.
+/// </summary>
+public enum SystemStateEventSource
+{
+    WindowsEventLog,
+    AppRuntime
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace SeldeTro.BusinessLogic
+{
+    public class UrlVisitedList
+    {
+        public int Id { get; set; }
+        public int SerialNumber { get; set; }
+        /// <summary>
+        /// DomainName and URL are stored separately, and nothing here keeps them in agreement.
+        /// </summary>
+        public string DomainName { get; set; }
+        public string URL { get; set; }
+        public DateTime DateandTime { get; set; }
+        public int Country { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace SeldeTro.BusinessLogic;
+
+/// <summary>
+/// Parent is 0 and is the default mode.
+/// </summary>
+public enum UserMode
+{
+    Parent,
+    Employee,
+    Productivity
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Controls;
+
+namespace SeldeTro.BusinessLogic
+{
+    /// <summary>
+    /// Grants one user access to one view, with both the user and the view identified by name.
+    /// </summary>
+    public class UserViewGrant
+    {
+        /// <summary>
+        /// ID
+        /// </summary>
+        private int id;
+
+        private string userName;
+
+        private string viewName;
+
+        /// <summary>
+        /// 作成日
+        /// </summary>
+        private DateTime createdAt;
+    }
+}

@@ -1,0 +1,23 @@
+namespace SeldeTro.BusinessLogic
+{
+    /// <summary>
+    /// ウェブサイトカテゴリクラス
+    /// </summary>
+    public class WebsiteCategory
+    {
+        /// <summary>
+        /// ID
+        /// </summary>
+        private int id;
+
+        /// <summary>
+        /// カテゴリ名
+        /// </summary>
+        private string categoryName;
+
+        /// <summary>
+        /// URL
+        /// </summary>
+        private string url;
+    }
+}

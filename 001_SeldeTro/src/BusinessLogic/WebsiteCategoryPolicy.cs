@@ -1,0 +1,30 @@
+using System;
+
+namespace SeldeTro.BusinessLogic
+{
+    /// <summary>
+    /// ウェブサイトカテゴリポリシー
+    /// </summary>
+    public class WebsiteCategoryPolicy
+    {
+        /// <summary>
+        /// ID
+        /// </summary>
+        private int id;
+
+        /// <summary>
+        /// カテゴリ名
+        /// </summary>
+        private string categoryName;
+
+        /// <summary>
+        /// URL
+        /// </summary>
+        private string url;
+
+        /// <summary>
+        /// 作成日
+        /// </summary>
+        private DateTime createdAt;
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.Serialization.Json;
+
+namespace SeldeTro.BusinessLogic
+{
+    /// <summary>
+    /// Ties a site URL to a category by both ID and name; unlike the other holders, the creation
+    /// date is nullable, so a missing date must be allowed.
+    /// </summary>
+    public class WebsiteCategoryProd
+    {
+        /// <summary>
+        /// ID
+        /// </summary>
+        private int id;
+
+        /// <summary>
+        /// カテゴリーID
+        /// </summary>
+        private int categoryId;
+
+        /// <summary>
+        /// カテゴリ名
+        /// </summary>
+        private string categoryName;
+
+        /// <summary>
+        /// URL
+        /// </summary>
+        private string url;
+
+        /// <summary>
+        /// 作成日（DateTime?型）
+        /// </summary>
+        private DateTime? createdAt;
+    }
+}

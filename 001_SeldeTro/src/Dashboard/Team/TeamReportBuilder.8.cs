@@ -1,0 +1,5 @@
+namespace SeldeTro.Dashboard.Team;
+
+public static partial class TeamReportBuilder
+{
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace SeldeTro
+{
+    public partial class DateOfJoiningComparer : IComparer<object>
+    {
+    }
+}

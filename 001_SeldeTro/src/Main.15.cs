@@ -1,0 +1,23 @@
+using System.Diagnostics.Eventing.Reader;
+using System.Management;
+using System.Net.NetworkInformation;
+using System.Windows;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.DTO;
+using SeldeTro.Dashboard.Child;
+using SeldeTro.Dashboard.Parent;
+using SeldeTro.Dashboard.Team;
+using SeldeTro.DTO.Reporting;
+using SeldeTro.Interfaces;
+using SeldeTro.Properties;
+using SeldeTro.Utility;
+using Timer = System.Timers.Timer;
+
+namespace SeldeTro
+{
+    public partial class Main : Form
+    {
+    }
+}

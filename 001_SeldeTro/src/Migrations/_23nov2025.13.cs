@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using SeldeTro;
+
+#nullable disable
+
+namespace SeldeTro.Migrations
+{
+    [DbContext(typeof(CustomDbContext))]
+    [Migration("20251123060633_23nov2025")]
+    public partial class _23nov2025 : Migration
+    {
+    }
+}

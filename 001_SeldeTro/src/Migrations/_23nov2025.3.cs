@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace SeldeTro.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(CustomDbContext))]
+    [Migration("20251123060633_23nov2025")]
+    public partial class _23nov2025 : Migration
+    {
+    }
+}

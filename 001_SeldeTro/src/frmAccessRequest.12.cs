@@ -1,0 +1,30 @@
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using SeldeTro.BusinessLogic.AccessRequests;
+
+namespace SeldeTro
+{
+    public partial class frmAccessRequest : Form
+    {
+        // -------------------- Send flows --------------------
+
+        private async Task SendFromAppPanelAsync()
+        {
+            // Returns without doing anything while a send is running, so a second click can't
+            // start a second request.
+            if (_busy) return;
+            string app = (_txtApp.Text ?? "").Trim();
+            if (app.Length == 0) return;
+
+            // Index 1 of the segment selector means today; any other index requests permanent
+            // access.
+            var scope = _segWhenApp.SelectedIndex == 1 ? AccessRequestScope.Today : AccessRequestScope.Always;
+            await SendAsync(AccessRequestType.Approve, scope, app,
+                wholeSite: true,
+                targetUrl: "",
+                secondaryUrl: "",
+                reason: _txtReasonApp.Text,
+                sender: _btnSendApp);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+public partial class frmChangeWebCategory : Form
+{
+    /// <summary>
+    /// Public read, private set: only the dialog itself assigns the chosen category.
+    /// </summary>
+    public string SelectedCategory { get; private set; }
+}

@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+using Syncfusion.SfGrid.WinForms;
+
+using SautinSoft;
+using System.Net.Mail;
+using KaizenLicenseUtility;
+
+namespace SeldeTro
+{
+    public partial class frmEODReportSender : Form
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace SeldeTro
+{
+    public partial class frmEODReportSender : Form
+    {
+    }
+}

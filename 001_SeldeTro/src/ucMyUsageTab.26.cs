@@ -1,0 +1,45 @@
+using KaizenModel;
+using Microsoft.EntityFrameworkCore;
+using NLog;
+using Syncfusion.WinForms.DataGrid;
+using Syncfusion.WinForms.DataGrid.Enums;
+using Syncfusion.WinForms.DataGrid.Events;
+using Syncfusion.WinForms.DataGrid.Styles;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Text.Json;
+using System.Windows.Forms.DataVisualization.Charting;
+using WinFormsChart = System.Windows.Forms.DataVisualization.Charting.Chart;
+using WinFormsTab = System.Windows.Forms.TabControl;
+using WinFormsTabPage = System.Windows.Forms.TabPage;
+namespace SeldeTro
+{
+	public partial class ucMyUsageTab : UserControl
+	{
+		/// <summary>
+		/// Look of one usage tab: glyph, caption, and the background colours used when the tab is
+		/// selected and when the pointer is over it.
+		/// </summary>
+		private struct TabStyle
+		{
+			public string Icon;
+
+			public string Text;
+
+			public Color ActiveBg;
+
+			public Color HoverBg;
+		}
+
+		/// <summary>
+		/// Date range choices; Custom means the user sets the start and end dates.
+		/// </summary>
+		private enum UsageRangePreset
+		{
+			Custom,
+			Day,
+			Week,
+			Month
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace SeldeTro
+{
+    partial class ucWebsiteTab
+    {
+    }
+}
