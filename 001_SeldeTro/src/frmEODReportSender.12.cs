@@ -79,7 +79,7 @@ namespace SeldeTro
             ref string detail,
             ref string summaryText,
             ref StringBuilder usedMonthSb,
-            ref StringBuilder.AppendInterpolatedStringHandler appendHandler,
+            ref StringBuilderAppendInterpolatedStringHandler appendHandler,
             ref string dateText,
             ref string timeText,
             ref List<WeeklyMetric>.Enumerator weeklyEnumerator,

@@ -67,7 +67,7 @@ namespace SeldeTro
 
         private static void SetControlDock(Control control, DockStyle dock) => control.Dock = dock;
 
-        private static StringBuilder AppendInterpolated(StringBuilder sb, ref StringBuilder.AppendInterpolatedStringHandler handler) => sb.Append(ref handler);
+        private static StringBuilder AppendInterpolated(StringBuilder sb, ref StringBuilderAppendInterpolatedStringHandler handler) => sb.Append(ref handler);
 
         private static ConstantExpression CreateConstant(object value, Type type) => Expression.Constant(value, type);
 
@@ -350,7 +350,7 @@ namespace SeldeTro
 
         private static PropertyInfo GetPropertyInfo(Type type, string name) => type.GetProperty(name);
 
-        private static void AppendLiteral(ref StringBuilder.AppendInterpolatedStringHandler handler, string text) => handler.AppendLiteral(text);
+        private static void AppendLiteral(ref StringBuilderAppendInterpolatedStringHandler handler, string text) => handler.AppendLiteral(text);
 
         private static Action ReadApplyFilterAction(ucDomainTab tab) => tab._applyFilterAction;
 
