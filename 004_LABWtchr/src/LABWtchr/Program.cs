@@ -278,17 +278,16 @@ namespace LABWtchr
         {
             try
             {
-                // Get current user's SID
-                string currentUserSid = WindowsIdentity.GetCurrent().User.Value;
                 int currentSessionId = Process.GetCurrentProcess().SessionId;
                 
                 bool mainAppRunning = false;
 
-                // Only check for main app running.
-                if (!IsUserAdministrator())
+                // Only check for main app running. Owner SIDs exist on Windows only; elsewhere
+                // (Mono on Unix) the session match decides for every user.
+                if (!IsUserAdministrator() || Environment.OSVersion.Platform == PlatformID.Unix)
                 {
                     // Standard user: Check for main app in same session
-                    Process[] mainApps = Process.GetProcessesByName(MAIN_APP_NAME);
+                    Process[] mainApps = GetMainAppProcesses();
                     foreach (var process in mainApps)
                     {
                         try
@@ -313,6 +312,7 @@ namespace LABWtchr
                 else
                 {
                     // Admin: Check for main app owned by current user
+                    string currentUserSid = WindowsIdentity.GetCurrent().User.Value;
                     Process[] mainApps = Process.GetProcessesByName(MAIN_APP_NAME);
                     foreach (var process in mainApps)
                     {
@@ -363,6 +363,21 @@ namespace LABWtchr
                 logger?.Error(ex, "Error in CheckAndStartMainApp");
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Under Mono every managed program is named after the runtime, so there the main app is
+        /// found by the assembly its command line names.
+        /// </summary>
+        static Process[] GetMainAppProcesses()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+                return Process.GetProcessesByName(MAIN_APP_NAME);
+            return Process.GetProcesses().Where(p =>
+            {
+                try { return File.ReadAllText($"/proc/{p.Id}/cmdline").Split('\0').Any(a => Path.GetFileNameWithoutExtension(a) == MAIN_APP_NAME); }
+                catch { return false; }
+            }).ToArray();
         }
 
         static void StartMainApp()
