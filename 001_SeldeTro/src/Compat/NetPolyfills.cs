@@ -5,7 +5,7 @@ using System.Text;
 namespace System.Runtime.CompilerServices
 {
     /// <summary>The handler the compiler builds interpolated strings with (C# 10+); the files also hand it on by ref.</summary>
-    [InterpolatedStringHandler]
+    // No [InterpolatedStringHandler]: the files build it by hand, and the WPF markup pass (wpftmp) does not see Polyfill's attribute.
     public struct DefaultInterpolatedStringHandler
     {
         private readonly IFormatProvider? _provider;
