@@ -1,52 +1,90 @@
+using System.IO;
 using Microsoft.EntityFrameworkCore;
 using SeldeTro.BusinessLogic;
 
 namespace SeldeTro
 {
     /// <summary>
-    /// Context for the local store; every table set is private, so other code reaches the data only
-    /// through members of this class.
+    /// Context for the local store: the SQLite file baseuser.sqlite at the program's data path
+    /// (staticClassApplication.appPath), unless the caller passes its own options.
     /// </summary>
     public class CustomDbContext : DbContext
     {
-        private DbSet<loggedUser> LoggedUserData { get; set; }
-        private DbSet<EmailSendRecord> EmailSendRecords { get; set; }
-        private DbSet<User> User { get; set; }
-        private DbSet<NewRunningApp> NewRunningApp { get; set; }
-        private DbSet<RunningAppData> RunningAppData { get; set; }
-        private DbSet<AppUserDurationLimit> AppUserDurationLimit { get; set; }
-        private DbSet<AppUserCurrentUsageDayWise> AppUserCurrentUsageDayWise { get; set; }
-        private DbSet<AppUserCurrentUsageDayWiseFullDetails> AppUserCurrentUsageDayWiseFullDetails { get; set; }
-        private DbSet<DailyTaskUpdate> DailyTaskUpdate { get; set; }
-        private DbSet<IpTrackingLogs> IpTrackingLogs { get; set; }
-        private DbSet<SystemStateEvent> SystemStateEvent { get; set; }
-        private DbSet<WhiteList> WhiteList { get; set; }
-        private DbSet<AppAllowance> AppAllowance { get; set; }
-        private DbSet<RunningAppListForCombined> RunningAppListForCombined { get; set; }
-        private DbSet<BlackList> BlackList { get; set; }
-        private DbSet<DomainVisitedList> DomainVisitedList { get; set; }
-        private DbSet<UrlVisitedList> UrlVisitedList { get; set; }
-        private DbSet<RulesBroken> RulesBroken { get; set; }
+        public DbSet<loggedUser> loggedUsers { get; set; }
+        public DbSet<EmailSendRecord> EmailSendRecords { get; set; }
+        public DbSet<User> Users { get; set; }
+        public DbSet<NewRunningApp> RunningApps { get; set; }
+        public DbSet<RunningAppData> RunningAppDatas { get; set; }
+        public DbSet<AppUserDurationLimit> AppUserDurationLimits { get; set; }
+        public DbSet<AppUserCurrentUsageDayWise> AppUserCurrentUsageDayWises { get; set; }
+        public DbSet<AppUserCurrentUsageDayWiseFullDetails> AppUserCurrentUsageDayWiseFullDetails { get; set; }
+        public DbSet<DailyTaskUpdate> DailyTaskUpdate { get; set; }
+        public DbSet<IpTrackingLogs> IpTrackingLogs { get; set; }
+        public DbSet<SystemStateEvent> SystemStateEvents { get; set; }
+        public DbSet<WhiteList> liWhitelist { get; set; }
+        public DbSet<AppAllowance> AppAllowances { get; set; }
+        public DbSet<RunningAppListForCombined> RunningAppListForCombineds { get; set; }
+        public DbSet<BlackList> liBlacklist { get; set; }
+        public DbSet<DomainVisitedList> DomainVisitedLists { get; set; }
+        public DbSet<UrlVisitedList> UrlVisitedLists { get; set; }
+        public DbSet<RulesBroken> RulesBrokens { get; set; }
 
         // Zen Mode tables
-        private DbSet<ZenModeSession> ZenModeSessions { get; set; }
-        private DbSet<ZenModeRecentSet> ZenModeRecentSets { get; set; }
-        private DbSet<RandomPics> RandomPics { get; set; }
+        public DbSet<ZenModeSession> ZenModeSessions { get; set; }
+        public DbSet<ZenModeRecentSet> ZenModeRecentSets { get; set; }
+        public DbSet<RandomPics> RandomPicss { get; set; }
 
         // Website Categories tables
-        private DbSet<WebsiteCategoryProd> Website_Categories_Prod { get; set; }
-        private DbSet<ApplicationCategory> ApplicationCategories_Prod { get; set; }
-        private DbSet<WebsiteCategory> Website_Categories { get; set; }
-        private DbSet<CategoryDurationLimit> CategoryDurationLimits { get; set; }
-        private DbSet<CategoryDailyUsage> CategoryDailyUsages { get; set; }
-        private DbSet<CategoryProductivity> CategoryProductivities { get; set; }
-        private DbSet<AppProductivity> AppProductivities { get; set; }
-        private DbSet<UserViewGrant> UserViewGrants { get; set; }
-        private DbSet<WebsiteCategoryPolicy> WebsiteCategoryPolicies { get; set; }
-        private DbSet<AppTitleUsage> AppTitleUsages { get; set; }
-        private DbSet<RuleTemplate> RuleTemplates { get; set; }
+        public DbSet<WebsiteCategoryProd> WebsiteCategorysProd { get; set; }
+        public DbSet<ApplicationCategory> ApplicationCategories { get; set; }
+        public DbSet<WebsiteCategory> WebsiteCategories { get; set; }
+        public DbSet<CategoryDurationLimit> CategoryDurationLimits { get; set; }
+        public DbSet<CategoryDailyUsage> CategoryDailyUsages { get; set; }
+        public DbSet<CategoryProductivity> CategoryProductivities { get; set; }
+        public DbSet<AppProductivity> AppProductivities { get; set; }
+        public DbSet<UserViewGrant> UserViewGrants { get; set; }
+        public DbSet<WebsiteCategoryPolicy> WebsiteCategoryPolicies { get; set; }
+        public DbSet<AppTitleUsage> AppTitleUsages { get; set; }
+        public DbSet<RuleTemplate> RuleTemplates { get; set; }
 
-        private DbSet<HolidayCalendar> HolidayCalendars { get; set; }
+        public DbSet<HolidayCalendar> HolidayCalendars { get; set; }
+
+        // Second names some callers read for the same tables.
+        public DbSet<WhiteList> WhiteLists => liWhitelist;
+        public DbSet<BlackList> BlackLists => liBlacklist;
+        public DbSet<CategoryDailyUsage> CategoryDurationDailyUsages => CategoryDailyUsages;
+        public DbSet<AppUserCurrentUsageDayWiseFullDetails> AppUserCurrentUsageDayWiseFullDetailss => AppUserCurrentUsageDayWiseFullDetails;
+
+        /// <summary>File name of the store inside staticClassApplication.appPath.</summary>
+        public const string DbFileName = "baseuser.sqlite";
+
+        /// <summary>Full path of the store file.</summary>
+        public static string DbFilePath => Path.Combine(staticClassApplication.appPath ?? AppDomain.CurrentDomain.BaseDirectory, DbFileName);
+
+        /// <summary>
+        /// Opens the store at the program's data path and makes sure it exists (once per process).
+        /// </summary>
+        public CustomDbContext() : this(true)
+        {
+        }
+
+        /// <summary>
+        /// ensureStore false skips the once-per-process check that creates the store, for short
+        /// writes that must not wait on it.
+        /// </summary>
+        public CustomDbContext(bool ensureStore)
+        {
+            if (!ensureStore || _seedChecked)
+                return;
+            lock (_seedLock)
+            {
+                if (_seedChecked)
+                    return;
+                Directory.CreateDirectory(Path.GetDirectoryName(DbFilePath)!);
+                Database.EnsureCreated();
+                _seedChecked = true;
+            }
+        }
 
         /// <summary>
         /// Provider and connection come entirely from the caller's options; this context configures
@@ -65,5 +103,66 @@ namespace SeldeTro
         /// has been checked.
         /// </summary>
         private static volatile bool _seedChecked = false;
+
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
+        {
+            if (!optionsBuilder.IsConfigured)
+                optionsBuilder.UseSqlite("Data Source=" + DbFilePath);
+        }
+
+        /// <summary>
+        /// Table names stay those of the sets' first names; an entity whose class holds no key
+        /// gets an integer Id key of its own.
+        /// </summary>
+        protected override void OnModelCreating(ModelBuilder modelBuilder)
+        {
+            foreach (var (type, table) in TableNames)
+            {
+                var entity = modelBuilder.Entity(type);
+                entity.ToTable(table);
+                if (entity.Metadata.FindPrimaryKey() == null)
+                {
+                    entity.Property<int>("Id");
+                    entity.HasKey("Id");
+                }
+            }
+        }
+
+        private static readonly (Type, string)[] TableNames =
+        {
+            (typeof(loggedUser), "LoggedUserData"),
+            (typeof(EmailSendRecord), "EmailSendRecords"),
+            (typeof(User), "User"),
+            (typeof(NewRunningApp), "NewRunningApp"),
+            (typeof(RunningAppData), "RunningAppData"),
+            (typeof(AppUserDurationLimit), "AppUserDurationLimit"),
+            (typeof(AppUserCurrentUsageDayWise), "AppUserCurrentUsageDayWise"),
+            (typeof(AppUserCurrentUsageDayWiseFullDetails), "AppUserCurrentUsageDayWiseFullDetails"),
+            (typeof(DailyTaskUpdate), "DailyTaskUpdate"),
+            (typeof(IpTrackingLogs), "IpTrackingLogs"),
+            (typeof(SystemStateEvent), "SystemStateEvent"),
+            (typeof(WhiteList), "WhiteList"),
+            (typeof(AppAllowance), "AppAllowance"),
+            (typeof(RunningAppListForCombined), "RunningAppListForCombined"),
+            (typeof(BlackList), "BlackList"),
+            (typeof(DomainVisitedList), "DomainVisitedList"),
+            (typeof(UrlVisitedList), "UrlVisitedList"),
+            (typeof(RulesBroken), "RulesBroken"),
+            (typeof(ZenModeSession), "ZenModeSessions"),
+            (typeof(ZenModeRecentSet), "ZenModeRecentSets"),
+            (typeof(RandomPics), "RandomPics"),
+            (typeof(WebsiteCategoryProd), "Website_Categories_Prod"),
+            (typeof(ApplicationCategory), "ApplicationCategories_Prod"),
+            (typeof(WebsiteCategory), "Website_Categories"),
+            (typeof(CategoryDurationLimit), "CategoryDurationLimits"),
+            (typeof(CategoryDailyUsage), "CategoryDailyUsages"),
+            (typeof(CategoryProductivity), "CategoryProductivities"),
+            (typeof(AppProductivity), "AppProductivities"),
+            (typeof(UserViewGrant), "UserViewGrants"),
+            (typeof(WebsiteCategoryPolicy), "WebsiteCategoryPolicies"),
+            (typeof(AppTitleUsage), "AppTitleUsages"),
+            (typeof(RuleTemplate), "RuleTemplates"),
+            (typeof(HolidayCalendar), "HolidayCalendars"),
+        };
     }
 }

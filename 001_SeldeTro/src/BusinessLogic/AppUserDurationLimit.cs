@@ -1,4 +1,3 @@
-using static SeldeTro.KVMState;
 
 namespace SeldeTro.BusinessLogic
 {

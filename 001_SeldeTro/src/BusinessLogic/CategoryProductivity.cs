@@ -1,7 +1,4 @@
 using System;
-using HP;
-using KaizenData;
-using KaizenModel.Table;
 using Microsoft.EntityFrameworkCore;
 
 namespace SeldeTro.BusinessLogic

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BrimeRex.Data;
 using Microsoft.EntityFrameworkCore;
 using NAudio.Wasapi;
 using NAudio.Wave;
