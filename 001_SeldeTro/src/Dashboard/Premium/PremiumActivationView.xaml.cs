@@ -5,8 +5,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using ZalrevioLicenseUtility;
-using ZalrevioModel;
+using KaizenLicenseUtility;
+using KaizenModel;
 using Newtonsoft.Json;
 using SeldeTro.Localization;
 
@@ -113,25 +113,25 @@ namespace SeldeTro.Dashboard.Premium
                     string oldKey = staticClassApplication.loggedUserObj?.LicenseKey;
                     if (!string.IsNullOrEmpty(oldKey) && oldKey != key)
                     {
-                        string revokePayload = JsonConvert.SerializeObject(new { LicenseKey = oldKey, UniqueId = ZalrevioLicenseUtility.LicUtilityCl.UniqueId, ProductName = ZalrevioLicenseUtility.LicUtilityCl.ProductName, UserNameOnDevice = licUserOnDevice });
-                        await ZalrevioLicenseUtility.LicUtilityCl.CallAzureFunctionUsingHttpPollyAzureResp(ZalrevioLicenseUtility.LicUtilityCl.azFnRevokeLicenseV2, revokePayload, "");
+                        string revokePayload = JsonConvert.SerializeObject(new { LicenseKey = oldKey, UniqueId = KaizenLicenseUtility.LicUtilityCl.UniqueId, ProductName = KaizenLicenseUtility.LicUtilityCl.ProductName, UserNameOnDevice = licUserOnDevice });
+                        await KaizenLicenseUtility.LicUtilityCl.CallAzureFunctionUsingHttpPollyAzureResp(KaizenLicenseUtility.LicUtilityCl.azFnRevokeLicenseV2, revokePayload, "");
                     }
                 }
                 catch (Exception revEx) { staticClassApplication.logger?.Warn("Old key revoke best-effort: " + revEx.Message); }
 
                 var payload = JsonConvert.SerializeObject(new Payload
                 {
-                    UniqueId = ZalrevioLicenseUtility.LicUtilityCl.UniqueId,
+                    UniqueId = KaizenLicenseUtility.LicUtilityCl.UniqueId,
                     LicenseKey = key,
                     ProductName = MagicString.ProductName.ToString(),
-                    UniqueIdUninc = ZalrevioLicenseUtility.LicUtilityCl.UniqueIdUninc,
+                    UniqueIdUninc = KaizenLicenseUtility.LicUtilityCl.UniqueIdUninc,
                     UserNameOnDevice = licUserOnDevice
                 });
 
                 // A null response is treated like Failure and reported as an invalid key rather
                 // than a network error; exceptions from the call fall through to the catch below.
-                var activationResponse = await ZalrevioLicenseUtility.LicUtilityCl.CallAzureFunctionUsingHttpPollyGeneric<AzureResp>(
-                    ZalrevioLicenseUtility.LicUtilityCl.azFnProductActivation, payload, "");
+                var activationResponse = await KaizenLicenseUtility.LicUtilityCl.CallAzureFunctionUsingHttpPollyGeneric<AzureResp>(
+                    KaizenLicenseUtility.LicUtilityCl.azFnProductActivation, payload, "");
 
                 if (activationResponse == null || activationResponse.ResponseResult == MagicString.Failure.ToString())
                 {
@@ -167,21 +167,21 @@ namespace SeldeTro.Dashboard.Premium
                     }
                     // CheckLicense reads the key from LicUtilityCl, so it has to be assigned
                     // before the check is made.
-                    ZalrevioLicenseUtility.LicUtilityCl.LicenseKey = staticClassApplication.loggedUserObj.LicenseKey;
+                    KaizenLicenseUtility.LicUtilityCl.LicenseKey = staticClassApplication.loggedUserObj.LicenseKey;
 
-                    var licenseCheckResponse = await ZalrevioLicenseUtility.LicUtilityCl.CheckLicense(
-                        ZalrevioLicenseUtility.LicUtilityCl.azFnLicCheckV2);
+                    var licenseCheckResponse = await KaizenLicenseUtility.LicUtilityCl.CheckLicense(
+                        KaizenLicenseUtility.LicUtilityCl.azFnLicCheckV2);
                     // Activation can succeed while the follow-up check returns something other
                     // than "PRO"; the generic success text stays shown and the plan is not
                     // upgraded in that case.
                     if (licenseCheckResponse == "PRO")
                     {
                         staticClassApplication.isUserPro = true;
-                        ZalrevioLicenseUtility.LicUtilityCl.LicenseCheckResponse = MagicString.NoNeedToUpdatePersonalSingle.ToString();
-                        staticClassApplication.CurrentFeatures = ZalrevioLicenseUtility.LicenseFeatures.GetFeatures(
-                            ZalrevioLicenseUtility.LicUtilityCl.ProductName,
-                            ZalrevioLicenseUtility.LicUtilityCl.LicenseTypeFromServer,
-                            ZalrevioLicenseUtility.LicUtilityCl.LicenseValidUptoFromServer);
+                        KaizenLicenseUtility.LicUtilityCl.LicenseCheckResponse = MagicString.NoNeedToUpdatePersonalSingle.ToString();
+                        staticClassApplication.CurrentFeatures = KaizenLicenseUtility.LicenseFeatures.GetFeatures(
+                            KaizenLicenseUtility.LicUtilityCl.ProductName,
+                            KaizenLicenseUtility.LicUtilityCl.LicenseTypeFromServer,
+                            KaizenLicenseUtility.LicUtilityCl.LicenseValidUptoFromServer);
                         // Falls back to "PRO" as the shown plan name when GetFeatures yields no
                         // feature set.
                         string planType = staticClassApplication.CurrentFeatures?.GetDisplayType() ?? "PRO";
