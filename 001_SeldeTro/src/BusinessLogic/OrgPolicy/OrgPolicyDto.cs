@@ -372,7 +372,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
     /// The usage day as stored centrally: the same figures as OrgUsageDayDto, plus the reporting
     /// machine's identity and the time the row was last updated.
     /// </summary>
-    public class OrgUsageRow
+    public partial class OrgUsageRow
     {
         public string machineId { get; set; } = "";
         public string machineName { get; set; } = "";

@@ -203,7 +203,7 @@ public partial class TeamDashboardWindow
     {
         var (_, from, to, label) = TeamReportScheduler.CurrentDuePeriod();   // the period that just closed
         AutoEmailStatus.Text = "Building " + label + "…";
-        var result = await TeamReportExporter.BuildForRangeAsync(from, to, label);
+        var result = await TeamReportExporter.RunAsync(from, to, label);
         if (result == null) { AutoEmailStatus.Text = "Couldn't load office data."; return; }
         // No email is sent for a period without activity.
         if (result.DayRecordCount == 0) { AutoEmailStatus.Text = "No activity in " + label + "."; return; }

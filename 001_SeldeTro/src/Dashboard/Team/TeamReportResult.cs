@@ -1,5 +1,4 @@
 using Microsoft.Data.Sqlite;
-using SeldeTro.DBContext;
 
 namespace SeldeTro.Dashboard.Team
 {

@@ -22,38 +22,59 @@ namespace SeldeTro.Dashboard.Team
         {
             while (true)
             {
+                // Waiting first means each check runs at most once a minute.
+                await Task.Delay(TimeSpan.FromMinutes(1)).ConfigureAwait(false);
+                await MaybeSendAsync().ConfigureAwait(false);
+            }
+        }
+
+        /// <summary>One check of the weekly team report: sends it when a period is due and not yet sent.</summary>
+        public static async Task MaybeSendAsync()
+        {
                 try
                 {
-                    // Waiting first means each check runs at most once a minute, even when the
-                    // loop hits continue.
-                    await Task.Delay(TimeSpan.FromMinutes(1)).ConfigureAwait(false);
-                    if (!TeamReportSettings.Enabled) continue;
-                    if (!OrgPolicyState.IsMaster) continue;
+                    if (!TeamReportSettings.Enabled) return;
+                    if (!OrgPolicyState.IsMaster) return;
                     var now = DateTime.Now;
-                    if (now.Hour < StartHour) continue;                           // too early today
+                    if (now.Hour < StartHour) return;                             // too early today
                     // A null curr means no period is due; from, to and end are then not used.
                     var (curr, from, to, end) = CurrentDuePeriod();
-                    if (curr == null) continue;                                   // no period due
-                    if (TeamReportSettings.LastSent == curr) continue;            // already sent this period
+                    if (curr == null) return;                                     // no period due
+                    if (TeamReportSettings.LastSent == curr) return;              // already sent this period
                     // Interlocked flag stops a second tick from running the send while an earlier
                     // run is still awaiting; any non-zero value means busy, and the finally always
                     // resets it to 0.
-                    if (Interlocked.CompareExchange(ref _busy, 1, 0) != 0) continue;
+                    if (Interlocked.CompareExchange(ref _busy, 1, 0) != 0) return;
                     try
                     {
                         var recips = TeamReportSettings.RecipientList();
-                        if (recips.Length == 0) continue;
-                        var res = await TeamReportExporter.BuildForRangeAsync(from, to, end); // compute once
-                        if (res == null) continue;
-                        // LastSent is written only after a non-null build, so an empty recipient
-                        // list, a null result or an exception leaves the period unmarked and the
-                        // next tick retries it.
+                        if (recips.Length == 0) return;
+                        var res = await TeamReportExporter.RunAsync(from, to, end); // compute once
+                        if (res == null) return;
+                        var sent = TeamReportExporter.EmailReport("Team Activity Report — " + end,
+                            TeamReportHtml.BuildHtml(res, DateTime.Now.ToString("dd MMM yyyy HH:mm")), recips);
+                        if (!sent.Item1) return;
+                        // LastSent is written only after the mail went out, so an empty recipient
+                        // list, a null result, a failed send or an exception leaves the period
+                        // unmarked and the next tick retries it.
                         TeamReportSettings.LastSent = curr;
                     }
                     finally { Interlocked.Exchange(ref _busy, 0); }
                 }
                 catch { /* loop never dies */ }
-            }
+        }
+
+        /// <summary>
+        /// The last full week (Monday to Sunday) before this one: (key, from, to, label), dates as
+        /// yyyy-MM-dd. The key is the week's Monday.
+        /// </summary>
+        public static (string? curr, string from, string to, string label) CurrentDuePeriod()
+        {
+            var today = DateTime.Now.Date;
+            var monday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7)).AddDays(-7);
+            var sunday = monday.AddDays(6);
+            string from = monday.ToString("yyyy-MM-dd"), to = sunday.ToString("yyyy-MM-dd");
+            return (from, from, to, monday.ToString("dd MMM") + " – " + sunday.ToString("dd MMM yyyy"));
         }
 
         // Daily Digest: same 60s tick and master gate as BootstrapAsync above, in its own method.
@@ -61,24 +82,30 @@ namespace SeldeTro.Dashboard.Team
         {
             while (true)
             {
+                await Task.Delay(TimeSpan.FromMinutes(1)).ConfigureAwait(false);
+                await MaybeSendDailyDigestAsync().ConfigureAwait(false);
+            }
+        }
+
+        public static async Task MaybeSendDailyDigestAsync()
+        {
                 try
                 {
-                    await Task.Delay(TimeSpan.FromMinutes(1)).ConfigureAwait(false);
-                    if (!TeamReportSettings.DailyDigestEnabled) continue;
-                    if (!OrgPolicyState.IsMaster) continue; // only the master's scheduler sends for the whole org
+                    if (!TeamReportSettings.DailyDigestEnabled) return;
+                    if (!OrgPolicyState.IsMaster) return; // only the master's scheduler sends for the whole org
                     var now = DateTime.Now;
-                    if (now.Hour < DailyStartHour) continue;                    // too early today
+                    if (now.Hour < DailyStartHour) return;                    // too early today
                     // The key is yesterday's local date, such as 2-digit month and day in
                     // yyyy-MM-dd, so each calendar day is sent at most once after DailyStartHour.
                     var yesterday = now.Date.AddDays(-1).ToString("yyyy-MM-dd");
-                    if (TeamReportSettings.DailyLastSent == yesterday) continue; // already sent yesterday's
-                    if (Interlocked.CompareExchange(ref _busyDaily, 1, 0) != 0) continue;
+                    if (TeamReportSettings.DailyLastSent == yesterday) return; // already sent yesterday's
+                    if (Interlocked.CompareExchange(ref _busyDaily, 1, 0) != 0) return;
                     try
                     {
                         var recips = TeamReportSettings.RecipientList();
-                        if (recips.Length == 0) continue;
+                        if (recips.Length == 0) return;
                         var r = await OrgPolicyHttp.UsageQueryAsync(OrgPolicyState.OrgCode, yesterday, yesterday, null, null);
-                        if (r == null || !r.ok) continue; // transient → retry on the next tick
+                        if (r == null || !r.ok) return; // transient → retry on the next tick
                         var optedOut = new HashSet<string>(
                             (staticClassApplication.liUsers ?? new List<User>())
                                 .Where(u => !string.IsNullOrEmpty(u.SyncId) && !u.OfficeSummaryReportEnabled)
@@ -96,12 +123,16 @@ namespace SeldeTro.Dashboard.Team
                             optedOut.Contains(u.syncId) ||                    // member opted out of the report
                             (activeBySync.TryGetValue(u.syncId, out var act) && act == 0) // no active time → excluded
                         )).ToList();
+                        var digest = TeamReportBuilder.Build(rows, null, yesterday, yesterday, "Daily digest " + yesterday,
+                            TeamReportBuilder.BuildLocalAccounts(null));
+                        var sent = TeamReportExporter.EmailReport("Team Daily Digest — " + yesterday,
+                            TeamReportHtml.BuildHtml(digest, DateTime.Now.ToString("dd MMM yyyy HH:mm")), recips);
+                        if (!sent.Item1) return;
                         TeamReportSettings.DailyLastSent = yesterday;
                     }
                     finally { Interlocked.Exchange(ref _busyDaily, 0); }
                 }
                 catch { /* loop never dies */ }
-            }
         }
     }
 }
