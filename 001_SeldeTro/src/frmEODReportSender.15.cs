@@ -178,7 +178,7 @@ namespace SeldeTro
 
 
 
-        private static string LPStructITypeLibExporterNotifySink(string a, object[] b) => L.Get(a, b);
+        private static string LPStructITypeLibExporterNotifySink(string a, object[] b) => L.GetValue(a, b);
 
 
 

@@ -190,7 +190,7 @@ namespace SeldeTro
             }
             catch (Exception ex)
             {
-                MessageBox.Show(L.Get("error_saving_email_settings", $"Error saving email settings: {ex.Message}"), L.Get("error"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(L.GetValue("error_saving_email_settings", $"Error saving email settings: {ex.Message}"), L.Get("error"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -395,7 +395,7 @@ namespace SeldeTro
 
                 Label totalLabel = new Label
                 {
-                    Text = $"{L.Get("total", "Total")}: {FormatTimeAsCompact(totalMonthActiveTime)}",
+                    Text = $"{L.GetValue("total", "Total")}: {FormatTimeAsCompact(totalMonthActiveTime)}",
                     ForeColor = Color.White,
                     Font = new Font("Segoe UI", 9, FontStyle.Bold),
                     TextAlign = ContentAlignment.MiddleRight,
@@ -417,7 +417,7 @@ namespace SeldeTro
             }
             catch (Exception ex)
             {
-                MessageBox.Show($"{L.Get("error")}: {ex.Message}", L.Get("error_updating_calendar", "Error Updating Calendar"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show($"{L.Get("error")}: {ex.Message}", L.GetValue("error_updating_calendar", "Error Updating Calendar"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -581,7 +581,7 @@ namespace SeldeTro
 
                 Label totalLabel = new Label
                 {
-                    Text = $"{L.Get("total", "Total")}: {FormatTimeAsCompact(totalMonthActiveTime)}",
+                    Text = $"{L.GetValue("total", "Total")}: {FormatTimeAsCompact(totalMonthActiveTime)}",
                     ForeColor = Color.White,
                     Font = new Font("Segoe UI", 9, FontStyle.Bold),
                     TextAlign = ContentAlignment.MiddleRight,
@@ -627,7 +627,7 @@ namespace SeldeTro
                     // leaves the form unchanged.
                     if (dtpFilterStart.Value.Date > dtpFilterEnd.Value.Date)
                     {
-                        MessageBox.Show(L.Get("error_filter_end_after_start", "Filter End Date cannot be earlier than Filter Start Date."), "Invalid Date Range", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(L.GetValue("error_filter_end_after_start", "Filter End Date cannot be earlier than Filter Start Date."), "Invalid Date Range", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
 

@@ -305,7 +305,7 @@ namespace SeldeTro
         /// </summary>
         static string ServerAsyncReplyTerminatorSinkIRunningObjectTable(string intOperatorTypeReflection, object[] tgtSymbolRootRootOperationsNtOauthDataNeighbor)
         {
-            return Localization.L.Get(intOperatorTypeReflection, tgtSymbolRootRootOperationsNtOauthDataNeighbor);
+            return Localization.L.GetValue(intOperatorTypeReflection, tgtSymbolRootRootOperationsNtOauthDataNeighbor);
         }
 
         /// <summary>

@@ -252,7 +252,7 @@ namespace SeldeTro
 
         private static void AvailableWaitHandleFirstDay() => CommonDocumentsStringFreezingAttribute();
 
-        private static string SizeParamIndexDependentOSData(string a, object[] b) => L.Get(a, b);
+        private static string SizeParamIndexDependentOSData(string a, object[] b) => L.GetValue(a, b);
 
         private static List<object> IContributeClientContextSinkgetInheritedObjectType(ref int a, ref int b, ref int c, Exception d, ref ix e, ref List<AppUserCurrentUsageDayWise>.Enumerator f, ref AppUserCurrentUsageDayWise g, ref DateTime h, ref List<OrgUsageRow> i, ref List<NewRunningApp> k, ref ProcessNames l, ref int m, ref int n, ref int o, ref int p, ref Dictionary<string, int> q, ref int r, ref string s, ref List<OrgUsageRow>.Enumerator t, ref OrgUsageRow u, ref DateTime v, ref DateTime w, ref IEnumerator<Newtonsoft.Json.Linq.JToken> x, ref Newtonsoft.Json.Linq.JToken y, ref object @as, ref string at, ref long? bg, ref long bi, ref int by, ref DateTime cb, ref List<object> ct, ref Dictionary<int, (long bytes, DateTime firstSeen, DateTime lastSeen)>.Enumerator cu, ref KeyValuePair<int, (long bytes, DateTime firstSeen, DateTime lastSeen)> cx, int cy, ref DateTime db, frmEODReportSender dd)
         {

@@ -178,7 +178,7 @@ namespace SeldeTro
         }
         private static string getMaximumAgeUnitCrossAppDomainSink(string key, object[] args)
         {
-            return L.Get(key, args);
+            return L.GetValue(key, args);
         }
         private static void AccountDomainAdminsSidBoxed()
         {

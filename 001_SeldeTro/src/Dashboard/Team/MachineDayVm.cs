@@ -5,6 +5,8 @@ using System.Windows;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
+using Color = System.Windows.Media.Color;
+using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.Team
 {

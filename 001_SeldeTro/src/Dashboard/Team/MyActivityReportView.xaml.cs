@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using SeldeTro.BusinessLogic;
+using UserControl = System.Windows.Controls.UserControl;
 
 namespace SeldeTro.Dashboard.Team
 {

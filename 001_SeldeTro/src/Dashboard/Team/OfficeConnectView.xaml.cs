@@ -9,6 +9,8 @@ using SeldeTro.Utility;
 using BL = SeldeTro.BusinessLogic;
 using OP = SeldeTro.BusinessLogic.OrgPolicy;
 using Svc = SeldeTro.BusinessLogic.OrgPolicy.OrgPolicyService;
+using Brush = System.Windows.Media.Brush;
+using UserControl = System.Windows.Controls.UserControl;
 
 namespace SeldeTro.Dashboard.Team
 {
@@ -74,14 +76,14 @@ namespace SeldeTro.Dashboard.Team
                     // count.
                     var members = OP.OrgPolicyService.LastMembers?.Count ?? 0;
                     MasterInfoText.Text = members > 0
-                        ? L.Get("Office_MembersCount", members)
+                        ? L.GetValue("Office_MembersCount", members)
                         : L.Get("Office_MasterIntro");
                     MasterSyncText.Text = FormatSyncTimes();
                 }
                 else if (OP.OrgPolicyState.IsMember)
                 {
                     OfficeMemberPanel.Visibility = Visibility.Visible;
-                    MemberInfoText.Text = L.Get("Office_ManagedByV2", OP.OrgPolicyService.FormatCodeForDisplay(OP.OrgPolicyState.OrgCode), OP.OrgPolicyState.PcName);
+                    MemberInfoText.Text = L.GetValue("Office_ManagedByV2", OP.OrgPolicyService.FormatCodeForDisplay(OP.OrgPolicyState.OrgCode), OP.OrgPolicyState.PcName);
                     MemberSyncText.Text = FormatSyncTimes();
                 }
                 else
@@ -139,7 +141,7 @@ namespace SeldeTro.Dashboard.Team
             // value shows the localized "never" text.
             string sync = lastSync.HasValue ? lastSync.Value.ToLocalTime().ToString("g") : L.Get("Office_Never");
             string import = lastImport.HasValue ? lastImport.Value.ToLocalTime().ToString("g") : L.Get("Office_Never");
-            return L.Get("Office_LastSyncAttempt", sync) + "\n" + L.Get("Office_LastImport", import);
+            return L.GetValue("Office_LastSyncAttempt", sync) + "\n" + L.GetValue("Office_LastImport", import);
         }
 
         private void SetOfficeStatus(string message, bool isError)
@@ -194,7 +196,7 @@ namespace SeldeTro.Dashboard.Team
             {
                 // The fetched code is put into the join box as returned, without normalizing it.
                 JoinCodeBox.Text = result;
-                SetOfficeStatus(L.Get("Office_YourCodeIs", result), isError: false);
+                SetOfficeStatus(L.GetValue("Office_YourCodeIs", result), isError: false);
             }
             else SetOfficeStatus(result == "not_licensed" ? L.Get("Office_NotProV2") : L.Get("Office_Network"), isError: true);
         }

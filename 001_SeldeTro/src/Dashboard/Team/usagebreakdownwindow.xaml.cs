@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using SeldeTro.Utility;
+using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.Team
 {
