@@ -11,6 +11,9 @@ namespace SeldeTro
 {
     public partial class frmEODReportSender : Form
     {
+        /// <summary>Address of the report owner: the first receiver of every report mail.</summary>
+        private string createdby = Config.Read("username");
+
         /// <summary>
         /// Shared SMTP send of the report forms: one HTML mail to receivers (';'-separated) with
         /// the given files attached. Returns "" on success, else the failure text.
