@@ -46,6 +46,10 @@ namespace SeldeTro.Dashboard.Team // line 3
                     WorkStart = u.TrackingStartTime,
                     WorkEnd = u.TrackingEndTime,
                     WorkDays = u.TrackingActiveDays ?? "",
+                    DailyGoalSec = (u.MinOneDayHour ?? 0) * 3600,
+                    WeeklyGoalSec = (u.MinOneWeekHour ?? 0) * 3600,
+                    MonthlyGoalSec = (u.MinOneMonthHour ?? 0) * 3600,
+                    AssessByActive = u.AssessByActiveHours,
                 };
             }
             return map;
