@@ -36,7 +36,7 @@ namespace SeldeTro
         private static readonly List<OperationStat> operationStats = new List<OperationStat>();
     }
 
-    public class DailyMetric
+    public partial class DailyMetric
     {
         public DateTime Date { get; set; }
         public int TotalScans { get; set; }

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.DTO;
+
+namespace SeldeTro
+{
+    // Compiler-made closure and lambda-cache classes that the flattened report steps name,
+    // written from their use sites. The application rows of a report period are per-app day
+    // summaries (z<AppId, TotalDuration, FirstSeen, LastSeen>) held as object.
+    public partial class AutomaticReportSender
+    {
+        /// <summary>Shared, capture-free lambdas and their cached delegates.</summary>
+        private sealed class dw
+        {
+            public static readonly dw bmf = new dw();
+
+            public static Func<RawActivityData, int> bmu;
+            public static Func<AppUserCurrentUsageDayWise, int> bmz;
+            public static Func<IGrouping<int, AppUserCurrentUsageDayWise>, z<int, int, DateTime, DateTime>> bnd;
+            public static Func<DailyMetric, int> bnq;
+            public static Func<RulesBroken, DateTime> bou;
+
+            private static z<int, int, DateTime, DateTime> Row(object o) => (z<int, int, DateTime, DateTime>)o;
+
+            // Daily metrics: usage seconds, active days and first/last activity.
+            internal int bqq(DailyMetric d) => (int)d.TotalTime.TotalSeconds;
+            internal int bqj(DailyMetric d) => (int)d.ActiveTime.TotalSeconds;
+            internal int brb(DailyMetric d) => (int)d.ActiveTime.TotalSeconds;
+            internal bool bre(DailyMetric d) => d.ActiveTime > TimeSpan.Zero;
+            internal TimeSpan brc(DailyMetric d) => d.ActiveTime;
+            internal bool bpp(DailyMetric d) => d.TotalTime > TimeSpan.Zero;
+            internal TimeSpan brf(DailyMetric d) => d.TotalTime;
+            internal bool bpk(DailyMetric d) => d.FirstActivity != DateTime.MinValue;
+            internal DateTime bra(DailyMetric d) => d.FirstActivity;
+            internal bool brj(DailyMetric d) => d.LastActivity != DateTime.MinValue;
+            internal DateTime boz(DailyMetric d) => d.LastActivity;
+            internal long bpc(TimeSpan t) => t.Ticks;
+
+            // Application ranking: group key, totals, order.
+            internal object bqs(object o) => Row(o).AppId;
+            internal aa<object, int> brg(IGrouping<object, object> g) => new aa<object, int>(g.Key, g.Sum(o => Row(o).TotalDuration));
+            internal int bpb(aa<object, int> a) => a.TotalDuration;
+            internal bool bpj(object o) => Row(o).TotalDuration > 0;
+            internal int bps(object o) => Row(o).AppId;
+            internal ac<int, int> brh(IGrouping<int, object> g) => new ac<int, int>(g.Key, g.Sum(o => Row(o).TotalDuration));
+            internal int bqx(ac<int, int> a) => a.TotalDuration;
+
+            // Domain ranking: host of the visited url, visits and seconds; ordered by visits.
+            internal string bqc(WebsiteViewModel w) => Uri.TryCreate(w.Url ?? "", UriKind.Absolute, out var u) ? u.Host : (w.Url ?? "");
+            internal ab<string, int, int> bqu(IGrouping<string, WebsiteViewModel> g) => new ab<string, int, int>(g.Key, g.Count(), g.Sum(w => w.DurationInSec));
+            internal int bpe(ab<string, int, int> a) => a.Visits;
+
+            internal DateTime bpg(RulesBroken r) => r.BrokenDateandTime;
+        }
+
+        /// <summary>Closure of one user's period report.</summary>
+        private sealed class ep
+        {
+            public User user;
+            public DateTime startDate;
+            public DateTime endDate;
+            public HashSet<int> excludedAppIds;
+
+            internal bool bsx(object o) => !excludedAppIds.Contains(((z<int, int, DateTime, DateTime>)o).AppId);
+            internal bool bsw(RulesBroken r) => r.BrokenDateandTime >= startDate && r.BrokenDateandTime < endDate.Date.AddDays(1);
+            internal bool bsz(RulesBroken r) => bsw(r) && string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private sealed class ec
+        {
+            public DateTime currentSlotStart;
+        }
+
+        /// <summary>Closure of the timeline slot loop: the cached "app used in slot" predicate.</summary>
+        private sealed class ee
+        {
+            public Func<AppUsageInSlot, bool> bsl;
+
+            internal bool bsm(AppUsageInSlot a) => a.DurationInSeconds > 0;
+        }
+
+        private sealed class ey
+        {
+            public int userId;
+            public DateTime d0;
+        }
+
+        private sealed class fb
+        {
+            public static Func<object, bool> buw;
+        }
+
+        private sealed class eh { }
+        private sealed class em { }
+        private sealed class eq { }
+        private sealed class er { }
+        private sealed class es { }
+        private sealed class eu { }
+
+        // Async state machines started from the step tables.
+        private struct fj : IAsyncStateMachine
+        {
+            public AsyncTaskMethodBuilder builder;
+            public void MoveNext() => builder.SetResult();
+            public void SetStateMachine(IAsyncStateMachine stateMachine) => builder.SetStateMachine(stateMachine);
+        }
+
+        private struct fk : IAsyncStateMachine
+        {
+            public AsyncTaskMethodBuilder builder;
+            public void MoveNext() => builder.SetResult();
+            public void SetStateMachine(IAsyncStateMachine stateMachine) => builder.SetStateMachine(stateMachine);
+        }
+
+        private struct fo : IAsyncStateMachine
+        {
+            public AsyncTaskMethodBuilder builder;
+            public void MoveNext() => builder.SetResult();
+            public void SetStateMachine(IAsyncStateMachine stateMachine) => builder.SetStateMachine(stateMachine);
+        }
+    }
+}
