@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using SautinSoft;
 using SautinSoft.PdfVision;
 using SeldeTro.BusinessLogic;
 
