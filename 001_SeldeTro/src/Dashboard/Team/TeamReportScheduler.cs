@@ -65,16 +65,24 @@ namespace SeldeTro.Dashboard.Team
         }
 
         /// <summary>
-        /// The last full week (Monday to Sunday) before this one: (key, from, to, label), dates as
-        /// yyyy-MM-dd. The key is the week's Monday.
+        /// The period that just closed: the last full week (Monday to Sunday), or the last month
+        /// when the cadence is monthly. Returns (key, from, to, label), dates as yyyy-MM-dd; the
+        /// key is the period's first day.
         /// </summary>
         public static (string? curr, string from, string to, string label) CurrentDuePeriod()
         {
             var today = DateTime.Now.Date;
-            var monday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7)).AddDays(-7);
-            var sunday = monday.AddDays(6);
-            string from = monday.ToString("yyyy-MM-dd"), to = sunday.ToString("yyyy-MM-dd");
-            return (from, from, to, monday.ToString("dd MMM") + " – " + sunday.ToString("dd MMM yyyy"));
+            DateTime first, last;
+            if (TeamReportSettings.Monthly)
+            {
+                first = new DateTime(today.Year, today.Month, 1).AddMonths(-1);
+                last = first.AddMonths(1).AddDays(-1);
+                return (first.ToString("yyyy-MM-dd"), first.ToString("yyyy-MM-dd"), last.ToString("yyyy-MM-dd"), first.ToString("MMMM yyyy"));
+            }
+            first = today.AddDays(-(((int)today.DayOfWeek + 6) % 7)).AddDays(-7);
+            last = first.AddDays(6);
+            return (first.ToString("yyyy-MM-dd"), first.ToString("yyyy-MM-dd"), last.ToString("yyyy-MM-dd"),
+                first.ToString("dd MMM") + " – " + last.ToString("dd MMM yyyy"));
         }
 
         // Daily Digest: same 60s tick and master gate as BootstrapAsync above, in its own method.

@@ -22,7 +22,9 @@ namespace SeldeTro.Dashboard.Team
         /// <summary>Weekly team report mail on/off.</summary>
         public static bool Enabled { get => Get("Enabled") == "1"; set => Set("Enabled", value ? "1" : "0"); }
         public static bool DailyDigestEnabled { get => Get("DailyDigestEnabled") == "1"; set => Set("DailyDigestEnabled", value ? "1" : "0"); }
-        /// <summary>Key of the last weekly period sent (its Monday, yyyy-MM-dd).</summary>
+        /// <summary>Scheduled report cadence: monthly (on the 1st) instead of weekly (every Monday).</summary>
+        public static bool Monthly { get => Get("Monthly") == "1"; set => Set("Monthly", value ? "1" : "0"); }
+        /// <summary>Key of the last period sent (its first day, yyyy-MM-dd).</summary>
         public static string LastSent { get => Get("LastSent"); set => Set("LastSent", value); }
         /// <summary>Last day whose daily digest was sent (yyyy-MM-dd).</summary>
         public static string DailyLastSent { get => Get("DailyLastSent"); set => Set("DailyLastSent", value); }
