@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
-using SeldeTro.Helpers;
 
 namespace SeldeTro
 {

@@ -12,5 +12,8 @@ namespace SeldeTro
         /// Static, so one duration is shared by every Employee1 instance.
         /// </summary>
         private static TimeSpan serviceDuration;
+
+        public string Name { get => name; set => name = value; }
+        public DateTime DateOfJoining { get => dateOfJoining; set => dateOfJoining = value; }
     }
 }

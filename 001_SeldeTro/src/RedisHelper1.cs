@@ -1,4 +1,3 @@
-using BrimeRex.Common;
 using StackExchange.Redis;
 using System;
 using System.Threading.Tasks;
