@@ -6,7 +6,11 @@ namespace SeldeTro
 {
     public static partial class RedisHelper1
     {
-        private static Lazy<ConnectionMultiplexer> lazyConnection;
+        private static Lazy<ConnectionMultiplexer> lazyConnection =
+            new Lazy<ConnectionMultiplexer>(() => ConnectionMultiplexer.Connect(SeldeTro.Properties.Settings.Default.redisServer));
+
+        /// <summary>The one connection to the domain-category cache, opened on first use.</summary>
+        private static ConnectionMultiplexer Connection => lazyConnection.Value;
 
         #region  获取Key和自己定义的域的 值
 

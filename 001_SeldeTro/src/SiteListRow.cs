@@ -169,8 +169,8 @@ public class SiteListRow : UserControl
     /// <summary>Repaints the icon, title, scope badge and note from the current properties.</summary>
     public void RefreshView()
     {
-        // A Whitelist row gets a green icon. Every other mode gets red.
-        Color accent = Mode == SiteListMode.Whitelist ? GreenAccent : RedAccent;
+        // An Allow row gets a green icon. Every other mode gets red.
+        Color accent = Mode == SiteListMode.Allow ? GreenAccent : RedAccent;
         _typeIcon.Text = FullYoutubeChannel ? "▶" : "●";
         _typeIcon.ForeColor = accent;
 

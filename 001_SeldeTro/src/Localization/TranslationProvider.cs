@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Data;
 using System.Windows.Markup;
+using Binding = System.Windows.Data.Binding;
 
 namespace SeldeTro.Localization;
 
@@ -100,5 +101,15 @@ public static class L
     public static string Get(string key) => TranslationProvider.Instance[key];
     // Zugriff auf Ressourcen
     public static string GetValue(string key, params object[] args) => string.Format(TranslationProvider.Instance[key], args);
+    /// <summary>Get with arguments: the text of key with its placeholders filled.</summary>
+    public static string Get(string key, params object[] args) => GetValue(key, args);
+    public static string Format(string key, params object[] args) => GetValue(key, args);
+    /// <summary>The text of key passed through shape; on a failure of shape, the text as it is.</summary>
+    public static string GetSafe(string key, Func<string, string> shape)
+    {
+        string text = Get(key);
+        try { return shape(text); }
+        catch (FormatException) { return text; }
+    }
 
 }

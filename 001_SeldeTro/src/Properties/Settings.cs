@@ -53,6 +53,10 @@ namespace SeldeTro.Properties
         [ApplicationScopedSetting, DefaultSettingValue("60")]
         public int syncNotifyGap => (int)this[nameof(syncNotifyGap)];
 
+        /// <summary>Redis cache of domain categories (RedisHelper1).</summary>
+        [ApplicationScopedSetting, DefaultSettingValue("127.0.0.1:6379,abortConnect=false")]
+        public string redisServer => (string)this[nameof(redisServer)];
+
         /// <summary>Base address of the maker's licence and cloud functions (the stand-in on this machine).</summary>
         [ApplicationScopedSetting, DefaultSettingValue("http://127.0.0.1:5080/api/")]
         public string azFnBaseUrl => (string)this[nameof(azFnBaseUrl)];
