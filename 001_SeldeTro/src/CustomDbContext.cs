@@ -125,6 +125,9 @@ namespace SeldeTro
                     entity.Property<int>("Id");
                     entity.HasKey("Id");
                 }
+                // Text columns may stay empty: the program stores rows with unset strings.
+                foreach (var p in entity.Metadata.GetProperties().Where(p => p.ClrType == typeof(string) && !p.IsKey()).ToList())
+                    entity.Property(p.Name).IsRequired(false);
             }
         }
 

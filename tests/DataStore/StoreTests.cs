@@ -1,0 +1,58 @@
+using Microsoft.EntityFrameworkCore;
+using SeldeTro.BusinessLogic;
+using Xunit;
+
+namespace SeldeTro.Tests.DataStore
+{
+    [Collection("DataStore")]
+    public class StoreTests
+    {
+        internal static string NewDataPath()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "brimerex-store-" + Guid.NewGuid().ToString("N"));
+            staticClassApplication.appPath = dir;
+            return dir;
+        }
+
+        // The start creates the store at the program's data path; users, usage, rules broken and
+        // system events written through one context are read back through a new one.
+        [Fact]
+        public void StoreIsCreatedAtDataPathAndKeepsRows()
+        {
+            string dir = NewDataPath();
+            using (CustomDbContext db = staticClassDataBaseInit.InitDatabase())
+            {
+                db.Users.Add(new User { Username = "kid" });
+                db.AppUserCurrentUsageDayWises.Add(new AppUserCurrentUsageDayWise { Date = DateTime.Today });
+                db.RulesBrokens.Add(new RulesBroken { AppName = "game.exe", BrokenDateandTime = DateTime.Now });
+                db.SystemStateEvents.Add(new SystemStateEvent { Timestamp = DateTime.Now, EventType = "SHUTDOWN" });
+                db.SaveChanges();
+            }
+            Assert.True(File.Exists(Path.Combine(dir, "baseuser.sqlite")));
+            using var read = new CustomDbContext();
+            Assert.Equal("kid", read.Users.Single().Username);
+            Assert.Equal(1, read.AppUserCurrentUsageDayWises.Count());
+            Assert.Equal("game.exe", read.RulesBrokens.Single().AppName);
+            Assert.Equal("SHUTDOWN", read.SystemStateEvents.Single().EventType);
+        }
+
+        // ExecuteDelete (EF Core 7 call on 3.1) deletes only the selected rows, at once, and leaves
+        // what the context tracks alone; ChangeTracker.Clear then detaches everything.
+        [Fact]
+        public void ExecuteDeleteRemovesSelectedRowsOnly()
+        {
+            NewDataPath();
+            using CustomDbContext db = staticClassDataBaseInit.InitDatabase();
+            db.SystemStateEvents.AddRange(
+                new SystemStateEvent { Timestamp = DateTime.Now.AddDays(-100), EventType = "old" },
+                new SystemStateEvent { Timestamp = DateTime.Now, EventType = "new" });
+            db.SaveChanges();
+            DateTime cut = DateTime.Now.AddDays(-30);
+            Assert.Equal(1, db.SystemStateEvents.Where(e => e.Timestamp < cut).ExecuteDelete());
+            Assert.Equal(2, db.ChangeTracker.Entries().Count());
+            db.ChangeTracker.Clear();
+            Assert.Empty(db.ChangeTracker.Entries());
+            Assert.Equal("new", db.SystemStateEvents.AsNoTracking().Single().EventType);
+        }
+    }
+}
