@@ -4,37 +4,37 @@
 using System.Collections.Generic;
 
 /// <summary>Anonymous type: application ranking row: group key and summed seconds.</summary>
-public sealed class aa<TApp, TDuration>
+public sealed class aa<TAppId, TTotalDuration>
 {
-    public TApp App { get; }
-    public TDuration Duration { get; }
-    public aa(TApp app, TDuration duration) { App = app; Duration = duration; }
-    public override bool Equals(object obj) => obj is aa<TApp, TDuration> o && EqualityComparer<TApp>.Default.Equals(App, o.App) && EqualityComparer<TDuration>.Default.Equals(Duration, o.Duration);
-    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TApp>.Default.GetHashCode(App); h = h * -1521134295 + EqualityComparer<TDuration>.Default.GetHashCode(Duration); return h; }
-    public override string ToString() => "{ " + "App = " + App + ", " + "Duration = " + Duration + " }";
+    public TAppId AppId { get; }
+    public TTotalDuration TotalDuration { get; }
+    public aa(TAppId appId, TTotalDuration totalDuration) { AppId = appId; TotalDuration = totalDuration; }
+    public override bool Equals(object obj) => obj is aa<TAppId, TTotalDuration> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TTotalDuration>.Default.Equals(TotalDuration, o.TotalDuration);
+    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TTotalDuration>.Default.GetHashCode(TotalDuration); return h; }
+    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "TotalDuration = " + TotalDuration + " }";
 }
 
 /// <summary>Anonymous type: domain ranking row: domain, visit count, summed seconds.</summary>
-public sealed class ab<TDomain, TVisits, TDuration>
+public sealed class ab<TDomain, TVisits, TTotalDuration>
 {
     public TDomain Domain { get; }
     public TVisits Visits { get; }
-    public TDuration Duration { get; }
-    public ab(TDomain domain, TVisits visits, TDuration duration) { Domain = domain; Visits = visits; Duration = duration; }
-    public override bool Equals(object obj) => obj is ab<TDomain, TVisits, TDuration> o && EqualityComparer<TDomain>.Default.Equals(Domain, o.Domain) && EqualityComparer<TVisits>.Default.Equals(Visits, o.Visits) && EqualityComparer<TDuration>.Default.Equals(Duration, o.Duration);
-    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TDomain>.Default.GetHashCode(Domain); h = h * -1521134295 + EqualityComparer<TVisits>.Default.GetHashCode(Visits); h = h * -1521134295 + EqualityComparer<TDuration>.Default.GetHashCode(Duration); return h; }
-    public override string ToString() => "{ " + "Domain = " + Domain + ", " + "Visits = " + Visits + ", " + "Duration = " + Duration + " }";
+    public TTotalDuration TotalDuration { get; }
+    public ab(TDomain domain, TVisits visits, TTotalDuration totalDuration) { Domain = domain; Visits = visits; TotalDuration = totalDuration; }
+    public override bool Equals(object obj) => obj is ab<TDomain, TVisits, TTotalDuration> o && EqualityComparer<TDomain>.Default.Equals(Domain, o.Domain) && EqualityComparer<TVisits>.Default.Equals(Visits, o.Visits) && EqualityComparer<TTotalDuration>.Default.Equals(TotalDuration, o.TotalDuration);
+    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TDomain>.Default.GetHashCode(Domain); h = h * -1521134295 + EqualityComparer<TVisits>.Default.GetHashCode(Visits); h = h * -1521134295 + EqualityComparer<TTotalDuration>.Default.GetHashCode(TotalDuration); return h; }
+    public override string ToString() => "{ " + "Domain = " + Domain + ", " + "Visits = " + Visits + ", " + "TotalDuration = " + TotalDuration + " }";
 }
 
 /// <summary>Anonymous type: top application: id and summed seconds.</summary>
-public sealed class ac<TAppId, TDuration>
+public sealed class ac<TAppId, TTotalDuration>
 {
     public TAppId AppId { get; }
-    public TDuration Duration { get; }
-    public ac(TAppId appId, TDuration duration) { AppId = appId; Duration = duration; }
-    public override bool Equals(object obj) => obj is ac<TAppId, TDuration> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TDuration>.Default.Equals(Duration, o.Duration);
-    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TDuration>.Default.GetHashCode(Duration); return h; }
-    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "Duration = " + Duration + " }";
+    public TTotalDuration TotalDuration { get; }
+    public ac(TAppId appId, TTotalDuration totalDuration) { AppId = appId; TotalDuration = totalDuration; }
+    public override bool Equals(object obj) => obj is ac<TAppId, TTotalDuration> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TTotalDuration>.Default.Equals(TotalDuration, o.TotalDuration);
+    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TTotalDuration>.Default.GetHashCode(TotalDuration); return h; }
+    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "TotalDuration = " + TotalDuration + " }";
 }
 
 /// <summary>Anonymous type: id/label pair.</summary>
@@ -49,16 +49,16 @@ public sealed class j<TId, TName>
 }
 
 /// <summary>Anonymous type: per-application day summary.</summary>
-public sealed class z<TAppId, TDuration, TFirstSeen, TLastSeen>
+public sealed class z<TAppId, TTotalDuration, TFirstSeen, TLastSeen>
 {
     public TAppId AppId { get; }
-    public TDuration Duration { get; }
+    public TTotalDuration TotalDuration { get; }
     public TFirstSeen FirstSeen { get; }
     public TLastSeen LastSeen { get; }
-    public z(TAppId appId, TDuration duration, TFirstSeen firstSeen, TLastSeen lastSeen) { AppId = appId; Duration = duration; FirstSeen = firstSeen; LastSeen = lastSeen; }
-    public override bool Equals(object obj) => obj is z<TAppId, TDuration, TFirstSeen, TLastSeen> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TDuration>.Default.Equals(Duration, o.Duration) && EqualityComparer<TFirstSeen>.Default.Equals(FirstSeen, o.FirstSeen) && EqualityComparer<TLastSeen>.Default.Equals(LastSeen, o.LastSeen);
-    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TDuration>.Default.GetHashCode(Duration); h = h * -1521134295 + EqualityComparer<TFirstSeen>.Default.GetHashCode(FirstSeen); h = h * -1521134295 + EqualityComparer<TLastSeen>.Default.GetHashCode(LastSeen); return h; }
-    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "Duration = " + Duration + ", " + "FirstSeen = " + FirstSeen + ", " + "LastSeen = " + LastSeen + " }";
+    public z(TAppId appId, TTotalDuration totalDuration, TFirstSeen firstSeen, TLastSeen lastSeen) { AppId = appId; TotalDuration = totalDuration; FirstSeen = firstSeen; LastSeen = lastSeen; }
+    public override bool Equals(object obj) => obj is z<TAppId, TTotalDuration, TFirstSeen, TLastSeen> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TTotalDuration>.Default.Equals(TotalDuration, o.TotalDuration) && EqualityComparer<TFirstSeen>.Default.Equals(FirstSeen, o.FirstSeen) && EqualityComparer<TLastSeen>.Default.Equals(LastSeen, o.LastSeen);
+    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TTotalDuration>.Default.GetHashCode(TotalDuration); h = h * -1521134295 + EqualityComparer<TFirstSeen>.Default.GetHashCode(FirstSeen); h = h * -1521134295 + EqualityComparer<TLastSeen>.Default.GetHashCode(LastSeen); return h; }
+    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "TotalDuration = " + TotalDuration + ", " + "FirstSeen = " + FirstSeen + ", " + "LastSeen = " + LastSeen + " }";
 }
 
 /// <summary>Anonymous type: id/name pair.</summary>
@@ -150,14 +150,14 @@ public sealed class bf<TUser, TName, TCategory, TKind, TSeconds, TDate>
 }
 
 /// <summary>Anonymous type: application id and summed seconds.</summary>
-public sealed class bh<TAppId, TDuration>
+public sealed class bh<TAppId, TTotalDuration>
 {
     public TAppId AppId { get; }
-    public TDuration Duration { get; }
-    public bh(TAppId appId, TDuration duration) { AppId = appId; Duration = duration; }
-    public override bool Equals(object obj) => obj is bh<TAppId, TDuration> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TDuration>.Default.Equals(Duration, o.Duration);
-    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TDuration>.Default.GetHashCode(Duration); return h; }
-    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "Duration = " + Duration + " }";
+    public TTotalDuration TotalDuration { get; }
+    public bh(TAppId appId, TTotalDuration totalDuration) { AppId = appId; TotalDuration = totalDuration; }
+    public override bool Equals(object obj) => obj is bh<TAppId, TTotalDuration> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TTotalDuration>.Default.Equals(TotalDuration, o.TotalDuration);
+    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TTotalDuration>.Default.GetHashCode(TotalDuration); return h; }
+    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "TotalDuration = " + TotalDuration + " }";
 }
 
 /// <summary>Anonymous type: named seconds on a date.</summary>
@@ -173,26 +173,26 @@ public sealed class bj<TName, TSeconds, TDate>
 }
 
 /// <summary>Anonymous type: application seconds on a date.</summary>
-public sealed class bk<TAppId, TDuration, TDate>
+public sealed class bk<TAppId, TTotalDuration, TDate>
 {
     public TAppId AppId { get; }
-    public TDuration Duration { get; }
+    public TTotalDuration TotalDuration { get; }
     public TDate Date { get; }
-    public bk(TAppId appId, TDuration duration, TDate date) { AppId = appId; Duration = duration; Date = date; }
-    public override bool Equals(object obj) => obj is bk<TAppId, TDuration, TDate> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TDuration>.Default.Equals(Duration, o.Duration) && EqualityComparer<TDate>.Default.Equals(Date, o.Date);
-    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TDuration>.Default.GetHashCode(Duration); h = h * -1521134295 + EqualityComparer<TDate>.Default.GetHashCode(Date); return h; }
-    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "Duration = " + Duration + ", " + "Date = " + Date + " }";
+    public bk(TAppId appId, TTotalDuration totalDuration, TDate date) { AppId = appId; TotalDuration = totalDuration; Date = date; }
+    public override bool Equals(object obj) => obj is bk<TAppId, TTotalDuration, TDate> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TTotalDuration>.Default.Equals(TotalDuration, o.TotalDuration) && EqualityComparer<TDate>.Default.Equals(Date, o.Date);
+    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TTotalDuration>.Default.GetHashCode(TotalDuration); h = h * -1521134295 + EqualityComparer<TDate>.Default.GetHashCode(Date); return h; }
+    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "TotalDuration = " + TotalDuration + ", " + "Date = " + Date + " }";
 }
 
 /// <summary>Anonymous type: application id and summed seconds.</summary>
-public sealed class bs<TAppId, TDuration>
+public sealed class bs<TAppId, TTotalDuration>
 {
     public TAppId AppId { get; }
-    public TDuration Duration { get; }
-    public bs(TAppId appId, TDuration duration) { AppId = appId; Duration = duration; }
-    public override bool Equals(object obj) => obj is bs<TAppId, TDuration> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TDuration>.Default.Equals(Duration, o.Duration);
-    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TDuration>.Default.GetHashCode(Duration); return h; }
-    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "Duration = " + Duration + " }";
+    public TTotalDuration TotalDuration { get; }
+    public bs(TAppId appId, TTotalDuration totalDuration) { AppId = appId; TotalDuration = totalDuration; }
+    public override bool Equals(object obj) => obj is bs<TAppId, TTotalDuration> o && EqualityComparer<TAppId>.Default.Equals(AppId, o.AppId) && EqualityComparer<TTotalDuration>.Default.Equals(TotalDuration, o.TotalDuration);
+    public override int GetHashCode() { int h = 17; h = h * -1521134295 + EqualityComparer<TAppId>.Default.GetHashCode(AppId); h = h * -1521134295 + EqualityComparer<TTotalDuration>.Default.GetHashCode(TotalDuration); return h; }
+    public override string ToString() => "{ " + "AppId = " + AppId + ", " + "TotalDuration = " + TotalDuration + " }";
 }
 
 /// <summary>Anonymous type: id/name pair.</summary>

@@ -1,0 +1,31 @@
+using SeldeTro.BusinessLogic;
+
+namespace SeldeTro
+{
+    // gap: needed by staticClassApplication.cs, Main.12.cs, Main.18.cs and the Dashboard views
+    // (ucHomeObj.RefreshUserFlp). The parent's home screen: the panel of kid cards that
+    // staticClassApplication.ParentHomeflpKids points at.
+    public partial class ucHome : UserControl
+    {
+        private readonly FlowLayoutPanel flpKids;
+
+        public ucHome()
+        {
+            flpKids = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, WrapContents = true };
+            Controls.Add(flpKids);
+            Dock = DockStyle.Fill;
+            staticClassApplication.ParentHomeflpKids = flpKids;
+        }
+
+        /// <summary>Rebuilds the kid cards from the user list; reloadFromDb reads the users again first.</summary>
+        public void RefreshUserFlp(bool reloadFromDb)
+        {
+            if (reloadFromDb) Utility.UtilityCl.LoadListOfUsersFromDb();
+            flpKids.SuspendLayout();
+            flpKids.Controls.Clear();
+            foreach (var kid in (staticClassApplication.liUsers ?? new List<User>()).Where(c => c.IsKid))
+                flpKids.Controls.Add(new ucKidCompact(kid));
+            flpKids.ResumeLayout();
+        }
+    }
+}
