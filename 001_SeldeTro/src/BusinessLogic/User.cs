@@ -69,6 +69,89 @@ namespace SeldeTro.BusinessLogic
         public bool IsSynced { get; set; }
         public string SyncId { get; set; }
 
+        // Members the program's rules, forms and office policy read and write on a person.
+        public int Id { get; set; }
+        public bool IsKid { get; set; }
+        public string Name { get; set; }
+        public string ImageName { get; set; }
+        public string Pin { get; set; }
+        public string CustomIdentifier { get; set; }
+        public string PasswordGeneratedBy { get; set; }
+        public DateTime? ProfileModifiedUtc { get; set; }
+        public DateTime? LastProfileUpdateUtc { get; set; }
+        public int? MinOneDayHour { get; set; }
+        public int? MinOneWeekHour { get; set; }
+        public int? MinOneMonthHour { get; set; }
+        public bool AssessByActiveHours { get; set; }
+        public int? Age { get; set; }
+        public string SchoolClass { get; set; }
+        public string InsightTone { get; set; }
+        public bool InsightsEnabled { get; set; }
+        public string UserMode { get; set; }
+        public bool TrackingAlwaysOn { get; set; }
+        public bool AllowPauseTracking { get; set; }
+        public bool TakeRandomPics { get; set; }
+        public string RandomPicsInterval { get; set; }
+        public bool SendScreenshotInMail { get; set; }
+        public bool BlurScreenshots { get; set; }
+        public bool RuleBrokenEmailEnabled { get; set; }
+        public bool? ScreenshotDeleteAllowed { get; set; }
+        public int MaxScreenshotDeletesPerDay { get; set; }
+        public int SosMaxPerDay { get; set; }
+        public int SosMaxPerWindow { get; set; }
+        public int SosWindowHours { get; set; }
+        public bool RestartProtectionEnabled { get; set; }
+        public bool FastBootLockEnabled { get; set; }
+        public string ViolationAction { get; set; }
+        public bool NoLockOnDowntimeTamper { get; set; }
+        public bool AccessRequestsEnabled { get; set; }
+        public int AccessRequestsPerDay { get; set; }
+        public bool PauseKeepsGroupLimit { get; set; }
+        public string HolidayCalendarName { get; set; }
+        public bool CloseWindowOnViolation { get; set; }
+        public bool DailyReportEnabled { get; set; }
+        public bool OfficeSummaryReportEnabled { get; set; }
+        public bool CanViewOwnActivity { get; set; }
+        public string AgeGroupCategoryAllowed { get; set; }
+        public bool FocusLockEnabled { get; set; }
+        public int FocusLockUnprodPct { get; set; }
+        public int FocusLockWindowMin { get; set; }
+        public int FocusLockHeadsUpMin { get; set; }
+        public int FocusLockLockMin { get; set; }
+        public bool ScreenBreakEnabled { get; set; }
+        public int ScreenBreakActiveMin { get; set; }
+        public int ScreenBreakWindowMin { get; set; }
+        public int ScreenBreakIdleMaxMin { get; set; }
+        public int ScreenBreakHeadsUpMin { get; set; }
+        public int ScreenBreakRestMin { get; set; }
+        // Downtime windows as "HH:mm" text: four deny and four allow ranges.
+        public string dtOneStartDeny { get; set; }
+        public string dtOneEndDeny { get; set; }
+        public string dtTwoStartDeny { get; set; }
+        public string dtTwoEndDeny { get; set; }
+        public string dtThreeStartDeny { get; set; }
+        public string dtThreeEndDeny { get; set; }
+        public string dtFourStartDeny { get; set; }
+        public string dtFourEndDeny { get; set; }
+        public string dtOneStartAllow { get; set; }
+        public string dtOneEndAllow { get; set; }
+        public string dtTwoStartAllow { get; set; }
+        public string dtTwoEndAllow { get; set; }
+        public string dtThreeStartAllow { get; set; }
+        public string dtThreeEndAllow { get; set; }
+        public string dtFourStartAllow { get; set; }
+        public string dtFourEndAllow { get; set; }
+        public int? TodayExtendedSeconds { get; set; }
+        public int? FluEnabledInSeconds { get; set; }
+        public int? LockTime { get; set; }
+        public string ParentaleEmail { get; set; }
+        public string PersonnelleEmail { get; set; }
+        public DateTime? ReportSendDesignatedTime { get; set; }
+        public string WizardGoal { get; set; }
+        public bool QuickSetupDismissed { get; set; }
+        public string EmailAdminPassword { get; set; }
+        public string WindowsAccountName { get; set; }
+
         /// <summary>
         /// Comma-separated weekday names; see IsTrackingActiveOnDay for how they are matched.
         /// </summary>
