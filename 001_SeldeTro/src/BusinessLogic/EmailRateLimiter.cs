@@ -590,6 +590,91 @@ namespace SeldeTro.BusinessLogic
 		/// <summary>
 		/// BLOCKED is the only result that makes the send check report not allowed.
 		/// </summary>
+		// The cap on mails this PC sends in a rolling day; the last WarnAt sends are reported as near the limit.
+		private static int MaxPerDay => IsUserPro() ? 50 : 20;
+
+		private const int WarnAt = 3;
+
+		private static readonly TimeSpan Window = TimeSpan.FromHours(24);
+
+		static EmailRateLimiter()
+		{
+			_lock = CreateLock();
+			_sendTimes = CreateSendTimes();
+		}
+
+		/// <summary>Whether one more mail may go out now; records nothing.</summary>
+		public static CheckOutcome Check()
+		{
+			lock (GetLock())
+			{
+				InvokePrune();
+				return BuildOutcomeNoLock(false);
+			}
+		}
+
+		/// <summary>Counts a mail that was sent (the caller checked the cap before sending).</summary>
+		public static void RecordSendUnchecked()
+		{
+			lock (GetLock())
+			{
+				Enqueue(GetSendTimes(), GetNow());
+			}
+			RecordSent();
+		}
+
+		/// <summary>Mails sent today and the daily cap.</summary>
+		public static (int, int) Today() => (EmailSentTracker.SentToday(), GetMaxPerDay());
+
+		/// <summary>Drops the send times that have left the rolling window.</summary>
+		private static void Prune()
+		{
+			DateTime now = GetNow4();
+			DateTime cutoff = AddHours2(ref now, -Window.TotalHours);
+			Queue<DateTime> queue = GetSendTimes4();
+			while (GetQueueCount3(queue) > 0 && IsBefore(PeekOldest2(queue), cutoff))
+				DequeueOldest(queue);
+		}
+
+		private static CheckOutcome BuildOutcomeNoLock(bool justSent)
+		{
+			Queue<DateTime> queue = GetSendTimes3();
+			int sent = GetQueueCount2(queue);
+			int max = GetMaxPerDay3();
+			int remaining = MaxOf2(0, max - sent);
+			CheckOutcome outcome = NewOutcome();
+			if (sent >= max)
+			{
+				DateTime oldest = PeekOldest(queue);
+				DateTime next = AddHours(ref oldest, Window.TotalHours);
+				TimeSpan wait = Subtract(next, GetNow3());
+				double minutes = MaxOfDouble(1, Ceiling(GetTotalMinutes(ref wait)));
+				SetResult(outcome, CheckResult.BLOCKED);
+				SetSentInLastHour(outcome, sent);
+				SetRemaining(outcome, 0);
+				SetNextAvailableAt(outcome, next);
+				SetUserMessage(outcome, Localize("EmailLimit_Blocked", new object[] { GetMaxPerDay4(), (int)minutes }));
+				return outcome;
+			}
+			bool near = remaining <= GetWarnAt();
+			SetResult2(outcome, near ? CheckResult.OK_NEAR_LIMIT : CheckResult.OK);
+			SetSentInLastHour2(outcome, sent);
+			SetRemaining2(outcome, remaining);
+			SetUserMessage2(outcome, near ? Localize("EmailLimit_NearLimit", new object[] { remaining }) : string.Empty);
+			return outcome;
+		}
+
+		// Startup hooks the obfuscator named in the startup table; there is nothing for them to do here.
+		private static void NOTIFTYPECONVERTEDgetInformationalVersion() { }
+
+		private static void CreatorGroupServerSidILogicalThreadAffinative() { }
+
+		private static void getIsGenericTypeDefinitionAccountSchemaAdminsSid() { }
+
+		private static void RunModuleConstructorCheck() { }
+
+		private static void TimeSpanTokenizerTYPEFLAGFLICENSED() { }
+
 		public enum CheckResult
 		{
 			OK,
@@ -703,6 +788,18 @@ namespace SeldeTro.BusinessLogic
 				new IntPtr((delegate*<CheckOutcome, string>)(&GetUserMessage))
 				};
 			}
+
+			public CheckResult Result { get; set; }
+
+			public int SentInLastHour { get; set; }
+
+			public int Remaining { get; set; }
+
+			public DateTime? NextAvailableAt { get; set; }
+
+			public string UserMessage { get; set; } = string.Empty;
+
+			private static void mallSystemTimeZonesReadBinaryTrackInfo(object o) { }
 
 			private static unsafe void InitHelperPointers()
 			{

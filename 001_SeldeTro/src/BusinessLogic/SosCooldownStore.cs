@@ -85,6 +85,41 @@ namespace SeldeTro.BusinessLogic
         }
 
         /// <summary>
+        /// Records a confirmed SOS: the press enters the cooldown window and today's count.
+        /// </summary>
+        public static void MarkUsed(int masterId)
+        {
+            TryRecordPress(masterId, Now(), out _, out _);
+            SosDailyLimitStore.MarkUsed(masterId);
+        }
+
+        private static int SosConfigInt(RegistryKey cfg, string name, int fallback)
+        {
+            try { return cfg?.GetValue(name) is object v && int.TryParse(v.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : fallback; }
+            catch { return fallback; }
+        }
+
+        private static List<System.DateTime> Load(int masterId)
+        {
+            lock (_sync)
+            {
+                var list = new List<System.DateTime>(LoadLocked(masterId));
+                Prune(list);
+                return list;
+            }
+        }
+
+        private static void Save(int masterId, List<System.DateTime> list)
+        {
+            lock (_sync)
+            {
+                var copy = new List<System.DateTime>(list);
+                Prune(copy);
+                SaveLocked(masterId, copy);
+            }
+        }
+
+        /// <summary>
         /// Sorting first keeps the last element the newest stamp, which the spacing check relies
         /// on.
         /// </summary>

@@ -94,6 +94,75 @@ namespace SeldeTro.BusinessLogic
                 (char) (1350319433u ^ 1350319417u)
         });
 
+        private const string DayFormat = "yyyyMMdd";
+
+        /// <summary>True when the user has used up today's SOS presses (a limit of 0 means SOS is off).</summary>
+        public static bool LimitReached(User user)
+        {
+            if (user == null) return false;
+            return CheckUsedToday(CheckUserId(user)) >= CheckLimitFor(user);
+        }
+
+        public static int Remaining(User user)
+        {
+            if (user == null) return 0;
+            return RemainingAtLeast(0, RemainingLimitFor(user) - RemainingUsedToday(RemainingUserId(user)));
+        }
+
+        public static void MarkUsed(int userId)
+        {
+            try
+            {
+                using RegistryKey key = CreateForWrite(WriteRoot(), RegPath);
+                string name = WriteValueName(userId, WriteNow());
+                int? count = WriteReadValue(key, name) as int?;
+                WriteValue(key, name, CountOrZero(ref count) + 1, RegistryValueKind.DWord);
+            }
+            catch { }
+            RunPrune();
+        }
+
+        private static int UsedToday(int userId)
+        {
+            try
+            {
+                using RegistryKey key = OpenForRead(ReadRoot(), RegPath);
+                if (key == null) return 0;
+                return ReadValue(key, ReadValueName(userId, ReadNow())) is int n ? ReadAtLeast(0, n) : 0;
+            }
+            catch { return 0; }
+        }
+
+        private static int LimitFor(User user) => ReadAtLeast(0, MaxPerDayOf(user));
+
+        private static string ValueName(int userId, DateTime day)
+        {
+            DateTime date = DateOnly(ref day);
+            return JoinParts(Prefix, UserIdText(ref userId), "_", DayText(ref date, DayFormat));
+        }
+
+        /// <summary>Once a day, removes the counters of days older than a week.</summary>
+        private static void PruneOldDaysIfDue()
+        {
+            try
+            {
+                using RegistryKey key = PruneCreateKey(PruneRoot(), RegPath);
+                DateTime now = PruneNow();
+                DateTime today = DateOnly(ref now);
+                string stamp = PruneDayText(ref today, DayFormat);
+                if (IsSameText(PruneReadValue(key, PruneStampValue) as string, stamp)) return;
+                DateTime cutoff = AddDaysTo(ref today, -7);
+                foreach (string name in Filter(ValueNamesOf(key), n => n.StartsWith(Prefix, StringComparison.Ordinal)))
+                {
+                    DateTime day = DateTime.MinValue;
+                    if (TryParseDay(TextFrom(name, LastIndexOfChar(name, '_') + 1), DayFormat, InvariantCulture(), DateTimeStyles.None, ref day) && IsBefore(day, cutoff))
+                        DeleteValue(key, name, false);
+                }
+                PruneWriteValue(key, PruneStampValue, stamp, RegistryValueKind.String);
+            }
+            catch { }
+        }
+
         /// <summary>
         /// Uses current-culture formatting. Non-negative ids give plain digits.
         /// </summary>

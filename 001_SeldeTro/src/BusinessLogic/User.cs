@@ -69,7 +69,7 @@ namespace SeldeTro.BusinessLogic
         public bool IsSynced { get; set; }
         public string SyncId { get; set; }
 
-        // Members the program's rules, forms and office policy read and write on a person.
+        // Members the program's rules, forms and office policy read and write on a person; defaults as in OrgUserDto.
         public int Id { get; set; }
         public bool IsKid { get; set; }
         public string Name { get; set; }
@@ -86,44 +86,44 @@ namespace SeldeTro.BusinessLogic
         public int? Age { get; set; }
         public string SchoolClass { get; set; }
         public string InsightTone { get; set; }
-        public bool InsightsEnabled { get; set; }
+        public bool InsightsEnabled { get; set; } = true;
         public string UserMode { get; set; }
-        public bool TrackingAlwaysOn { get; set; }
+        public bool TrackingAlwaysOn { get; set; } = true;
         public bool AllowPauseTracking { get; set; }
         public bool TakeRandomPics { get; set; }
         public string RandomPicsInterval { get; set; }
         public bool SendScreenshotInMail { get; set; }
-        public bool BlurScreenshots { get; set; }
+        public bool BlurScreenshots { get; set; } = true;
         public bool RuleBrokenEmailEnabled { get; set; }
-        public bool? ScreenshotDeleteAllowed { get; set; }
+        public bool? ScreenshotDeleteAllowed { get; set; } = true;
         public int MaxScreenshotDeletesPerDay { get; set; }
-        public int SosMaxPerDay { get; set; }
-        public int SosMaxPerWindow { get; set; }
-        public int SosWindowHours { get; set; }
+        public int SosMaxPerDay { get; set; } = 4;
+        public int SosMaxPerWindow { get; set; } = 1;
+        public int SosWindowHours { get; set; } = 1;
         public bool RestartProtectionEnabled { get; set; }
         public bool FastBootLockEnabled { get; set; }
         public string ViolationAction { get; set; }
         public bool NoLockOnDowntimeTamper { get; set; }
-        public bool AccessRequestsEnabled { get; set; }
-        public int AccessRequestsPerDay { get; set; }
+        public bool AccessRequestsEnabled { get; set; } = true;
+        public int AccessRequestsPerDay { get; set; } = 5;
         public bool PauseKeepsGroupLimit { get; set; }
         public string HolidayCalendarName { get; set; }
         public bool CloseWindowOnViolation { get; set; }
-        public bool DailyReportEnabled { get; set; }
-        public bool OfficeSummaryReportEnabled { get; set; }
-        public bool CanViewOwnActivity { get; set; }
+        public bool DailyReportEnabled { get; set; } = true;
+        public bool OfficeSummaryReportEnabled { get; set; } = true;
+        public bool CanViewOwnActivity { get; set; } = true;
         public string AgeGroupCategoryAllowed { get; set; }
         public bool FocusLockEnabled { get; set; }
-        public int FocusLockUnprodPct { get; set; }
-        public int FocusLockWindowMin { get; set; }
-        public int FocusLockHeadsUpMin { get; set; }
-        public int FocusLockLockMin { get; set; }
+        public int FocusLockUnprodPct { get; set; } = 80;
+        public int FocusLockWindowMin { get; set; } = 60;
+        public int FocusLockHeadsUpMin { get; set; } = 5;
+        public int FocusLockLockMin { get; set; } = 20;
         public bool ScreenBreakEnabled { get; set; }
-        public int ScreenBreakActiveMin { get; set; }
-        public int ScreenBreakWindowMin { get; set; }
-        public int ScreenBreakIdleMaxMin { get; set; }
-        public int ScreenBreakHeadsUpMin { get; set; }
-        public int ScreenBreakRestMin { get; set; }
+        public int ScreenBreakActiveMin { get; set; } = 160;
+        public int ScreenBreakWindowMin { get; set; } = 180;
+        public int ScreenBreakIdleMaxMin { get; set; } = 20;
+        public int ScreenBreakHeadsUpMin { get; set; } = 5;
+        public int ScreenBreakRestMin { get; set; } = 90;
         // Downtime windows as "HH:mm" text: four deny and four allow ranges.
         public string dtOneStartDeny { get; set; }
         public string dtOneEndDeny { get; set; }
