@@ -1,7 +1,3 @@
-using SeldeTro.Data;
-using SeldeTro.Logging;
-using SeldeTro.Services;
-using SeldeTro.Storage;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Concurrent;

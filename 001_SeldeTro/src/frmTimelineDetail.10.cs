@@ -1,6 +1,3 @@
-using SeldeTro.Logging;
-using SeldeTro.Data;
-using SeldeTro.Forms;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

@@ -11,8 +11,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Dashboard.TimelineAnalysis;
-using SeldeTro.Login;
-using SeldeTro.UserCategoryManagement;
 using SeldeTro.Utility;
 
 namespace SeldeTro

@@ -7,11 +7,9 @@ using Syncfusion.Windows.Forms.Tools;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Utility;
 using Microsoft.EntityFrameworkCore;
-using SeldeTro.BusinessLogic.Enums;
 using NLog;
 using Syncfusion.Windows.Forms;
 using SeldeTro.Dashboard.TimelineAnalysis;
-using Windows.UI;
 
 namespace SeldeTro
 {

@@ -14,7 +14,6 @@ namespace SeldeTro
 
         private static Microsoft.EntityFrameworkCore.DbSet<SeldeTro.BusinessLogic.DomainVisitedList> GetDomainVisitedLists(CustomDbContext dbcontext) => dbcontext.DomainVisitedLists;
 
-        private static int GetSelectedIndex(ListControl control) => control.SelectedIndex;
 
         /// <summary>
         /// Reading Value on a null category throws InvalidOperationException, so callers must check
@@ -22,7 +21,6 @@ namespace SeldeTro
         /// </summary>
         private static ItemCategory GetCategoryValue(ref ItemCategory? category) => category.Value;
 
-        private static Logger GetLogger() => staticClassApplication.logger;
 
         /// <summary>
         /// Each component must be 0 to 255, or FromArgb throws ArgumentException.
@@ -48,7 +46,6 @@ namespace SeldeTro
         /// Returns the shared application list itself, not a copy, so changes made through it are
         /// seen everywhere.
         /// </summary>
-        private static List<SeldeTro.BusinessLogic.NewRunningApp> GetRunningApps() => staticClassApplication.liRunApps;
 
         private static List<SeldeTro.BusinessLogic.NewRunningApp> GetRunningAppList() => staticClassApplication.liRunApps;
 
@@ -58,9 +55,7 @@ namespace SeldeTro
         /// The indexer throws KeyNotFoundException for a key that was never added, so every shown
         /// item needs an entry first.
         /// </summary>
-        private static bool GetVisibility(Dictionary<string, bool> itemVisibility, string key) => itemVisibility[key];
 
-        private static CheckBox GetStackedViewCheckBox(frmTimelineDetail form) => form.chkStackedView;
 
         private static bool IsIndividualView(frmTimelineDetail form) => form._isIndividualView;
 
@@ -76,20 +71,16 @@ namespace SeldeTro
         /// <summary>
         /// Each call opens a new context, which the caller owns and must dispose.
         /// </summary>
-        private static CustomDbContext CreateDbContext() => new CustomDbContext();
 
         private static Size GetClientSize(Form form) => form.ClientSize;
 
-        private static bool IsApplicationMode(frmTimelineDetail form) => form._isApplicationMode;
 
         /// <summary>
         /// A null operand acts as an empty string, so the result is never null.
         /// </summary>
-        private static string Concat(string first, string second) => first + second;
 
         private static SeldeTro.BusinessLogic.User GetCurrentUser(frmTimelineDetail form) => form._user;
 
-        private static void LogError(Logger logger, string message) => logger.Error(message);
 
         /// <summary>
         /// Materializes the sequence once so later passes do not re-run a deferred filter or query.
@@ -106,7 +97,6 @@ namespace SeldeTro
 
         private static int GetAppId(SeldeTro.BusinessLogic.NewRunningApp app) => app.Id;
 
-        private static DateTime GetEndDateTime(frmTimelineDetail form) => form._endDateTime;
 
         private static void RunInitializeControls(frmTimelineDetail form) => form.InitializeControls();
 
@@ -126,9 +116,7 @@ namespace SeldeTro
         /// Taking an Expression instead of a Func keeps the query an IQueryable, so EF Core can
         /// translate the filter into SQL rather than loading every row.
         /// </summary>
-        private static IQueryable<SeldeTro.BusinessLogic.DomainVisitedList> FilterDomains(IQueryable<SeldeTro.BusinessLogic.DomainVisitedList> domains, Expression<Func<SeldeTro.BusinessLogic.DomainVisitedList, bool>> predicate) => domains.Where(predicate);
 
-        private static Dictionary<string, bool> GetItemVisibility(frmTimelineDetail form) => form._itemVisibility;
 
         private static void SetSlotEnd(TimeSlotData slot, DateTime slotEnd) => slot.SlotEnd = slotEnd;
 

@@ -13,11 +13,7 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.Utility;
 using SeldeTro.Dashboard.TimelineAnalysis;
 using static SeldeTro.staticClassApplication;
-using static SeldeTro.Utility.staticClass;
-using static SeldeTro.staticClassThemeChanger;
 using static SeldeTro.Dashboard.TimelineAnalysis.SegmentUtil;
-using static SeldeTro.Utility.staticClassSP;
-using static SeldeTro.BusinessLogic.ItemCategoryHelper; // Required for ItemCategory extensions
 
 
 #nullable enable
@@ -44,7 +40,6 @@ namespace SeldeTro
         /// 00:00 of that same day.
         /// </summary>
         private static DateTime GetDatePart(ref DateTime value) => value.Date;
-        private static ComboBox GetProductivityFilter(frmTimelineDetail form) => form.cmbProductivityFilter;
         private static MethodBase GetMethodFromHandleForType1(RuntimeMethodHandle method, RuntimeTypeHandle type) => MethodBase.GetMethodFromHandle(method, type);
         /// <summary>
         /// The indexer adds a missing key and overwrites an existing one, so setting the same key
@@ -57,7 +52,6 @@ namespace SeldeTro
         /// </summary>
         private static bs<int, int> GetCurrentAppGroup(ref List<bs<int, int>>.Enumerator enumerator) => enumerator.Current;
         private static ParameterExpression CreateParameter1(Type type, string name) => Expression.Parameter(type, name);
-        private static void LogError(Logger logger, string message) => logger.Error(message);
         /// <summary>
         /// True when the call comes from a thread other than the one that created the control. The
         /// caller must then marshal through Invoke before it touches the UI.
@@ -125,13 +119,11 @@ namespace SeldeTro
             // again.
             nextState = 1 + 2;
         }
-        private static Microsoft.EntityFrameworkCore.DbSet<SeldeTro.BusinessLogic.DomainVisitedList> GetDomainVisitedLists(CustomDbContext context) => context.DomainVisitedLists;
         /// <summary>
         /// Take limits the query to the first count rows. The order is whatever the source query
         /// sets, and a count of 0 or less gives an empty result.
         /// </summary>
         private static IQueryable<cd<string, int>> TakeTop(IQueryable<cd<string, int>> source, int count) => Queryable.Take<cd<string, int>>(source, count);
-        private static MethodBase GetMethodFromHandle2(RuntimeMethodHandle method) => MethodBase.GetMethodFromHandle(method);
         /// <summary>
         /// The method argument supplies the comparison operator used for these operands. liftToNull
         /// controls whether a nullable comparison yields a null bool or false.
@@ -142,11 +134,9 @@ namespace SeldeTro
         /// string.
         /// </summary>
         private static string ConvertToString(object value) => value.ToString();
-        private static string GetExeName(NewRunningApp app) => app.exename;
         private static MethodBase GetMethodFromHandleForType3(RuntimeMethodHandle method, RuntimeTypeHandle type) => MethodBase.GetMethodFromHandle(method, type);
         private static Microsoft.EntityFrameworkCore.DbSet<AppUserCurrentUsageDayWiseFullDetails> GetUsageDetails2(CustomDbContext context) => context.AppUserCurrentUsageDayWiseFullDetails;
         private static MemberInitExpression CreateMemberInit(NewExpression newExpression, MemberBinding[] bindings) => Expression.MemberInit(newExpression, bindings);
-        private static MethodBase GetMethodFromHandle3(RuntimeMethodHandle method) => MethodBase.GetMethodFromHandle(method);
         /// <summary>
         /// The string result is always the default and carries no data; only the state change
         /// matters.
@@ -163,7 +153,6 @@ namespace SeldeTro
             state = next;
             return default!;
         }
-        private static string GetExceptionMessage(Exception exception) => exception.Message;
         private static void CallLoadData1(frmTimelineDetail form) => form.LoadDataAsync();
         private static MemberExpression CreateField2(Expression instance, FieldInfo field) => Expression.Field(instance, field);
         private static DateTimePicker GetEndDatePicker(frmTimelineDetail form) => form.dtpEndDate;
@@ -186,8 +175,6 @@ namespace SeldeTro
             // dialog.
             nextState = 3 - 3;
         }
-        private static int GetUserId(User user) => user.Id;
-        private static Type GetTypeFromHandle2(RuntimeTypeHandle type) => Type.GetTypeFromHandle(type);
         private static MemberExpression CreateProperty3(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
         private static TimeSpan Subtract2(DateTime left, DateTime right) => left - right;
         private static MemberExpression CreateProperty4(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
@@ -232,12 +219,8 @@ namespace SeldeTro
         private static MethodBase GetMethodFromHandleForType4(RuntimeMethodHandle method, RuntimeTypeHandle type) => MethodBase.GetMethodFromHandle(method, type);
         private static IQueryable<bs<int, int>> SelectAppGroups(IQueryable<IGrouping<int, SeldeTro.BusinessLogic.AppUserCurrentUsageDayWiseFullDetails>> source, Expression<Func<IGrouping<int, SeldeTro.BusinessLogic.AppUserCurrentUsageDayWiseFullDetails>, bs<int, int>>> selector) => Queryable.Select<IGrouping<int, SeldeTro.BusinessLogic.AppUserCurrentUsageDayWiseFullDetails>, bs<int, int>>(source, selector);
         private static MemberExpression CreateProperty5(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
-        private static DateTime GetPickerValue(DateTimePicker picker) => picker.Value;
-        private static MethodBase GetMethodFromHandle4(RuntimeMethodHandle method) => MethodBase.GetMethodFromHandle(method);
         private static BinaryExpression CreateNotEqual(Expression left, Expression right) => Expression.NotEqual(left, right);
-        private static int GetSelectedIndex(ListControl control) => control.SelectedIndex;
         private static Logger GetLogger2() => staticClassApplication.logger;
-        private static System.Windows.Forms.CheckBox GetShowGridCheckBox(frmTimelineDetail form) => form.chkShowGrid;
         private static MemberExpression CreateProperty6(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
         /// <summary>
         /// Only moves to state 66. The filter items, the entry enumerator and the flags are not
@@ -256,21 +239,16 @@ namespace SeldeTro
         /// Each call makes a new context. The caller owns it and must dispose it, and queries from
         /// two such contexts don't share tracking.
         /// </summary>
-        private static CustomDbContext CreateDbContext() => new CustomDbContext();
         private static Expression<Func<SeldeTro.BusinessLogic.DomainVisitedList, string>> LambdaDomainString2(Expression body, ParameterExpression[] parameters) => Expression.Lambda<Func<DomainVisitedList, string>>(body, parameters);
         private static BinaryExpression CreateLessThanOrEqual3(Expression left, Expression right, bool liftToNull, MethodInfo method) => Expression.LessThanOrEqual(left, right, liftToNull, method);
         /// <summary>
         /// C# concatenation treats a null operand as empty, so this never throws on null.
         /// </summary>
-        private static string Concat(string first, string second) => first + second;
         private static void SetItemChecked2(System.Windows.Forms.CheckedListBox list, int index, bool value) => list.SetItemChecked(index, value);
         private static List<ItemUsageInSlot> ToSlotUsageList(IEnumerable<ItemUsageInSlot> items) => Enumerable.ToList<ItemUsageInSlot>(items);
         private static string GetId(cc<string, string> item) => item.Id;
-        private static MethodBase GetMethodFromHandle5(RuntimeMethodHandle method) => MethodBase.GetMethodFromHandle(method);
         private static ParameterExpression CreateParameter5(Type type, string name) => Expression.Parameter(type, name);
-        private static MethodBase GetMethodFromHandle6(RuntimeMethodHandle method) => MethodBase.GetMethodFromHandle(method);
         private static MemberExpression CreateProperty8(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
-        private static Type GetTypeFromHandle3(RuntimeTypeHandle type) => Type.GetTypeFromHandle(type);
         /// <summary>
         /// The category is looked up per user and per application, so the same appId can map to
         /// different categories for different users.
@@ -307,7 +285,6 @@ namespace SeldeTro
         /// </summary>
         private static int IndexOfChar(string text, char value) => text.IndexOf(value);
         private static IQueryable<AppUserCurrentUsageDayWiseFullDetails> FilterUsageDetails(IQueryable<AppUserCurrentUsageDayWiseFullDetails> source, Expression<Func<AppUserCurrentUsageDayWiseFullDetails, bool>> predicate) => Queryable.Where<AppUserCurrentUsageDayWiseFullDetails>(source, predicate);
-        private static Type GetTypeFromHandle4(RuntimeTypeHandle type) => Type.GetTypeFromHandle(type);
         private static IQueryable<cf<string, DateTime, int>> SelectDomainVisits(IQueryable<DomainVisitedList> source, Expression<Func<DomainVisitedList, cf<string, DateTime, int>>> selector) => Queryable.Select<DomainVisitedList, cf<string, DateTime, int>>(source, selector);
         /// <summary>
         /// List enumerators are invalidated if the list changes during the loop; the next MoveNext
@@ -328,7 +305,6 @@ namespace SeldeTro
             int next = hasChrome * 1 + 23;
             state = next;
         }
-        private static User GetUser(frmTimelineDetail form) => form._user;
         /// <summary>
         /// The axis bounds are OLE Automation dates, which is the unit used for DateTime X values
         /// on this chart. The chart must already have at least one ChartArea, or the index throws.

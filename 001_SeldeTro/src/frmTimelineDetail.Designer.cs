@@ -406,7 +406,6 @@ namespace SeldeTro
         private Button btnDeselectAll;
         private Button btnInvertSelection;
         private Label lblStartDate;
-        private DateTimePicker dtpStartDate;
         private DateTimePicker dtpStartTime;
         private Label lblEndDate;
         private DateTimePicker dtpEndDate;

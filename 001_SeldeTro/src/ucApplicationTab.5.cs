@@ -1,9 +1,7 @@
 using Syncfusion.WinForms.DataGrid;
 using Syncfusion.WinForms.DataGrid.Enums;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.BusinessLogic.Machine;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.BusinessLogic.Utilities;
 using SeldeTro.Dashboard.Tabs;
 
 namespace SeldeTro

@@ -37,11 +37,9 @@ namespace SeldeTro
         /// <summary>
         /// Starts empty, which means no filter is applied.
         /// </summary>
-        private string filterText = "";
 
         private Action _applyFilterAction;
         private System.Windows.Forms.Integration.ElementHost _chromeHost;
-        private Dashboard.Tabs.GridTabChromeView _chrome;
         /// <summary>
         /// Load sequence counter. It can be compared with a captured value so that a result from an
         /// older load can be ignored.
@@ -56,14 +54,8 @@ namespace SeldeTro
         private System.Windows.Forms.Panel pnlFilter;
         private System.Windows.Forms.FlowLayoutPanel flpFilter;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private System.Windows.Forms.TextBox txtFilter;
-        private System.Windows.Forms.Label lblFilterStatus;
         private System.Windows.Forms.Panel pnlSearch;
-        private System.Windows.Forms.Label lblSearchValidation;
         private System.Windows.Forms.FlowLayoutPanel flpSearch;
-        private System.Windows.Forms.DateTimePicker dtStartDate;
-        private System.Windows.Forms.DateTimePicker dtEndDate;
-        private System.Windows.Forms.Button btnSearch;
 
         private static void SetControlDock(Control control, DockStyle dock) => control.Dock = dock;
 

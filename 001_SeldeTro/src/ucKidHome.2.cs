@@ -1,16 +1,6 @@
-using BrabeZo.Utility;
-using BrabeZo.WebAPILibrary;
-using RtfPipe.Tokens;
 using Syncfusion.Windows.Forms;
 using System.Windows.Forms;
-using static NLog.LayoutRenderers.Wrappers.AutoTrimWrapper;
 
-using static SeldeTro.BusinessLogic;
-using static SeldeTro.BusinessLogic.Global;
-using static SeldeTro.BusinessLogic.Profile;
-using static SeldeTro.staticClassCommon;
-using static SeldeTro.staticClassProcessDetection;
-using URLControls;
 
 namespace SeldeTro
 {

@@ -5,7 +5,6 @@ namespace SeldeTro
         /// <summary> 
         /// Required designer variable.
         /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         /// <summary> 
         /// Clean up any resources being used.
@@ -659,52 +658,13 @@ namespace SeldeTro
 
         #endregion
 
-        private System.Windows.Forms.Label lblNameUserStats;
-        private System.Windows.Forms.PictureBox pbUserStats;
         private System.Windows.Forms.PictureBox pictureBox16;
         private System.Windows.Forms.PictureBox pictureBox15;
         private System.Windows.Forms.PictureBox pictureBox14;
         private System.Windows.Forms.PictureBox pictureBox13;
-        private System.Windows.Forms.Panel pnlTabApplication;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Panel pnlTabWebsite;
-        private System.Windows.Forms.Panel pnlTabScreenshot;
-        private System.Windows.Forms.Panel pnlTabRulesbroken;
-        private System.Windows.Forms.Panel pnlTabDomain;
-        private System.Windows.Forms.Panel pnlTabProfile;
-        private System.Windows.Forms.Panel pnlTabRestriction;
-        private System.Windows.Forms.Panel pnlTabMyUsage;
-        private System.Windows.Forms.Panel pnlTabZenMode;
-        private System.Windows.Forms.Panel pnlEmployeeMode;
-        private System.Windows.Forms.Label lblTitle;
-        private System.Windows.Forms.PictureBox pictureBox2;
-        private System.Windows.Forms.PictureBox pbTitle;
-        private System.Windows.Forms.PictureBox pictureBox11;
-        private System.Windows.Forms.PictureBox pictureBox10;
-        private System.Windows.Forms.PictureBox pictureBox5;
-        private System.Windows.Forms.PictureBox pictureBox9;
-        private System.Windows.Forms.PictureBox pictureBox8;
-        private System.Windows.Forms.PictureBox pictureBox7;
-        private System.Windows.Forms.PictureBox pictureBox6;
-        private System.Windows.Forms.PictureBox pictureBox12;
         private System.Windows.Forms.Panel panel3;
-        private System.Windows.Forms.Label lblViewingUser;
         private System.Windows.Forms.PictureBox pictureBox4;
         private System.Windows.Forms.Label lblTitleUserStats;
-        private System.Windows.Forms.Panel pnlTabTitle;
-        private System.Windows.Forms.PictureBox pbRestriction;
-        private System.Windows.Forms.PictureBox pbProfile;
-        private System.Windows.Forms.PictureBox pbDomain;
-        private System.Windows.Forms.PictureBox pbRulesbroken;
-        private System.Windows.Forms.PictureBox pbScreenshot;
-        private System.Windows.Forms.PictureBox pbWebsite;
-        private System.Windows.Forms.PictureBox pbApplication;
-        private System.Windows.Forms.PictureBox pbMyUsage;
-        private System.Windows.Forms.PictureBox pbZenMode;
-        private System.Windows.Forms.Panel pnlLoadingOverlay;
-        private System.Windows.Forms.Panel pnlLoading;
         private System.Windows.Forms.Label lblLoadingUser;
-        private System.Windows.Forms.Label lblLoading;
-        private System.Windows.Forms.ToolTip toolTip1;
     }
 }

@@ -1,5 +1,3 @@
-using BrimeRex.Common;
-using nucLightDropDown;
 using NLog;
 using System;
 using System.Drawing;
@@ -10,13 +8,8 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
-using SeldeTro.Common;
-using SeldeTro.DB;
-using SeldeTro.DB.DAO;
-using SeldeTro.Layout;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
-using ucApps = SeldeTro.ucApps;
 
 namespace SeldeTro
 {
@@ -28,11 +21,6 @@ namespace SeldeTro
 		private Panel pnlLoading;
 		private Label lblLoading;
 		private bool isReloading;
-		/// <summary>
-		/// Static, so one timer is shared by every instance of this control rather than each home
-		/// screen owning its own.
-		/// </summary>
-		public static System.Timers.Timer tmr10Sec;
 		/// <summary>
 		/// A System.Timers.Timer raises Elapsed on a thread-pool thread unless SynchronizingObject
 		/// is set, so handlers that touch controls must marshal to the UI thread.
@@ -46,7 +34,6 @@ namespace SeldeTro
 		/// </summary>
 		private readonly Color baseColor;
 		private readonly Color pulseColor;
-		public BusinessLogic.User usr;
 		/// <summary>
 		/// 60000 ms is one minute between ticks.
 		/// </summary>
@@ -63,19 +50,6 @@ namespace SeldeTro
 		/// Static, so the value is shared across all instances of the control.
 		/// </summary>
 		private static string DEFAULT_IMAGE_RESOURCE;
-		private ucApplicationTab ucApplication;
-		private ucScreenshotTab ucScreenshot;
-		private ucRulesBrokenTab ucRulesBroken;
-		private ucWebsiteTab ucWebsite;
-		private ucDomainTab ucDomain;
-		private ucAppTitleTab ucAppTitle;
-		private Panel _pnlTitle;
-		private PictureBox _pbTitle;
-		private Action _reloadActiveTab;
-		private ucProfileTab ucProfile;
-		private ucMyUsageTab ucMyUsage;
-		private ucMyRules ucMyRules;
-		private ucZenModeTab ucZenMode;
 		private Image _zenIconActive;
 		private Image _zenIconInactive;
 		private Label lblViewingUser;
@@ -116,7 +90,6 @@ namespace SeldeTro
 		private Label label4;
 		private Label lblNameUserStats;
 		private PictureBox pbUserStats;
-		private Panel pnlContainer;
 		private Panel pnlEmployeeMode;
 		private Label label16;
 		private Label label22;

@@ -1,4 +1,3 @@
-using ControlLogs;
 using KaizenLicenseUtility;
 using System;
 using System.Collections.Concurrent;
@@ -15,11 +14,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic;
-using SeldeTro.Data;
-using SeldeTro.Helpers;
-using SeldeTro.Performance;
-using SeldeTro.Services;
-using static SeldeTro.PCSpecificationHelper;
 using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace SeldeTro

@@ -14,19 +14,16 @@ namespace SeldeTro
         // =====================================================================
         // CONTROL HELPERS
         // =====================================================================
-        private static Control.ControlCollection GetControls(Control control) => control.Controls;
 
         /// <summary>
         /// With SizeType.Absolute the height is in pixels, and with SizeType.Percent it is a share
         /// of the remaining space. With SizeType.AutoSize the height is ignored.
         /// </summary>
-        private static RowStyle CreateRowStyle(SizeType sizeType, float height) => new RowStyle(sizeType, height);
 
         private static DateTime GetDtEnd(ucMyUsageTab tab) => tab.dtEnd;
 
         private static void SetBorderSize(FlatButtonAppearance appearance, int size) => appearance.BorderSize = size;
 
-        private static void SetVisible(Control control, bool visible) => control.Visible = visible;
 
         private static Label GetProfileYoutubeTimeLabel(ucMyUsageTab tab) => tab.lblProfileYoutubeTime;
 
@@ -38,7 +35,6 @@ namespace SeldeTro
         /// </summary>
         private static Font CreateFont(string familyName, float size) => new Font(familyName, size);
 
-        private static Panel GetMainPanel(ucMyUsageTab tab) => tab.pnlMain;
 
         private static void RaiseVisibleChanged(ucMyUsageTab tab, EventArgs e) => tab.OnVisibleChanged(e);
 
@@ -57,7 +53,6 @@ namespace SeldeTro
 
         private static int GetYAxisInterval(ucMyUsageTab tab, int value) => tab.CalculateYAxisInterval(value);
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
         /// <summary>
         /// Repaints any invalidated area synchronously, whereas Invalidate alone only schedules the
@@ -103,7 +98,6 @@ namespace SeldeTro
         /// method returns false and the caller's value is overwritten with default(DateTime), not
         /// left as it was.
         /// </summary>
-        private static bool TryParseDate(string text, IFormatProvider provider, DateTimeStyles styles, ref DateTime result) => DateTime.TryParse(text, provider, styles, out result);
 
         /// <summary>
         /// The comparison is strict, so equal times return false.
@@ -118,7 +112,6 @@ namespace SeldeTro
         /// </summary>
         private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
-        private static Axis GetAxisY(ChartArea chartArea) => chartArea.AxisY;
 
         private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
@@ -138,9 +131,7 @@ namespace SeldeTro
 
         private static List<SeldeTro.BusinessLogic.AppUserCurrentUsageDayWise> GetCurrentUsageDayWises() => staticClassApplication.liAppUserCurrentUsageDayWises;
 
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
 
-        private static void SetText(Control control, string text) => control.Text = text;
 
         /// <summary>
         /// KeyValuePair is a struct, so it is taken by ref to avoid copying it for a single field
@@ -156,11 +147,9 @@ namespace SeldeTro
 
         private static void RunHelper2() => NativeOrStaticEventRegistrationImplInternal();
 
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
         private static System.Linq.Expressions.MemberExpression CreatePropertyExpression(System.Linq.Expressions.Expression expression, MethodInfo accessor) => System.Linq.Expressions.Expression.Property(expression, accessor);
 
-        private static int GetActiveTabIndex(ucMyUsageTab tab) => tab._activeTabIndex;
 
         /// <summary>
         /// The column comes before the row here, the reverse of the usual row and column reading.
@@ -194,7 +183,6 @@ namespace SeldeTro
         /// <summary>
         /// Taken by ref for the same reason as GetPairKey, to avoid copying the struct.
         /// </summary>
-        private static int GetPairValue(ref KeyValuePair<string, int> pair) => pair.Value;
 
         private static System.Linq.Expressions.ParameterExpression CreateParameterExpression(Type type, string name) => System.Linq.Expressions.Expression.Parameter(type, name);
 
@@ -211,7 +199,6 @@ namespace SeldeTro
 
         private static void SetFirstActivity(ucMyUsageTab.UsageStatistics statistics, DateTime firstActivity) => statistics.FirstActivity = firstActivity;
 
-        private static Button GetSearchButton(ucMyUsageTab tab) => tab.btnSearch;
 
         private static RadioButton GetTimelineRadio(ucMyUsageTab tab) => tab.rbTimeline;
 
@@ -268,7 +255,6 @@ namespace SeldeTro
 
         private static int GetActiveTabIndex2(ucMyUsageTab tab) => tab._activeTabIndex;
 
-        private static TableLayoutRowStyleCollection GetRowStyles(TableLayoutPanel panel) => panel.RowStyles;
 
         private static TitleCollection GetTitles(Chart chart) => chart.Titles;
 
@@ -280,7 +266,6 @@ namespace SeldeTro
 
         private static void CallLoadData(ucMyUsageTab tab) => tab.LoadData();
 
-        private static Label CreateLabel() => new Label();
 
         private static PictureBox GetPictureBox11(ucMyUsageTab tab) => tab.pictureBox11;
 
@@ -294,9 +279,7 @@ namespace SeldeTro
 
         private static RadioButton GetSummaryRadio(ucMyUsageTab tab) => tab.rbSummary;
 
-        private static void SetFlatStyle(ButtonBase button, FlatStyle flatStyle) => button.FlatStyle = flatStyle;
 
-        private static DateTime GetMinDate() => DateTime.MinValue;
 
         private static RadioButton GetIpTrackingRadio(ucMyUsageTab tab) => tab.rbIpTracking;
 

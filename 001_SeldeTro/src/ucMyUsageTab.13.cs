@@ -22,7 +22,6 @@ namespace SeldeTro
         /// This returns the array itself and not a copy, so changes to its elements are seen by the
         /// tab.
         /// </summary>
-        private static Panel[] GetTabCells(ucMyUsageTab tab) => tab._tabCells;
 
         private static object CreatePaddingBoxed(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
@@ -62,15 +61,12 @@ namespace SeldeTro
         /// SendToBack changes z-order within the parent's Controls, and that order also decides
         /// which docked control claims space first.
         /// </summary>
-        private static void SendControlToBack(Control control) => control.SendToBack();
 
         private static Series CreateSeries(string name) => new Series(name);
 
-        private static void SetControlDock(Control control, DockStyle dock) => control.Dock = dock;
 
         private static Logger GetLogger() => staticClassApplication.logger;
 
-        private static Control.ControlCollection GetControls(Control control) => control.Controls;
 
         /// <summary>
         /// Reducing RowCount does not delete the styles in RowStyles, which is why the styles
@@ -101,13 +97,11 @@ namespace SeldeTro
         /// BringToFront puts the control on top of its siblings, so it draws over overlapping ones
         /// and is laid out last when docked.
         /// </summary>
-        private static void BringControlToFront(Control control) => control.BringToFront();
 
         /// <summary>
         /// Each SuspendLayout needs a matching ResumeLayout or PerformLayout, or later size changes
         /// will not lay out the children.
         /// </summary>
-        private static void SuspendControlLayout(Control control) => control.SuspendLayout();
 
         private static Label GetInsightsHeaderLabel(ucMyUsageTab tab) => tab._lblInsightsHeader;
 
@@ -116,7 +110,6 @@ namespace SeldeTro
         /// </summary>
         private static NewRunningApp FirstRunningApp(IEnumerable<NewRunningApp> apps, Func<NewRunningApp, bool> predicate) => apps.FirstOrDefault(predicate);
 
-        private static void SetControlLocation(Control control, Point location) => control.Location = location;
 
         /// <summary>
         /// The format string is applied when the cell is displayed, and the underlying value stays
@@ -140,9 +133,7 @@ namespace SeldeTro
         /// This overwrites IdleTime on the instance it is given, and any other reader of that same
         /// object sees the new value.
         /// </summary>
-        private static void SetIdleTime(UsageStatistics statistics, int idleTime) => statistics.IdleTime = idleTime;
 
-        private static RadioButton GetSummaryRadio(ucMyUsageTab tab) => tab.rbSummary;
 
         /// <summary>
         /// The result is used as a clamp. For example, MinLong(90, 60) returns 60.
@@ -155,7 +146,6 @@ namespace SeldeTro
         /// The comparison is strict, so equal timestamps are not earlier. Ticks are compared
         /// without regard to Kind.
         /// </summary>
-        private static bool IsEarlier(DateTime first, DateTime second) => first < second;
 
         private static void SetLabelName(Control control, string name) => control.Name = name;
 
@@ -163,7 +153,6 @@ namespace SeldeTro
 
         private static void ActivateEmailReport(ucMyUsageTab tab) => tab.ActivateEmailReportView();
 
-        private static TableLayoutPanel GetStatsTableLayout(ucMyUsageTab tab) => tab.tableLayoutPanelStats;
 
         private static void BringPanelToFront(Control control) => control.BringToFront();
 
@@ -175,9 +164,7 @@ namespace SeldeTro
         /// Font wraps a GDI handle and is IDisposable, so a font that is replaced on a control
         /// should be disposed by whoever owns it.
         /// </summary>
-        private static Font CreateFont(string family, float size, FontStyle style) => new Font(family, size, style);
 
-        private static Label GetLabel1(ucMyUsageTab tab) => tab.label1;
 
         private static void SetPanelDock(Control control, DockStyle dock) => control.Dock = dock;
 
@@ -199,7 +186,6 @@ namespace SeldeTro
 
         private static Dictionary<string, int>.Enumerator GetDictionaryEnumerator(Dictionary<string, int> dictionary) => dictionary.GetEnumerator();
 
-        private static Control.ControlCollection GetChildControls(Control control) => control.Controls;
 
         private static Syncfusion.WinForms.DataGrid.SfDataGrid GetIpTrackingGrid(ucMyUsageTab tab) => tab.sfdgvIpTracking;
 
@@ -211,7 +197,6 @@ namespace SeldeTro
         /// </summary>
         private static void SetAxisInterval(Axis axis, double interval) => axis.Interval = interval;
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
         private static void InvokeStaticSetup1() => StaticSetup1();
 
@@ -240,7 +225,6 @@ namespace SeldeTro
         /// <summary>
         /// Both null and an empty string count as empty. Whitespace does not.
         /// </summary>
-        private static bool IsEmpty(string value) => string.IsNullOrEmpty(value);
 
         private static FieldInfo GetFieldFromHandle(RuntimeFieldHandle handle) => FieldInfo.GetFieldFromHandle(handle);
 
@@ -261,14 +245,12 @@ namespace SeldeTro
 
         private static Task GetBuilderTask(ref AsyncTaskMethodBuilder builder) => builder.Task;
 
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
         /// <summary>
         /// This forces an immediate layout pass, even while layout is suspended.
         /// </summary>
         private static void PerformControlLayout(Control control) => control.PerformLayout();
 
-        private static void SetControlText(Control control, string text) => control.Text = text;
 
         /// <summary>
         /// The statistics come from the item list passed in, so an empty list yields whatever the
@@ -276,11 +258,9 @@ namespace SeldeTro
         /// </summary>
         private static UsageStatistics CalculateStatistics(ucMyUsageTab tab, List<object> items) => tab.CalculateUsageStatistics(items);
 
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
         private static object CreatePointBoxed(int x, int y) => new Point(x, y);
 
-        private static Label GetTotalTrackingLabel(ucMyUsageTab tab) => tab._lblTotalTracking;
 
         private static void SetPanelBackColor(Control control, Color color) => control.BackColor = color;
 
@@ -322,7 +302,6 @@ namespace SeldeTro
         /// The pair is read by ref to avoid copying it. The result is the count stored under the
         /// key.
         /// </summary>
-        private static int GetPairValue(ref KeyValuePair<string, int> pair) => pair.Value;
 
         /// <summary>
         /// This blocks the calling thread until the user closes the box, so it belongs on the UI
@@ -388,7 +367,6 @@ namespace SeldeTro
         /// </summary>
         private static void AttachClick(Control control, EventHandler handler) => control.Click += handler;
 
-        private static User GetUser(ucMyUsageTab tab) => tab._user;
 
         private static DateTime? GetPcRunningSince(PcActivitySummary summary) => summary.PcRunningSinceTimestamp;
 
@@ -396,7 +374,6 @@ namespace SeldeTro
 
         private static IEnumerable<AppUserCurrentUsageDayWise> FilterUsage(IEnumerable<AppUserCurrentUsageDayWise> usage, Func<AppUserCurrentUsageDayWise, bool> predicate) => usage.Where(predicate);
 
-        private static Panel GetMainPanel(ucMyUsageTab tab) => tab.pnlMain;
 
         private static LegendCollection GetLegends(Chart chart) => chart.Legends;
 
@@ -408,7 +385,6 @@ namespace SeldeTro
         /// Start on an already running WinForms timer leaves it running, and Tick is raised on the
         /// UI thread.
         /// </summary>
-        private static void StartTimer(System.Windows.Forms.Timer timer) => timer.Start();
 
         private static void ClearTitles(Collection<Title> titles) => titles.Clear();
 
@@ -421,18 +397,15 @@ namespace SeldeTro
 
         private static void SetLabelForeColor(Control control, Color color) => control.ForeColor = color;
 
-        private static void SetPadding(Control control, Padding padding) => control.Padding = padding;
 
         private static Control GetParent(Control control) => control.Parent;
 
         /// <summary>
         /// The comparison is strict, so equal timestamps return false.
         /// </summary>
-        private static bool IsLater(DateTime first, DateTime second) => first > second;
 
         private static void SetPanelAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
-        private static string Localize(string key) => L.Get(key);
 
         private static int GetStatsTotalTime(UsageStatistics statistics) => statistics.TotalTime;
 
@@ -471,7 +444,6 @@ namespace SeldeTro
 
         private static Button CreateButton() => new Button();
 
-        private static Label GetAppSinceLabel(ucMyUsageTab tab) => tab._lblAppSince;
 
         private static Label GetLabel19(ucMyUsageTab tab) => tab.label19;
 
@@ -502,7 +474,6 @@ namespace SeldeTro
 
         private static void SetButtonText(Control control, string text) => control.Text = text;
 
-        private static Button GetPresetDayButton(ucMyUsageTab tab) => tab._btnPresetDay;
 
         private static object CreateMarginBoxed(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
@@ -518,7 +489,6 @@ namespace SeldeTro
 
         private static void InitializeTimeSlots(ucMyUsageTab tab) => tab.InitializeTimeSlotComboBox();
 
-        private static string Translate(string key) => L.Get(key);
 
         /// <summary>
         /// DateTime is immutable, so this returns a new value and leaves the referenced one
@@ -531,7 +501,6 @@ namespace SeldeTro
 
         private static string GetLocalized(string key) => L.Get(key);
 
-        private static void SetTabIndex(Control control, int index) => control.TabIndex = index;
 
         private static void SetEnabled(Control control, bool enabled) => control.Enabled = enabled;
 
@@ -541,12 +510,10 @@ namespace SeldeTro
         /// Alpha is fixed at 255. Each component must be between 0 and 255, or ArgumentException is
         /// thrown.
         /// </summary>
-        private static Color CreateColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
         /// <summary>
         /// Adding a control that already has a parent moves it out of that parent's collection.
         /// </summary>
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
         private static string LocalizedText(string key) => L.Get(key);
 

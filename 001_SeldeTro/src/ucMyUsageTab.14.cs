@@ -16,11 +16,8 @@ namespace SeldeTro
     {
         private static System.Windows.Forms.Control.ControlCollection GetControlsOf(System.Windows.Forms.Control a) => a.Controls;
         private static void InvokeApplyHiddenSubTabs(ucMyUsageTab a) => a.ApplyHiddenSubTabs();
-        private static System.Drawing.Size GetClientSize(System.Windows.Forms.Control a) => a.ClientSize;
         private static System.Drawing.Bitmap GetAudioVideoImage() => SeldeTro.Properties.Resources.audiovideo;
         private static System.Windows.Forms.Label GetLabel2(ucMyUsageTab a) => a.label2;
-        private static void AddControl(System.Windows.Forms.Control.ControlCollection a, System.Windows.Forms.Control b) => a.Add(b);
-        private static void AddChildControl(System.Windows.Forms.Control.ControlCollection a, System.Windows.Forms.Control b) => a.Add(b);
         /// <summary>
         /// Resolving a handle from a generic type's method this way needs the declaring type handle
         /// as well, so this overload suits non-generic declaring types.
@@ -36,8 +33,6 @@ namespace SeldeTro
         /// <summary>
         /// Strictly earlier, so two equal dates give false.
         /// </summary>
-        private static bool IsEarlier(System.DateTime a, System.DateTime b) => a < b;
-        private static System.Windows.Forms.DateTimePicker GetEndDatePicker(ucMyUsageTab a) => a.dtEndDate;
         private static System.Drawing.Color GetPresetOffFg() => PresetOffFg;
         /// <summary>
         /// The builder is a struct, so it is passed by ref and the Task is read from the caller's
@@ -56,12 +51,9 @@ namespace SeldeTro
         /// <summary>
         /// The Padding is returned boxed as object, so callers must unbox it to Padding before use.
         /// </summary>
-        private static object CreateUniformPadding(int a) => new System.Windows.Forms.Padding(a);
         private static void SetWrapContents(System.Windows.Forms.FlowLayoutPanel a, bool b) => a.WrapContents = b;
         private static System.Drawing.Rectangle GetClientRectangle(System.Windows.Forms.Control a) => a.ClientRectangle;
         private static int GetRunningAppId(SeldeTro.BusinessLogic.NewRunningApp a) => a.Id;
-        private static void SetControlSize(System.Windows.Forms.Control a, System.Drawing.Size b) => a.Size = b;
-        private static void SetBackColor(System.Windows.Forms.Control a, System.Drawing.Color b) => a.BackColor = b;
         private static System.Windows.Forms.Label GetProfileIdleTimeLabel(ucMyUsageTab a) => a.lblProfileIdleTime;
         /// <summary>
         /// Uses the default string comparer, so keys are case-sensitive and a duplicate key passed
@@ -71,10 +63,8 @@ namespace SeldeTro
         private static System.Drawing.Size GetControlClientSize(System.Windows.Forms.Control a) => a.ClientSize;
         private static void ResumeControlLayout(System.Windows.Forms.Control a, bool b) => a.ResumeLayout(b);
         private static System.Windows.Forms.FlowLayoutPanel GetFlowLayoutPanel29(ucMyUsageTab a) => a.flowLayoutPanel29;
-        private static Syncfusion.WinForms.DataGrid.SfDataGrid GetIpTrackingGrid(ucMyUsageTab a) => a.sfdgvIpTracking;
         private static void AddToTableCell(System.Windows.Forms.TableLayoutControlCollection a, System.Windows.Forms.Control b, int c, int d) => a.Add(b, c, d);
         private static void CallJitImmediateHelper() => RuntimeCompatibilityAttributeJitImmediate();
-        private static void SetVisible(System.Windows.Forms.Control a, bool b) => a.Visible = b;
         /// <summary>
         /// Exceptions thrown by the invoked method arrive wrapped in TargetInvocationException. For
         /// a static method b is ignored.
@@ -82,7 +72,6 @@ namespace SeldeTro
         private static object InvokeMethod(System.Reflection.MethodBase a, object b, object[] c) => a.Invoke(b, c);
         private static System.Drawing.Color GetPresetOnBg() => PresetOnBg;
         private static void CallDataSourceHelper() => DomainSpecificRemotingDataSourceValid();
-        private static System.Windows.Forms.Label CreateLabel() => new System.Windows.Forms.Label();
         /// <summary>
         /// Grouping is deferred until enumerated. Keys come out in order of first appearance, and
         /// items keep their source order within each group.
@@ -106,17 +95,11 @@ namespace SeldeTro
         private static System.Drawing.Color ColorFromRgb(int a, int b, int c) => System.Drawing.Color.FromArgb(a, b, c);
         private static System.Drawing.Color GetTransparentColor() => System.Drawing.Color.Transparent;
         private static void LogError(NLog.Logger a, string b) => a.Error(b);
-        private static void SetDock(System.Windows.Forms.Control a, System.Windows.Forms.DockStyle b) => a.Dock = b;
         private static void CallOverflowHelper() => CLRSurrogateRuntimeVersionOverflowException();
-        private static void SetText(System.Windows.Forms.Control a, string b) => a.Text = b;
-        private static System.Windows.Forms.DataVisualization.Charting.Chart GetActivityTimelineChart(ucMyUsageTab a) => a.chartActivityTimeline;
         private static void SetAnchor(System.Windows.Forms.Control a, System.Windows.Forms.AnchorStyles b) => a.Anchor = b;
         private static void CallBindHelper() => RequireDashesBindReferenceToAssemblyIdentity();
-        private static void SetForeColor(System.Windows.Forms.Control a, System.Drawing.Color b) => a.ForeColor = b;
-        private static System.DateTime GetPickerValue(System.Windows.Forms.DateTimePicker a) => a.Value;
         private static int MinOf(int a, int b) => System.Math.Min(a, b);
         private static void RepaintControl(System.Windows.Forms.Control a) => a.Invalidate();
-        private static System.Windows.Forms.RadioButton GetIpTrackingRadio(ucMyUsageTab a) => a.rbIpTracking;
         private static void SetAutoScaleMode(System.Windows.Forms.ContainerControl a, System.Windows.Forms.AutoScaleMode b) => a.AutoScaleMode = b;
         /// <summary>
         /// Materializes the sequence once, so later passes do not re-run any deferred query behind
@@ -127,7 +110,6 @@ namespace SeldeTro
         private static System.Windows.Forms.Label GetProfileLastActivityLabel(ucMyUsageTab a) => a.lblProfileLastActivityTs;
         private static string GetExceptionMessage(System.Exception a) => a.Message;
         private static void WriteErrorLog(NLog.Logger a, string b) => a.Error(b);
-        private static string Localize(string a) => SeldeTro.Localization.L.Get(a);
         private static void SetBorderStyle(System.Windows.Forms.Panel a, System.Windows.Forms.BorderStyle b) => a.BorderStyle = b;
         /// <summary>
         /// The Point is returned boxed as object, so callers unbox it. Changing the unboxed copy
@@ -136,18 +118,11 @@ namespace SeldeTro
         private static object CreatePoint(int a, int b) => new System.Drawing.Point(a, b);
         private static void SetMargin(System.Windows.Forms.Control a, System.Windows.Forms.Padding b) => a.Margin = b;
         private static void ApplyToolTip(System.Windows.Forms.ToolTip a, System.Windows.Forms.Control b, string c) => a.SetToolTip(b, c);
-        private static void SetPadding(System.Windows.Forms.Control a, System.Windows.Forms.Padding b) => a.Padding = b;
-        private static bool IsChecked(System.Windows.Forms.RadioButton a) => a.Checked;
         private static void ResizeControl(System.Windows.Forms.Control a, System.Drawing.Size b) => a.Size = b;
-        private static System.Linq.Expressions.MemberExpression PropertyExpression(System.Linq.Expressions.Expression a, System.Reflection.MethodInfo b) => System.Linq.Expressions.Expression.Property(a, b);
-        private static System.Windows.Forms.Panel GetTimeSlotControlsPanel(ucMyUsageTab a) => a.pnlTimeSlotControls;
         private static void SetGridBorderColor(Syncfusion.WinForms.DataGrid.Styles.DataGridStyle a, System.Drawing.Color b) => a.BorderColor = b;
-        private static System.Windows.Forms.DateTimePicker GetStartDatePicker(ucMyUsageTab a) => a.dtStartDate;
         private static void SetCustomLabelText(System.Windows.Forms.DataVisualization.Charting.CustomLabel a, string b) => a.Text = b;
-        private static void ShowControl(System.Windows.Forms.Control a, bool b) => a.Visible = b;
         private static void SetFlowWrap(System.Windows.Forms.FlowLayoutPanel a, bool b) => a.WrapContents = b;
         private static void ApplyControlSize(System.Windows.Forms.Control a, System.Drawing.Size b) => a.Size = b;
-        private static System.Windows.Forms.Panel CreatePanel() => new System.Windows.Forms.Panel();
         /// <summary>
         /// The size is in points. A value of zero or less is not a usable font size.
         /// </summary>
@@ -157,7 +132,6 @@ namespace SeldeTro
         /// result is enumerated, so the selector must be translatable by that provider.
         /// </summary>
         private static System.Linq.IQueryable<ucMyUsageTab.IpTrackingDisplay> ProjectIpLogs(System.Linq.IQueryable<SeldeTro.BusinessLogic.IpTrackingLogs> a, System.Linq.Expressions.Expression<System.Func<SeldeTro.BusinessLogic.IpTrackingLogs, ucMyUsageTab.IpTrackingDisplay>> b) => System.Linq.Queryable.Select<SeldeTro.BusinessLogic.IpTrackingLogs, ucMyUsageTab.IpTrackingDisplay>(a, b);
-        private static System.Windows.Forms.Label GetLabel19(ucMyUsageTab a) => a.label19;
         private static System.Windows.Forms.Panel GetSummaryTab(ucMyUsageTab a) => a.tabSummary;
         private static void SetPointColor(System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties a, System.Drawing.Color b) => a.Color = b;
         private static void SetColumnMinimumWidth(Syncfusion.WinForms.DataGrid.GridColumnBase a, double b) => a.MinimumWidth = b;

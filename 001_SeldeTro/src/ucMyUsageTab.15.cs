@@ -20,7 +20,6 @@ namespace SeldeTro
         /// Hands out the tab's own control instance, so changes made through it show on the tab at
         /// once.
         /// </summary>
-        private static Button GetSearchButton(ucMyUsageTab tab) => tab.btnSearch;
 
         private static Label GetTotalTrackingCaption(ucMyUsageTab tab) => tab._capTotalTracking;
 
@@ -28,7 +27,6 @@ namespace SeldeTro
 
         private static Color GetTabBottomBorderColor() => TabBottomBorder;
 
-        private static Color ColorFromRgb(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
         private static RadioButton GetTimelineRadioButton(ucMyUsageTab tab) => tab.rbTimeline;
 
@@ -39,15 +37,11 @@ namespace SeldeTro
         /// <summary>
         /// Adding a control that already has a parent moves it out of that parent's collection.
         /// </summary>
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
-        private static void CallUpdateProfileValidationLabel(ucMyUsageTab tab, string text) => tab.UpdateProfileValidationLabel(text);
 
-        private static string LocalizeText(string key) => L.Get(key);
 
         private static Color GetIdleElapsedColor() => IdleElapsedColor;
 
-        private static void SetControlSize(Control control, Size size) => control.Size = size;
 
         private static ComboBox GetTimeSlotCombo(ucMyUsageTab tab) => tab.cmbTimeSlot;
 
@@ -60,7 +54,6 @@ namespace SeldeTro
         /// </summary>
         private static void ClearControls(Control.ControlCollection controls) => controls.Clear();
 
-        private static DateTimePicker GetStartDatePicker(ucMyUsageTab tab) => tab.dtStartDate;
 
         /// <summary>
         /// Returns a reference to the field itself, not a copy, so a caller can read or replace the
@@ -81,9 +74,7 @@ namespace SeldeTro
 
         private static Button GetDetailedTimelineButton(ucMyUsageTab tab) => tab.btnDetailedTimeline;
 
-        private static Panel GetTimeSlotControlsPanel(ucMyUsageTab tab) => tab.pnlTimeSlotControls;
 
-        private static Label GetPcSinceLabel(ucMyUsageTab tab) => tab._lblPcSince;
 
         /// <summary>
         /// With liftToNull true, comparing two nullable operands where either is null yields null
@@ -91,11 +82,9 @@ namespace SeldeTro
         /// </summary>
         private static BinaryExpression BuildGreaterThanOrEqual(Expression left, Expression right, bool liftToNull, MethodInfo method) => Expression.GreaterThanOrEqual(left, right, liftToNull, method);
 
-        private static void SetControlLocation(Control control, Point location) => control.Location = location;
 
         private static void SetColumnCount(TableLayoutPanel panel, int count) => panel.ColumnCount = count;
 
-        private static void SetLocation(Control control, Point location) => control.Location = location;
 
         private static ComboBox GetTimeSlotComboBox(ucMyUsageTab tab) => tab.cmbTimeSlot;
 
@@ -103,14 +92,12 @@ namespace SeldeTro
 
         private static void CallCopyCellValueToClipboard(ucMyUsageTab tab) => tab.CopyCellValueToClipboard();
 
-        private static SfDataGrid GetIpTrackingGrid(ucMyUsageTab tab) => tab.sfdgvIpTracking;
 
         /// <summary>
         /// Inclusive at the start: a value exactly equal to start counts as on or after it.
         /// </summary>
         private static bool IsOnOrAfter(DateTime value, DateTime start) => value >= start;
 
-        private static void InvalidateControl(Control control) => control.Invalidate();
 
         private static string LocalizeFormat(string key, object[] args) => L.Get(key, args);
 
@@ -118,20 +105,17 @@ namespace SeldeTro
 
         private static void CallLocalizePcActivityStats(ucMyUsageTab tab) => tab.LocalizePcActivityStats();
 
-        private static void SetControlFont(Control control, Font font) => control.Font = font;
 
         /// <summary>
         /// Returned boxed as object, so callers must unbox to Padding before assigning it to a
         /// control.
         /// </summary>
-        private static object CreateUniformPadding(int all) => new Padding(all);
 
         private static object GetControlTag(Control control) => control.Tag;
 
         /// <summary>
         /// Passed by ref to avoid a copy; the date itself is not modified.
         /// </summary>
-        private static int GetYear(ref DateTime date) => date.Year;
 
         private static object GetTag(Control control) => control.Tag;
 
@@ -146,11 +130,8 @@ namespace SeldeTro
 
         private static void CallLocalizeTabCells(ucMyUsageTab tab) => tab.LocalizeTabCells();
 
-        private static void MoveControl(Control control, Point location) => control.Location = location;
 
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
 
-        private static void SetPadding(Control control, Padding padding) => control.Padding = padding;
 
         /// <summary>
         /// Returns null when the sequence is empty, so callers must check before using the panel.
@@ -159,9 +140,7 @@ namespace SeldeTro
 
         private static void SetLastActivity(UsageStatistics statistics, DateTime lastActivity) => statistics.LastActivity = lastActivity;
 
-        private static void SetMargin(Control control, Padding margin) => control.Margin = margin;
 
-        private static TableLayoutRowStyleCollection GetRowStyles(TableLayoutPanel panel) => panel.RowStyles;
 
         private static string LocalizeLabel(string key) => L.Get(key);
 
@@ -176,7 +155,6 @@ namespace SeldeTro
 
         private static void ApplyPadding(Control control, Padding padding) => control.Padding = padding;
 
-        private static void SetVisible(Control control, bool visible) => control.Visible = visible;
 
         /// <summary>
         /// Only takes effect after a matching SuspendLayout on the same control; suspend calls nest
@@ -190,17 +168,14 @@ namespace SeldeTro
         /// </summary>
         private static MemberExpression BuildPropertyAccess(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
 
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
         private static Color GetHoverBackColor(TabStyle style) => style.HoverBg;
 
-        private static Control.ControlCollection GetControls(Control control) => control.Controls;
 
         private static int GetSelectedIndex(ListControl control) => control.SelectedIndex;
 
         private static void SetToPosition(CustomLabel label, double position) => label.ToPosition = position;
 
-        private static void SetControlVisible(Control control, bool visible) => control.Visible = visible;
 
         /// <summary>
         /// Every binding must target a member of the type that newExpression creates, or
@@ -211,19 +186,14 @@ namespace SeldeTro
         /// <summary>
         /// Arguments follow the Padding constructor order: left, top, right, bottom.
         /// </summary>
-        private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
-        private static void SetTabIndex(Control control, int index) => control.TabIndex = index;
 
-        private static int GetYoutubeTime(UsageStatistics statistics) => statistics.YoutubeTime;
 
         private static Label GetLabel21(ucMyUsageTab tab) => tab.label21;
 
         private static Label GetTotalPcOnCaption(ucMyUsageTab tab) => tab._capTotalPcOn;
 
-        private static void SetFont(Control control, Font font) => control.Font = font;
 
-        private static void SetControlTabIndex(Control control, int index) => control.TabIndex = index;
 
         /// <summary>
         /// Boxed as object like the padding helpers; unbox to Size before use.
@@ -234,9 +204,7 @@ namespace SeldeTro
 
         private static Panel GetBusyOverlay(ucMyUsageTab tab) => tab._busyOverlay;
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
-        private static TableLayoutPanel GetStatsTable(ucMyUsageTab tab) => tab.tableLayoutPanelStats;
 
         private static void CallShowSummaryChart(ucMyUsageTab tab) => tab.ShowSummaryChart();
 
@@ -261,7 +229,6 @@ namespace SeldeTro
         /// </summary>
         private static DateTime ToLocal(ref DateTime date) => date.ToLocalTime();
 
-        private static Color GetWhite() => Color.White;
 
         /// <summary>
         /// Adds a handler without removing any earlier one, so calling this twice on the same

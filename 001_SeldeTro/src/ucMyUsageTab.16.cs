@@ -8,8 +8,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.Global;
-using SeldeTro.BusinessLogic.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Syncfusion.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;

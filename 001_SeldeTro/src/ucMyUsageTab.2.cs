@@ -21,23 +21,19 @@ namespace SeldeTro
         /// </summary>
         private static int GetIdleTime(UsageStatistics stats) => stats.IdleTime;
 
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
         private static int MaxOf(int first, int second) => Math.Max(first, second);
 
         private static Graphics GetGraphics(PaintEventArgs e) => e.Graphics;
 
-        private static Panel CreatePanel() => new Panel();
 
         /// <summary>
         /// These factories box the struct into object. The caller must cast back to Point, Size or
         /// Padding before use, and a changed copy does not affect the boxed value.
         /// </summary>
-        private static object CreatePoint(int x, int y) => new Point(x, y);
 
         private static int AddColumnStyle(TableLayoutColumnStyleCollection styles, ColumnStyle style) => styles.Add(style);
 
-        private static void SetFont(Control control, Font font) => control.Font = font;
 
         /// <summary>
         /// The indexer throws KeyNotFoundException for a missing key rather than returning null or
@@ -45,13 +41,11 @@ namespace SeldeTro
         /// </summary>
         private static string GetDictionaryValue(Dictionary<string, string> values, string key) => values[key];
 
-        private static void RefreshControl(Control control) => control.Refresh();
 
         /// <summary>
         /// Dispose is called on whatever instance is passed, so the caller must own it and must not
         /// touch it afterwards. DisposeResource below does the same.
         /// </summary>
-        private static void DisposeObject(IDisposable disposable) => disposable.Dispose();
 
         private static Color MakeColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
@@ -61,7 +55,6 @@ namespace SeldeTro
 
         private static Panel GetEmailReportTab(ucMyUsageTab tab) => tab.tabEmailReport;
 
-        private static void SetName(Control control, string name) => control.Name = name;
 
         /// <summary>
         /// Enumerable.Min throws InvalidOperationException on an empty sequence, so the caller must
@@ -71,23 +64,17 @@ namespace SeldeTro
 
         private static void SetChartSize(Chart chart, Size size) => chart.Size = size;
 
-        private static string Concat3(string first, string second, string third) => first + second + third;
 
         private static void DisposeResource(IDisposable disposable) => disposable.Dispose();
 
-        private static void AddRowStyle(TableLayoutRowStyleCollection styles, RowStyle style) => styles.Add(style);
 
         private static Color GetHeaderForeColor() => HEADER_FG;
 
         private static void SetWidth(Control control, int width) => control.Width = width;
 
-        private static Panel NewPanel() => new Panel();
 
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
 
-        private static object CreatePadding(int all) => new Padding(all);
 
-        private static int GetTotalTime(UsageStatistics stats) => stats.TotalTime;
 
         private static Control CreatePlaceholderCard(DateTime date, int index) => BuildPlaceholderCard(date, index);
 
@@ -104,7 +91,6 @@ namespace SeldeTro
         /// shifted value comes back as the result and the caller's variable keeps its old value.
         /// Adding 90 seconds to 10:00:00 returns 10:01:30.
         /// </summary>
-        private static DateTime AddSeconds(ref DateTime value, double seconds) => value.AddSeconds(seconds);
 
         private static void SetTextAlign(Label label, ContentAlignment alignment) => label.TextAlign = alignment;
 
@@ -114,7 +100,6 @@ namespace SeldeTro
         /// </summary>
         private static IEnumerable<IGrouping<int, AppUserCurrentUsageDayWise>> GroupUsage(IEnumerable<AppUserCurrentUsageDayWise> usages, Func<AppUserCurrentUsageDayWise, int> keySelector) => usages.GroupBy(keySelector);
 
-        private static void SetMargin(Control control, Padding margin) => control.Margin = margin;
 
         private static void SetChecked(RadioButton radioButton, bool value) => radioButton.Checked = value;
 
@@ -124,9 +109,7 @@ namespace SeldeTro
 
         private static int GetHoverTabIndex(ucMyUsageTab tab) => tab._hoverTabIndex;
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
-        private static Panel[] GetTabCells(ucMyUsageTab tab) => tab._tabCells;
 
         private static Color RgbColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
@@ -134,7 +117,6 @@ namespace SeldeTro
         /// ResumeLayout(true) runs any layout left pending since SuspendLayout. With false the
         /// pending layout waits for the next layout pass.
         /// </summary>
-        private static void ResumeControlLayout(Control control, bool performLayout) => control.ResumeLayout(performLayout);
 
         /// <summary>
         /// The task is returned as is and not awaited here, so any exception from loading surfaces
@@ -146,7 +128,6 @@ namespace SeldeTro
 
         private static void SetLegendFont(Legend legend, Font font) => legend.Font = font;
 
-        private static void InvalidateControl(Control control) => control.Invalidate();
 
         private static int GetHeight(Control control) => control.Height;
 
@@ -158,7 +139,6 @@ namespace SeldeTro
 
         private static SeriesCollection GetSeries(Chart chart) => chart.Series;
 
-        private static Label GetLabel2(ucMyUsageTab tab) => tab.label2;
 
         /// <summary>
         /// Each call adds one more subscription, so hooking the same handler twice makes it run
@@ -174,13 +154,10 @@ namespace SeldeTro
         /// Localize, Translate and GetText all forward to L.Get with the same key, so they always
         /// return the same text.
         /// </summary>
-        private static string Localize(string key) => L.Get(key);
 
-        private static string Translate(string key) => L.Get(key);
 
         private static string JoinStrings(string first, string second, string third) => first + second + third;
 
-        private static void SetRowCount(TableLayoutPanel panel, int count) => panel.RowCount = count;
 
         private static double GetPcOnPercent(PcActivitySummary summary) => summary.PcOnPercent;
 
@@ -190,15 +167,12 @@ namespace SeldeTro
 
         private static ColumnStyle CreateColumnStyle(SizeType sizeType, float width) => new ColumnStyle(sizeType, width);
 
-        private static Control.ControlCollection GetControls(Control control) => control.Controls;
 
-        private static void SetText(Control control, string text) => control.Text = text;
 
         private static void RunHookPcActivityResize(ucMyUsageTab tab) => tab.HookPcActivityResize();
 
         private static void ApplyMargin(Control control, Padding margin) => control.Margin = margin;
 
-        private static DateTimePicker GetStartDatePicker(ucMyUsageTab tab) => tab.dtStartDate;
 
         /// <summary>
         /// InvokeRequired is true when called from a thread other than the one that created the
@@ -207,7 +181,6 @@ namespace SeldeTro
         /// </summary>
         private static bool IsInvokeRequired(Control control) => control.InvokeRequired;
 
-        private static void BringControlToFront(Control control) => control.BringToFront();
 
         private static void ReloadData(ucMyUsageTab tab) => tab.LoadData();
 
@@ -223,9 +196,7 @@ namespace SeldeTro
 
         private static Syncfusion.WinForms.DataGrid.Styles.HeaderStyleInfo GetHeaderStyle(Syncfusion.WinForms.DataGrid.Styles.DataGridStyle style) => style.HeaderStyle;
 
-        private static void SetBorderSize(FlatButtonAppearance appearance, int size) => appearance.BorderSize = size;
 
-        private static void SetVisible(Control control, bool visible) => control.Visible = visible;
 
         private static Panel GetCoachingTab(ucMyUsageTab tab) => tab.tabCoaching;
 
@@ -239,7 +210,6 @@ namespace SeldeTro
 
         private static DateTime GetFirstActivity(UsageStatistics stats) => stats.FirstActivity;
 
-        private static void SetSize(Control control, Size size) => control.Size = size;
 
         /// <summary>
         /// Date drops the time of day and keeps the Kind, so 14:35 on a day maps to 00:00 on that
@@ -257,9 +227,7 @@ namespace SeldeTro
 
         private static void ApplyTextAlign(Label label, ContentAlignment alignment) => label.TextAlign = alignment;
 
-        private static object CreateSize(int width, int height) => new Size(width, height);
 
-        private static void SetFlowDirection(FlowLayoutPanel panel, FlowDirection direction) => panel.FlowDirection = direction;
 
         private static void ApplyName(Control control, string name) => control.Name = name;
 
@@ -267,7 +235,6 @@ namespace SeldeTro
 
         private static void AssignDock(Control control, DockStyle dock) => control.Dock = dock;
 
-        private static RadioButton GetSummaryRadio(ucMyUsageTab tab) => tab.rbSummary;
 
         private static Chart GetActivityChart(ucMyUsageTab tab) => tab.chartActivityTimeline;
 
@@ -279,21 +246,16 @@ namespace SeldeTro
 
         private static object NewPoint(int x, int y) => new Point(x, y);
 
-        private static Panel GetInsightsHost(ucMyUsageTab tab) => tab._pnlInsightsHost;
 
-        private static bool IsChecked(RadioButton radioButton) => radioButton.Checked;
 
-        private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
         private static void ApplyVisible(Control control, bool visible) => control.Visible = visible;
 
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
         private static object NewSize(int width, int height) => new Size(width, height);
 
         private static void AssignFont(Control control, Font font) => control.Font = font;
 
-        private static Color GetWhite() => Color.White;
 
         private static bool IsSwitchOff(string exeName) => RuleEventLog.IsSwitchOff(exeName);
 

@@ -1,6 +1,3 @@
-using KProtect.BusinessLogic;
-using KProtect.BusinessLogic.Enums;
-using KProtect.BusinessLogic.Video;
 using Microsoft.Data.Sqlite;
 using System;
 using System.Collections.Generic;
@@ -11,8 +8,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.Controls.Common;
-using SeldeTro.PdfHelper;
 
 namespace SeldeTro
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Diagnostics.CodeAnalysis;
-using SeldeTro.BusinessLogic.Telemetry;
 using System.Drawing.Drawing2D;
 using System.IO.Compression;
 using System.Linq;
@@ -13,8 +12,6 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using SeldeTro;
-using SeldeTro.BusinessLogic.NetworkActivity;
-using static SeldeTro.BusinessLogic.NetworkActivity.DisplayNetworkUsage;
 using static SeldeTro.ucMyUsageTab;
 
 namespace SeldeTro

@@ -3,10 +3,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Net.Http;
 using System.Windows.Forms;
-using SeldeTro.BusinessLogic.AppGuard;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.Commons;
-using SeldeTro.Models;
 
 namespace SeldeTro
 {

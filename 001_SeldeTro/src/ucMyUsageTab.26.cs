@@ -17,21 +17,6 @@ namespace SeldeTro
 	public partial class ucMyUsageTab : UserControl
 	{
 		/// <summary>
-		/// Look of one usage tab: glyph, caption, and the background colours used when the tab is
-		/// selected and when the pointer is over it.
-		/// </summary>
-		private struct TabStyle
-		{
-			public string Icon;
-
-			public string Text;
-
-			public Color ActiveBg;
-
-			public Color HoverBg;
-		}
-
-		/// <summary>
 		/// Date range choices; Custom means the user sets the start and end dates.
 		/// </summary>
 		private enum UsageRangePreset

@@ -1,3 +1,4 @@
+using Timer = System.Windows.Forms.Timer;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -20,17 +21,14 @@ namespace SeldeTro
 {
     public partial class ucMyUsageTab : UserControl
     {
-        private static void SetControlText(Control control, string text) => control.Text = text;
 
         /// <summary>
         /// The value is passed by ref only to avoid a copy. The caller's value is not changed, and
         /// the time part becomes midnight.
         /// </summary>
-        private static DateTime GetDatePart(ref DateTime value) => value.Date;
 
         private static ElementHost GetEmailReportHost(ucMyUsageTab tab) => tab._emailReportHost;
 
-        private static AsyncVoidMethodBuilder CreateAsyncVoidBuilder() => AsyncVoidMethodBuilder.Create();
 
         private static MemberExpression MakeFieldAccess(Expression instance, FieldInfo field) => Expression.Field(instance, field);
 
@@ -40,11 +38,9 @@ namespace SeldeTro
 
         private static void RunCreateShaStringFormatMask() => CreateSHAStringFormatMask();
 
-        private static void SetControlVisible(Control control, bool visible) => control.Visible = visible;
 
         private static void ResizeChartOf(ucMyUsageTab tab) => tab.ResizePcActivityChart();
 
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
         /// <summary>
         /// Start runs the state machine synchronously up to its first incomplete await, on the
@@ -62,13 +58,10 @@ namespace SeldeTro
             ];
         }
 
-        private static SfDataGrid GetIpTrackingGrid(ucMyUsageTab tab) => tab.sfdgvIpTracking;
 
         private static void ApplyControlText(Control control, string text) => control.Text = text;
 
-        private static Panel GetPcActivityTab(ucMyUsageTab tab) => tab.tabPcActivity;
 
-        private static DateTime GetStartDate(ucMyUsageTab tab) => tab.dtStart;
 
         private static void AddMouseLeaveHandler(Control control, EventHandler handler) => control.MouseLeave += handler;
 
@@ -76,7 +69,6 @@ namespace SeldeTro
 
         private static void HideInsightsOf(ucMyUsageTab tab) => tab.HideInsightsPanel();
 
-        private static void SetAutoScroll(ScrollableControl control, bool autoScroll) => control.AutoScroll = autoScroll;
 
         private static void AdvanceSystemStateEventState(ref int state, ref int nextState, ref int resumeState, Exception exception, ref object boxedValue, ref bool handled, ref CustomDbContext dbContext, ref object result, ref ParameterExpression parameter, ref List<SystemStateEvent> events, ref ContextMenuStrip contextMenu, ref ToolStripLabel menuLabel, ref List<SystemStateEvent>.Enumerator enumerator, ref SystemStateEvent currentEvent, ref DefaultInterpolatedStringHandler builder, ref string text, ref Exception caughtException, Control owner)
         {
@@ -92,7 +84,6 @@ namespace SeldeTro
         /// The Font owns a GDI handle, so whoever keeps it must dispose it. An unknown family name
         /// falls back to a default font rather than throwing.
         /// </summary>
-        private static Font CreateFont(string familyName, float size, FontStyle style) => new Font(familyName, size, style);
 
         /// <summary>
         /// Dictionary.Add throws ArgumentException on a duplicate key and on a null key. It never
@@ -122,9 +113,7 @@ namespace SeldeTro
             return result;
         }
 
-        private static TableLayoutControlCollection GetTableControls(TableLayoutPanel panel) => panel.Controls;
 
-        private static void PerformControlLayout(Control control) => control.PerformLayout();
 
         private static void RunGetMachineNameMethod() => getMachineNameMethod();
 
@@ -134,7 +123,6 @@ namespace SeldeTro
         /// </summary>
         private static DialogResult ShowFormDialog(Form form, IWin32Window owner) => form.ShowDialog(owner);
 
-        private static Control.ControlCollection GetChildControls(Control control) => control.Controls;
 
         private static void RunGetIsPropertyGetDirectoryRoot() => getIsPropertyGetDirectoryRoot();
 
@@ -142,11 +130,9 @@ namespace SeldeTro
 
         private static GroupBox CreateGroupBox() => new GroupBox();
 
-        private static int GetMultimediaTime(UsageStatistics statistics) => statistics.MultimediaTime;
 
         private static DateTime GetDateOnly(ref DateTime value) => value.Date;
 
-        private static void SendControlToBack(Control control) => control.SendToBack();
 
         private static void SetCurrentCellBackColor(CurrentCellStyleInfo style, Color color) => style.BackColor = color;
 
@@ -156,7 +142,6 @@ namespace SeldeTro
 
         private static void ConfigureTabCellOf(ucMyUsageTab tab, Panel cell, string text, int column) => tab.ConfigureTabCell(cell, text, column);
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
         private static FlowLayoutPanel GetFlowLayoutPanel12(ucMyUsageTab tab) => tab.flowLayoutPanel12;
 
@@ -202,17 +187,14 @@ namespace SeldeTro
         /// </summary>
         private static DateTime AddDaysTo(ref DateTime value, double days) => value.AddDays(days);
 
-        private static void SetVisibility(Control control, bool visible) => control.Visible = visible;
 
         /// <summary>
         /// With SizeType.Percent the width is a share of the remaining space. With
         /// SizeType.Absolute it is in pixels.
         /// </summary>
-        private static ColumnStyle CreateColumnStyle(SizeType sizeType, float width) => new ColumnStyle(sizeType, width);
 
         private static void ApplyBackColor(Control control, Color color) => control.BackColor = color;
 
-        private static GroupBox GetChartViewGroup(ucMyUsageTab tab) => tab.grpChartView;
 
         private static DateTime GetSlotStart(ys slot) => slot.currentSlotStart;
 
@@ -224,13 +206,11 @@ namespace SeldeTro
 
         private static void SetGridSorting(SfDataGrid grid, bool allowSorting) => grid.AllowSorting = allowSorting;
 
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
 
         /// <summary>
         /// The Padding is returned boxed as object. A caller must unbox it to Padding, and changes
         /// to the copy do not reach any control.
         /// </summary>
-        private static object CreateUniformPadding(int all) => new Padding(all);
 
         private static int GetYoutubeShortsTime(UsageStatistics statistics) => statistics.YoutubeShortsTime;
 
@@ -246,17 +226,14 @@ namespace SeldeTro
         /// The Padding is returned boxed, like the uniform version. Argument order is left, top,
         /// right, bottom.
         /// </summary>
-        private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
         private static void SetHostChild(ElementHost host, System.Windows.UIElement child) => host.Child = child;
 
-        private static string Localize(string key) => L.Get(key);
 
         private static Color GetTabIdleForeColor() => TabIdleFg;
 
         private static Button GetNextRangeButton(ucMyUsageTab tab) => tab._btnNextRange;
 
-        private static void SetLocation(Control control, Point location) => control.Location = location;
 
         /// <summary>
         /// The tooltip is added to the container and is disposed when the container is disposed.
@@ -283,7 +260,6 @@ namespace SeldeTro
         /// Each component must be in 0..255, or Color.FromArgb throws ArgumentException. Alpha is
         /// always 255, so the color is opaque.
         /// </summary>
-        private static Color RgbColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
         private static void RenderSummaryChartStep(ref int state, ref int nextState, ref int resumeState, ref ya closure, ref int offset, ref DefaultInterpolatedStringHandler builder, ref object boxedValue, ucMyUsageTab owner, UsageStatistics summary, int index)
         {
@@ -315,11 +291,9 @@ namespace SeldeTro
 
         private static void ChangeVisibility(Control control, bool visible) => control.Visible = visible;
 
-        private static TableLayoutColumnStyleCollection GetColumnStyles(TableLayoutPanel panel) => panel.ColumnStyles;
 
         private static DateTime GetMondayOf(DateTime value) => MondayOf(value);
 
-        private static bool IsCoachingSubTabShown() => ShowCoachingSubTab;
 
         /// <summary>
         /// Reading Task from the builder here hands the caller the task before the state machine
@@ -327,7 +301,6 @@ namespace SeldeTro
         /// </summary>
         private static Task<List<RawActivityData>> GetRawActivityTask(ref AsyncTaskMethodBuilder<List<RawActivityData>> builder) => builder.Task;
 
-        private static void SetSize(Control control, Size size) => control.Size = size;
 
         /// <summary>
         /// Control.Invoke blocks the calling thread until the UI thread runs the action. Calling it
@@ -344,7 +317,6 @@ namespace SeldeTro
 
         private static void SetToolTipText(ToolTip toolTip, Control control, string text) => toolTip.SetToolTip(control, text);
 
-        private static void ApplyDock(Control control, DockStyle dock) => control.Dock = dock;
 
         private static unsafe void InitializeTabBarFunctionTable()
         {
@@ -376,7 +348,6 @@ namespace SeldeTro
         /// DateTime comparison looks only at ticks and ignores Kind, so mixing local and UTC values
         /// gives wrong ordering.
         /// </summary>
-        private static bool IsOnOrAfter(DateTime value, DateTime other) => value >= other;
 
         private static string SelectDurationTextState(ref int state, ref int nextState, ref int resumeState, ref object boxedValue, ref DefaultInterpolatedStringHandler builder, ref TimeSpan? duration, ref DateTime? since)
         {
@@ -416,17 +387,13 @@ namespace SeldeTro
             ];
         }
 
-        private static void SetMargin(Control control, Padding margin) => control.Margin = margin;
 
-        private static string Translate(string key) => L.Get(key);
 
         private static void ApplyBounds(Control control, Rectangle bounds) => control.Bounds = bounds;
 
-        private static Label GetPcSinceLabel(ucMyUsageTab tab) => tab._lblPcSince;
 
         private static DateTime TruncateToDate(ref DateTime value) => value.Date;
 
-        private static Type ResolveType(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
 
         /// <summary>
         /// The result is negative when end is earlier than start. It is not clamped.
@@ -436,7 +403,6 @@ namespace SeldeTro
         /// <summary>
         /// The Point is returned boxed, so the caller works on a copy.
         /// </summary>
-        private static object CreatePoint(int x, int y) => new Point(x, y);
 
         private static void SetGridLineDashStyle(System.Windows.Forms.DataVisualization.Charting.Grid grid, ChartDashStyle dashStyle) => grid.LineDashStyle = dashStyle;
 
@@ -453,18 +419,15 @@ namespace SeldeTro
         /// <summary>
         /// Same 0..255 range rule as RgbColor. This returns an opaque color.
         /// </summary>
-        private static Color MakeColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
         /// <summary>
         /// The Size is returned boxed, so the caller works on a copy.
         /// </summary>
-        private static object CreateSize(int width, int height) => new Size(width, height);
 
         /// <summary>
         /// Same 0..255 range rule. For example, (255, 255, 255) equals Color.White in ARGB but not
         /// in name comparison.
         /// </summary>
-        private static Color ColorFromRgb(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
         private static unsafe void InitializeTimerFunctionTable()
         {
@@ -477,9 +440,7 @@ namespace SeldeTro
             ];
         }
 
-        private static int MaxOf(int first, int second) => Math.Max(first, second);
 
-        private static Color GetWhite() => Color.White;
 
         private static unsafe void InitializePanelFunctionTable()
         {
@@ -502,15 +463,12 @@ namespace SeldeTro
 
         private static void RelayoutControl(Control control) => control.PerformLayout();
 
-        private static void SetFont(Control control, Font font) => control.Font = font;
 
-        private static string LocalizeFormat(string key, object[] args) => L.Get(key, args);
 
         /// <summary>
         /// Passing false restores layout without running it right away. A later PerformLayout is
         /// then needed.
         /// </summary>
-        private static void ResumeControlLayout(Control control, bool performLayout) => control.ResumeLayout(performLayout);
 
         private static void SetPickerValue(DateTimePicker picker, DateTime value) => picker.Value = value;
 

@@ -12,14 +12,12 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.Dashboard;
 using SeldeTro.Dashboard.Team;
 using SeldeTro.Dashboard.Team.Dialogs;
-using SeldeTro.ScrapingBingApis;
 
 namespace SeldeTro
 {
     // Usage-tracking views for the current user.
     public partial class ucMyUsageTab : UserControl
     {
-        private static void AddChildControl(Control.ControlCollection controls, Control control) => controls.Add(control);
         private static int GetTabCellIndex(ucMyUsageTab.TabCellInfo cell) => cell.Index;
         /// <summary>
         /// The date passed by reference is read but never modified. AddDays returns a new value,
@@ -32,31 +30,17 @@ namespace SeldeTro
         /// returned value carries the shift.
         /// </summary>
         private static DateTime ShiftDate(ref DateTime date, double days) => date.AddDays(days);
-        private static System.Linq.Expressions.MemberExpression PropertyAccess(System.Linq.Expressions.Expression instance, System.Reflection.MethodInfo getter) => System.Linq.Expressions.Expression.Property(instance, getter);
-        private static void SetControlText(Control control, string text) => control.Text = text;
-        private static SfDataGrid GetIpTrackingGrid(ucMyUsageTab tab) => tab.sfdgvIpTracking;
-        private static Label GetAppSinceLabel(ucMyUsageTab tab) => tab._lblAppSince;
-        private static SeldeTro.BusinessLogic.User GetUser(ucMyUsageTab tab) => tab._user;
         /// <summary>
         /// The padding is boxed as object, so callers must unbox it to Padding before assigning it
         /// to a control.
         /// </summary>
-        private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
-        private static TableLayoutColumnStyleCollection GetColumnStyles(TableLayoutPanel panel) => panel.ColumnStyles;
-        private static object GetControlTag(Control control) => control.Tag;
-        private static void SetControlPadding(Control control, Padding padding) => control.Padding = padding;
         private static DateTime GetDateValue(DateTimePicker picker) => picker.Value;
-        private static DateTimePicker GetEndDatePicker(ucMyUsageTab tab) => tab.dtEndDate;
         private static void HideInsights(ucMyUsageTab tab) => tab.HideInsightsPanel();
         private static string Localize(string key, object[] args) => SeldeTro.Localization.L.Get(key, args);
         /// <summary>
         /// The size is boxed, so an unbox to Size is required at the point of use.
         /// </summary>
-        private static object CreateSize(int width, int height) => new Size(width, height);
-        private static Color GetSubtleForeground() => SUBTLE_FG;
         private static Button GetPrevRangeButton(ucMyUsageTab tab) => tab._btnPrevRange;
-        private static void SetControlHeight(Control control, int height) => control.Height = height;
-        private static void SetFlatStyle(ButtonBase button, FlatStyle style) => button.FlatStyle = style;
         /// <summary>
         /// Handlers accumulate with +=. Attaching during repeated layout passes would paint more
         /// than once per event.
@@ -70,14 +54,8 @@ namespace SeldeTro
         private static List<ucMyUsageTab.IpTrackingDisplay> ToIpTrackingList(IEnumerable<ucMyUsageTab.IpTrackingDisplay> rows) => System.Linq.Enumerable.ToList(rows);
         private static List<SeldeTro.BusinessLogic.RulesBroken> GetRulesBroken() => staticClassApplication.liRulesBrokens;
         private static void AddChartArea(System.Collections.ObjectModel.Collection<ChartArea> areas, ChartArea area) => areas.Add(area);
-        private static void SetControlFont(Control control, Font font) => control.Font = font;
-        private static DateTime GetPickerValue(DateTimePicker picker) => picker.Value;
         private static Color GetIdleCountdownDoneColor() => IdleCountdownDoneColor;
-        private static ChartAreaCollection GetChartAreas(Chart chart) => chart.ChartAreas;
-        private static DateTime GetFirstActivity(ucMyUsageTab.UsageStatistics stats) => stats.FirstActivity;
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
         private static void SetDropDownStyle(ComboBox comboBox, ComboBoxStyle style) => comboBox.DropDownStyle = style;
-        private static TableLayoutPanel GetStatsTable(ucMyUsageTab tab) => tab.tableLayoutPanelStats;
         /// <summary>
         /// This completes a BeginInit/EndInit pair. Calling it without a preceding BeginInit leaves
         /// the component's init state inconsistent.
@@ -86,21 +64,14 @@ namespace SeldeTro
         /// <summary>
         /// This builds the same Padding struct as CreatePadding, returned boxed for margin use.
         /// </summary>
-        private static object CreateMargin(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
-        private static Rectangle GetClientRectangle(Control control) => control.ClientRectangle;
         private static void ShowSummary(ucMyUsageTab tab) => tab.ShowSummaryChart();
         private static ucMyUsageTab.TabCellInfo CreateTabCellInfo() => new ucMyUsageTab.TabCellInfo();
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
         /// <summary>
         /// This is a strict comparison, so equal instants return false. DateTime compares ticks
         /// only and ignores Kind.
         /// </summary>
         private static bool IsLaterThan(DateTime first, DateTime second) => first > second;
-        private static Control GetParentControl(Control control) => control.Parent;
-        private static Panel GetTimeSlotControlsPanel(ucMyUsageTab tab) => tab.pnlTimeSlotControls;
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
         private static Color GetTabSelectedForeground() => TabSelectedFg;
-        private static int GetControlHeight(Control control) => control.Height;
         private static void SetSlotStart(ucMyUsageTab.TimeSlotData slot, DateTime start) => slot.SlotStart = start;
         /// <summary>
         /// String concatenation treats a null operand as empty, so a null on either side still
@@ -109,9 +80,7 @@ namespace SeldeTro
         private static string Concat(string first, string second) => first + second;
         private static ToolTip GetToolTip(ucMyUsageTab tab) => tab.toolTip1;
         private static SfDataGrid GetIpTrackingGridView(ucMyUsageTab tab) => tab.sfdgvIpTracking;
-        private static void SetControlSize(Control control, Size size) => control.Size = size;
         private static double GetAxisMaximum(Axis axis) => axis.Maximum;
-        private static void SetVisible(Control control, bool visible) => control.Visible = visible;
         /// <summary>
         /// Items that are not TableLayoutPanel, including nulls, are skipped silently. The result
         /// is evaluated lazily on each enumeration.
@@ -122,7 +91,6 @@ namespace SeldeTro
         /// changed.
         /// </summary>
         private static int GetSizeHeight(ref Size size) => size.Height;
-        private static Chart GetActivityChart(ucMyUsageTab tab) => tab.chartActivityTimeline;
         /// <summary>
         /// Click handlers stack with each call. Attach each one only once per control.
         /// </summary>
@@ -141,67 +109,47 @@ namespace SeldeTro
         private static Color GetIdleCountdownColor() => IdleCountdownColor;
         private static void SetReportTargetUser(SeldeTro.Dashboard.Team.MyActivityReportView view, SeldeTro.BusinessLogic.User user) => view.SetTargetUser(user);
         private static ComboBox.ObjectCollection GetComboItems(ComboBox comboBox) => comboBox.Items;
-        private static void SetLabelText(Control control, string text) => control.Text = text;
-        private static Panel GetCoachingTab(ucMyUsageTab tab) => tab.tabCoaching;
         /// <summary>
         /// The point is returned boxed as object and needs an unbox to Point.
         /// </summary>
-        private static object CreatePoint(int x, int y) => new Point(x, y);
-        private static void SetTabIndex(Control control, int index) => control.TabIndex = index;
-        private static Color GetWhite() => Color.White;
-        private static System.Windows.Forms.Timer GetIdleLiveTimer(ucMyUsageTab tab) => tab.idleLiveTimer;
         /// <summary>
         /// This drops every column or row style. Styles must be re-added before layout, or cells
         /// fall back to default sizing.
         /// </summary>
-        private static void ClearStyles(TableLayoutStyleCollection styles) => styles.Clear();
         /// <summary>
         /// The larger value wins, which lets this clamp a height or width to a minimum when the
         /// other argument is the floor.
         /// </summary>
         private static int Max(int first, int second) => Math.Max(first, second);
         private static void EnsureTabCells(ucMyUsageTab tab) => tab.EnsureTabCellsArray();
-        private static void HidePcActivityStats(ucMyUsageTab tab) => tab.HidePcActivityStatsPanel();
-        private static int GetHoverTabIndex(ucMyUsageTab tab) => tab._hoverTabIndex;
         /// <summary>
         /// This is boxed like CreateSize and CreateBoxedSize.
         /// </summary>
-        private static object NewSize(int width, int height) => new Size(width, height);
         /// <summary>
         /// The list enumerator is a struct, so it is passed by reference to dispose the caller's
         /// own instance rather than a copy.
         /// </summary>
         private static void DisposeOrgUsageEnumerator(ref List<SeldeTro.BusinessLogic.OrgPolicy.OrgUsageRow>.Enumerator enumerator) => enumerator.Dispose();
-        private static void ShowControl(Control control, bool visible) => control.Visible = visible;
         /// <summary>
         /// This is true when called off the UI thread. Control members must then be reached through
         /// Invoke or BeginInvoke.
         /// </summary>
-        private static bool IsInvokeRequired(Control control) => control.InvokeRequired;
         /// <summary>
         /// The labels are taken by reference and filled through BuildStatCard's out parameters, so
         /// after the call both hold the labels created for the card.
         /// </summary>
         private static Label BuildCard(string title, string value, ref Label titleLabel, ref Label valueLabel, Action<Control> configure) => BuildStatCard(title, value, out titleLabel, out valueLabel, configure);
-        private static void ToggleVisible(Control control, bool visible) => control.Visible = visible;
         private static ComboBox.ObjectCollection GetComboBoxItems(ComboBox comboBox) => comboBox.Items;
         private static Color FromRgb(int red, int green, int blue) => Color.FromArgb(red, green, blue);
         private static RadioButton CreateRadioButton() => new RadioButton();
         private static TimeSpan GetTotalPcOn(SeldeTro.BusinessLogic.PcActivitySummary summary) => summary.TotalPcOnInRange;
-        private static void SetControlVisible(Control control, bool visible) => control.Visible = visible;
         private static DateTime GetRangeEnd(ucMyUsageTab tab) => tab.dtEnd;
-        private static Type GetTypeFromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        private static void HideInsightsPanelOf(ucMyUsageTab tab) => tab.HideInsightsPanel();
         private static void SetPanelVisible(Control control, bool visible) => control.Visible = visible;
         private static DateTime GetInsightDay(SeldeTro.BusinessLogic.Insight insight) => insight.Day;
         /// <summary>
         /// Clearing the areas leaves series pointing at area names that no longer exist until
         /// matching areas are re-added.
         /// </summary>
-        private static void ClearChartAreas(System.Collections.ObjectModel.Collection<ChartArea> areas) => areas.Clear();
-        private static void SetAnchor(Control control, AnchorStyles anchor) => control.Anchor = anchor;
-        private static Panel GetChartControlsPanel(ucMyUsageTab tab) => tab.pnlChartControls;
-        private static void UpdateStepper(ucMyUsageTab tab) => tab.UpdateStepperLook();
         private static void RemoveChildControl(Control.ControlCollection controls, Control control) => controls.Remove(control);
         private static PictureBox GetPictureBox(ucMyUsageTab tab) => tab.pictureBox7;
         private static void SetColumnsAutoSize(GridColumnBase column, AutoSizeColumnsMode mode) => column.AutoSizeColumnsMode = mode;
@@ -211,7 +159,6 @@ namespace SeldeTro
         /// </summary>
         private static ToolStripMenuItem CreateMenuItem(string text, Image image, EventHandler onClick) => new ToolStripMenuItem(text, image, onClick);
         private static void SetControlBounds(Control control, int x, int y, int width, int height) => control.SetBounds(x, y, width, height);
-        private static Control GetParent(Control control) => control.Parent;
         /// <summary>
         /// The shortcut applies only while the item belongs to an active menu or strip.
         /// </summary>
@@ -225,7 +172,6 @@ namespace SeldeTro
         /// RowCount bounds the cells used for new controls, so set it before adding to a row at
         /// that index.
         /// </summary>
-        private static void SetRowCount(TableLayoutPanel panel, int rowCount) => panel.RowCount = rowCount;
         private static void SetTitleText(Control control, string text) => control.Text = text;
         private static Color[] GetSeverityAccents() => SEVERITY_ACCENT;
         /// <summary>
@@ -238,29 +184,21 @@ namespace SeldeTro
         /// <summary>
         /// An interval of zero lets the chart choose the spacing automatically.
         /// </summary>
-        private static void SetAxisInterval(Axis axis, double interval) => axis.Interval = interval;
         /// <summary>
         /// This returns false instead of throwing when the task is already completed, so repeated
         /// completion is harmless.
         /// </summary>
         private static bool TrySetResult(System.Threading.Tasks.TaskCompletionSource<bool> source, bool result) => source.TrySetResult(result);
-        private static void SetTabStop(Control control, bool tabStop) => control.TabStop = tabStop;
         private static Panel GetTimelineTab(ucMyUsageTab tab) => tab.tabTimeline;
         private static Panel GetTimelinePanel(ucMyUsageTab tab) => tab.tabTimeline;
         private static int AddToolStripItem(ToolStripItemCollection items, ToolStripItem item) => items.Add(item);
-        private static int AddColumnStyle(TableLayoutColumnStyleCollection styles, ColumnStyle style) => styles.Add(style);
         private static int AddComboItem(ComboBox.ObjectCollection items, object item) => items.Add(item);
-        private static void ApplyFont(Control control, Font font) => control.Font = font;
         /// <summary>
         /// Each call creates a new Font that holds a GDI handle. The control or caller that keeps
         /// it is responsible for disposing it.
         /// </summary>
-        private static Font CreateFont(string familyName, float emSize) => new Font(familyName, emSize);
-        private static Panel GetMainPanel(ucMyUsageTab tab) => tab.pnlMain;
         /// <summary>
         /// The column and row are zero-based cell positions within the table's grid.
         /// </summary>
-        private static void AddToTable(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
-        private static Label GetSearchValidationLabel(ucMyUsageTab tab) => tab.lblSearchValidation;
     }
 }

@@ -109,45 +109,30 @@ namespace SeldeTro
 
         // ── Control accessors ────────────────────────────────────────────
 
-        private static Panel GetPcActivityStatsPanel(ucMyUsageTab owner) => owner._pnlPcActivityStats;
         /// <summary>
         /// GetLabel17 and FetchLabel17 return the same field.
         /// </summary>
         private static Label GetLabel17(ucMyUsageTab owner) => owner.label17;
         private static Label FetchLabel17(ucMyUsageTab owner) => owner.label17;
-        private static Label GetAppSinceLabel(ucMyUsageTab owner) => owner._lblAppSince;
         private static FlowLayoutPanel GetFlowLayoutPanel13(ucMyUsageTab owner) => owner.flowLayoutPanel13;
-        private static Panel GetInsightsHost(ucMyUsageTab owner) => owner._pnlInsightsHost;
         private static FlowLayoutPanel GetInsightsPanel(ucMyUsageTab owner) => owner._pnlInsights;
         private static Label GetInsightsHeader(ucMyUsageTab owner) => owner._lblInsightsHeader;
-        private static Button GetPresetDayButton(ucMyUsageTab owner) => owner._btnPresetDay;
         private static Button GetPresetWeekButton(ucMyUsageTab owner) => owner._btnPresetWeek;
-        private static Button GetPresetMonthButton(ucMyUsageTab owner) => owner._btnPresetMonth;
         private static Panel GetIpTrackingTab(ucMyUsageTab owner) => owner.tabIpTracking;
-        private static Panel GetBusyOverlay(ucMyUsageTab owner) => owner._busyOverlay;
-        private static Button GetDetailedTimelineButton(ucMyUsageTab owner) => owner.btnDetailedTimeline;
-        private static Button GetSearchButton(ucMyUsageTab owner) => owner.btnSearch;
         /// <summary>
         /// This accessor and the next two all return the same chart, so code reached through any of
         /// them is working on one control.
         /// </summary>
-        private static Chart GetTimelineChart(ucMyUsageTab owner) => owner.chartActivityTimeline;
-        private static Chart GetActivityChart(ucMyUsageTab owner) => owner.chartActivityTimeline;
         private static Chart GetChart(ucMyUsageTab owner) => owner.chartActivityTimeline;
         /// <summary>
         /// DateTime is a value type, so the caller gets a copy. Changing that copy does not move
         /// the tab's start or end date.
         /// </summary>
-        private static DateTime GetStartDate(ucMyUsageTab owner) => owner.dtStart;
         private static DateTime GetEndDate(ucMyUsageTab owner) => owner.dtEnd;
 
         // ── Colours and settings ─────────────────────────────────────────
 
-        private static Color GetIdleElapsedColor() => IdleElapsedIdleColor;
-        private static Color GetHeaderForeColor() => HEADER_FG;
         private static Color GetStepperBorder() => StepperBorder;
-        private static Color GetTransparentColor() => Color.Transparent;
-        private static bool IsCoachingSubTabShown() => ShowCoachingSubTab;
 
         // ── Control helpers ──────────────────────────────────────────────
 
@@ -156,38 +141,19 @@ namespace SeldeTro
         /// The margin, visibility and height setters below do the same as their siblings. Any of
         /// them can be used wherever the setter's signature fits.
         /// </summary>
-        private static void ApplyMargin(Control control, Padding margin) => control.Margin = margin;
-        private static void SetVisible(Control control, bool visible) => control.Visible = visible;
         private static void ShowOrHide(Control control, bool visible) => control.Visible = visible;
-        private static void SetControlVisible(Control control, bool visible) => control.Visible = visible;
-        private static void ToggleVisible(Control control, bool visible) => control.Visible = visible;
-        private static void SetVisibility(Control control, bool visible) => control.Visible = visible;
-        private static void ApplyVisible(Control control, bool visible) => control.Visible = visible;
-        private static void SetHeight(Control control, int height) => control.Height = height;
-        private static void SetControlHeight(Control control, int height) => control.Height = height;
-        private static int GetHeight(Control control) => control.Height;
         /// <summary>
         /// Reads through ref so a Size held in a local or field can be passed without copying it
         /// first.
         /// </summary>
-        private static int GetSizeHeight(ref Size size) => size.Height;
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
         private static void SetControlForeColor(Control control, Color color) => control.ForeColor = color;
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
-        private static void SuspendControlLayout(Control control) => control.SuspendLayout();
         /// <summary>
         /// Passing false resumes layout without running a layout pass immediately. Any layout that
         /// was held back then waits for the next layout request.
         /// </summary>
-        private static void ResumeControlLayout(Control control, bool performLayout) => control.ResumeLayout(performLayout);
-        private static void SetUseVisualStyleBackColor(ButtonBase button, bool value) => button.UseVisualStyleBackColor = value;
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
         private static void AddChild(Control.ControlCollection controls, Control control) => controls.Add(control);
         private static void AppendControl(Control.ControlCollection controls, Control control) => controls.Add(control);
-        private static void SetText(Control control, string text) => control.Text = text;
-        private static void SendControlToBack(Control control) => control.SendToBack();
         private static DockStyle GetDock(Control control) => control.Dock;
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
         /// <summary>
         /// Each call adds one more handler. Calling it twice for the same handler makes that
         /// handler run twice on every size change.
@@ -197,15 +163,10 @@ namespace SeldeTro
         private static void ClickButton(Button button) => button.PerformClick();
         private static void SetAllowSorting(GridColumnBase column, bool allow) => column.AllowSorting = allow;
         private static void SetLegendAutoFit(Legend legend, bool autoFit) => legend.IsTextAutoFit = autoFit;
-        private static TitleCollection GetTitles(Chart chart) => chart.Titles;
-        private static DateTime GetPickerValue(DateTimePicker picker) => picker.Value;
 
         // ── Factories ────────────────────────────────────────────────────
 
         private static ElementHost CreateElementHost() => new ElementHost();
-        private static Timer CreateTimer() => new Timer();
-        private static Font CreateFont(string family, float size) => new Font(family, size);
-        private static Label CreateLabel() => new Label();
         /// <summary>
         /// Each call creates a separate context. The caller owns the instance and must dispose it.
         /// </summary>
@@ -215,7 +176,6 @@ namespace SeldeTro
         // ── Data helpers ─────────────────────────────────────────────────
 
         private static void SetYoutubeTime(UsageStatistics stats, int seconds) => stats.YoutubeTime = seconds;
-        private static int GetIdleTime(UsageStatistics stats) => stats.IdleTime;
         private static int CountDisplays(List<IpTrackingDisplay> displays) => displays.Count;
         private static DateTime GetUsageTimestamp(AppUserCurrentUsageDayWise usage) => usage.DtTimestamp;
         private static DateTime GetCurrentSlotEnd(yt slot) => slot.currentSlotEnd;
@@ -239,7 +199,6 @@ namespace SeldeTro
         /// <summary>
         /// String concatenation treats null as empty. Concat(null, "x") gives "x".
         /// </summary>
-        private static string Concat(string first, string second) => first + second;
         private static string GetInsightKindCaption(InsightKind kind) => KindCaption(kind);
 
         // ── Expression helpers ───────────────────────────────────────────

@@ -15,7 +15,6 @@ namespace SeldeTro
 {
     public partial class ucMyUsageTab : UserControl
     {
-        private static void SetLocation(Control control, Point location) => control.Location = location;
 
         private static Cursor GetHandCursor() => Cursors.Hand;
 
@@ -23,7 +22,6 @@ namespace SeldeTro
         /// Each call returns a new Font that the caller owns and must dispose, or attach to a
         /// control that keeps it.
         /// </summary>
-        private static Font CreateFont(string familyName, float size) => new Font(familyName, size);
 
         /// <summary>
         /// Composes onto the query without running it, so the selector is translated by the query
@@ -42,7 +40,6 @@ namespace SeldeTro
 
         private static double GetTrackingPercent(PcActivitySummary summary) => summary.TrackingPercent;
 
-        private static string Localize(string key) => L.Get(key);
 
         private static void InvokeFirstHelper() => CDataToByteArray();
 
@@ -50,15 +47,12 @@ namespace SeldeTro
 
         private static void InvokeSecondHelper() => ProcessgetPerMilleSymbol();
 
-        private static void SuspendControlLayout(Control control) => control.SuspendLayout();
 
         private static GridFontInfo GetCellFont(CellStyleInfo style) => style.Font;
 
         private static void SetCustomFormat(DateTimePicker picker, string format) => picker.CustomFormat = format;
 
-        private static void SetControlPadding(Control control, Padding padding) => control.Padding = padding;
 
-        private static DateTime GetStartDate(ucMyUsageTab tab) => tab.dtStart;
 
         private static void EnsureInsights(ucMyUsageTab tab) => tab.EnsureInsightsPanel();
 
@@ -75,9 +69,7 @@ namespace SeldeTro
 
         private static ucMyUsageTab.xz GetDefaultState() => ucMyUsageTab.xz.ftf;
 
-        private static DateTime GetEndDate(ucMyUsageTab tab) => tab.dtEnd;
 
-        private static void ApplyPadding(Control control, Padding padding) => control.Padding = padding;
 
         /// <summary>
         /// Like SelectDates, this only adds a filter to the query. Nothing is fetched until the
@@ -85,11 +77,9 @@ namespace SeldeTro
         /// </summary>
         private static IQueryable<AppUserCurrentUsageDayWiseFullDetails> FilterDetails(IQueryable<AppUserCurrentUsageDayWiseFullDetails> source, Expression<Func<AppUserCurrentUsageDayWiseFullDetails, bool>> predicate) => Queryable.Where(source, predicate);
 
-        private static void SetControlLocation(Control control, Point location) => control.Location = location;
 
         private static Expression<Func<IpTrackingLogs, bool>> MakeIpLogPredicate(Expression body, ParameterExpression[] parameters) => Expression.Lambda<Func<IpTrackingLogs, bool>>(body, parameters);
 
-        private static string LocalizeFormat(string key, object[] args) => L.Get(key, args);
 
         /// <summary>
         /// The same ownership rule as CreateFont applies.
@@ -102,20 +92,15 @@ namespace SeldeTro
         /// Each component must be in 0–255, or Color.FromArgb throws ArgumentException. The alpha
         /// channel is always 255.
         /// </summary>
-        private static Color MakeColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
-        private static LegendCollection GetLegends(Chart chart) => chart.Legends;
 
         /// <summary>
         /// Strips the time of day, e.g. 14:35 on a given day becomes 00:00 on that same day, so
         /// day-wise comparisons match regardless of time. The Kind of the value is kept.
         /// </summary>
-        private static DateTime GetDate(ref DateTime value) => value.Date;
 
         private static void ApplyLayout(ucMyUsageTab tab, bool expandChart) => tab.ApplyPcActivityLayout(expandChart);
 
-        private static ChartAreaCollection GetChartAreas(Chart chart) => chart.ChartAreas;
     }
 }

@@ -19,13 +19,9 @@ namespace SeldeTro
     public partial class ucMyUsageTab : UserControl
     {
         // ── Control property helpers ──
-        private static void SetPadding(Control control, Padding padding) => control.Padding = padding;
 
-        private static void ApplyPadding(Control control, Padding padding) => control.Padding = padding;
 
-        private static void SetMargin(Control control, Padding margin) => control.Margin = margin;
 
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
 
         private static void SetCursor(Control control, Cursor cursor) => control.Cursor = cursor;
 
@@ -35,25 +31,15 @@ namespace SeldeTro
         /// </summary>
         private static void SendToBack(Control control) => control.SendToBack();
 
-        private static void SetName(Control control, string name) => control.Name = name;
 
-        private static void SetText(Control control, string text) => control.Text = text;
 
-        private static void SetSize(Control control, Size size) => control.Size = size;
 
-        private static void ApplySize(Control control, Size size) => control.Size = size;
 
-        private static int GetWidth(Control control) => control.Width;
 
-        private static Size GetClientSize(Control control) => control.ClientSize;
 
-        private static void SetFont(Control control, Font font) => control.Font = font;
 
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
-        private static void SetAutoScroll(ScrollableControl control, bool autoScroll) => control.AutoScroll = autoScroll;
 
         /// <summary>
         /// Every call must be matched by a ResumeLayout on the same control, or layout for that
@@ -67,19 +53,14 @@ namespace SeldeTro
         /// </summary>
         private static void ResumeLayout(Control control, bool performLayout) => control.ResumeLayout(performLayout);
 
-        private static void ResumeControlLayout(Control control, bool performLayout) => control.ResumeLayout(performLayout);
 
-        private static Control.ControlCollection GetControls(Control control) => control.Controls;
 
-        private static Control.ControlCollection GetChildControls(Control control) => control.Controls;
 
         /// <summary>
         /// If the control already has a parent, adding it here moves it out of that parent's
         /// collection.
         /// </summary>
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
-        private static void AddChildControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
         /// <summary>
         /// Each call adds another subscription. Calling it twice on the same control makes the
@@ -98,9 +79,7 @@ namespace SeldeTro
         /// </summary>
         private static void SetHandled(KeyEventArgs e, bool handled) => e.Handled = handled;
 
-        private static void SetTextAlign(Label label, ContentAlignment alignment) => label.TextAlign = alignment;
 
-        private static void SetChecked(RadioButton radioButton, bool isChecked) => radioButton.Checked = isChecked;
 
         private static void SetTabStop(RadioButton radioButton, bool tabStop) => radioButton.TabStop = tabStop;
 
@@ -108,7 +87,6 @@ namespace SeldeTro
 
         private static void SetFormattingEnabled(ListControl control, bool enabled) => control.FormattingEnabled = enabled;
 
-        private static void SetToolTip(ToolTip toolTip, Control control, string caption) => toolTip.SetToolTip(control, caption);
 
         /// <summary>
         /// Only valid after a matching BeginInit on the same component.
@@ -116,15 +94,12 @@ namespace SeldeTro
         private static void EndInit(ISupportInitialize component) => component.EndInit();
 
         // ── Layout helpers ──
-        private static void SetColumnCount(TableLayoutPanel panel, int count) => panel.ColumnCount = count;
 
-        private static void SetRowCount(TableLayoutPanel panel, int count) => panel.RowCount = count;
 
         /// <summary>
         /// With SizeType.Percent the height is a relative weight shared among percent rows. With
         /// Absolute it is in pixels, and with AutoSize it is ignored.
         /// </summary>
-        private static RowStyle CreateRowStyle(SizeType sizeType, float height) => new RowStyle(sizeType, height);
 
         private static TableLayoutPanel CreateTableLayoutPanel() => new TableLayoutPanel();
 
@@ -132,15 +107,12 @@ namespace SeldeTro
         /// OfType skips null entries and anything that is not a TableLayoutPanel. It enumerates
         /// lazily, so adding or removing controls while the result is being iterated throws.
         /// </summary>
-        private static IEnumerable<TableLayoutPanel> OfTableLayoutPanels(IEnumerable items) => items.OfType<TableLayoutPanel>();
 
-        private static Button CreateButton() => new Button();
 
         /// <summary>
         /// Returns a boxed copy of the Size. Changes made after unboxing do not reach the boxed
         /// value, so cast with (Size) and assign the result back.
         /// </summary>
-        private static object CreateBoxedSize(int width, int height) => new Size(width, height);
 
         /// <summary>
         /// Same boxing as above. Every call allocates a new boxed Padding with all four sides set
@@ -152,7 +124,6 @@ namespace SeldeTro
         /// Each call creates a new Font. Font is IDisposable, so whoever receives it owns it and
         /// must dispose it when it is replaced.
         /// </summary>
-        private static Font CreateFont(string familyName, float emSize) => new Font(familyName, emSize);
 
         private static Font CreateRegularFont(string familyName, float emSize) => new Font(familyName, emSize);
 
@@ -162,101 +133,75 @@ namespace SeldeTro
         /// The style is applied together with the family and size, for example Bold or Bold |
         /// Italic.
         /// </summary>
-        private static Font CreateStyledFont(string familyName, float emSize, FontStyle style) => new Font(familyName, emSize, style);
 
         private static Color HexToColor(string hex) => ColorManager.HexToColor(hex);
 
-        private static Color GetIdleCountdownColor() => IdleCountdownColor;
 
         private static int GetImageWidth(Image image) => image.Width;
 
         private static int GetImageHeight(Image image) => image.Height;
 
         // ── Field accessors ──
-        private static Label GetTotalPcOnLabel(ucMyUsageTab tab) => tab._lblTotalPcOn;
 
-        private static ToolTip GetToolTip(ucMyUsageTab tab) => tab.toolTip1;
 
         private static MyActivityReportView GetEmailReportView(ucMyUsageTab tab) => tab._emailReportView;
 
-        private static RadioButton GetSummaryRadio(ucMyUsageTab tab) => tab.rbSummary;
 
         private static RadioButton GetSummaryRadioButton(ucMyUsageTab tab) => tab.rbSummary;
 
-        private static Chart GetActivityTimelineChart(ucMyUsageTab tab) => tab.chartActivityTimeline;
 
-        private static Chart GetTimelineChart(ucMyUsageTab tab) => tab.chartActivityTimeline;
 
-        private static Panel GetMainPanel(ucMyUsageTab tab) => tab.pnlMain;
 
         private static Panel GetTabBarPanel(ucMyUsageTab tab) => tab.pnlTabBar;
 
         private static Label GetMultimediaTimeLabel(ucMyUsageTab tab) => tab.lblProfileMultimediaTime;
 
-        private static Label GetLabel15(ucMyUsageTab tab) => tab.label15;
 
-        private static User GetUser(ucMyUsageTab tab) => tab._user;
 
         private static User GetCurrentUser(ucMyUsageTab tab) => tab._user;
 
         private static User GetOwnerUser(ucMyUsageTab tab) => tab._user;
 
-        private static Panel GetPcActivityStatsPanel(ucMyUsageTab tab) => tab._pnlPcActivityStats;
 
         private static System.Windows.Forms.Integration.ElementHost GetChromeHost(ucMyUsageTab tab) => tab._chromeHost;
 
-        private static DateTimePicker GetStartDatePicker(ucMyUsageTab tab) => tab.dtStartDate;
 
         private static bool IsPcResizeHooked(ucMyUsageTab tab) => tab._pcResizeHooked;
 
-        private static SfDataGrid GetIpTrackingGrid(ucMyUsageTab tab) => tab.sfdgvIpTracking;
 
-        private static TableLayoutPanel GetStatsTable(ucMyUsageTab tab) => tab.tableLayoutPanelStats;
 
-        private static FlowLayoutPanel GetInsightsPanel(ucMyUsageTab tab) => tab._pnlInsights;
 
         private static IContainer GetComponents(ucMyUsageTab tab) => tab.components;
 
         // ── Loading ──
         private static Task RunLoadIpTrackingDataAsync(ucMyUsageTab tab) => tab.LoadIpTrackingDataAsync();
 
-        private static Task RunLoadTimelineDataAsync(ucMyUsageTab tab) => tab.LoadTimelineDataAsync();
 
         // ── Chart helpers ──
-        private static SeriesCollection GetSeries(Chart chart) => chart.Series;
 
-        private static SeriesCollection GetChartSeries(Chart chart) => chart.Series;
 
-        private static void ClearSeries(Collection<Series> series) => series.Clear();
 
         private static Legend CreateLegend() => new Legend();
 
-        private static void AddLegend(Collection<Legend> legends, Legend legend) => legends.Add(legend);
 
         private static CustomLabel CreateCustomLabel() => new CustomLabel();
 
         private static void AddCustomLabel(Collection<CustomLabel> labels, CustomLabel label) => labels.Add(label);
 
-        private static Axis GetAxisY(ChartArea area) => area.AxisY;
 
         private static void SetValueShownAsLabel(DataPointCustomProperties properties, bool shown) => properties.IsValueShownAsLabel = shown;
 
         private static void SetElementName(ChartNamedElement element, string name) => element.Name = name;
 
         // ── Usage statistics helpers ──
-        private static UsageStatistics CreateUsageStatistics() => new UsageStatistics();
 
         private static void SetTotalTime(UsageStatistics statistics, int value) => statistics.TotalTime = value;
 
-        private static int GetTotalTime(UsageStatistics statistics) => statistics.TotalTime;
 
         private static void SetMultimediaTime(UsageStatistics statistics, int value) => statistics.MultimediaTime = value;
 
-        private static int GetMultimediaTime(UsageStatistics statistics) => statistics.MultimediaTime;
 
-        private static void SetYoutubeTime(UsageStatistics statistics, int value) => statistics.YoutubeTime = value;
 
-        private static int GetYoutubeTime(UsageStatistics statistics) => statistics.YoutubeTime;
 
         /// <summary>
         /// Lazy and stable: apps with equal keys keep their input order. The key selector runs when
@@ -273,7 +218,6 @@ namespace SeldeTro
         /// Inclusive: equal values count as on or after. DateTime comparison uses ticks only and
         /// ignores Kind, so local and UTC values are not converted before comparing.
         /// </summary>
-        private static bool IsOnOrAfter(DateTime value, DateTime reference) => value >= reference;
 
         /// <summary>
         /// KeyValuePair is a struct, so taking it by ref avoids copying it. The caller must pass a
@@ -299,18 +243,14 @@ namespace SeldeTro
 
         private static void SetCopyOption(SfDataGrid grid, CopyOptions options) => grid.CopyOption = options;
 
-        private static NLog.Logger GetLogger() => staticClassApplication.logger;
 
         // ── Localization helpers ──
-        private static string Localize(string key) => SeldeTro.Localization.L.Get(key);
 
-        private static string GetLocalizedText(string key) => SeldeTro.Localization.L.Get(key);
 
         /// <summary>
         /// The args array is forwarded as the format arguments for the localized string looked up
         /// by key.
         /// </summary>
-        private static string LocalizeFormat(string key, object[] args) => SeldeTro.Localization.L.Get(key, args);
 
         private static string GetEmptyString() => string.Empty;
     }

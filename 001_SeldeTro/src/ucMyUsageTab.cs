@@ -3,7 +3,6 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.Dashboard.Common;
 using SeldeTro.Dashboard.Team;
 using SeldeTro.Localization;
-using SeldeTro.Services;
 using Syncfusion.WinForms.DataGrid;
 using Syncfusion.WinForms.DataGrid.Enums;
 using Syncfusion.WinForms.DataGrid.Events;
@@ -16,8 +15,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.UtilityFolder;
 using System.Threading;
-using SeldeTro.ExportUtility;
-using SeldeTro.My_MessageBox;
 using System.Windows.Forms.Integration;
 
 namespace SeldeTro
@@ -43,6 +40,11 @@ namespace SeldeTro
             /// </summary>
             public Color IdleBg => ucMyUsageTab.TabIdleBg;
             public Color Bottom => ucMyUsageTab.TabIdleFg;
+            // glyph, caption and selected/hover backgrounds (from the struct form of TabStyle)
+            public string Icon;
+            public string Text;
+            public Color ActiveBg;
+            public Color HoverBg;
         }
 
         private ElementHost? _chromeHost;
@@ -420,38 +422,29 @@ namespace SeldeTro
         private static nint[] _callTable111;
         private static nint[] _callTable112;
 
-        private static string Localize(string key) => SeldeTro.Localization.L.Get(key);
 
         /// <summary>
         /// Returns the index at which the style was inserted, which matches the row index in the
         /// TableLayoutPanel.
         /// </summary>
-        private static int AddRowStyle(System.Windows.Forms.TableLayoutRowStyleCollection rowStyles, System.Windows.Forms.RowStyle style) => rowStyles.Add(style);
 
         private static void FillRect(System.Drawing.Graphics graphics, System.Drawing.Brush brush, int x, int y, int width, int height) => graphics.FillRectangle(brush, x, y, width, height);
 
-        private static System.Windows.Forms.TableLayoutColumnStyleCollection GetColumnStyles(System.Windows.Forms.TableLayoutPanel panel) => panel.ColumnStyles;
 
         private static System.Windows.Forms.Label GetYoutubeLabel(ucMyUsageTab tab) => tab.label14;
 
         private static System.Windows.Forms.ColumnStyle NewColumnStyle(System.Windows.Forms.SizeType sizeType, float width) => new System.Windows.Forms.ColumnStyle(sizeType, width);
 
-        private static System.Windows.Forms.Label GetPcSinceLabel(ucMyUsageTab tab) => tab._lblPcSince;
 
         /// <summary>
         /// Returns a month from 1 to 12.
         /// </summary>
-        private static int GetMonth(ref System.DateTime date) => date.Month;
 
-        private static void SetHeight(System.Windows.Forms.Control control, int height) => control.Height = height;
 
-        private static System.Windows.Forms.TableLayoutControlCollection GetTableControls(System.Windows.Forms.TableLayoutPanel panel) => panel.Controls;
 
-        private static void SetLocation(System.Windows.Forms.Control control, System.Drawing.Point location) => control.Location = location;
 
         private static void AddTimeSlot(System.Collections.Generic.List<ucMyUsageTab.TimeSlotData> slots, ucMyUsageTab.TimeSlotData slot) => slots.Add(slot);
 
-        private static void SetBackColor(System.Windows.Forms.Control control, System.Drawing.Color color) => control.BackColor = color;
 
         private static void SetRowHeight(Syncfusion.WinForms.DataGrid.SfDataGrid grid, int height) => grid.RowHeight = height;
 
@@ -469,34 +462,25 @@ namespace SeldeTro
             height = result;
         }
 
-        private static void SetCursor(System.Windows.Forms.Control control, System.Windows.Forms.Cursor cursor) => control.Cursor = cursor;
 
-        private static string LocalizeText(string key) => SeldeTro.Localization.L.Get(key);
 
         /// <summary>
         /// The Point is returned boxed as object, so callers must unbox it to System.Drawing.Point.
         /// Casting it to another type throws InvalidCastException.
         /// </summary>
-        private static object NewPoint(int x, int y) => new System.Drawing.Point(x, y);
 
-        private static System.Windows.Forms.Control.ControlCollection GetControls(System.Windows.Forms.Control control) => control.Controls;
 
-        private static System.Drawing.Color GetWhite() => System.Drawing.Color.White;
 
         /// <summary>
         /// Like NewPoint, this returns a boxed Size that must be unboxed to System.Drawing.Size.
         /// </summary>
-        private static object NewSize(int width, int height) => new System.Drawing.Size(width, height);
 
-        private static int MaxOf(int first, int second) => System.Math.Max(first, second);
 
         private static System.Drawing.Color GetAccent(ucMyUsageTab.ye style) => style.accent;
 
         private static System.Windows.Forms.FlowLayoutPanel GetSearchFlow(ucMyUsageTab tab) => tab.flpSearch;
 
-        private static int GetIdleTime(ucMyUsageTab.UsageStatistics stats) => stats.IdleTime;
 
-        private static System.Windows.Forms.DateTimePicker GetEndDatePicker(ucMyUsageTab tab) => tab.dtEndDate;
 
         private static System.Windows.Forms.DataVisualization.Charting.ChartArea NewChartArea() => new System.Windows.Forms.DataVisualization.Charting.ChartArea();
 
@@ -526,7 +510,6 @@ namespace SeldeTro
 
         private static void CallHelper3() => GetKeyAlgorithmParametersStringAbortRequested();
 
-        private static string LocalizeFormat(string key, object[] args) => SeldeTro.Localization.L.Get(key, args);
 
         /// <summary>
         /// The colour is chosen from both the index and the app name, so the same app can get a
@@ -534,43 +517,30 @@ namespace SeldeTro
         /// </summary>
         private static string GetAppColor(int index, string appName) => SeldeTro.UtilityFolder.ColorManager.GetColorForApp(index, appName);
 
-        private static void BringControlToFront(System.Windows.Forms.Control control) => control.BringToFront();
 
-        private static Syncfusion.WinForms.DataGrid.SfDataGrid GetIpTrackingGrid(ucMyUsageTab tab) => tab.sfdgvIpTracking;
 
-        private static void SendControlToBack(System.Windows.Forms.Control control) => control.SendToBack();
 
-        private static void AddControl(System.Windows.Forms.Control.ControlCollection controls, System.Windows.Forms.Control control) => controls.Add(control);
 
         private static System.Windows.Forms.TableLayoutPanel NewTableLayoutPanel() => new System.Windows.Forms.TableLayoutPanel();
 
-        private static int GetYoutubeShortsTime(ucMyUsageTab.UsageStatistics stats) => stats.YoutubeShortsTime;
 
         private static void ClearCustomLabels(System.Collections.ObjectModel.Collection<System.Windows.Forms.DataVisualization.Charting.CustomLabel> labels) => labels.Clear();
 
-        private static void SetDock(System.Windows.Forms.Control control, System.Windows.Forms.DockStyle dock) => control.Dock = dock;
 
         private static void StartStateMachine(ref System.Runtime.CompilerServices.AsyncTaskMethodBuilder builder, ref ucMyUsageTab.zg stateMachine) => builder.Start<ucMyUsageTab.zg>(ref stateMachine);
 
-        private static void SetPadding(System.Windows.Forms.Control control, System.Windows.Forms.Padding padding) => control.Padding = padding;
 
-        private static void SetLastActivity(ucMyUsageTab.UsageStatistics stats, System.DateTime lastActivity) => stats.LastActivity = lastActivity;
 
-        private static void AddChildControl(System.Windows.Forms.Control.ControlCollection controls, System.Windows.Forms.Control control) => controls.Add(control);
 
-        private static System.Windows.Forms.DataVisualization.Charting.Chart GetTimelineChart(ucMyUsageTab tab) => tab.chartActivityTimeline;
 
         /// <summary>
         /// Returns a boxed Padding with the same value on all four sides. Callers must unbox it to
         /// System.Windows.Forms.Padding.
         /// </summary>
-        private static object NewUniformPadding(int all) => new System.Windows.Forms.Padding(all);
 
-        private static System.Linq.Expressions.MemberExpression PropertyAccess(System.Linq.Expressions.Expression instance, System.Reflection.MethodInfo accessor) => System.Linq.Expressions.Expression.Property(instance, accessor);
 
         private static void SetChromeSubtitle(SeldeTro.Dashboard.Common.SectionTitleChromeView chrome, string subtitle) => chrome.Subtitle = subtitle;
 
-        private static SeldeTro.BusinessLogic.User GetUser(ucMyUsageTab tab) => tab._user;
 
         /// <summary>
         /// This single-slot table must be initialised before _intCallbackTable[0] is read.
@@ -581,9 +551,7 @@ namespace SeldeTro
             _intCallbackTable[0] = (nint)(delegate*<ucMyUsageTab, int, void>)(&CompilerMarshalOverrideIsCallback);
         }
 
-        private static System.Windows.Forms.Control GetParent(System.Windows.Forms.Control control) => control.Parent;
 
-        private static object CreatePoint(int x, int y) => new System.Drawing.Point(x, y);
 
         /// <summary>
         /// Returns a reference to the field itself, so assigning through it replaces _capPcSince on
@@ -596,11 +564,8 @@ namespace SeldeTro
         /// </summary>
         private static byte GetBlue(ref System.Drawing.Color color) => color.B;
 
-        private static void SetText(System.Windows.Forms.Control control, string text) => control.Text = text;
 
-        private static object GetTag(System.Windows.Forms.Control control) => control.Tag;
 
-        private static void SetName(System.Windows.Forms.Control control, string name) => control.Name = name;
 
         /// <summary>
         /// Each element of the array becomes a Y value of the new point. For example, passing { 5.0
@@ -626,17 +591,13 @@ namespace SeldeTro
         /// </summary>
         private static void CopyToClipboard(string text) => System.Windows.Forms.Clipboard.SetText(text);
 
-        private static System.Windows.Forms.DataVisualization.Charting.Chart GetActivityChart(ucMyUsageTab tab) => tab.chartActivityTimeline;
 
         /// <summary>
         /// Days can be fractional; for example, 0.5 adds 12 hours. A negative value moves the date
         /// backwards. A result outside the DateTime range throws ArgumentOutOfRangeException.
         /// </summary>
-        private static System.DateTime AddDaysTo(ref System.DateTime date, double days) => date.AddDays(days);
 
-        private static void SetVisible(System.Windows.Forms.Control control, bool visible) => control.Visible = visible;
 
-        private static void AppendControl(System.Windows.Forms.Control.ControlCollection controls, System.Windows.Forms.Control control) => controls.Add(control);
 
         /// <summary>
         /// The arguments are in left, top, right, bottom order. The result is boxed and must be
@@ -649,13 +610,10 @@ namespace SeldeTro
         /// </summary>
         private static System.DateTime ShiftDays(ref System.DateTime date, double days) => date.AddDays(days);
 
-        private static void SetAutoSize(System.Windows.Forms.Control control, bool autoSize) => control.AutoSize = autoSize;
 
-        private static string GetMessage(System.Exception exception) => exception.Message;
 
         /// <summary>
         /// Returns the shared system hand cursor. Do not dispose of the returned instance.
         /// </summary>
-        private static System.Windows.Forms.Cursor GetHandCursor() => System.Windows.Forms.Cursors.Hand;
     }
 }

@@ -132,7 +132,6 @@ namespace SeldeTro
 
         private static void SetLabelTabIndex(Control control, int tabIndex) => control.TabIndex = tabIndex;
 
-        private static Label GetSearchValidationLabel(ucWebsiteTab tab) => tab.lblSearchValidation;
 
         private static DateTimePicker GetStartDatePicker(ucWebsiteTab tab) => tab.dtStartDate;
 
@@ -276,7 +275,6 @@ namespace SeldeTro
         /// </summary>
         private static void EndPanelInit(ISupportInitialize component) => component.EndInit();
 
-        private static void ResumeControlLayout(Control control, bool performLayout) => control.ResumeLayout(performLayout);
 
         private static void PerformControlLayout(Control control) => control.PerformLayout();
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.Core;
 
 namespace SeldeTro
 {

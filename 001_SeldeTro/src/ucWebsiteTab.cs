@@ -9,11 +9,8 @@ using Syncfusion.WinForms.DataGrid.Enums;
 using Syncfusion.WinForms.DataGrid.Events;
 using Syncfusion.WinForms.Controls.Styles;
 using SeldeTro.Utility;
-using SeldeTro.RichTextBox;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.WinFormsUi;
 using Microsoft.EntityFrameworkCore;
-using SeldeTro.BusinessLogic.Services;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.AspNetCore.Http.Connections;
 using System.Text.Json;
@@ -27,7 +24,6 @@ using System.Windows.Forms.VisualStyles;
 using System.Reflection;
 using System.Diagnostics.Eventing.Reader;
 using System.Drawing;
-using SeldeTro.Views.Dashboard;
 namespace SeldeTro
 {
     using Dashboard.Tabs;
@@ -45,22 +41,7 @@ namespace SeldeTro
         System.Windows.Forms.Integration.ElementHost _chromeHost = null;
         GridTabChromeView _chrome = null;
         int _loadSeq = 0;
-        private Panel _gridLoadingOverlay = null;
 
-        private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.Panel pnlMain;
-        private System.Windows.Forms.Panel pnlDataGrid;
-        private Syncfusion.WinForms.DataGrid.SfDataGrid sfdgvWebsite;
-        private System.Windows.Forms.Panel pnlFilter;
-        private System.Windows.Forms.FlowLayoutPanel flpFilter;
-        private System.Windows.Forms.PictureBox pictureBox1;
-        private System.Windows.Forms.TextBox txtFilter;
-        private System.Windows.Forms.Label lblFilterStatus;
-        private System.Windows.Forms.Panel pnlSearch;
-        private System.Windows.Forms.Label lblSearchValidation;
-        private System.Windows.Forms.FlowLayoutPanel flpSearch;
-        private System.Windows.Forms.DateTimePicker dtStartDate;
-        private System.Windows.Forms.DateTimePicker dtEndDate;
         private System.Windows.Forms.Button btnSearch;
 
         public ucWebsiteTab(User user)

@@ -10,4 +10,8 @@ public class ImageInfo
     /// </summary>
     private DateTime? capturedAt;
     private string description;
+
+    public string Path { get => imagePath; set => imagePath = value; }
+    public DateTime? Timestamp { get => capturedAt; set => capturedAt = value; }
+    public string Label { get => description; set => description = value; }
 }

@@ -2,6 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using UserControl = System.Windows.Controls.UserControl;
+using Button = System.Windows.Controls.Button;
+using Brush = System.Windows.Media.Brush;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Localization;
 

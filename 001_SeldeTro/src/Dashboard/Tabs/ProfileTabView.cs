@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using UserControl = System.Windows.Controls.UserControl;
 using Microsoft.EntityFrameworkCore;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;

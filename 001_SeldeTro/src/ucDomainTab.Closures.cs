@@ -1,0 +1,8 @@
+namespace SeldeTro
+{
+    // Compiler-made state type the flattened code names, written from its use sites.
+    public partial class ucDomainTab
+    {
+        private struct wn { }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Runtime.CompilerServices;
+
+namespace SeldeTro
+{
+    // Compiler-made closure and state-machine types the flattened code names, written from their
+    // use sites with only the members used.
+    public partial class ucWebsiteTab
+    {
+        private struct zs { }
+        private sealed class zt { }
+        private sealed class zu { }
+        private struct zv : IAsyncStateMachine
+        {
+            void IAsyncStateMachine.MoveNext() { }
+            void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) { }
+        }
+    }
+}
