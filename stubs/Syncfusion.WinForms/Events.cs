@@ -1,0 +1,57 @@
+// Stand-in for Syncfusion.WinForms.DataGrid.Events (Syncfusion's grid event arguments, not served here).
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Syncfusion.WinForms.DataGrid.Styles;
+
+namespace Syncfusion.WinForms.DataGrid.Events
+{
+    public class DataRowBase
+    {
+        public object RowData { get; internal set; }
+    }
+
+    public class QueryCellStyleEventArgs : EventArgs
+    {
+        public GridColumn Column { get; internal set; }
+        public DataRowBase DataRow { get; internal set; }
+        public string DisplayText { get; set; }
+        public CellStyleInfo Style { get; internal set; }
+    }
+    public delegate void QueryCellStyleEventHandler(object sender, QueryCellStyleEventArgs e);
+
+    public class QueryImageCellStyleEventArgs : EventArgs
+    {
+        public GridColumn Column { get; internal set; }
+        public object Record { get; internal set; }
+        public string DisplayText { get; set; }
+        public Image Image { get; set; }
+        public ImageLayout ImageLayout { get; set; }
+        public TextImageRelation TextImageRelation { get; set; }
+        public CellStyleInfo Style { get; internal set; }
+    }
+    public delegate void QueryImageCellStyleEventHandler(object sender, QueryImageCellStyleEventArgs e);
+
+    public class CurrentCellKeyEventArgs : EventArgs
+    {
+        public CurrentCellKeyEventArgs(KeyEventArgs keyEventArgs) { KeyEventArgs = keyEventArgs; }
+        public KeyEventArgs KeyEventArgs { get; }
+    }
+    public delegate void CurrentCellKeyEventHandler(object sender, CurrentCellKeyEventArgs e);
+
+    public class DataGridCellClickEventArgs : EventArgs
+    {
+        public GridColumn Column { get; internal set; }
+        public DataRowBase DataRow { get; internal set; }
+    }
+    public class CellClickEventArgs : DataGridCellClickEventArgs { }
+    public delegate void CellClickEventHandler(object sender, CellClickEventArgs e);
+
+    public class ToolTipOpeningEventArgs : EventArgs
+    {
+        public GridColumn Column { get; internal set; }
+        public object Record { get; internal set; }
+        public bool Cancel { get; set; }
+    }
+    public delegate void ToolTipOpeningEventHandler(object sender, ToolTipOpeningEventArgs e);
+}
