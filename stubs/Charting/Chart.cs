@@ -129,14 +129,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             var ys = series.SelectMany(s => s.Points).Select(p => p.YValues[0]).ToList();
             if (horizontal) ys.AddRange(Enumerable.Range(0, cats).Select(i => series.Where(s => s.ChartType == SeriesChartType.StackedBar && i < s.Points.Count).Sum(s => s.Points[i].YValues[0])));
             double yMin = !double.IsNaN(a.AxisY.Minimum) ? a.AxisY.Minimum : Math.Min(0, ys.DefaultIfEmpty(0).Min());
-            double yMax = !double.IsNaN(a.AxisY.Maximum) ? a.AxisY.Maximum : ys.DefaultIfEmpty(1).Max();
+            double yMax = !double.IsNaN(a.AxisY.Maximum) ? a.AxisY.Maximum : ys.DefaultIfEmpty(1).Max() * 1.1;
             if (yMax <= yMin) yMax = yMin + 1;
             var xs = series.SelectMany(s => s.Points).Select(p => p.XValue).ToList();
             double xMin = !double.IsNaN(a.AxisX.Minimum) ? a.AxisX.Minimum : indexed ? 0.5 : xs.DefaultIfEmpty(0).Min() - (series.Any(s => s.ChartType == SeriesChartType.Column) ? 0.5 : 0);
             double xMax = !double.IsNaN(a.AxisX.Maximum) ? a.AxisX.Maximum : indexed ? cats + 0.5 : xs.DefaultIfEmpty(1).Max() + (series.Any(s => s.ChartType == SeriesChartType.Column) ? 0.5 : 0);
             if (xMax <= xMin) { xMin -= 0.5; xMax += 0.5; }
             float left = 44 + (string.IsNullOrEmpty(a.AxisY.Title) ? 0 : font.Height), bottom = 22 + (string.IsNullOrEmpty(a.AxisX.Title) ? 0 : font.Height);
-            var plot = new RectangleF(rect.X + left, rect.Y + 4, Math.Max(1, rect.Width - left - 8), Math.Max(1, rect.Height - bottom - 4));
+            var plot = new RectangleF(rect.X + left, rect.Y + 4 + font.Height, Math.Max(1, rect.Width - left - 8), Math.Max(1, rect.Height - bottom - 4 - font.Height));
             // value axis runs up (columns, lines) or right (stacked bars); category axis the other way
             Func<double, float> vy = v => horizontal ? plot.X + (float)((v - yMin) / (yMax - yMin) * plot.Width) : plot.Bottom - (float)((v - yMin) / (yMax - yMin) * plot.Height);
             Func<double, float> vx = v => horizontal ? plot.Bottom - (float)((v - xMin) / (xMax - xMin) * plot.Height) : plot.X + (float)((v - xMin) / (xMax - xMin) * plot.Width);

@@ -41,6 +41,7 @@ namespace Syncfusion.WinForms.DataGrid
             SelectionController = new RowSelectionController(this);
             CurrentCell = new CurrentCellManager();
             _dgv.CellFormatting += OnCellFormatting;
+            _dgv.SelectionChanged += (s, e) => { if (_selectionMode == GridSelectionMode.None && _dgv.SelectedRows.Count > 0) _dgv.ClearSelection(); };
             _dgv.ColumnHeaderMouseClick += OnHeaderClick;
             _dgv.CellClick += (s, e) => RaiseCellClick(e.RowIndex, e.ColumnIndex);
             _dgv.KeyDown += (s, e) =>
@@ -221,14 +222,14 @@ namespace Syncfusion.WinForms.DataGrid
             var selected = new HashSet<object>(SelectedItems);
             _dgv.Rows.Clear();
             var cols = _dgv.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag).ToList();
-            foreach (var rec in _view.Records)
+            var rows = _view.Records.Select(rec =>
             {
-                var values = cols.Select(c => c is GridImageColumn ? null : _view.GetValue(rec.Data, c.MappingName)).ToArray();
-                int i = _dgv.Rows.Add(values);
-                _dgv.Rows[i].Tag = rec;
-                if (RowHeight > 0) _dgv.Rows[i].Height = RowHeight;
-                if (selected.Contains(rec.Data)) _dgv.Rows[i].Selected = true;
-            }
+                var row = new DataGridViewRow { Tag = rec };
+                row.CreateCells(_dgv, cols.Select(c => c is GridImageColumn ? null : _view.GetValue(rec.Data, c.MappingName)).ToArray());
+                return row;
+            }).ToArray();
+            _dgv.Rows.AddRange(rows);
+            foreach (var row in rows) if (selected.Contains(((RecordEntry)row.Tag).Data)) row.Selected = true;
             foreach (DataGridViewColumn dc in _dgv.Columns)
             {
                 var d = SortColumnDescriptions.FirstOrDefault(s => s.ColumnName == dc.Name);
