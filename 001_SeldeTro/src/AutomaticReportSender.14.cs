@@ -2,7 +2,6 @@ using KaizenLicenseUtility;
 using Microsoft.EntityFrameworkCore;
 using StackExchange.Redis;
 using System.Net.Mail;
-using SeldeTro.Api.Data;
 using SeldeTro.BusinessLogic;
 
 namespace SeldeTro { 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO.Compression;
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
-using SeldeTro.Context;
 using Microsoft.EntityFrameworkCore;
 using SeldeTro.BusinessLogic.AccessRequests;
 using System.Text;

@@ -8,18 +8,12 @@ using System.Windows.Forms.DataVisualization.Charting;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using SeldeTro.BusinessLogic;
-using SeldeTro.Data;
 using KaizenModel.Data;
 using Timer = System.Threading.Timer;
 using Microsoft.Extensions.DependencyInjection;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.Helpers;
-using SeldeTro.Services;
-using SeldeTro.Utils;
 using System.Text.Json;
 using System.Collections.Concurrent;
-using SeldeTro.SupportWindow;
-using static SeldeTro.ReportDailyMetricForm;
 
 namespace SeldeTro
 {

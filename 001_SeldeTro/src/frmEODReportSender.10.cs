@@ -3,9 +3,6 @@ namespace SeldeTro;
 using System;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using BusinessLogic;
-using Data.DbRepository;
-using Localization;
 
 public partial class frmEODReportSender : Form
 {

@@ -4,13 +4,11 @@ using NLog;
 using Syncfusion.WinForms.DataGrid;
 using Syncfusion.WinForms.Controls;
 using System.Windows.Forms.DataVisualization.Charting;
-using SeldeTro.BusinessLogic.Services.Reports;
 using Microsoft.EntityFrameworkCore;
 using System.Security.Cryptography;
 using Microsoft.Data.Sqlite;
 using SeldeTro.BusinessLogic;
 using Newtonsoft.Json.Linq;
-using SeldeTro.BusinessLogic.Services.Monitoring;
 
 namespace SeldeTro
 {

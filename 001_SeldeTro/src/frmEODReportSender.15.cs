@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.BusinessLogic.Services.EmailFolder;
 using SeldeTro.Localization;
 using SeldeTro.UtilityFolder;
 

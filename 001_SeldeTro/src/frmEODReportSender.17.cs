@@ -16,12 +16,9 @@ using Syncfusion.WinForms.DataGrid.Enums;
 using Syncfusion.WinForms.DataGrid.Events;
 using Syncfusion.WinForms.DataGrid.Interactivity;
 using Syncfusion.WinForms.DataGrid.Styles;
-using SeldeTro.Dashboard.Activity;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.BLL;
 using SeldeTro.Dashboard.Common;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.Dashboard.Insight;
 using SeldeTro.BusinessLogic.OrgPolicy;
 namespace SeldeTro
 {

@@ -9,9 +9,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.BusinessLogic.Migrations;
-using SeldeTro.BusinessLogic.Service;
-using SeldeTro.UI.Reports;
 
 namespace SeldeTro
 {

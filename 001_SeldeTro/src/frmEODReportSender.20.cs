@@ -7,11 +7,9 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using MenuTab.List;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.Data;
 using SeldeTro.Localization;
 
 namespace SeldeTro

@@ -13,7 +13,6 @@ using Newtonsoft.Json.Linq;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.EmailTrail;
 using SeldeTro.Utility;
 
 namespace SeldeTro

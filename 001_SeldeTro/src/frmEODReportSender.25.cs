@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using NLog;
 using Syncfusion.WinForms.Controls;
 using SeldeTro.BusinessLogic;
-using SeldeTro.Helper;
-using SeldeTro.Language;
 using SeldeTro.Properties;
 
 namespace SeldeTro

@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic;
-using SeldeTro.Utils;
 using Point = System.Drawing.Point;
 
 namespace SeldeTro

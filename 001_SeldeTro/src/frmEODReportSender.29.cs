@@ -1,7 +1,6 @@
 using KaizenModel;
 using BrimeRex;
 using NLog;
-using Shared;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,4 +1,3 @@
-using brimeRex;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using NLog;
 using Syncfusion.WinForms.Controls;
-using SeldeTro.Authentication;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Dashboard.Common;
 using SeldeTro.Localization;

@@ -3,8 +3,6 @@ using Syncfusion.WinForms.DataGrid;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.Data.Services;
-using SeldeTro.Services;
 using SeldeTro.Dashboard.Common;
 using System.Windows.Forms.Integration;
 using System.Windows.Forms;

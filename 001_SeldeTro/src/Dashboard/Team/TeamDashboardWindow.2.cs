@@ -1,7 +1,4 @@
-using KaizenHelper;
 using KaizenModel;
-using BrimeRex.BusinessLogic;
-using BrimeRex.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

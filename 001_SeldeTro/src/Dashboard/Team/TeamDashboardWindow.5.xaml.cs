@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using KaizenDb;
-using SeldeTro.BusinessLogic.Analytics;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
 

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.BusinessLogic.Sync;
-using SeldeTro.BusinessLogic.Theming;
 using SeldeTro.Model;
 using SeldeTro.Utility;
 

@@ -16,7 +16,6 @@ using SeldeTro.BusinessLogic;
 
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.BusinessLogic.Reporting;
-using SeldeTro.MessageService;
 
 namespace SeldeTro.Dashboard.Team
 {

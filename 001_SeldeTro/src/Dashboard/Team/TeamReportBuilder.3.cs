@@ -2,7 +2,6 @@ using System.Collections;
 using System.Globalization;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.Dashboard.Social;
 
 namespace SeldeTro.Dashboard.Team;
 
