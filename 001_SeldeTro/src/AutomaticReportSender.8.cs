@@ -3,24 +3,15 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.ActivityLogging;
-using SeldeTro.BusinessLogic.Core;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.BusinessLogic.Helpers.Formatting;
-using SeldeTro.BusinessLogic.Helpers.Json;
-using SeldeTro.BusinessLogic.Path;
-using SeldeTro.BusinessLogic.RulesAlerts;
-using SeldeTro.BusinessLogic.Settings;
 using SeldeTro.BusinessLogic.SystemConfiguration;
-using SeldeTro.BusinessLogic.Users;
 using SeldeTro.UtilityFolder;
 using System.Diagnostics;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic.Reports;
 using SeldeTro.BusinessLogic.AccessRequests;
 using System.Windows.Forms;
-using SeldeTro.BusinessLogic.Insights;
-using SeldeTro.BusinessLogic.Helpers.Categories;
 
 namespace SeldeTro
 {
