@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using SeldeTro.BusinessLogic;
+
+namespace SeldeTro
+{
+    // gap: needed by Dashboard/Team/TeamReportBuilder.cs, Dashboard/Team/TeamReportScheduler.cs (staticClassApplication.cs is not built yet)
+    public static partial class staticClassApplication
+    {
+        public static List<User> liUsers;
+    }
+}

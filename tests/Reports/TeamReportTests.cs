@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using SeldeTro.BusinessLogic.OrgPolicy;
+using SeldeTro.Dashboard.Team;
+using Xunit;
+
+namespace SeldeTro.Tests.Reports
+{
+    public class TeamReportTests
+    {
+        static readonly List<OrgUsageRow> Rows = new List<OrgUsageRow>
+        {
+            new OrgUsageRow { syncId = "s1", userName = "Asha", usageDate = "2026-12-07", activeSec = 5400, idleSec = 1800, productiveSec = 3600, topAppsJson = "[{\"name\":\"Excel\",\"sec\":3600}]" },
+            new OrgUsageRow { syncId = "s2", userName = "Ravi", usageDate = "2026-12-07", activeSec = 0, idleSec = 600 },
+        };
+
+        [Fact]
+        public void HrTeamReport_IsMailedAndPrintedToPdf()
+        {
+            var html = TeamReportBuilder.Build(Rows, "Office", new DateTime(2026, 12, 7), new DateTime(2026, 12, 13), DateTime.UtcNow);
+            // 5400 s active of 7200 s measured = 75 %; Ravi has no active time, so he is listed as underused.
+            Assert.Contains("75%", html);
+            Assert.Contains("Underused employees", html);
+
+            var subject = "Team Activity Report " + Guid.NewGuid().ToString("N");
+            var sent = TeamReportExporter.EmailReport(subject, html, new[] { "lead@x.test" });
+            Assert.True(sent.Item1, sent.Item2);
+            var dir = Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub";
+            Assert.Contains(Directory.GetFiles(dir, "*.eml"), f => File.ReadAllText(f).Contains(subject));
+
+            var pdf = Path.Combine(Path.GetTempPath(), "p8-team-" + Guid.NewGuid().ToString("N") + ".pdf");
+            Assert.Equal(pdf, TeamReportExporter.ToPdf(html, pdf, null));
+            Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
+        }
+    }
+}
