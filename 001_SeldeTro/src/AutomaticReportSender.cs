@@ -8,7 +8,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using SeldeTro.BusinessLogic;
-using KaizenModel.Data;
 using Timer = System.Threading.Timer;
 using Microsoft.Extensions.DependencyInjection;
 using SeldeTro.BusinessLogic.DTO;

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using SeldeTro.BusinessLogic;
 using UserControl = System.Windows.Controls.UserControl;
+using Orientation = System.Windows.Controls.Orientation;
 
 namespace SeldeTro.Dashboard.Team
 {

@@ -11,6 +11,7 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.BusinessLogic.Sync;
 using SeldeTro.Model;
 using SeldeTro.Utility;
+using CategoryManager = SeldeTro.Utility.CategoryManager;
 
 namespace SeldeTro.Dashboard.Team
 {

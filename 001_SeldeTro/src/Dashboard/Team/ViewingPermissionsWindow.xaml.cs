@@ -9,6 +9,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
+using Color = System.Windows.Media.Color;
 
 namespace SeldeTro.Dashboard.Team
 {

@@ -11,6 +11,11 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SeldeTro.Utility;
 using Brush = System.Windows.Media.Brush;
+using Brushes = System.Windows.Media.Brushes;
+using Color = System.Windows.Media.Color;
+using Button = System.Windows.Controls.Button;
+using MessageBox = System.Windows.MessageBox;
+using CategoryManager = SeldeTro.Utility.CategoryManager;
 
 namespace SeldeTro.Dashboard.Team
 {
