@@ -81,7 +81,7 @@ namespace SeldeTro
                         // invalid address still leaves a record for this date.
                         await LogEmailSkipped(
                             user.Id,
-                            user.ADAccount,
+                            user.WindowsAccount,
                             user.FullName,
                             effectiveDate,
                             $"{validationMessage} (manual trigger)");

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+using NLog;
+using SeldeTro.BusinessLogic;
+
+namespace SeldeTro
+{
+    // The report sender's send steps: one user's day report built from the store's rows (visited
+    // domains, window titles with their time, rules broken) and mailed over SMTP; all users, as
+    // separate mails or one combined mail; the skip record and the SMTP enable prompt.
+    public partial class AutomaticReportSender
+    {
+        private static readonly Logger _logger = LogManager.GetLogger("AutomaticReportSender");
+
+        /// <summary>
+        /// Builds and mails one user's report for the day. Returns false when nothing was sent:
+        /// the day holds less than MinWorkedSecondsForReport of recorded activity, or the address is invalid.
+        /// </summary>
+        private async Task<bool> SendReportForUserMethod(User user, DateTime? targetDate, bool sendAsSingleEmail, bool isReSend,
+            bool isReadyForGoodDayMonthEmail, bool skipUsageChartsForGoodEmail = false, CustomDbContext dbContext = null, CustomDbContext activityContext = null)
+        {
+            var day = (targetDate ?? DateTime.Now).Date;
+            var (isValid, message) = EmailValidator.ValidateUserEmail(user);
+            if (!isValid)
+            {
+                await LogEmailSkipped(user.Id, user.WindowsAccount, user.FullName, day, message);
+                return false;
+            }
+            var db = dbContext ?? activityContext ?? new CustomDbContext();
+            try
+            {
+                var section = BuildUserDaySection(db, user, day, out int workedSeconds);
+                if (workedSeconds < MinWorkedSecondsForReport && !isReSend)
+                {
+                    await LogEmailSkipped(user.Id, user.WindowsAccount, user.FullName, day,
+                        $"only {workedSeconds / 60} min of activity recorded (less than {MinWorkedSecondsForReport / 60} min)");
+                    return false;
+                }
+                var subject = $"Activity Report - {user.FullName} - {day:yyyy-MM-dd}";
+                await Task.Run(() => EmailSender.Send(null, user.Email, null, subject, WrapReport(subject, section), null));
+                _logger.Info($"[REPORT] sent to {user.Email} for {day:yyyy-MM-dd} ({workedSeconds} s recorded)");
+                return true;
+            }
+            finally
+            {
+                if (dbContext == null && activityContext == null) db.Dispose();
+            }
+        }
+
+        /// <summary>Sends each user with an address their own report for the day.</summary>
+        private async Task SendReportsForAllUsers(DateTime? targetDate)
+        {
+            foreach (var user in LoadUsers())
+                await SendReportForUserMethod(user, targetDate, false, false, false);
+        }
+
+        /// <summary>One mail holding every user's day report, sent to all their addresses. False when no user had activity.</summary>
+        private async Task<bool> SendReportsForAllUsersAsSingleEmail(DateTime? targetDate)
+        {
+            var day = (targetDate ?? DateTime.Now).Date;
+            var sections = new StringBuilder();
+            var recipients = new List<string>();
+            using (var db = new CustomDbContext())
+            {
+                foreach (var user in LoadUsers())
+                {
+                    var section = BuildUserDaySection(db, user, day, out int workedSeconds);
+                    if (workedSeconds < MinWorkedSecondsForReport) continue;
+                    sections.Append(section);
+                    if (EmailValidator.ValidateUserEmail(user).isValid) recipients.Add(user.Email.Trim());
+                }
+            }
+            if (recipients.Count == 0) return false;
+            var subject = $"Activity Reports - {day:yyyy-MM-dd}";
+            await Task.Run(() => EmailSender.Send(null, string.Join(";", recipients.Distinct(StringComparer.OrdinalIgnoreCase)), null, subject, WrapReport(subject, sections.ToString()), null));
+            return true;
+        }
+
+        private static List<User> LoadUsers()
+        {
+            using var db = new CustomDbContext();
+            return db.Users.ToList().Where(u => u.IsDeleted != true).ToList();
+        }
+
+        /// <summary>
+        /// The user's section of the day report from the store: active time from window-title rows
+        /// (their start to last update), the top domains visited and the rules broken that day.
+        /// </summary>
+        private static string BuildUserDaySection(CustomDbContext db, User user, DateTime day, out int workedSeconds)
+        {
+            DateTime from = day, to = day.AddDays(1);
+            var titles = db.AppTitleUsages.Where(t => t.DateandTime >= from && t.DateandTime < to).ToList();
+            var titleTimes = titles
+                .Select(t => (t.AppTitle ?? "", Seconds: (int)Math.Max(0, ((t.DateandTimeUpdated ?? t.DateandTime) - t.DateandTime).TotalSeconds)))
+                .GroupBy(t => t.Item1).Select(g => (Title: g.Key, Seconds: g.Sum(x => x.Seconds)))
+                .OrderByDescending(t => t.Seconds).ToList();
+            workedSeconds = titleTimes.Sum(t => t.Seconds);
+            var domains = db.DomainVisitedLists.Where(d => d.DateandTime >= from && d.DateandTime < to).ToList()
+                .GroupBy(d => d.DomainName ?? "").Select(g => (Domain: g.Key, Visits: g.Count()))
+                .OrderByDescending(d => d.Visits).Take(10).ToList();
+            var rules = db.RulesBrokens.Where(r => r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
+                .Where(r => string.IsNullOrEmpty(r.EmailID) || string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase))
+                .OrderBy(r => r.BrokenDateandTime).ToList();
+
+            var sb = new StringBuilder();
+            sb.Append("<h2>").Append(WebUtility.HtmlEncode(user.FullName ?? user.Username ?? "")).Append(" — ").Append(day.ToString("dddd, dd MMM yyyy")).Append("</h2>");
+            sb.Append("<p><b>Active time:</b> ").Append(TimeSpan.FromSeconds(workedSeconds).ToString(@"h\h\ mm\m")).Append("</p>");
+            sb.Append("<h3>Top applications and windows</h3><table border=1 cellpadding=4><tr><th>Window</th><th>Time</th></tr>");
+            foreach (var t in titleTimes.Take(10))
+                sb.Append("<tr><td>").Append(WebUtility.HtmlEncode(t.Title)).Append("</td><td>").Append(TimeSpan.FromSeconds(t.Seconds).ToString(@"h\:mm\:ss")).Append("</td></tr>");
+            sb.Append("</table><h3>Top websites</h3><table border=1 cellpadding=4><tr><th>Domain</th><th>Visits</th></tr>");
+            foreach (var d in domains)
+                sb.Append("<tr><td>").Append(WebUtility.HtmlEncode(d.Domain)).Append("</td><td>").Append(d.Visits).Append("</td></tr>");
+            sb.Append("</table><h3>Rules broken</h3>");
+            if (rules.Count == 0) sb.Append("<p>None.</p>");
+            else
+            {
+                sb.Append("<ul>");
+                foreach (var r in rules)
+                    sb.Append("<li>").Append(r.BrokenDateandTime.ToString("HH:mm")).Append(" — ").Append(WebUtility.HtmlEncode(r.AppName ?? "")).Append("</li>");
+                sb.Append("</ul>");
+            }
+            return sb.ToString();
+        }
+
+        private static string WrapReport(string title, string body) =>
+            "<html><head><meta charset=\"utf-8\"><title>" + WebUtility.HtmlEncode(title) + "</title></head><body>" + body + "</body></html>";
+
+        /// <summary>Leaves a [SKIP] record of a report that was not sent, with the reason.</summary>
+        private Task LogEmailSkipped(int userId, string account, string fullName, DateTime date, string reason)
+        {
+            _logger.Warn($"[SKIP] report for user {userId} ({fullName}, {account}) on {date:yyyy-MM-dd}: {reason}");
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Asks for the mail server, port and sender account and saves them in the program's
+        /// appSettings, where the mail settings are read from.
+        /// </summary>
+        private Task EnableSmtpConfigurationMethod()
+        {
+            string host = Microsoft.VisualBasic.Interaction.InputBox("Mail (SMTP) server:", ApplicationName.Value + " - Enable SMTP", Config.Read("mailserver"));
+            if (string.IsNullOrWhiteSpace(host)) return Task.CompletedTask;
+            string port = Microsoft.VisualBasic.Interaction.InputBox("Port:", ApplicationName.Value + " - Enable SMTP", Config.Read("port"));
+            string user = Microsoft.VisualBasic.Interaction.InputBox("Sender account:", ApplicationName.Value + " - Enable SMTP", Config.Read("username"));
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            foreach (var (key, value) in new[] { ("mailserver", host.Trim()), ("port", port.Trim()), ("username", user.Trim()) })
+            {
+                config.AppSettings.Settings.Remove(key);
+                config.AppSettings.Settings.Add(key, value);
+            }
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+            return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>Result texts of the [REQUEST] log lines of a manual report.</summary>
+    internal static class RequestResultFormatter
+    {
+        public static string FormatSubmitted() => "result=SUBMITTED";
+        public static string FormatSent() => "result=SENT";
+        public static string FormatSkipped(string reason) => "result=SKIPPED (" + reason + ")";
+        public static string FormatRejected(string reason) => "result=REJECTED (" + reason + ")";
+        public static string FormatException(string message) => "result=EXCEPTION (" + message + ")";
+    }
+
+    /// <summary>The program's display name, used in dialog captions.</summary>
+    internal static class ApplicationName
+    {
+        public static string Value => System.Windows.Forms.Application.ProductName;
+    }
+}

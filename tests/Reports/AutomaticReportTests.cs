@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using SeldeTro.BusinessLogic;
+using SeldeTro.Tests.DataStore;
+using Xunit;
+
+namespace SeldeTro.Tests.Reports
+{
+    // Needs the SMTP stand-in (stubs/start-servers.sh). Shares the store's data path with the DataStore tests.
+    [Collection("DataStore")]
+    public class AutomaticReportTests
+    {
+        // The mail whose headers hold text, with its base64 body decoded.
+        static string MailWith(string text)
+        {
+            var eml = Directory.GetFiles(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub", "*.eml")
+                .Select(File.ReadAllText).FirstOrDefault(t => t.Contains(text));
+            if (eml == null) return null;
+            var parts = eml.Replace("\r\n", "\n").Split(new[] { "\n\n" }, 2, StringSplitOptions.None);
+            return parts[0] + "\n" + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(parts[1].Replace("\n", "").Trim()));
+        }
+
+        static User Seed(DateTime day, int activeMinutes, string email)
+        {
+            StoreTests.NewDataPath();
+            using var db = staticClassDataBaseInit.InitDatabase();
+            var user = new User { Username = "kid", FullName = "Kid " + Guid.NewGuid().ToString("N").Substring(0, 8), Email = email };
+            db.Users.Add(user);
+            db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(9).AddMinutes(activeMinutes) });
+            db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10) });
+            db.RulesBrokens.Add(new RulesBroken { AppName = "game.exe", BrokenDateandTime = day.AddHours(11) });
+            db.SaveChanges();
+            return user;
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task ManualReport_FromStoreRows_ReachesSmtpStandIn()
+        {
+            var day = DateTime.Today.AddDays(-1);
+            var user = Seed(day, 40, "parent@x.test");
+            Assert.True(await new AutomaticReportSender().SendAutomaticReportMethod(user, day));
+            var eml = MailWith(user.FullName);
+            Assert.NotNull(eml);
+            Assert.Contains("parent@x.test", eml);
+            Assert.Contains("wikipedia.org", eml);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task DayUnderMinimumActivity_IsSkipped()
+        {
+            var day = DateTime.Today.AddDays(-1);
+            var user = Seed(day, 10, "parent@x.test");   // 10 min < the 15-minute minimum
+            Assert.False(await new AutomaticReportSender().SendAutomaticReportMethod(user, day));
+            Assert.Null(MailWith(user.FullName));
+        }
+    }
+}
