@@ -48,6 +48,7 @@ namespace SeldeTro
         public DbSet<RuleTemplate> RuleTemplates { get; set; }
 
         public DbSet<HolidayCalendar> HolidayCalendars { get; set; }
+        public DbSet<WebsiteTimeOutList> WebsiteTimeOutList { get; set; }
 
         // Second names some callers read for the same tables.
         public DbSet<WhiteList> WhiteLists => liWhitelist;
@@ -111,15 +112,15 @@ namespace SeldeTro
         }
 
         /// <summary>
-        /// Table names stay those of the sets' first names; an entity whose class holds no key
-        /// gets an integer Id key of its own.
+        /// Each table is named after its set (the names the program's SQL uses, e.g. WebsiteCategories);
+        /// an entity whose class holds no key gets an integer Id key of its own.
         /// </summary>
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
-            foreach (var (type, table) in TableNames)
+            foreach (var set in GetType().GetProperties().Where(p => p.CanWrite && p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(DbSet<>)))
             {
-                var entity = modelBuilder.Entity(type);
-                entity.ToTable(table);
+                var entity = modelBuilder.Entity(set.PropertyType.GetGenericArguments()[0]);
+                entity.ToTable(set.Name);
                 if (entity.Metadata.FindPrimaryKey() == null)
                 {
                     entity.Property<int>("Id");
@@ -130,42 +131,5 @@ namespace SeldeTro
                     entity.Property(p.Name).IsRequired(false);
             }
         }
-
-        private static readonly (Type, string)[] TableNames =
-        {
-            (typeof(loggedUser), "LoggedUserData"),
-            (typeof(EmailSendRecord), "EmailSendRecords"),
-            (typeof(User), "User"),
-            (typeof(NewRunningApp), "NewRunningApp"),
-            (typeof(RunningAppData), "RunningAppData"),
-            (typeof(AppUserDurationLimit), "AppUserDurationLimit"),
-            (typeof(AppUserCurrentUsageDayWise), "AppUserCurrentUsageDayWise"),
-            (typeof(AppUserCurrentUsageDayWiseFullDetails), "AppUserCurrentUsageDayWiseFullDetails"),
-            (typeof(DailyTaskUpdate), "DailyTaskUpdate"),
-            (typeof(IpTrackingLogs), "IpTrackingLogs"),
-            (typeof(SystemStateEvent), "SystemStateEvent"),
-            (typeof(WhiteList), "WhiteList"),
-            (typeof(AppAllowance), "AppAllowance"),
-            (typeof(RunningAppListForCombined), "RunningAppListForCombined"),
-            (typeof(BlackList), "BlackList"),
-            (typeof(DomainVisitedList), "DomainVisitedList"),
-            (typeof(UrlVisitedList), "UrlVisitedList"),
-            (typeof(RulesBroken), "RulesBroken"),
-            (typeof(ZenModeSession), "ZenModeSessions"),
-            (typeof(ZenModeRecentSet), "ZenModeRecentSets"),
-            (typeof(RandomPics), "RandomPics"),
-            (typeof(WebsiteCategoryProd), "Website_Categories_Prod"),
-            (typeof(ApplicationCategory), "ApplicationCategories_Prod"),
-            (typeof(WebsiteCategory), "Website_Categories"),
-            (typeof(CategoryDurationLimit), "CategoryDurationLimits"),
-            (typeof(CategoryDailyUsage), "CategoryDailyUsages"),
-            (typeof(CategoryProductivity), "CategoryProductivities"),
-            (typeof(AppProductivity), "AppProductivities"),
-            (typeof(UserViewGrant), "UserViewGrants"),
-            (typeof(WebsiteCategoryPolicy), "WebsiteCategoryPolicies"),
-            (typeof(AppTitleUsage), "AppTitleUsages"),
-            (typeof(RuleTemplate), "RuleTemplates"),
-            (typeof(HolidayCalendar), "HolidayCalendars"),
-        };
     }
 }
