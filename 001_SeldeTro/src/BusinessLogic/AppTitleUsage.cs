@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic
 {
-    public  class AppTitleUsage
+    public partial class AppTitleUsage
     {
         public int Id { get; set; }
         public int StatusId { get; set; }

@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic
 {
-    public class CategoryDailyUsage
+    public partial class CategoryDailyUsage
     {
         public int Id { get; set; }
         public int UsageTypeId { get; set; }

@@ -7,7 +7,7 @@ namespace SeldeTro.BusinessLogic
     /// One stored screen picture within a group; file name and path are kept separately, and the
     /// creation date may be null.
     /// </summary>
-    public class RandomPics
+    public partial class RandomPics
     {
         private int id;
         private int groupId;

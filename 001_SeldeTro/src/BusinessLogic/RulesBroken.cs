@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic
 {
-    public class RulesBroken
+    public partial class RulesBroken
     {
         public int Id { get; set; }
         public int SerialNumber { get; set; }

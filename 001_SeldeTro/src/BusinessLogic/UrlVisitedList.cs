@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic
 {
-    public class UrlVisitedList
+    public partial class UrlVisitedList
     {
         public int Id { get; set; }
         public int SerialNumber { get; set; }

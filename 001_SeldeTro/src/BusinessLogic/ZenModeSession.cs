@@ -7,7 +7,7 @@ using NLog;
 
 namespace SeldeTro.BusinessLogic
 {
-    public class ZenModeSession
+    public partial class ZenModeSession
     {
         private int _sessionMinutes;
         private int _breakMinutes;
