@@ -33,7 +33,7 @@ namespace SeldeTro
         private Label       _usageLabel = null!;
         private Label       _stateBadge = null!;
 
-        public event EventHandler? CategoryToggleClick;
+        public event EventHandler? ToggleChanged;
 
         public AppGroupRow()
         {
@@ -192,7 +192,7 @@ namespace SeldeTro
             RefreshDisplay();
             // This is raised only by a user click, never by the IsInGroup setter, so setting the
             // state from code does not notify listeners.
-            CategoryToggleClick?.Invoke(this, EventArgs.Empty);
+            ToggleChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -200,6 +200,9 @@ namespace SeldeTro
         /// setting them.
         /// </summary>
         public int TodayUsageSeconds { get; set; }
+
+        /// <summary>Id of the app this row stands for.</summary>
+        public int AppId { get; set; }
 
         public string AppName { get; set; } = "";
 

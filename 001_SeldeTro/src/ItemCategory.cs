@@ -7,5 +7,12 @@ public enum ItemCategory : int
 {
     Neutral,
     Productive,
-    Unproductive
+    Unproductive,
+    /// <summary>No category found for the app or site.</summary>
+    Other,
+    /// <summary>Kind of a timeline item: an application, or a website.</summary>
+    Software,
+    Website,
+    /// <summary>Second spelling some callers use.</summary>
+    UnProductive = Unproductive
 }

@@ -38,6 +38,8 @@ public class SiteListRow : UserControl
     public event EventHandler? RemoveClicked;
 
     public int Index { get; set; }
+    /// <summary>Id of the blacklist / whitelist row shown.</summary>
+    public int RecordId { get; set; }
     public string? Url { get; set; }
     public bool FullDomain { get; set; }
     public bool FullYoutubeChannel { get; set; }
@@ -48,7 +50,7 @@ public class SiteListRow : UserControl
     public SiteListRow()
     {
         // Sizes here are fixed pixels. DPI scaling is applied by hand through LogicalToDeviceUnits
-        // in RefreshView and OnResize.
+        // in RefreshDisplay and OnResize.
         AutoScaleMode = AutoScaleMode.None;
         DoubleBuffered = true;
         // UserPaint with AllPaintingInWmPaint lets OnPaint draw the divider and badge fill in one
@@ -167,7 +169,7 @@ public class SiteListRow : UserControl
     }
 
     /// <summary>Repaints the icon, title, scope badge and note from the current properties.</summary>
-    public void RefreshView()
+    public void RefreshDisplay()
     {
         // An Allow row gets a green icon. Every other mode gets red.
         Color accent = Mode == SiteListMode.Allow ? GreenAccent : RedAccent;
