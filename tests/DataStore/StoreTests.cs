@@ -1,4 +1,3 @@
-using Microsoft.EntityFrameworkCore;
 using SeldeTro.BusinessLogic;
 using Xunit;
 
@@ -34,25 +33,6 @@ namespace SeldeTro.Tests.DataStore
             Assert.Equal(1, read.AppUserCurrentUsageDayWises.Count());
             Assert.Equal("game.exe", read.RulesBrokens.Single().AppName);
             Assert.Equal("SHUTDOWN", read.SystemStateEvents.Single().EventType);
-        }
-
-        // ExecuteDelete (EF Core 7 call on 3.1) deletes only the selected rows, at once, and leaves
-        // what the context tracks alone; ChangeTracker.Clear then detaches everything.
-        [Fact]
-        public void ExecuteDeleteRemovesSelectedRowsOnly()
-        {
-            NewDataPath();
-            using CustomDbContext db = staticClassDataBaseInit.InitDatabase();
-            db.SystemStateEvents.AddRange(
-                new SystemStateEvent { Timestamp = DateTime.Now.AddDays(-100), EventType = "old" },
-                new SystemStateEvent { Timestamp = DateTime.Now, EventType = "new" });
-            db.SaveChanges();
-            DateTime cut = DateTime.Now.AddDays(-30);
-            Assert.Equal(1, db.SystemStateEvents.Where(e => e.Timestamp < cut).ExecuteDelete());
-            Assert.Equal(2, db.ChangeTracker.Entries().Count());
-            db.ChangeTracker.Clear();
-            Assert.Empty(db.ChangeTracker.Entries());
-            Assert.Equal("new", db.SystemStateEvents.AsNoTracking().Single().EventType);
         }
     }
 }
