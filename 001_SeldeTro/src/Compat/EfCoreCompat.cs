@@ -2,6 +2,8 @@
 using System.Linq.Expressions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
+using Microsoft.EntityFrameworkCore.Migrations.Operations;
+using Microsoft.EntityFrameworkCore.Migrations.Operations.Builders;
 
 namespace SeldeTro
 {
@@ -32,6 +34,19 @@ namespace SeldeTro
             }
             return total;
         }
+    }
+
+    /// <summary>
+    /// Column with precision: / scale: (EF Core 5) in a migration: SQLite keeps REAL and TEXT
+    /// without either, so both are dropped and the rest goes to 3.1's Column.
+    /// </summary>
+    public static class MigrationColumnCompat
+    {
+        public static OperationBuilder<AddColumnOperation> Column<T>(this ColumnsBuilder table, string type = null, bool? unicode = null,
+            int? maxLength = null, bool rowVersion = false, string name = null, bool nullable = false, object defaultValue = null,
+            string defaultValueSql = null, string computedColumnSql = null, bool? fixedLength = null, string comment = null,
+            int? precision = null, int? scale = null)
+            => table.Column<T>(type, unicode, maxLength, rowVersion, name, nullable, defaultValue, defaultValueSql, computedColumnSql, fixedLength, comment);
     }
 
     /// <summary>ChangeTracker.Clear (EF Core 5): stops tracking every entity.</summary>
