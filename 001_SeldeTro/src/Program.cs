@@ -78,7 +78,6 @@ namespace SeldeTro
                 // ahead of the panel.
                 BootCover.ShowIfNeeded(BootLockGate.Decide());
 
-                staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
                 mainInstance = new Main();
 
                 // Any argument starts the panel minimized and off the taskbar; with no arguments
