@@ -18,6 +18,52 @@ namespace SeldeTro
         private static readonly Logger _logger = LogManager.GetLogger("AutomaticReportSender");
 
         /// <summary>
+        /// Main holds one sender: from 05:00 to 23:00 it checks every 15 minutes and mails each
+        /// user's report of the previous day once.
+        /// </summary>
+        public AutomaticReportSender() : this(startHour: 5, endHour: 23, checkIntervalMinutes: 15, lookbackDays: 1) { }
+
+        public AutomaticReportSender(int startHour, int endHour, int checkIntervalMinutes, int lookbackDays)
+        {
+            _startHour = startHour;
+            _endHour = endHour;
+            _checkIntervalMinutes = checkIntervalMinutes;
+            _lookbackDays = lookbackDays;
+            var interval = TimeSpan.FromMinutes(checkIntervalMinutes);
+            _checkTimer = new System.Threading.Timer(async _ =>
+            {
+                try { await CheckDueReportsAsync(DateTime.Now); }
+                catch (Exception ex) { _logger.Error(ex, "[AUTO REPORT] check failed"); }
+            }, null, interval, interval);
+        }
+
+        /// <summary>
+        /// Sends the reports due at <paramref name="now"/>: only between the start and end hour,
+        /// one run at a time, for each of the last lookback days before today that is later than
+        /// the last day already sent (Settings.LastDateReportSent). Returns the days sent.
+        /// </summary>
+        public async Task<int> CheckDueReportsAsync(DateTime now)
+        {
+            if (_isSending || now.Hour < _startHour || now.Hour >= _endHour) return 0;
+            _isSending = true;
+            try
+            {
+                int sent = 0;
+                for (var day = now.Date.AddDays(-_lookbackDays); day < now.Date; day = day.AddDays(1))
+                {
+                    if (day <= Properties.Settings.Default.LastDateReportSent.Date) continue;
+                    try { await SendReportsForAllUsers(day); }
+                    catch (Exception ex) { _logger.Error(ex, $"[AUTO REPORT] {day:yyyy-MM-dd} not sent"); break; }
+                    Properties.Settings.Default.LastDateReportSent = day;
+                    Properties.Settings.Default.Save();
+                    sent++;
+                }
+                return sent;
+            }
+            finally { _isSending = false; }
+        }
+
+        /// <summary>
         /// Builds and mails one user's report for the day. Returns false when nothing was sent:
         /// the day holds less than MinWorkedSecondsForReport of recorded activity, or the address is invalid.
         /// </summary>

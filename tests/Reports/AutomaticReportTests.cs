@@ -54,5 +54,21 @@ namespace SeldeTro.Tests.Reports
             Assert.False(await new AutomaticReportSender().SendAutomaticReportMethod(user, day));
             Assert.Null(MailWith(user.FullName));
         }
+    
+        // Due-time rules of the scheduled run: nothing outside the hours; inside them yesterday's
+        // reports go out once, and a second check the same day sends nothing.
+        [Fact]
+        public async System.Threading.Tasks.Task ScheduledRun_SendsYesterdayOnceInsideItsHours()
+        {
+            var today = DateTime.Today;
+            var user = Seed(today.AddDays(-1), 30, "sched@x.test");
+            Properties.Settings.Default.LastDateReportSent = today.AddDays(-2);
+            var sender = new AutomaticReportSender(startHour: 5, endHour: 23, checkIntervalMinutes: 60, lookbackDays: 1);
+            Assert.Equal(0, await sender.CheckDueReportsAsync(today.AddHours(4)));
+            Assert.Null(MailWith(user.FullName));
+            Assert.Equal(1, await sender.CheckDueReportsAsync(today.AddHours(9)));
+            Assert.NotNull(MailWith(user.FullName));
+            Assert.Equal(0, await sender.CheckDueReportsAsync(today.AddHours(10)));
+        }
     }
 }
