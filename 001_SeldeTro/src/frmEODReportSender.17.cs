@@ -28,24 +28,5 @@ namespace SeldeTro
     public partial class frmEODReportSender : Form
     {
         // Polish & brand helpers
-        private static readonly Color PolishBrandDark = Color.FromArgb(0x4b, 0x44, 0xda);
-        /// <summary>
-        /// Secondary text colour for the form's look; it is fixed once at type load and shared by
-        /// every instance.
-        /// </summary>
-        private static readonly Color PolishTextSecondary = Color.FromArgb(0x4b, 0x55, 0x63);
-        /// <summary>
-        /// The user whose activity report is sent; it starts null until a user is chosen.
-        /// </summary>
-        private User _selectedUser;
-        /// <summary>
-        /// Progress dialog shown while reports are being sent.
-        /// </summary>
-        private frmSendingReports _progressForm;
-        private SectionTitleChromeView _reportChrome;
-        /// <summary>
-        /// Option for the monthly snapshot, alongside the end-of-day and weekly reports.
-        /// </summary>
-        private RadioButton rbMonthlySnapshot;
     }
 }

@@ -24,20 +24,6 @@ namespace SeldeTro
 {
     public partial class frmEODReportSender : Form
     {
-        /// <summary>
-        /// Stays null until a user is chosen, so any code reading it must handle the no-selection
-        /// case before using the child's details.
-        /// </summary>
-        private User? _selectedUser = null;
-        private System.Windows.Forms.Button btnCancel;
-        private System.Windows.Forms.GroupBox grpRecipients;
-        private CheckBox chkSendToParent;
-        private Label lblKidEmail;
 
-        /// <summary>
-        /// Built once per type from a fixed hex string and shared by every instance, so the cancel
-        /// button's colour is the same on each form.
-        /// </summary>
-        private static readonly Color PolishCancelBg = ColorTranslator.FromHtml("#8B6914");
     }
 }

@@ -8,12 +8,7 @@ namespace SeldeTro
 {
     public partial class frmEODReportSender : Form
     {
-        private Chart _captureChart;
-        private bool _isSending = false;
 
-        private Button btnSend;
-        private Label lblStatus;
-        private ComboBox cmbUsers;
 
         // ========================================================================
         // 1) HELPER METHODS — UI THEME, COLORS
@@ -21,7 +16,6 @@ namespace SeldeTro
 
         /* ---------------- COLORS ---------------- */
 
-        private static readonly Color PolishCard = Color.White;
 
         private static Color ColorPurple() => Color.FromArgb(231, 229, 249);
         private static Color ColorPurpleDark() => Color.FromArgb(93, 63, 211);

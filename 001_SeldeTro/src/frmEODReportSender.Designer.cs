@@ -4,10 +4,6 @@ namespace SeldeTro
 {
     partial class frmEODReportSender
     {
-        /// <summary>
-        ///  Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         #region Windows Form Designer generated code
 
@@ -70,8 +66,5 @@ namespace SeldeTro
         }
 #endregion
 
-        private System.Windows.Forms.MonthCalendar monthCalendar1;
-        private System.Windows.Forms.RadioButton rbMonthlySnapshot;
-        private System.Windows.Forms.Label lblInstruction;
     }
 }
