@@ -26,7 +26,7 @@ namespace SeldeTro
             // finishes.
             timer.Tick += async (sender, e) =>
             {
-                if (_isRunning || staticClassApplication.users == null || !staticClassApplication.users.Any()) 
+                if (_isRunning || staticClassApplication.liUsers == null || !staticClassApplication.liUsers.Any()) 
                 { return; } // no users configured for report generation and sending
                 // This is one date shared by all users. Once any user's report is sent, every
                 // other user is skipped for the rest of that day.
@@ -34,7 +34,7 @@ namespace SeldeTro
 
                 _isRunning = true;
 
-                foreach(var user in staticClassApplication.users)
+                foreach(var user in staticClassApplication.liUsers)
                 {
                     if (user == null ||
                         string.IsNullOrEmpty(user.Email) ||

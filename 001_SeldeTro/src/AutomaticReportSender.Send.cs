@@ -19,9 +19,13 @@ namespace SeldeTro
 
         /// <summary>
         /// Main holds one sender: from 05:00 to 23:00 it checks every 15 minutes and mails each
-        /// user's report of the previous day once.
+        /// user's report of the previous day once; and each user's weekly &amp; monthly statistics
+        /// go out at their designated time (CheckAndSendReports, on the creating UI thread).
         /// </summary>
-        public AutomaticReportSender() : this(startHour: 5, endHour: 23, checkIntervalMinutes: 15, lookbackDays: 1) { }
+        public AutomaticReportSender() : this(startHour: 5, endHour: 23, checkIntervalMinutes: 15, lookbackDays: 1)
+        {
+            CheckAndSendReports();
+        }
 
         public AutomaticReportSender(int startHour, int endHour, int checkIntervalMinutes, int lookbackDays)
         {

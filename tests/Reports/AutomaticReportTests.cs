@@ -39,7 +39,7 @@ namespace SeldeTro.Tests.Reports
         {
             var day = DateTime.Today.AddDays(-1);
             var user = Seed(day, 40, "parent@x.test");
-            Assert.True(await new AutomaticReportSender().SendAutomaticReportMethod(user, day));
+            Assert.True(await new AutomaticReportSender(5, 23, 60, 1).SendAutomaticReportMethod(user, day));
             var eml = MailWith(user.FullName);
             Assert.NotNull(eml);
             Assert.Contains("parent@x.test", eml);
@@ -51,7 +51,7 @@ namespace SeldeTro.Tests.Reports
         {
             var day = DateTime.Today.AddDays(-1);
             var user = Seed(day, 10, "parent@x.test");   // 10 min < the 15-minute minimum
-            Assert.False(await new AutomaticReportSender().SendAutomaticReportMethod(user, day));
+            Assert.False(await new AutomaticReportSender(5, 23, 60, 1).SendAutomaticReportMethod(user, day));
             Assert.Null(MailWith(user.FullName));
         }
     
@@ -69,6 +69,32 @@ namespace SeldeTro.Tests.Reports
             Assert.Equal(1, await sender.CheckDueReportsAsync(today.AddHours(9)));
             Assert.NotNull(MailWith(user.FullName));
             Assert.Equal(0, await sender.CheckDueReportsAsync(today.AddHours(10)));
+        }
+    
+        // The weekly & monthly statistics go out in the minute of the user's designated time, with
+        // the week's chart inline, and mark the day as sent.
+        [Fact]
+        public void WeeklyStatistics_GoOutAtTheDesignatedMinute()
+        {
+            var user = Seed(DateTime.Today.AddDays(-2), 30, "stats@x.test");
+            user.WindowsAccountName = "kid" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            user.ReportSendDesignatedTime = DateTime.Now.AddSeconds(-1);
+            user.WeeklyMonthlyReport = true;
+            staticClassApplication.liUsers = new System.Collections.Generic.List<User> { user };
+            Properties.Settings.Default.LastDateReportSent = DateTime.Today.AddDays(-1);
+            var sender = new AutomaticReportSender();
+            string eml = null;
+            for (int i = 0; i < 200 && eml == null; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+                eml = Directory.GetFiles(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub", "*.eml")
+                    .Select(File.ReadAllText).FirstOrDefault(t => t.Contains("Weekly & Monthly Statistics " + user.WindowsAccountName));
+            }
+            staticClassApplication.liUsers = null;
+            Assert.NotNull(eml);
+            Assert.Contains("<Chart.png>", eml);
+            Assert.Equal(DateTime.Today, Properties.Settings.Default.LastDateReportSent);
         }
     }
 }

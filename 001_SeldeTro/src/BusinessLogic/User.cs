@@ -7,7 +7,7 @@ namespace SeldeTro.BusinessLogic
     /// Monitored person with account data, access rights, lock state, time stamps, usage limits and
     /// tracking settings; it also decides whether tracking applies at a given moment.
     /// </summary>
-    public class User
+    public partial class User
     {
         public int UserId { get; set; }
         public string Username { get; set; } = string.Empty;
