@@ -12,7 +12,7 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro.Dashboard.Team
 {
-    public partial class TeamDashboardWindow : Window, IComponentConnector, IStyleConnector
+    public partial class TeamDashboardWindow : Window
     {
         /// <summary>
         /// Loads the users tab for the viewer's role. Calls after a successful load are ignored

@@ -10,6 +10,7 @@ using Newtonsoft.Json;
 using System.Windows.Media.Animation;
 using System.Globalization;
 using System.Windows.Controls.Primitives;
+using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.Team
 {
