@@ -1,7 +1,6 @@
 using NLog;
 using NLog.Fluent;
 using SautinSoft.PdfVision;
-using Syncfusion.SfDataGrid.WinForms;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,7 +18,6 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.AccessRequests;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.Utility;
-using Browser = SeldeTro.BusinessLogic.Browser;
 using Chart = System.Windows.Forms.DataVisualization.Charting.Chart;
 using DrawingColor = System.Drawing.Color;
 using DrawingFont = System.Drawing.Font;
@@ -29,7 +27,6 @@ using WrapMode = System.Drawing.Drawing2D.WrapMode;
 namespace SeldeTro;
 public partial class AutomaticReportSender
 {
-    private static void LogError(NLog.Logger logger, string message) => logger.Error(message);
 
     private static void LogFailure(NLog.Logger logger, string message) => logger.Error(message);
 
@@ -39,11 +36,9 @@ public partial class AutomaticReportSender
 
     private static int GetRunningAppId(NewRunningApp app) => app.Id;
 
-    private static void DisposeResource(IDisposable disposable) => disposable.Dispose();
 
     private static LegendCollection GetLegends(Chart chart) => chart.Legends;
 
-    private static string GetExceptionMessage(Exception exception) => exception.Message;
 
     private static IEnumerable<object> CastToObjects(System.Collections.IEnumerable items) => items.Cast<object>();
 
@@ -99,13 +94,6 @@ public partial class AutomaticReportSender
     /// </summary>
     private static IEnumerable<IGrouping<int, AppUserCurrentUsageDayWise>> GroupUsages(IEnumerable<AppUserCurrentUsageDayWise> usages, Func<AppUserCurrentUsageDayWise, int> keySelector) => usages.GroupBy(keySelector);
 
-    /// <summary>
-    /// This returns the shared list itself, not a copy, so changes made to the result are seen
-    /// everywhere that list is used.
-    /// </summary>
-    private static List<AppUserCurrentUsageDayWise> GetDayWiseUsages() => staticClassApplication.liAppUserCurrentUsageDayWises;
 
-    private static string ConcatStrings(string first, string second) => first + second;
 
-    private static TitleCollection GetChartTitles(Chart chart) => chart.Titles;
 }

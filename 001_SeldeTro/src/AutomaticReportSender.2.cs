@@ -27,7 +27,6 @@ namespace SeldeTro
         /// </summary>
         private static object GetDbContextLock() => staticClassApplication.ucCustomDbContextObjLock;
 
-        private static Logger GetLogger() => staticClassApplication.logger;
 
         /// <summary>
         /// Only the returned value carries the added minutes; the ref argument itself is left

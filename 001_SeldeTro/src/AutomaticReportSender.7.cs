@@ -11,7 +11,6 @@ using System.Text;
 using System.Windows.Media;
 using Size = System.Drawing.Size;
 using Color = System.Drawing.Color;
-using KaizenModel.Models;
 using System.Windows.Forms;
 
 namespace SeldeTro
@@ -208,7 +207,6 @@ namespace SeldeTro
         /// </summary>
         private static void SetWeeklySent(EmailSendRecord record, bool value) => record.IsWeeklySent = value;
 
-        private static void LogInfo(NLog.Logger logger, string message) => logger.Info(message);
 
         /// <summary>
         /// Branches on the summary flag flag2 without changing any other field.

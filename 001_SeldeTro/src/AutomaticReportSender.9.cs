@@ -23,7 +23,6 @@ namespace SeldeTro
     public partial class AutomaticReportSender
     {
         private static IQueryable<DailyTaskUpdate> WhereDailyTaskUpdates(IQueryable<DailyTaskUpdate> source, Expression<Func<DailyTaskUpdate, bool>> predicate) => Queryable.Where(source, predicate);
-        private static Logger GetLogger() => staticClassApplication.logger;
         private static BinaryExpression MakeEqual(Expression left, Expression right) => Expression.Equal(left, right);
         private static BinaryExpression MakeEqual2(Expression left, Expression right) => Expression.Equal(left, right);
         private static TitleCollection GetChartTitles(Chart chart) => chart.Titles;
@@ -32,9 +31,6 @@ namespace SeldeTro
         private static string ConcatStrings(string first, string second) => first + second;
         private static AsyncTaskMethodBuilder CreateTaskBuilder() => AsyncTaskMethodBuilder.Create();
         private static ConstantExpression MakeConstant(object value, Type type) => Expression.Constant(value, type);
-        private static int GetPairValue(ref KeyValuePair<string, int> pair) => pair.Value;
-        private static MethodBase GetMethodFromHandle(RuntimeMethodHandle handle) => MethodBase.GetMethodFromHandle(handle);
-        private static ChartAreaCollection GetChartAreas(Chart chart) => chart.ChartAreas;
         private static string ConcatStrings2(string first, string second) => first + second;
         private static Dictionary<string, int>.ValueCollection GetDictionaryValues(Dictionary<string, int> dictionary) => dictionary.Values;
         /// <summary>
@@ -101,8 +97,6 @@ namespace SeldeTro
             return default;
         }
         private static IEnumerable<AppUserCurrentUsageDayWise> FilterDayWiseUsage(IEnumerable<AppUserCurrentUsageDayWise> source, Func<AppUserCurrentUsageDayWise, bool> predicate) => Enumerable.Where(source, predicate);
-        private static Type GetTypeFromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        private static Task GetBuilderTask(ref AsyncTaskMethodBuilder builder) => builder.Task;
         private static void AddChartArea(Collection<ChartArea> areas, ChartArea area) => areas.Add(area);
         /// <summary>
         /// This is the first step of report building. It must run before any other step, because

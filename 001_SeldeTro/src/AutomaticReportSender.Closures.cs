@@ -93,6 +93,9 @@ namespace SeldeTro
             public static Func<object, bool> buw;
         }
 
+        /// <summary>Result of the PC-activity asset builder (named by the step tables' builder type).</summary>
+        private sealed class PcActivityAssets { }
+
         private sealed class eh { }
         private sealed class em { }
         private sealed class eq { }
