@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Syncfusion.SfGrid.WinForms;
 
 using SautinSoft;
 using System.Net.Mail;

@@ -35,6 +35,13 @@ namespace SeldeTro
             public DateTime date;
         }
 
+        private sealed class im { }
+
+        private sealed class jg
+        {
+            public DateTime date;
+        }
+
         private sealed class iz { }
         private sealed class ja { }
         private sealed class jb { }
