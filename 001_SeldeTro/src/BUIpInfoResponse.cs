@@ -3,7 +3,7 @@ namespace SeldeTro;
 /// <summary>
 /// Representa la respuesta completa de un servicio de geolocalización por IP.
 /// </summary>
-public class IpInfoResponse
+public partial class IpInfoResponse
 {
     /// <summary>
     /// The lowercase names match the JSON keys exactly. System.Text.Json binds case-sensitively by
@@ -17,7 +17,7 @@ public class IpInfoResponse
 /// <summary>
 /// Contiene los detalles específicos de la información geográfica de una IP.
 /// </summary>
-public class IpInfo
+public partial class IpInfo
 {
     public string ip { get; set; }
     public string city { get; set; }

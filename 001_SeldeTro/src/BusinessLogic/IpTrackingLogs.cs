@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic
 {
-public class IpTrackingLogs
+public partial class IpTrackingLogs
     {
         int Id;
         int RunningAppId;

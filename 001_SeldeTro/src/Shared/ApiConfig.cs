@@ -53,11 +53,18 @@ namespace SeldeTro
         public static string SendEmailWithAttachmentUrl => BaseUrl + "/api/sendEmailWithAttachment";
     }
 
-    /// <summary>Mail settings by name (mailserver, username, password, domain, sslenable, port) from appSettings.</summary>
+    /// <summary>
+    /// Mail settings by name (mailserver, username, password, domain, sslenable, port): the
+    /// environment (SMTP_HOST, SMTP_PORT) first, then appSettings, then the SMTP stand-in on this
+    /// machine (127.0.0.1:2525, no SSL).
+    /// </summary>
     public static class Config
     {
         public static string Read(string key)
         {
+            var env = key == "mailserver" ? Environment.GetEnvironmentVariable("SMTP_HOST")
+                    : key == "port" ? Environment.GetEnvironmentVariable("SMTP_PORT") : null;
+            if (!string.IsNullOrEmpty(env)) return env;
             var v = ConfigurationManager.AppSettings[key];
             if (v != null) return v;
             switch (key)
@@ -65,6 +72,7 @@ namespace SeldeTro
                 case "mailserver": return "127.0.0.1";
                 case "port": return "2525";
                 case "sslenable": return "false";
+                case "username": return "reports@localhost";
                 default: return "";
             }
         }

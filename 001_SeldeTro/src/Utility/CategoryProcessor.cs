@@ -1,9 +1,7 @@
-using BranoVo.Functions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using SeldeTro.Handlers;
 
 
 namespace SeldeTro.Utility

@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using SeldeTro.BusinessLogic;
-using SeldeTro.CommonFunction;
 using SeldeTro.Migrations;
 
 namespace SeldeTro.Utility

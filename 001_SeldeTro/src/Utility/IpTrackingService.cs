@@ -3,8 +3,8 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System.Collections.Concurrent;
 using System.Net;
+using System.Net.Http;
 using SeldeTro.BusinessLogic;
-using SeldeTro.DataMemoryState;
 using SeldeTro.UtilityFolder;
 
 namespace SeldeTro.Utility;
@@ -18,6 +18,22 @@ public partial class IpTrackingService
     /// </summary>
     private static readonly SemaphoreSlim _gate = new(5, 5);
     private static readonly ConcurrentDictionary<int, DateTime> LastCheckTimes = new();
+    private int _activeProjectId;
+
+    /// <summary>The program creates one shared instance (staticClassApplication._ipTrackingService); the client is optional.</summary>
+    public IpTrackingService(HttpClient? httpClient)
+    {
+    }
+
+    /// <summary>The project the current user works on; later checks run for it.</summary>
+    public void SetActiveProject(int projectId) => _activeProjectId = projectId;
+
+    /// <summary>Forgets the user's last check, so the next tracking tick records the address again.</summary>
+    public void ResetTrackingTimer(int userId) => LastCheckTimes.TryRemove(userId, out _);
+
+    /// <summary>"City, Region, Country", leaving out empty parts.</summary>
+    private static string FormatLocationString(IpInfo info)
+        => string.Join(", ", new[] { info.city, info.region, info.country }.Where(s => !string.IsNullOrWhiteSpace(s)));
 
     public async Task<bool> TrackUserIpAsync(int userId, bool forceInsert = false)
     {
@@ -115,7 +131,7 @@ public partial class IpTrackingService
         {
             // The five-second timeout stops a stalled lookup from holding a gate slot for long.
             using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
-            var response = await http.GetAsync("https://api.ipify.org");
+            var response = await http.GetAsync(ApiConfig.PublicIpUrl);
             response.EnsureSuccessStatusCode();
             var publicIpResponse = await response.Content.ReadAsStringAsync();
             return publicIpResponse?.Trim();

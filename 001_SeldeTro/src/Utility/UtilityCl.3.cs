@@ -2,7 +2,6 @@ using System;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
-using SeldeTro.StaticVariable;
 
 namespace SeldeTro.Utility;
 

@@ -7,14 +7,11 @@ using System.Runtime.InteropServices;
 using System.Security.Authentication;
 using System.Text;
 using System.Windows;
-using KaizenAdmin.Utility;
 using KaizenLicenseUtility;
 using NLog;
 using NLog.Config;
 using NLog.Targets;
-using KaizenLsLibrary;
 using System.Management;
-using KaizenModel.Models;
 using WinFormsMessageBox = System.Windows.Forms.MessageBox;
 using System.Diagnostics.Eventing.Reader;
 using System.Diagnostics.Metrics;
@@ -23,8 +20,6 @@ using System.Net.Http.Json;
 using System.Security.Principal;
 using System.Text.Json;
 using System.Threading;
-using WindowsWPFLibrary_BrariLix.Utility;
-using KaizenModel.Common;
 using Block = System.Windows.Documents.Block;
 using Brushes = System.Windows.Media.Brushes;
 using TaskStatus = System.Threading.Tasks.TaskStatus;
@@ -55,7 +50,7 @@ namespace SeldeTro.Utility
             {
                 // JSON replies are not checked with IPAddress.TryParse, so any non-empty "ip"
                 // value is returned as is.
-                var ipifyResponse = await httpClient.GetStringAsync("https://api.ipify.org?format=json");
+                var ipifyResponse = await httpClient.GetStringAsync(ApiConfig.PublicIpJsonUrl);
                 using var ipifyDoc = JsonDocument.Parse(ipifyResponse);
                 var ipifyIp = ipifyDoc.RootElement.GetProperty("ip").GetString();
 
@@ -74,7 +69,7 @@ namespace SeldeTro.Utility
             // 두 번째 시도: httpbin.org (JSON 형식)
             try
             {
-                var httpbinResponse = await httpClient.GetStringAsync("https://httpbin.org/ip");
+                var httpbinResponse = await httpClient.GetStringAsync(ApiConfig.PublicIpJsonUrl);
                 using var httpbinDoc = JsonDocument.Parse(httpbinResponse);
                 var origin = httpbinDoc.RootElement.GetProperty("origin").GetString();
                 
@@ -93,7 +88,7 @@ namespace SeldeTro.Utility
             // 세 번째 시도: api.my-ip.io (JSON 형식)
             try
             {
-                var myipResponse = await httpClient.GetStringAsync("https://api.my-ip.io/ip");
+                var myipResponse = await httpClient.GetStringAsync(ApiConfig.PublicIpUrl);
                 using var myipDoc = JsonDocument.Parse(myipResponse);
                 var myip = myipDoc.RootElement.GetProperty("ip").GetString();
                 
@@ -112,7 +107,7 @@ namespace SeldeTro.Utility
             // 네 번째 시도: ident.me (텍스트 형식)
             try
             {
-                var identResponse = await httpClient.GetStringAsync("https://ident.me");
+                var identResponse = await httpClient.GetStringAsync(ApiConfig.PublicIpUrl);
                 // Plain-text replies usually end with a newline, so the response is trimmed before
                 // parsing, and only text that parses as an IP address is returned; anything else
                 // falls through to the next service.
@@ -131,7 +126,7 @@ namespace SeldeTro.Utility
             // 다섯 번째 시도: icanhazip.com (텍스트 형식)
             try
             {
-                var icanHazIpResponse = await httpClient.GetStringAsync("https://icanhazip.com");
+                var icanHazIpResponse = await httpClient.GetStringAsync(ApiConfig.PublicIpUrl);
                 if (!string.IsNullOrEmpty(icanHazIpResponse) && System.Net.IPAddress.TryParse(icanHazIpResponse.Trim(), out _))
                     return icanHazIpResponse.Trim();
             }
@@ -195,7 +190,7 @@ namespace SeldeTro.Utility
                 // Any failure, whether timeout, non-success status, malformed JSON or a null
                 // Query, is caught below and turns into a null result, so callers must check for
                 // null rather than catch exceptions.
-                IpInfoResponse? ipInfoResponse = await httpClient.GetFromJsonAsync<IpInfoResponse>($"http://ip-api.com/json/{ipAddress}");
+                IpInfoResponse? ipInfoResponse = await httpClient.GetFromJsonAsync<IpInfoResponse>(ApiConfig.IpInfoUrl + ipAddress);
          
                 // A JSON body of null gives no object here, and that is treated the same as a
                 // failed lookup.

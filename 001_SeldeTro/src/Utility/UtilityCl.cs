@@ -25,6 +25,12 @@ namespace SeldeTro.Utility
     {
         public static readonly Logger logger = LogManager.GetCurrentClassLogger();
 
+        /// <summary>Addresses of the mail web function (from ApiConfig's settings).</summary>
+        public static class azFnConnection
+        {
+            public static string sendEmailWithAttachment => ApiConfig.SendEmailWithAttachmentUrl;
+        }
+
         /// <summary>Above zero while a limit editor writes limits, so the limit mirror skips its copy.</summary>
         public static int SuppressLimitMirrorGlobal;
         public static DateTime PreviousLocking;

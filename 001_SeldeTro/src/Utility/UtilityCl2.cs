@@ -40,7 +40,7 @@ namespace SeldeTro.Utility
                     new KeyValuePair<string, string>("domain", domainsStr)
                 });
 
-                var response = await httpClient.PostAsync("https://www.scopesan.com/api.php", content);
+                var response = await httpClient.PostAsync(ApiConfig.CategoryLookupUrl, content);
 
                 response.EnsureSuccessStatusCode();
 

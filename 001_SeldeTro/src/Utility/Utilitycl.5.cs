@@ -45,7 +45,7 @@ namespace SeldeTro.Utility
         public static async Task<string> CallCategoryWebsiteFunction(string domain)
         {
             using HttpClient client = new HttpClient();
-            using var request = new HttpRequestMessage(HttpMethod.Post, "https://functions.example/api/categoryCheck?");
+            using var request = new HttpRequestMessage(HttpMethod.Post, ApiConfig.BaseUrl + "/api/categoryCheck?");
             // The domain is sent as a bare JSON string, not an object.
             var json = JsonConvert.SerializeObject(domain);
             using var stringContent = new StringContent(json, Encoding.UTF8, "application/json"); ;

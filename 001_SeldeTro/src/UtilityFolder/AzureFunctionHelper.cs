@@ -26,8 +26,8 @@ namespace SeldeTro.UtilityFolder
             // Case-insensitive matching lets lowercase JSON fields such as "success" or "category"
             // bind to the Pascal-cased properties below.
             _jsonOptions.PropertyNameCaseInsensitive = true;
-            SetFunctionUrl = "https://category-api.example/api/SetCategory?code=YOUR_FUNCTION_KEY";
-            GetFunctionUrl = "https://category-api.example/api/GetCategory?code=YOUR_FUNCTION_KEY";
+            SetFunctionUrl = ApiConfig.CategorySetUrl;
+            GetFunctionUrl = ApiConfig.CategoryGetUrl;
         }
 
         /// <summary>

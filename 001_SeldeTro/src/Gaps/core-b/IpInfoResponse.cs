@@ -1,0 +1,33 @@
+using STJ = System.Text.Json.Serialization;
+
+namespace SeldeTro
+{
+    // gap: needed by Utility/IpTrackingService.cs (reads Success/Data of the IP-info reply) and
+    // Utility/UtilityCl.4.cs (reads the ip-api reply: Query, Isp, Country, CountryCode,
+    // RegionName, City; builds IpInfo with IpAddress, ISP, Country, CountryCode, Region, City).
+    // Names that differ from an existing one only in case stand on the same field and are
+    // skipped by System.Text.Json, which matches names case-insensitively.
+    public partial class IpInfoResponse
+    {
+        public bool Success { get => success; set => success = value; }
+        /// <summary>The reply's "data" object (the same details as ipinfo).</summary>
+        public IpInfo Data { get => _data ?? ipinfo; set => _data = value; }
+        private IpInfo _data;
+        public string Query { get; set; }
+        public string Isp { get; set; }
+        [STJ.JsonIgnore] public string Country { get => country; set => country = value; }
+        public string CountryCode { get; set; }
+        public string RegionName { get; set; }
+        public string City { get; set; }
+    }
+
+    public partial class IpInfo
+    {
+        public string IpAddress { get => ip; set => ip = value; }
+        public string ISP { get => org; set => org = value; }
+        [STJ.JsonIgnore] public string Country { get => country; set => country = value; }
+        public string CountryCode { get; set; }
+        [STJ.JsonIgnore] public string Region { get => region; set => region = value; }
+        [STJ.JsonIgnore] public string City { get => city; set => city = value; }
+    }
+}
