@@ -206,6 +206,129 @@ namespace SeldeTro.UtilityFolder
         }
         private static Encoding GetUtf8() => Encoding.UTF8;
         private static byte[] GetStringBytes(Encoding encoding, string text) => encoding.GetBytes(text);
+            // ---- The trial check (callers: staticClassApplication.isTrialPeriodExpired) ----
+
+        /// <summary>
+        /// True once the trial is over: more than TrialDays since the recorded install date, the
+        /// clock set back before the last check, a record whose checksum does not match, or a
+        /// record that cannot be read or written at all (the check fails closed).
+        /// </summary>
+        public static bool IsTrialExpired() => GetRemainingTrialDays() <= 0;
+
+        /// <summary>Whole days left of the trial; the first check on a machine starts it.</summary>
+        public static int GetRemainingTrialDays()
+        {
+            PrepareRegistryRead();
+            PrepareEncoding();
+            PrepareCrypto();
+            PrepareChecksum();
+            PrepareDateHandlers();
+            try
+            {
+                var now = GetCurrentUtc();
+                using (var key = Registry.CurrentUser.CreateSubKey(RegistryPath))
+                {
+                    var installText = GetRegistryValue(key, InstallDateKey) as string;
+                    if (IsEmpty(installText))
+                    {
+                        // First run: the trial starts now.
+                        WriteRecord(key, now, now);
+                        InstallDate = now;
+                        CachedCheckDate = now;
+                        return TrialDays;
+                    }
+                    var lastText = GetRegistryValue(key, LastCheckKey) as string;
+                    var checksum = GetRegistryValue(key, ChecksumKey) as string;
+                    InstallDate = DecryptDateValue(installText);
+                    var lastCheck = DecryptDateValue(lastText);
+                    if (IsMissing(checksum) || !AreEqual(checksum, BuildChecksum(InstallDate, lastCheck)))
+                        return 0;                                  // record altered
+                    if (now < lastCheck || now < InstallDate)
+                        return 0;                                  // clock set back
+                    WriteRecord(key, InstallDate, now);
+                    CachedCheckDate = now;
+                    ElapsedTime = Subtract(now, InstallDate);
+                    return Max(0, TrialDays - (int)Math.Floor(GetTotalDays(ref ElapsedTime)));
+                }
+            }
+            catch (Exception ex)
+            {
+                NLog.LogManager.GetCurrentClassLogger().Debug("Trial check: " + ex.Message);
+                return 0;
+            }
+        }
+
+        private static void WriteRecord(RegistryKey key, DateTime installDate, DateTime lastCheck)
+        {
+            SetRegistryValue(key, InstallDateKey, EncryptDateValue(installDate), RegistryValueKind.String);
+            SetRegistryValue(key, LastCheckKey, EncryptDateValue(lastCheck), RegistryValueKind.String);
+            SetRegistryValue(key, ChecksumKey, ComputeChecksum(installDate, lastCheck), RegistryValueKind.String);
+        }
+
+        /// <summary>The date's ticks, AES-encrypted (CBC, PKCS7) and Base64-encoded.</summary>
+        private static string EncryptDate(DateTime date)
+        {
+            using (var aes = CreateAesInstance())
+            {
+                AssignKey(aes, GetKeyBytes());
+                AssignIV(aes, GetIVBytes());
+                AssignMode(aes, CipherMode.CBC);
+                AssignPadding(aes, PaddingMode.PKCS7);
+                long ticks = GetTicks(ref date);
+                var plain = EncodeString(GetTextEncoding(), TicksToString(ref ticks));
+                using (var enc = CreateEncryptor(aes))
+                    return ToBase64(TransformBlock(enc, plain, 0, plain.Length));
+            }
+        }
+
+        /// <summary>Reverses EncryptDate.</summary>
+        private static DateTime DecryptDate(string text)
+        {
+            using (var aes = CreateAes())
+            {
+                SetKey(aes, GetEncryptionKey());
+                SetIV(aes, GetIV());
+                SetMode(aes, CipherMode.CBC);
+                SetPadding(aes, PaddingMode.PKCS7);
+                var data = FromBase64(text);
+                using (var dec = CreateDecryptor(aes))
+                    return (DateTime)CreateDateFromTicks(ParseTicks(DecodeString(GetUtf8Encoding(), TransformFinalBlock(dec, data, 0, data.Length))));
+            }
+        }
+
+        /// <summary>SHA-256 (Base64) over both dates' ticks, binding the install date to the last check.</summary>
+        private static string GenerateChecksum(DateTime installDate, DateTime lastCheck)
+        {
+            using (var hasher = SHA256.Create())
+                return Convert.ToBase64String(hasher.ComputeHash(GetStringBytes(GetUtf8(), $"{GetTicks(ref installDate)}|{GetTicks(ref lastCheck)}")));
+        }
+
+        private static unsafe void MemberAddMemoryPressure()
+        {
+            RegistryReadHandlers = new nint[]
+            {
+                (nint)(delegate*<RegistryKey>)(&GetCurrentUserKey),
+                (nint)(delegate*<RegistryKey, string, RegistryKey>)(&OpenSubKey),
+                (nint)(delegate*<RegistryKey, string, object>)(&GetRegistryValue),
+                (nint)(delegate*<string, bool>)(&IsEmpty),
+                (nint)(delegate*<string, DateTime>)(&DecryptDateValue),
+                (nint)(delegate*<DateTime>)(&GetCurrentUtc),
+                (nint)(delegate*<DateTime, DateTime, TimeSpan>)(&Subtract),
+                (nint)(delegate*<ref TimeSpan, double>)(&GetTotalDays),
+                (nint)(delegate*<int, int, int>)(&Max),
+                (nint)(delegate*<IDisposable, void>)(&CloseResource)
+            };
+        }
+
+        private static unsafe void CRMkeysNoFaultCltUn()
+        {
+            EncodingHandlers = new nint[]
+            {
+                (nint)(delegate*<Encoding>)(&GetUtf8),
+                (nint)(delegate*<Encoding, string, byte[]>)(&GetStringBytes),
+                (nint)(delegate*<char[], string>)(&CharsToString)
+            };
+        }
     }
 
 }
