@@ -3,7 +3,7 @@ namespace SeldeTro.BusinessLogic
     /// <summary>
     /// Record for a monitored running application, matched by its exe name.
     /// </summary>
-    public class NewRunningApp
+    public partial class NewRunningApp
     {
         private int id;
         private string displayName;

@@ -33,7 +33,7 @@ namespace SeldeTro.Utility
                     }
 
                     // Asynchronously set the category
-                    bool categoryset = await SeldeTro.UtilityFolder.AzureFunctionHelper.SetWebsiteCategory(result.Domain, result.Categories);  // async call
+                    bool categoryset = await SeldeTro.UtilityFolder.AzureFunctionHelper.SetCategoryAsync(result.Domain, result.Categories);  // async call
                 }
             }
         }

@@ -81,6 +81,20 @@ public static class StringNormalizer
         return value.Trim();
     }
 
+    /// <summary>
+    /// Text for comparison: compatibility-normalized (NFKC), Arabic yeh and kaf written as their
+    /// Persian forms, runs of white space made one space, trimmed. Null gives "".
+    /// </summary>
+    public static string NormalizeText(string value)
+    {
+        if (IsNullOrEmpty(value)) return value ?? "";
+        string text = NormalizeForm(value, NormalizationForm.FormKC);
+        text = ReplaceChar(text, '\u064A', '\u06CC');
+        text = ReplaceChar(text, '\u0643', '\u06A9');
+        text = RegexReplace(text, @"\s+", " ");
+        return TrimValue(text);
+    }
+
     private static unsafe void InitializeBasicTable()
     {
         _basicOperations = new nint[5];

@@ -489,5 +489,113 @@ namespace SeldeTro.UtilityFolder
             // once.
             colors.Add(name, color);
         }
+            // ---- Colour assignment (callers: Main, ucMyUsageTab GetColorForApp) ----
+
+        /// <summary>
+        /// The app's colour as "#RRGGBB": a predefined colour for its exe name, else the colour
+        /// stored on the running app, else a new one assigned (and stored) now.
+        /// </summary>
+        public static string GetColorForApp(int appId, string exeName)
+        {
+            var predefined = GetPredefinedColors();
+            var name = ToUpperName(exeName ?? "");
+            if (HasPredefinedColor(predefined, name)) return GetPredefinedColorValue(predefined, name);
+            var apps = GetRunningAppsForLookup();
+            var app = apps == null ? null : FirstAppOrDefault(apps, a => a.Id == appId);
+            if (app != null && !IsBlank(GetAssignedColor(app))) return GetAssignedColor(app);
+            if (app == null) return HashColor(HashOf(name));
+            AssignColor(appId, exeName);
+            return GetAssignedColor(app) ?? HashColor(HashOf(name));
+        }
+
+        /// <summary>Gives the running app the next free colour and stores it with the app's row.</summary>
+        public static void AssignColorToApp(int appId, string exeName)
+        {
+            var apps = GetRunningAppsForRefresh();
+            var app = apps == null ? null : FindAppOrDefault(apps, a => a.Id == appId);
+            if (app == null) return;
+            string color = NextPaletteColor();
+            SetAssignedColor(app, color);
+            object dbLock = GetDbLock();
+            bool lockTaken = false;
+            try
+            {
+                EnterLock(dbLock, ref lockTaken);
+                var db = CreateDbContext();
+                try
+                {
+                    var row = FirstRunningAppOrDefault(GetRunningAppsSet(db), a => a.Id == appId);
+                    if (row != null)
+                    {
+                        SetAssignedColor(row, color);
+                        UpdateApp(db, row);
+                        SaveDb(db);
+                    }
+                    ClearTracker(GetChangeTracker(db));
+                }
+                finally { DisposeResource(db); }
+            }
+            catch (Exception ex)
+            {
+                if (IsDebugOn()) LogInfo(GetLogger(), JoinText("AssignColorToApp ", GetExeName(app), ": ", ex.Message));
+            }
+            finally
+            {
+                if (lockTaken) ExitLock(dbLock);
+            }
+        }
+
+        /// <summary>The first palette colour no running app uses, else a new distinct one.</summary>
+        private static string GetNextAvailableColor()
+        {
+            var apps = GetRunningApps() ?? new List<NewRunningApp>();
+            var used = ToColorSet(SelectValues(FilterApps(apps, a => !IsBlank(GetAssignedColor(a))), GetAssignedColor));
+            var colors = GetColorEnumerator(GetColorPalette());
+            try
+            {
+                while (MoveNextColor(ref colors))
+                    if (!ContainsColor(used, CurrentColor(ref colors))) return CurrentColor(ref colors);
+            }
+            finally { DisposeColorEnumerator(ref colors); }
+            return NextDistinctColor(used);
+        }
+
+        /// <summary>Steps round the colour wheel by the golden angle until a colour not in use comes up.</summary>
+        private static string GenerateDistinctColor(HashSet<string> existingColors)
+        {
+            for (int i = existingColors.Count; ; i++)
+            {
+                string c = HueColor(i * 137.508 % 360.0);
+                if (!ContainsColor(existingColors, c) || i > existingColors.Count + 360) return c;
+            }
+        }
+
+        private static string GenerateColorFromHash(int hash) => HueColor((hash & 0x7fffffff) % 360);
+
+        // A mid-bright, saturated colour of the given hue as "#RRGGBB".
+        private static string HueColor(double hue)
+        {
+            double h = hue / 60.0, s = 0.65, v = 0.85, c = v * s, x = c * (1 - Math.Abs(h % 2 - 1)), m = v - c;
+            double r = 0, g = 0, b = 0;
+            switch (ToInt(FloorValue(h)) % 6)
+            {
+                case 0: r = c; g = x; break;
+                case 1: r = x; g = c; break;
+                case 2: g = c; b = x; break;
+                case 3: g = x; b = c; break;
+                case 4: r = x; b = c; break;
+                default: r = c; b = x; break;
+            }
+            var color = ArgbColor(255, ToInt(FloorComponent((r + m) * 255)), ToInt(FloorComponent((g + m) * 255)), ToInt(FloorComponent((b + m) * 255)));
+            return $"#{color.R:X2}{color.G:X2}{color.B:X2}";
+        }
+
+        /// <summary>"#RRGGBB" (or "RRGGBB") to a colour; empty gives gray.</summary>
+        public static Color HexToColor(string hex)
+        {
+            if (IsHexEmpty(hex)) return DefaultColor();
+            hex = TrimLeading(hex, '#');
+            return RgbColor(ParseRed(RedPart(hex, 0, 2), 16), ParseGreen(GreenPart(hex, 2, 2), 16), ParseBlue(BluePart(hex, 4, 2), 16));
+        }
     }
 }

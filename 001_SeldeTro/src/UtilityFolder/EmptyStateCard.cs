@@ -36,6 +36,11 @@ namespace SeldeTro.UtilityFolder
             Configure("📭", "", null, null);
         }
 
+        public EmptyStateCard(string icon, string message, string ctaText, EventHandler onCta) : this()
+        {
+            Configure(icon, message, ctaText, onCta);
+        }
+
         /// <summary>
         /// Set the icon, message, and optional CTA. An empty icon keeps the
         /// current one; an empty CTA text hides the button.

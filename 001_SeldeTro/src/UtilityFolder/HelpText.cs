@@ -65,7 +65,16 @@ namespace SeldeTro.UtilityFolder
         {
             private readonly string getpopover = title;
             private readonly string getpopovers = content;
+
+            /// <summary>The short text (tooltip / title).</summary>
+            public string Short => getpopover;
+            /// <summary>The detail text shown in the popover.</summary>
+            public string Detail => getpopovers;
         }
+
+        /// <summary>The catalogue entry for a help key; an unknown key gives an entry titled by the key with no detail.</summary>
+        public static Entry PopoverFor(string key)
+            => key != null && Popovers.TryGetValue(key, out var e) ? e : new Entry(key ?? "", "");
 
         /// <summary>
         /// These fields are public, static and not readonly, so any code can replace them. Popovers

@@ -72,6 +72,8 @@ namespace SeldeTro.UtilityFolder
             DetailText = detailText;
         }
 
+        public void SetHelp(string shortText, string detailText) => SetContent(shortText, detailText);
+
         protected override void OnMouseEnter(System.EventArgs e)
         {
             base.OnMouseEnter(e);

@@ -27,6 +27,11 @@ namespace SeldeTro.UtilityFolder
             BuildUi();
         }
 
+        public ScreenIntentBanner(string text, string tooltip) : this()
+        {
+            SetMessage(text, tooltip);
+        }
+
         /// <summary>
         /// Update the banner message (no validation logic).
         /// </summary>

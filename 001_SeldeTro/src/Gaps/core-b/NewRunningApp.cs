@@ -1,0 +1,11 @@
+namespace SeldeTro.BusinessLogic
+{
+    // gap: needed by UtilityFolder/ColorManager.cs (and the usage views that colour apps):
+    // the running app's id, exe name and assigned chart colour.
+    public partial class NewRunningApp
+    {
+        public int Id { get; set; }
+        public string exename { get; set; }
+        public string AssignedColor { get; set; }
+    }
+}
