@@ -6,7 +6,7 @@ namespace SeldeTro.BusinessLogic
     /// <summary>
     /// Productivity rating of one application, keyed by app name, with the rating stored as text.
     /// </summary>
-    public class AppProductivity
+    public partial class AppProductivity
     {
         /// <summary>
         /// ID

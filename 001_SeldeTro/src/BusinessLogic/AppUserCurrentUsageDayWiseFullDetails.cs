@@ -6,7 +6,7 @@ namespace SeldeTro.BusinessLogic
     /// This has the same fields and types as AppUserCurrentUsageDayWise, but the two classes are
     /// unrelated by inheritance.
     /// </summary>
-    public class AppUserCurrentUsageDayWiseFullDetails
+    public partial class AppUserCurrentUsageDayWiseFullDetails
     {
         public int Id { get; set; }
         public int UsageTypeId { get; set; }

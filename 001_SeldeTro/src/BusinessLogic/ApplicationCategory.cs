@@ -3,7 +3,7 @@ namespace SeldeTro.BusinessLogic;
 /// <summary>
 /// Per-user category setting for a system, with optional acknowledge time.
 /// </summary>
-public class ApplicationCategory
+public partial class ApplicationCategory
 {
     private int appCatId;
     private int userId;

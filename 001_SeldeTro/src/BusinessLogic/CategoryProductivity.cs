@@ -7,7 +7,7 @@ namespace SeldeTro.BusinessLogic
     /// Productivity rating of one website category, stored as text together with when it was
     /// recorded.
     /// </summary>
-    public class CategoryProductivity
+    public partial class CategoryProductivity
     {
         private int id;
         private string categoryName;

@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic
 {
-    public class DomainVisitedList
+    public partial class DomainVisitedList
     {
         public int Id { get; set; }
         public int SerialNumber { get; set; }

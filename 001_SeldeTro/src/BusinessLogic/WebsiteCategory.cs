@@ -3,7 +3,7 @@ namespace SeldeTro.BusinessLogic
     /// <summary>
     /// ウェブサイトカテゴリクラス
     /// </summary>
-    public class WebsiteCategory
+    public partial class WebsiteCategory
     {
         /// <summary>
         /// ID

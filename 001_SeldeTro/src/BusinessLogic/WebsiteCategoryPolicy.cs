@@ -5,7 +5,7 @@ namespace SeldeTro.BusinessLogic
     /// <summary>
     /// ウェブサイトカテゴリポリシー
     /// </summary>
-    public class WebsiteCategoryPolicy
+    public partial class WebsiteCategoryPolicy
     {
         /// <summary>
         /// ID

@@ -7,7 +7,7 @@ namespace SeldeTro.BusinessLogic
     /// Ties a site URL to a category by both ID and name; unlike the other holders, the creation
     /// date is nullable, so a missing date must be allowed.
     /// </summary>
-    public class WebsiteCategoryProd
+    public partial class WebsiteCategoryProd
     {
         /// <summary>
         /// ID

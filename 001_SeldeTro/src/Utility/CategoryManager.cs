@@ -88,7 +88,7 @@ namespace SeldeTro.Utility
                 return userCache[appId];
 
             // Fallback order is per-user row first, then the executable-name policy, then the
-            // app's own appType, then Other.
+            // app's own appType, then Neutral.
             return ResolveAppByNamePolicy(appId);
         }
 
@@ -104,7 +104,7 @@ namespace SeldeTro.Utility
                 return userCache[domain];
 
             // Fallback order is per-user domain row first, then the category policies for the
-            // domain's effective category names, then Other.
+            // domain's effective category names, then Neutral.
             return ResolveByCategoryPolicy(domain);
         }
 
@@ -247,10 +247,10 @@ namespace SeldeTro.Utility
             if (_categoryPolicyCache == null)
                 InitializeCategoryPolicyCache();
 
-            // Null or empty names resolve to Other. Other doubles as "no policy", so a policy set
-            // to Other cannot be told apart from a missing one.
+            // Null or empty names resolve to Neutral. Neutral doubles as "no policy", so a policy set
+            // to Neutral cannot be told apart from a missing one.
             if (string.IsNullOrEmpty(categoryName))
-                return ItemCategory.Other;
+                return ItemCategory.Neutral;
 
             var key = categoryName.Trim();
 
@@ -259,7 +259,7 @@ namespace SeldeTro.Utility
             if (_categoryPolicyCache.TryGetValue(key, out category))
                 return category;
 
-            return ItemCategory.Other;
+            return ItemCategory.Neutral;
         }
 
         public static Dictionary<string, ItemCategory> GetCategoryPolicies()
@@ -473,18 +473,18 @@ namespace SeldeTro.Utility
                 .Where(n => n.Length > 0));
         }
 
-        private static ItemCategory ResolveByCategoryPolicy(string domain)
+        public static ItemCategory ResolveByCategoryPolicy(string domain)
         {
             if (string.IsNullOrWhiteSpace(domain))
-                return ItemCategory.Other;
+                return ItemCategory.Neutral;
 
             string names = EffectiveCategoryName(domain);
 
             if (string.IsNullOrWhiteSpace(names))
-                return ItemCategory.Other;
+                return ItemCategory.Neutral;
 
             // Names are tried left to right and the first one that maps to a category other than
-            // Other wins. With "News, Dev" where only Dev maps to Productive, the result is
+            // Neutral wins. With "News, Dev" where only Dev maps to Productive, the result is
             // Productive.
             foreach (string part in names.Split(',', StringSplitOptions.RemoveEmptyEntries))
             {
@@ -495,11 +495,11 @@ namespace SeldeTro.Utility
 
                 ItemCategory category = GetCategoryPolicy(name);
 
-                if (category != ItemCategory.Other)
+                if (category != ItemCategory.Neutral)
                     return category;
             }
 
-            return ItemCategory.Other;
+            return ItemCategory.Neutral;
         }
 
         internal static void InitializeAppNamePolicyCache()
@@ -587,7 +587,7 @@ namespace SeldeTro.Utility
         private static ItemCategory AppTypeFromString(string appType)
         {
             if (string.IsNullOrWhiteSpace(appType))
-                return ItemCategory.Other;
+                return ItemCategory.Neutral;
 
             ItemCategory category;
 
@@ -597,13 +597,13 @@ namespace SeldeTro.Utility
             if (Enum.TryParse(appType, true, out category))
                 return category;
 
-            return ItemCategory.Other;
+            return ItemCategory.Neutral;
         }
 
         public static ItemCategory GetAppNamePolicy(string exeName)
         {
             if (string.IsNullOrWhiteSpace(exeName))
-                return ItemCategory.Other;
+                return ItemCategory.Neutral;
 
             if (_appNamePolicyCache == null)
                 InitializeAppNamePolicyCache();
@@ -615,7 +615,7 @@ namespace SeldeTro.Utility
                 return category;
 
             // Only apps currently in liRunApps can supply an appType. Any other executable falls
-            // to Other.
+            // to Neutral.
             var app = staticClassApplication.liRunApps.FirstOrDefault(a => string.Equals(a.exename, exeName, StringComparison.OrdinalIgnoreCase));
 
             return AppTypeFromString(app?.appType);
@@ -623,12 +623,12 @@ namespace SeldeTro.Utility
 
         private static ItemCategory ResolveAppByNamePolicy(int appId)
         {
-            // Apps missing from liRunApps resolve to Other, even when a name policy exists for
+            // Apps missing from liRunApps resolve to Neutral, even when a name policy exists for
             // their executable.
             var app = staticClassApplication.liRunApps.FirstOrDefault(a => a.Id == appId);
 
             if (app == null || string.IsNullOrWhiteSpace(app.exename))
-                return ItemCategory.Other;
+                return ItemCategory.Neutral;
 
             if (_appNamePolicyCache == null)
                 InitializeAppNamePolicyCache();
@@ -642,7 +642,7 @@ namespace SeldeTro.Utility
         }
 
         /// <summary>
-        /// Returns seconds per category, starting at zero for Productive, UnProductive and Other.
+        /// Returns seconds per category, starting at zero for Productive, Unproductive and Neutral.
         /// On an error it returns whatever was added so far.
         /// </summary>
         public static Dictionary<ItemCategory, int> GetAppCategoryTotals(int userId, DateTime startDate, DateTime endDate)
@@ -650,8 +650,8 @@ namespace SeldeTro.Utility
             var totals = new Dictionary<ItemCategory, int>();
 
             totals.Add(ItemCategory.Productive, 0);
-            totals.Add(ItemCategory.UnProductive, 0);
-            totals.Add(ItemCategory.Other, 0);
+            totals.Add(ItemCategory.Unproductive, 0);
+            totals.Add(ItemCategory.Neutral, 0);
 
             try
             {
@@ -693,8 +693,8 @@ namespace SeldeTro.Utility
             var totals = new Dictionary<ItemCategory, int>();
 
             totals.Add(ItemCategory.Productive, 0);
-            totals.Add(ItemCategory.UnProductive, 0);
-            totals.Add(ItemCategory.Other, 0);
+            totals.Add(ItemCategory.Unproductive, 0);
+            totals.Add(ItemCategory.Neutral, 0);
 
             try
             {
@@ -703,8 +703,8 @@ namespace SeldeTro.Utility
                     // Grouping uses the database's comparison of Domain. Case can then split one
                     // site into several groups, each resolved separately.
                     var usage = context.DomainVisitedLists
-                        .Where(v => v.UserId == userId && v.Date >= startDate && v.Date <= endDate)
-                        .GroupBy(v => v.Domain)
+                        .Where(v => v.UserId == userId && v.DateandTime >= startDate && v.DateandTime <= endDate)
+                        .GroupBy(v => v.DomainName)
                         .Select(g => new { Domain = g.Key, TotalSeconds = g.Sum(v => v.TotalSeconds) })
                         .ToList();
 
@@ -749,16 +749,16 @@ namespace SeldeTro.Utility
             var totals = new Dictionary<ItemCategory, int>();
 
             totals.Add(ItemCategory.Productive, 0);
-            totals.Add(ItemCategory.UnProductive, 0);
-            totals.Add(ItemCategory.Other, 0);
+            totals.Add(ItemCategory.Unproductive, 0);
+            totals.Add(ItemCategory.Neutral, 0);
 
             try
             {
                 using (var context = new CustomDbContext())
                 {
                     var usage = context.DomainVisitedLists
-                        .Where(v => v.UserId == userId && v.Date >= startDate && v.Date <= endDate)
-                        .GroupBy(v => v.Domain)
+                        .Where(v => v.UserId == userId && v.DateandTime >= startDate && v.DateandTime <= endDate)
+                        .GroupBy(v => v.DomainName)
                         .Select(g => new { Domain = g.Key, TotalSeconds = g.Sum(v => v.TotalSeconds) })
                         .ToList();
 
@@ -787,6 +787,31 @@ namespace SeldeTro.Utility
 
             if (_websiteCategoryCache.ContainsKey(userId))
                 _websiteCategoryCache.Remove(userId);
+        }
+            // ---- The names the views and the office policy call these by ----
+        public static Dictionary<string, ItemCategory> GetAllCategoryPolicies() => GetCategoryPolicies();
+        public static Dictionary<string, ItemCategory> GetAllAppNamePolicies() => GetAppNamePolicies();
+        public static Dictionary<string, string> GetAllWebsiteCategoryOverrides() => GetWebsiteCategoryOverrides();
+        public static ItemCategory ResolveCategoryByName(string categoryName) => GetCategoryPolicy(categoryName);
+        public static ItemCategory ResolveAppByName(string exeName) => GetAppNamePolicy(exeName);
+        public static string GetWebsiteCategoryName(string domain) => GetWebsiteCategoryNames(domain);
+        public static bool SetApplicationCategory(int userId, int appId, ItemCategory category) => UpdateCacheApp(userId, appId, category);
+        public static bool SetWebsiteCategory(int userId, string domain, ItemCategory category) => UpdateCacheDomain(userId, domain, category);
+        public static Dictionary<ItemCategory, int> GetApplicationCategorySummary(int userId, DateTime startDate, DateTime endDate) => GetAppCategoryTotals(userId, startDate, endDate);
+        public static Dictionary<ItemCategory, int> GetWebsiteCategorySummary(int userId, DateTime startDate, DateTime endDate) => GetWebsiteCategoryTotals(userId, startDate, endDate);
+        public static Dictionary<ItemCategory, int> GetWebsiteCategorySummaryGlobal(int userId, DateTime startDate, DateTime endDate) => GetWebsitePolicyCategoryTotals(userId, startDate, endDate);
+        public static void ClearCache(int userId) => ClearUserCache(userId);
+
+        /// <summary>
+        /// The domain-to-category overrides to share with the office: the stored overrides, with
+        /// the entries of <paramref name="extra"/> (when given) taking precedence.
+        /// </summary>
+        public static Dictionary<string, string> ExportWebsiteCategoryOverridesMerged(Dictionary<string, string> extra)
+        {
+            var merged = new Dictionary<string, string>(GetWebsiteCategoryOverrides(), StringComparer.OrdinalIgnoreCase);
+            if (extra != null)
+                foreach (var kv in extra) merged[kv.Key] = kv.Value;
+            return merged;
         }
     }
 }
