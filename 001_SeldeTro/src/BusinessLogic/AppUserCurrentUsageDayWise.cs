@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic
 {
-    public class AppUserCurrentUsageDayWise
+    public partial class AppUserCurrentUsageDayWise
     {
         public int Id { get; set; }
         public int UsageTypeId { get; set; }

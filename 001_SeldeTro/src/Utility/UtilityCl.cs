@@ -228,6 +228,17 @@ namespace SeldeTro.Utility
 
         public static Task<string> ExtractYoutubeChannelId(string url) => GetYoutubeChannelIdAsync(url);
 
+        /// <summary>This machine's public IP address (ApiConfig's lookup); empty when it cannot be had.</summary>
+        public static string GetPublicIpAddress()
+        {
+            try
+            {
+                using var http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+                return http.GetStringAsync(ApiConfig.PublicIpUrl).GetAwaiter().GetResult().Trim();
+            }
+            catch (Exception ex) { logger.Debug("GetPublicIpAddress: " + ex.Message); return ""; }
+        }
+
         private static readonly string[] Browsers = { "chrome", "msedge", "firefox", "opera", "brave", "iexplore", "vivaldi", "safari" };
 
         public static bool IsBrowser(string processName)

@@ -10,6 +10,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows;
+using MessageBox = System.Windows.Forms.MessageBox;
 using KaizenLicenseUtility;
 using KaizenModel;
 using Newtonsoft.Json;

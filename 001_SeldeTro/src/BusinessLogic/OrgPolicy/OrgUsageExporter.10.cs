@@ -32,7 +32,7 @@ public sealed class UnprodItem
 /// <summary>
 /// A fresh report is all zeros, so Pct and ThresholdPct read as 0 until they are set.
 /// </summary>
-public sealed class UnprodWindowReport
+public sealed partial class UnprodWindowReport
 {
 	public int ActiveSec;
 

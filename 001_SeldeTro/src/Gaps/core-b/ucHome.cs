@@ -1,5 +1,3 @@
-using SeldeTro.BusinessLogic;
-
 namespace SeldeTro
 {
     // gap: needed by staticClassApplication.cs, Main.12.cs, Main.18.cs and the Dashboard views
@@ -17,15 +15,15 @@ namespace SeldeTro
             staticClassApplication.ParentHomeflpKids = flpKids;
         }
 
-        /// <summary>Rebuilds the kid cards from the user list; reloadFromDb reads the users again first.</summary>
+        /// <summary>
+        /// Redraws the kid cards the views put on the panel (they rebuild it themselves, then call
+        /// this); reloadFromDb reads the users again first.
+        /// </summary>
         public void RefreshUserFlp(bool reloadFromDb)
         {
             if (reloadFromDb) Utility.UtilityCl.LoadListOfUsersFromDb();
-            flpKids.SuspendLayout();
-            flpKids.Controls.Clear();
-            foreach (var kid in (staticClassApplication.liUsers ?? new List<User>()).Where(c => c.IsKid))
-                flpKids.Controls.Add(new ucKidCompact(kid));
-            flpKids.ResumeLayout();
+            foreach (Control card in flpKids.Controls) card.Refresh();
+            flpKids.PerformLayout();
         }
     }
 }
