@@ -24,6 +24,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class ChartNamedElementCollection<T> : Collection<T> where T : ChartNamedElement
     {
+        public T this[string name] => FindByName(name) ?? throw new ArgumentException("No chart element named '" + name + "'.");
         public T FindByName(string name) => this.FirstOrDefault(e => e.Name == name);
     }
 
@@ -217,6 +218,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Axis AxisY { get; } = new Axis();
         public Axis AxisY2 { get; } = new Axis();
         public Color BackColor { get; set; }
+        public ChartArea3DStyle Area3DStyle { get; } = new ChartArea3DStyle();
+    }
+
+    public class ChartArea3DStyle
+    {
+        public bool Enable3D { get; set; }
     }
 
     public class Axis
@@ -314,6 +321,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Add(p);
             return Count - 1;
         }
+
+        public int AddY(params object[] yValue) { Add(new DataPoint { YValues = yValue.Select(ToDouble).ToArray(), XValue = Count + 1 }); return Count - 1; }
 
         public DataPoint Add(params double[] y) { var p = new DataPoint { YValues = y, XValue = Count + 1 }; Add(p); return p; }
 
