@@ -10,12 +10,19 @@ namespace Syncfusion.WinForms.DataGrid
 {
     public abstract class GridColumnBase
     {
-        public string MappingName { get; set; }
-        public string HeaderText { get; set; }
-        public double Width { get; set; } = double.NaN;
+        string _mappingName, _headerText;
+        double _width = double.NaN;
+        bool _visible = true;
+        internal SfDataGrid Owner;
+
+        // A change after the column is in a grid's Columns shows at once, as on the real grid.
+        void Set<T>(ref T field, T value) { field = value; Owner?.ColumnChanged(); }
+        public string MappingName { get => _mappingName; set => Set(ref _mappingName, value); }
+        public string HeaderText { get => _headerText; set => Set(ref _headerText, value); }
+        public double Width { get => _width; set => Set(ref _width, value); }
+        public bool Visible { get => _visible; set => Set(ref _visible, value); }
         public double MinimumWidth { get; set; }
         public double MaximumWidth { get; set; } = double.NaN;
-        public bool Visible { get; set; } = true;
         public bool AllowSorting { get; set; } = true;
         public bool AllowFiltering { get; set; }
         public bool AllowEditing { get; set; }

@@ -32,11 +32,15 @@ namespace Syncfusion.WinForms.DataGrid
                 Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
                 AllowUserToResizeRows = false, RowHeadersVisible = false, AutoGenerateColumns = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, BackgroundColor = SystemColors.Window,
-                BorderStyle = BorderStyle.None, EnableHeadersVisualStyles = false,
+                BorderStyle = BorderStyle.None, EnableHeadersVisualStyles = false, ShowCellToolTips = false,
                 ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing,
             };
             Controls.Add(_dgv);
-            Columns.CollectionChanged += (s, e) => { if (!_filling) BuildColumns(); };
+            Columns.CollectionChanged += (s, e) =>
+            {
+                foreach (var c in Columns) c.Owner = this;
+                if (!_filling) BuildColumns();
+            };
             SortColumnDescriptions.CollectionChanged += (s, e) => _view?.Refresh();
             SelectionController = new RowSelectionController(this);
             CurrentCell = new CurrentCellManager();
@@ -184,6 +188,8 @@ namespace Syncfusion.WinForms.DataGrid
             _filling = false;
         }
 
+        internal void ColumnChanged() { if (!_filling) BuildColumns(); }
+
         void BuildColumns()
         {
             _filling = true;
@@ -200,7 +206,7 @@ namespace Syncfusion.WinForms.DataGrid
             {
                 DataGridViewColumn dc = c is GridImageColumn ? new DataGridViewImageColumn { DefaultCellStyle = { NullValue = null } }
                     : c is GridCheckBoxColumn ? new DataGridViewCheckBoxColumn()
-                    : c is GridHyperlinkColumn ? new DataGridViewLinkColumn()
+                    : c is GridHyperlinkColumn ? new DataGridViewLinkColumn { LinkColor = Style.HyperlinkStyle.DefaultLinkColor.IsEmpty ? Color.Blue : Style.HyperlinkStyle.DefaultLinkColor }
                     : c is GridButtonColumn ? new DataGridViewButtonColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                 dc.Name = c.MappingName;
                 dc.HeaderText = c.HeaderText ?? c.MappingName;
@@ -224,7 +230,7 @@ namespace Syncfusion.WinForms.DataGrid
             var cols = _dgv.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag).ToList();
             var rows = _view.Records.Select(rec =>
             {
-                var row = new DataGridViewRow { Tag = rec };
+                var row = new DataGridViewRow { Tag = rec, Height = RowHeight };
                 row.CreateCells(_dgv, cols.Select(c => c is GridImageColumn ? null : _view.GetValue(rec.Data, c.MappingName)).ToArray());
                 return row;
             }).ToArray();
