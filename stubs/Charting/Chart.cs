@@ -20,6 +20,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public abstract class ChartNamedElement
     {
         public string Name { get; set; }
+        public object Tag { get; set; }
     }
 
     public class ChartNamedElementCollection<T> : Collection<T> where T : ChartNamedElement
@@ -272,6 +273,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         readonly Dictionary<string, string> _custom = new Dictionary<string, string>();
         public string this[string name] { get => _custom.TryGetValue(name, out var v) ? v : null; set => _custom[name] = value; }
         public Color Color { get; set; }
+        public Color BackSecondaryColor { get; set; }
         public string Label { get; set; }
         public string LabelFormat { get; set; }
         public Color LabelForeColor { get; set; }
@@ -292,6 +294,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public SeriesChartType ChartType { get; set; } = SeriesChartType.Column;
         public string ChartArea { get; set; }
         public string Legend { get; set; }
+        public string XValueMember { get; set; }
         public int YValuesPerPoint { get; set; } = 1;
         public DataPointCollection Points { get; } = new DataPointCollection();
     }

@@ -45,6 +45,7 @@ namespace Syncfusion.WinForms.DataGrid
             SelectionController = new RowSelectionController(this);
             CurrentCell = new CurrentCellManager();
             _dgv.CellFormatting += OnCellFormatting;
+            _dgv.CellPainting += OnCellPainting;
             _dgv.SelectionChanged += (s, e) => { if (_selectionMode == GridSelectionMode.None && _dgv.SelectedRows.Count > 0) _dgv.ClearSelection(); };
             _dgv.ColumnHeaderMouseClick += OnHeaderClick;
             _dgv.CellClick += (s, e) => RaiseCellClick(e.RowIndex, e.ColumnIndex);
@@ -226,6 +227,7 @@ namespace Syncfusion.WinForms.DataGrid
             if (_view == null) return;
             _filling = true;
             var selected = new HashSet<object>(SelectedItems);
+            _cellImages.Clear();
             _dgv.Rows.Clear();
             var cols = _dgv.Columns.Cast<DataGridViewColumn>().Select(c => (GridColumn)c.Tag).ToList();
             var rows = _view.Records.Select(rec =>
@@ -286,8 +288,27 @@ namespace Syncfusion.WinForms.DataGrid
             if (!style.TextColor.IsEmpty) e.CellStyle.ForeColor = style.TextColor;
             if (style.Font.Bold || style.Font.Italic || style.Font.Size > 0) e.CellStyle.Font = StyledFont(Font, style.Font);
             var align = (System.Windows.Forms.HorizontalAlignment)style.HorizontalAlignment;
+            e.CellStyle.Padding = style.CellPadding;
+            if (style.Image != null && !(col is GridImageColumn)) _cellImages[(e.RowIndex, e.ColumnIndex)] = (style.Image, style.ImageAlignment);
+            else _cellImages.Remove((e.RowIndex, e.ColumnIndex));
             e.CellStyle.Alignment = align == System.Windows.Forms.HorizontalAlignment.Center ? DataGridViewContentAlignment.MiddleCenter
                 : align == System.Windows.Forms.HorizontalAlignment.Right ? DataGridViewContentAlignment.MiddleRight : DataGridViewContentAlignment.MiddleLeft;
+        }
+
+        readonly Dictionary<(int, int), (Image, ImageAlignment)> _cellImages = new Dictionary<(int, int), (Image, ImageAlignment)>();
+
+        // A style image on a text cell is drawn before the text (ImageAlignment.Left) or alone in the middle (Center).
+        void OnCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex < 0 || !_cellImages.TryGetValue((e.RowIndex, e.ColumnIndex), out var img)) return;
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border | DataGridViewPaintParts.SelectionBackground);
+            int h = Math.Min(img.Item1.Height, e.CellBounds.Height - 4), w = img.Item1.Width * h / Math.Max(1, img.Item1.Height);
+            var r = new Rectangle(img.Item2 == ImageAlignment.Center ? e.CellBounds.X + (e.CellBounds.Width - w) / 2 : e.CellBounds.X + 2, e.CellBounds.Y + (e.CellBounds.Height - h) / 2, w, h);
+            e.Graphics.DrawImage(img.Item1, r);
+            if (img.Item2 == ImageAlignment.Left)
+                TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font, new Rectangle(r.Right + 4, e.CellBounds.Y, e.CellBounds.Right - r.Right - 4, e.CellBounds.Height),
+                    e.State.HasFlag(DataGridViewElementStates.Selected) ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            e.Handled = true;
         }
 
         void OnHeaderClick(object sender, DataGridViewCellMouseEventArgs e)

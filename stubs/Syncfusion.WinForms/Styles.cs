@@ -16,8 +16,8 @@ namespace Syncfusion.WinForms.DataGrid.Styles
         public static implicit operator HorizontalAlignment(System.Windows.Forms.HorizontalAlignment value) => new HorizontalAlignment(value);
         public static implicit operator System.Windows.Forms.HorizontalAlignment(HorizontalAlignment value) => value._value;
     }
-    public enum VerticalAlignment { Top, Middle, Bottom }
-    public enum ImageAlignment { Left, Center, Right }
+    public enum VerticalAlignment { Middle }
+    public enum ImageAlignment { Left, Center }
 
     public class GridFontInfo
     {
@@ -48,7 +48,7 @@ namespace Syncfusion.WinForms.DataGrid.Styles
         public GridFontInfo Font { get; set; } = new GridFontInfo();
         public GridBordersInfo Borders { get; set; } = new GridBordersInfo();
         public HorizontalAlignment HorizontalAlignment { get; set; }
-        public VerticalAlignment VerticalAlignment { get; set; } = VerticalAlignment.Middle;
+        public VerticalAlignment VerticalAlignment { get; set; }
         public ImageAlignment ImageAlignment { get; set; }
         public Image Image { get; set; }
         public Cursor Cursor { get; set; }
