@@ -23,6 +23,7 @@ namespace SautinSoft
     {
         readonly Dictionary<string, string> _options = new Dictionary<string, string>();
 
+        // Held only: Chromium writes a plain PDF whatever the standard asked for.
         public PdfStandard PdfStandard { get; set; }
 
         public void PairOptionWithValue(string option, string value) => _options[option] = value;
@@ -45,9 +46,9 @@ namespace SautinSoft
                 using (var p = Process.Start(psi))
                 {
                     p.StandardOutput.ReadToEndAsync();
-                    string err = p.StandardError.ReadToEnd();
+                    var err = p.StandardError.ReadToEndAsync();
                     if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException("Chromium did not finish printing the PDF"); }
-                    if (!File.Exists(pdfPath)) throw new InvalidOperationException("Chromium wrote no PDF: " + err);
+                    if (!File.Exists(pdfPath)) throw new InvalidOperationException("Chromium wrote no PDF: " + err.Result);
                 }
                 return new PdfDocument(File.ReadAllBytes(pdfPath));
             }
