@@ -14,5 +14,10 @@ public class AppAllowance
         String FormattedFirstScanTime;
         DateTime? LastScanTime;
         String FormattedLastScanTime;
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string exename { get; set; }
+        public string Source { get; set; }
+        public string RequestId { get; set; }
     }
 }

@@ -14,5 +14,12 @@ namespace SeldeTro.BusinessLogic
         /// part.
         /// </summary>
         public DateTime Date { get; set; }
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public int AppId { get; set; }
+        public DateTime DtTimestamp { get; set; }
+        public int DurationInSecUsage { get; set; }
+        public bool IsKid { get; set; }
+        public TimeSpan UsedTime { get; set; }
     }
 }

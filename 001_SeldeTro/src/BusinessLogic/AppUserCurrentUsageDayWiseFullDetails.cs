@@ -14,5 +14,10 @@ namespace SeldeTro.BusinessLogic
         public int UserGroupId { get; set; }
         public int AppGroupId { get; set; }
         public DateTime Date { get; set; }
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public int AppId { get; set; }
+        public DateTime DtTimestamp { get; set; }
+        public int DurationInSecUsage { get; set; }
     }
 }

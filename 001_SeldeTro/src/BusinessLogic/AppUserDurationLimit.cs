@@ -12,5 +12,11 @@ public class AppUserDurationLimit
         int ProcOriginId;
         string ProcSource;
         string ProcPath;
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public int AppId { get; set; }
+        public string Weekday { get; set; }
+        public int DurationInSecAllowed { get; set; }
+        public string DurationSelectedText { get; set; }
     }
 }

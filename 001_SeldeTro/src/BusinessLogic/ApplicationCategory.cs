@@ -10,4 +10,10 @@ public class ApplicationCategory
     private int categoryOption;
     private string system;
     private DateTime? acknowledgeTime;
+    // Members the program reads and writes on this table.
+    public int UserId { get; set; }
+    public int AppId { get; set; }
+    public string ApplicationName { get; set; }
+    public string ProdCategory { get; set; }
+    public DateTime? LastModified { get; set; }
 }

@@ -19,5 +19,16 @@ namespace SeldeTro.BusinessLogic
         /// Same field name as in WhiteList.
         /// </summary>
         public string? IdPathExcute { get; set; }
+        // Members the program reads and writes on this table.
+        public int Id { get; set; }
+        public int UserId { get; set; }
+        public string UrlAsTyped { get; set; }
+        public string urlExcluded { get; set; }
+        public string websiteUrl { get; set; }
+        public bool fullDomainAllow { get; set; }
+        public string youtubeChannelName { get; set; }
+        public bool fullYoutubeChannelAllow { get; set; }
+        public string LucifersKey { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

@@ -13,5 +13,10 @@ namespace SeldeTro.BusinessLogic
         public string UsageType { get; set; }
         public int SerialNumber { get; set; }
         public DateTime Date { get; set; }
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string CategoryName { get; set; }
+        public DateTime DtTimestamp { get; set; }
+        public int DurationInSecUsage { get; set; }
     }
 }

@@ -13,5 +13,11 @@ public class CategoryDurationLimit
         string DST;
         string ARG;
 
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string CategoryName { get; set; }
+        public string Weekday { get; set; }
+        public int DurationInSecAllowed { get; set; }
+        public string DurationSelectedText { get; set; }
     }
 }

@@ -13,5 +13,9 @@ namespace SeldeTro.BusinessLogic
         private string categoryName;
         private string productivity;
         private DateTime createdAt;
+        // Members the program reads and writes on this table.
+        public string CategoryName { get; set; }
+        public string ProdType { get; set; }
+        public DateTime UpdatedUtc { get; set; }
     }
 }

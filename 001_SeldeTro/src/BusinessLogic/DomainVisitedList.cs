@@ -13,5 +13,9 @@ namespace SeldeTro.BusinessLogic
         /// Country is stored as an integer code, not as a name, for each visited domain.
         /// </summary>
         public int Country { get; set; }
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string Domain { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

@@ -3,7 +3,6 @@ using KaizenModel;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using NLog;
-using SeldeTro.DAL;
 using System.Data;
 using System.Collections.Concurrent;
 

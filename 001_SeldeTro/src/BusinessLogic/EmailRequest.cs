@@ -41,5 +41,11 @@ namespace SeldeTro.BusinessLogic
         /// La contraseña de aplicación o de acceso para la autenticación con el servidor SMTP.
         /// </summary>
         public string SMTPPassword { get; set; }
+        // Members the program reads and writes on this table.
+        public string FromEmail { get; set; }
+        public string ToEmail { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public string AttachmentBase64 { get; set; }
     }
 }

@@ -57,5 +57,14 @@ namespace SeldeTro.BusinessLogic
         /// テスト送信
         /// </summary>
         private bool isTestSend;
+        // Members the program reads and writes on this table.
+        public bool IsSent { get; set; }
+        public bool IsWeeklySent { get; set; }
+        public bool IsMonthlySent { get; set; }
+        public int? WeekNumber { get; set; }
+        public int? WeekYear { get; set; }
+        public int? Month { get; set; }
+        public int? MonthYear { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

@@ -15,5 +15,12 @@ public class IpTrackingLogs
         DateTime? LastAccessTime;
         string ModifiedBy;
 
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string IPAddress { get; set; }
+        public string IpCityStateCountry { get; set; }
+        public string Details { get; set; }
+        public DateTime LastCheckTime { get; set; }
+        public DateTime dtTs { get; set; }
     }
 }

@@ -12,5 +12,13 @@ namespace SeldeTro.BusinessLogic
         private string unit;
         private string icon;
         private string createdDT;
+        // Members the program reads and writes on this table.
+        public int Id { get; set; }
+        public string exename { get; set; }
+        public string customname { get; set; }
+        public string iconPath { get; set; }
+        public string appType { get; set; }
+        public string appOrUrlOrDomain { get; set; }
+        public string AssignedColor { get; set; }
     }
 }

@@ -15,5 +15,9 @@ namespace SeldeTro.BusinessLogic
         private string filePath;
         private string title;
         private DateTime? createdAt;
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string FullPicturePath { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

@@ -21,5 +21,10 @@ namespace SeldeTro.BusinessLogic
         /// 作成日
         /// </summary>
         private DateTime createdAt;
+        // Members the program reads and writes on this table.
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string PayloadJson { get; set; }
+        public DateTime UpdatedUtc { get; set; }
     }
 }

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SeldeTro.Data;
-using SeldeTro.Utils;
 
-using static SeldeTro.Utils.GlobalLogger;
 
 namespace SeldeTro.BusinessLogic
 {

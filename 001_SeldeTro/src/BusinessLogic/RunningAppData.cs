@@ -12,6 +12,9 @@ public class RunningAppData
         /// Not nullable, so an unset scan time holds DateTime.MinValue rather than null.
         /// </summary>
         DateTime LastScanTime;
+            // Members the program reads and writes on this table.
+            public int UserId { get; set; }
+            public string exename { get; set; }
         }
 
 }

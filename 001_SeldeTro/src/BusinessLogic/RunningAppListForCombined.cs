@@ -9,5 +9,8 @@ namespace SeldeTro.BusinessLogic
         int SystemsId;
         int RunningAppId;
         string AppName;
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string exenameCsv { get; set; }
     }
 }

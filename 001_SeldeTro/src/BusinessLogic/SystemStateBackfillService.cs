@@ -1,5 +1,3 @@
-using KaizenModel.Data;
-using KaizenModel.Data.Models;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using System;

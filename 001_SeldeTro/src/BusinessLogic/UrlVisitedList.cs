@@ -13,5 +13,9 @@ namespace SeldeTro.BusinessLogic
         public string URL { get; set; }
         public DateTime DateandTime { get; set; }
         public int Country { get; set; }
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string Url { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

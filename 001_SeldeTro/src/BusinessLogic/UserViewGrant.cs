@@ -21,5 +21,9 @@ namespace SeldeTro.BusinessLogic
         /// 作成日
         /// </summary>
         private DateTime createdAt;
+        // Members the program reads and writes on this table.
+        public string ViewerSyncId { get; set; }
+        public string SubjectSyncId { get; set; }
+        public DateTime UpdatedUtc { get; set; }
     }
 }

@@ -1,12 +1,10 @@
 namespace SeldeTro.BusinessLogic
 {
     #region Directives
-    using KaizenModel.Entities;
     using Microsoft.EntityFrameworkCore;
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using SeldeTro.Managers;
     #endregion Directives
 
     /// <summary>

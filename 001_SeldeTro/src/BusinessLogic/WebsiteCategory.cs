@@ -19,5 +19,13 @@ namespace SeldeTro.BusinessLogic
         /// URL
         /// </summary>
         private string url;
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string Domain { get; set; }
+        public string WebsiteName { get; set; }
+        public string Url { get; set; }
+        public string Title { get; set; }
+        public string Category { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

@@ -26,5 +26,9 @@ namespace SeldeTro.BusinessLogic
         /// 作成日
         /// </summary>
         private DateTime createdAt;
+        // Members the program reads and writes on this table.
+        public string Domain { get; set; }
+        public string CategoryName { get; set; }
+        public DateTime UpdatedUtc { get; set; }
     }
 }

@@ -33,5 +33,10 @@ namespace SeldeTro.BusinessLogic
         /// 作成日（DateTime?型）
         /// </summary>
         private DateTime? createdAt;
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string Domain { get; set; }
+        public string ProduCategory { get; set; }
+        public DateTime LastModified { get; set; }
     }
 }

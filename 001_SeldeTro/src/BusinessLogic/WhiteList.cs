@@ -25,5 +25,20 @@ namespace SeldeTro.BusinessLogic
         /// Stored as free text; nothing here restricts its values.
         /// </summary>
         public string? Type { get; set; }
+        // Members the program reads and writes on this table.
+        public int Id { get; set; }
+        public int UserId { get; set; }
+        public string UrlAsTyped { get; set; }
+        public string urlExcluded { get; set; }
+        public string WebsiteUrl { get; set; }
+        public bool fullDomainAllow { get; set; }
+        public string youtubeChannelName { get; set; }
+        public bool fullYoutubeChannelAllow { get; set; }
+        public string ChannelHandleUrl { get; set; }
+        public string Source { get; set; }
+        public string RequestId { get; set; }
+        public DateTime? ApprovedUtc { get; set; }
+        public DateTime? ExpiresAt { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

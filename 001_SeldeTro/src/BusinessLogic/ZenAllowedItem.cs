@@ -12,5 +12,10 @@ namespace SeldeTro.BusinessLogic
 		private bool _isAllowed;
 
 		private string _type;
+        // Members the program reads and writes on this table.
+        public string ExeName { get; set; }
+        public string Domain { get; set; }
+        public string DisplayName { get; set; }
+        public bool IsFullBrowser { get; set; }
     }
 }

@@ -17,5 +17,11 @@ namespace SeldeTro.BusinessLogic
         private string _description;
 
         private DateTime _usedAt;
+        // Members the program reads and writes on this table.
+        public int Id { get; set; }
+        public int UserId { get; set; }
+        public string Name { get; set; }
+        public string ItemsJson { get; set; }
+        public DateTime DtTimestamp { get; set; }
     }
 }

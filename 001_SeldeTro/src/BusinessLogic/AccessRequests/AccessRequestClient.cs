@@ -1,5 +1,4 @@
 using BrimeRex;
-using BrimeRex.Utility;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
