@@ -10,7 +10,7 @@ namespace SeldeTro.BusinessLogic
 {
     public static partial class DowntimeSosStore
     {
-        private static string RegPath;
+        private static string RegPath = @"Software\BrimeRex\Sos\Downtime";
 
         private static Microsoft.Win32.RegistryKey GetReadRoot()
         {
@@ -169,6 +169,81 @@ namespace SeldeTro.BusinessLogic
         }
 
         private static string IntToString(ref int value) => value.ToString();
+
+        private const string StampFormat = "yyyyMMddHHmm";
+
+        // How long one SOS keeps downtime lifted.
+        private static readonly TimeSpan SosWindow = TimeSpan.FromMinutes(15);
+
+        // Users whose SOS is running, with the UTC instant it ends.
+        private static readonly ConcurrentDictionary<int, DateTime> _activeUntilUtc = new ConcurrentDictionary<int, DateTime>();
+
+        private static string ValueName(int userId) => "U" + IntToString(ref userId);
+
+        private static string Stamp(DateTime date) => FormatDate(ref date, StampFormat);
+
+        /// <summary>The deny window the user is in now: its start identifies the occurrence.</summary>
+        public static bool TryGetActiveOccurrence(User user, out DateTime occurrenceStart, out DateTime occurrenceEnd)
+            => TryGetActiveDenyWindow(user, out occurrenceStart, out occurrenceEnd);
+
+        /// <summary>Whether the SOS of the downtime occurrence that began at occurrenceStart is used.</summary>
+        public static bool IsUsed(int userId, DateTime occurrenceStart)
+        {
+            try
+            {
+                using RegistryKey key = OpenSubKey(GetReadRoot(), RegPath);
+                if (key == null) return false;
+                object value = ReadValue(key, GetReadValueName(userId));
+                return value != null && StampsMatch(ValueToString(value), StampRead(occurrenceStart));
+            }
+            catch { return false; }
+        }
+
+        /// <summary>Marks the occurrence's SOS as used; false when it already was.</summary>
+        public static bool TryMarkUsed(int userId, DateTime occurrenceStart)
+        {
+            if (IsUsed(userId, occurrenceStart)) return false;
+            try
+            {
+                using RegistryKey key = CreateSubKey(GetWriteRoot(), RegPath);
+                WriteValue(key, GetWriteValueName(userId), StampWrite(occurrenceStart));
+                return true;
+            }
+            catch { return false; }
+        }
+
+        /// <summary>Records when the user last used an SOS (tracking only).</summary>
+        public static void MarkUsed(int userId, DateTime when)
+        {
+            try
+            {
+                using RegistryKey key = CreateSubKey(GetWriteRoot(), RegPath);
+                WriteValue(key, Concat(GetWriteValueName(userId), "_LastUsed"), StampWrite(when));
+            }
+            catch { }
+        }
+
+        /// <summary>Starts the user's SOS window; false while one is already running.</summary>
+        public static bool TryConsume(int userId, out DateTime expiryUtc)
+        {
+            DateTime now = DateTime.UtcNow;
+            if (_activeUntilUtc.TryGetValue(userId, out expiryUtc) && expiryUtc > now) return false;
+            expiryUtc = now.Add(SosWindow);
+            _activeUntilUtc[userId] = expiryUtc;
+            return true;
+        }
+
+        /// <summary>Whether the user's SOS window is still running, and when it ends.</summary>
+        public static bool IsActiveForUser(int userId, out DateTime expiryUtc)
+        {
+            if (_activeUntilUtc.TryGetValue(userId, out expiryUtc) && expiryUtc > DateTime.UtcNow) return true;
+            expiryUtc = default;
+            return false;
+        }
+
+        /// <summary>Ends every running SOS window.</summary>
+        public static void EndAll() => _activeUntilUtc.Clear();
+
 
     }
 }

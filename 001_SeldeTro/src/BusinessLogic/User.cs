@@ -124,23 +124,23 @@ namespace SeldeTro.BusinessLogic
         public int ScreenBreakIdleMaxMin { get; set; } = 20;
         public int ScreenBreakHeadsUpMin { get; set; } = 5;
         public int ScreenBreakRestMin { get; set; } = 90;
-        // Downtime windows as "HH:mm" text: four deny and four allow ranges.
-        public string dtOneStartDeny { get; set; }
-        public string dtOneEndDeny { get; set; }
-        public string dtTwoStartDeny { get; set; }
-        public string dtTwoEndDeny { get; set; }
-        public string dtThreeStartDeny { get; set; }
-        public string dtThreeEndDeny { get; set; }
-        public string dtFourStartDeny { get; set; }
-        public string dtFourEndDeny { get; set; }
-        public string dtOneStartAllow { get; set; }
-        public string dtOneEndAllow { get; set; }
-        public string dtTwoStartAllow { get; set; }
-        public string dtTwoEndAllow { get; set; }
-        public string dtThreeStartAllow { get; set; }
-        public string dtThreeEndAllow { get; set; }
-        public string dtFourStartAllow { get; set; }
-        public string dtFourEndAllow { get; set; }
+        // Downtime windows: four deny and four allow ranges (only the time of day counts).
+        public DateTime? dtOneStartDeny { get; set; }
+        public DateTime? dtOneEndDeny { get; set; }
+        public DateTime? dtTwoStartDeny { get; set; }
+        public DateTime? dtTwoEndDeny { get; set; }
+        public DateTime? dtThreeStartDeny { get; set; }
+        public DateTime? dtThreeEndDeny { get; set; }
+        public DateTime? dtFourStartDeny { get; set; }
+        public DateTime? dtFourEndDeny { get; set; }
+        public DateTime? dtOneStartAllow { get; set; }
+        public DateTime? dtOneEndAllow { get; set; }
+        public DateTime? dtTwoStartAllow { get; set; }
+        public DateTime? dtTwoEndAllow { get; set; }
+        public DateTime? dtThreeStartAllow { get; set; }
+        public DateTime? dtThreeEndAllow { get; set; }
+        public DateTime? dtFourStartAllow { get; set; }
+        public DateTime? dtFourEndAllow { get; set; }
         public int? TodayExtendedSeconds { get; set; }
         public int? FluEnabledInSeconds { get; set; }
         public int? LockTime { get; set; }

@@ -14,7 +14,7 @@ namespace SeldeTro.BusinessLogic.AccessRequests
     /// </summary>
     public static class AccessRequestClient
     {
-        private static string BaseUrl = "https://access-functions.example/api/";
+        private static string BaseUrl = ApiConfig.AccessRequestBaseUrl;
 
         private static string KeyCreate = "YOUR_CREATE_FUNCTION_KEY";
 
