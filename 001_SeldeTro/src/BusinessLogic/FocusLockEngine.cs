@@ -1348,4 +1348,232 @@ public static partial class FocusLockEngine
     {
         return DateTime.MinValue;
     }
+
+    /// <summary>
+    /// What to show at start: a lock or heads-up that was running when the program stopped and
+    /// has not yet run out comes back; anything else gives no action.
+    /// </summary>
+    public static FocusDecision Restore()
+    {
+        int state = 0, exitKind = -1, exitValue = 0;
+        FocusDecision result = default, decision = default;
+        DateTime nowUtc = DateTime.UtcNow;
+        object scratch = null;
+        Exception caught = null;
+        DefaultInterpolatedStringHandler message = default;
+        try
+        {
+            while (true)
+            {
+                exitKind = -1;
+                FocusDecision value = state switch
+                {
+                    0 => TailLoadAndCheckKillSwitch(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    57 => TailExit71A(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    58 => TailCheckLockActive(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    61 => TailBuildLock(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    62 => TailCheckHeadsUpActive(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    64 => TailBuildHeadsUp(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    65 => TailExit71B(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    71 => TailReturnNoneA(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                    _ => TailReturnResult(ref state, ref exitKind, ref exitValue, null, ref result, ref nowUtc, ref scratch, ref decision, ref caught, ref message),
+                };
+                if (exitKind == 0) return value;
+                if (exitKind == 4) state = exitValue;
+            }
+        }
+        catch (Exception)
+        {
+            return new FocusDecision { Action = FocusAction.None };
+        }
+    }
+
+    /// <summary>Clears any heads-up, lock and cooldown, so the next evaluation starts afresh.</summary>
+    public static void ResetToIdle()
+    {
+        EnsureLoaded();
+        _state = string.Empty;
+        _headsUpUntil = _lockUntil = _cooldownUntil = DateTime.MinValue;
+        _lastEvalUtc = _lastDistractionJudgeUtc = DateTime.MinValue;
+        _lockMin = 0;
+        _isRestBreak = false;
+        Persist();
+    }
+
+    /// <summary>The lock was lifted before its time (a parent's PIN): it ends now and the cooldown starts.</summary>
+    public static void NotifyUnlockedEarly()
+    {
+        EnsureLoaded();
+        _state = string.Empty;
+        _headsUpUntil = _lockUntil = DateTime.MinValue;
+        _cooldownUntil = DateTime.UtcNow.AddMinutes(CooldownMinutes);
+        Persist();
+    }
+
+    /// <summary>The live focus and screen-break status of a user: (state, detail).</summary>
+    public static (string, string) GetLiveStatus(User user)
+    {
+        if (user == null) return (string.Empty, string.Empty);
+        return CallGetLiveStatus(UserId(user), UserIsKid(user), UserFocusLockEnabled(user), UserFocusLockWindowMin(user), UserFocusLockUnprodPct(user),
+            UserScreenBreakEnabled(user), UserScreenBreakWindowMin(user), UserScreenBreakActiveMin(user), UserScreenBreakIdleMaxMin(user));
+    }
+
+    public static (string, string) GetLiveStatus(int userId, bool isKid, bool focusLockEnabled, int windowMinSetting, int unprodPctSetting,
+        bool screenBreakEnabled, int breakWindowMin, int breakActiveSetting, int idleMaxSetting)
+    {
+        if (userId <= 0 || !isKid) return (string.Empty, string.Empty);
+        EnsureLoaded();
+        if (KillSwitch()) return (string.Empty, string.Empty);
+        DateTime nowUtc = DateTime.UtcNow;
+        string currentState = _state ?? string.Empty;
+        if (nowUtc < _lockUntil)
+            return (currentState, $"Locked until {_lockUntil.ToLocalTime():HH:mm}");
+        if (nowUtc < _headsUpUntil)
+            return (currentState, $"Heads-up until {_headsUpUntil.ToLocalTime():HH:mm}");
+
+        var parts = new List<string>();
+        if (focusLockEnabled)
+        {
+            int windowMin = Math.Max(5, windowMinSetting);
+            int unprodPct = Math.Min(100, Math.Max(1, unprodPctSetting));
+            DateTime now = DateTime.Now;
+            DateTime windowStart = now.AddMinutes(-windowMin);
+            DateTime? earliest = OrgUsageExporter.EarliestActivity(userId, windowStart, now);
+            double minutesSinceStart = earliest.HasValue ? (now - earliest.Value).TotalMinutes : 0;
+            if (minutesSinceStart < windowMin - 2)
+                parts.Add($"Focus: measuring, {FmtHrsMin((int)minutesSinceStart)} of {FmtHrsMin(windowMin)} seen");
+            else
+            {
+                (int activeSec, int unprodSec) = OrgUsageExporter.ActiveUnprodForWindow(userId, windowStart, now);
+                int minActiveSec = Math.Max(60, Math.Min(MinActiveSecToEvaluate, windowMin * 60 / 4));
+                if (activeSec < minActiveSec)
+                    parts.Add("Focus: too little activity to judge");
+                else
+                {
+                    int actualPct = (int)Math.Round(unprodSec * 100.0 / activeSec);
+                    parts.Add(actualPct < unprodPct
+                        ? $"Focus: fine, {actualPct}% unproductive (limit {unprodPct}%)"
+                        : $"Focus: {actualPct}% unproductive reaches the {unprodPct}% limit");
+                }
+            }
+        }
+        if (screenBreakEnabled)
+        {
+            int breakActiveMin = Math.Max(1, breakActiveSetting);
+            int idleMaxMin = Math.Max(1, idleMaxSetting);
+            var streak = OrgUsageExporter.ScreenBreakStreak(userId, DateTime.Now, breakActiveSetting, idleMaxMin);
+            int streakMin = streak.Item1 / 60;
+            int remainingMin = Math.Max(0, breakActiveMin - streakMin);
+            parts.Add(remainingMin > 0
+                ? $"Screen time {FmtHrsMin(streakMin)} of {FmtHrsMin(breakActiveMin)}; break in {FmtHrsMin(remainingMin)}"
+                : $"Screen time {FmtHrsMin(streakMin)} of {FmtHrsMin(breakActiveMin)}; a break is due");
+        }
+        return (currentState, string.Join(" · ", parts));
+    }
+
+    /// <summary>Minutes as "45m", "2h" or "2h 15m".</summary>
+    private static string FmtHrsMin(int totalMinutes)
+    {
+        if (totalMinutes < 60) return $"{Math.Max(0, totalMinutes)}m";
+        int hours = totalMinutes / 60, minutes = totalMinutes % 60;
+        return minutes != 0 ? $"{hours}h {minutes}m" : $"{hours}h";
+    }
+
+    /// <summary>A stored "off until" instant for the user that still lies ahead switches focus lock off.</summary>
+    private static bool KillSwitch()
+    {
+        string text = ReadRegValue(KeyForKillSwitch("KillSwitchUntilUtc", _loadedUserId));
+        if (!TextDiffers(text, null) || text.Length == 0) return false;
+        return IsLater(ParseUtcValue(text), NowUtcForKillSwitch());
+    }
+
+    private static string StorePath => RegPath ??= @"Software\BrimeRex\FocusLock";
+
+    private static string K(string name, int userId) => name + "_" + userId;
+
+    private static string GetReg(string name)
+    {
+        try
+        {
+            using RegistryKey key = OpenKeyReadOnly(UserHiveForRead(), StorePath);
+            if (key == null) return null;
+            object value = ReadRegObject(key, name);
+            return value == null ? null : ObjectText(value);
+        }
+        catch
+        {
+            return null;
+        }
+    }
+
+    private static void SetReg(string name, string value)
+    {
+        try
+        {
+            using RegistryKey key = CreateKey(UserHiveForWrite(), StorePath);
+            WriteRegObject(key, name, value ?? string.Empty);
+        }
+        catch
+        {
+        }
+    }
+
+    private static DateTime ParseUtc(string text)
+    {
+        DateTime value = EmptyTimeForParse();
+        if (string.IsNullOrEmpty(text) || !TryParseTime(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, ref value))
+            return DateTime.MinValue;
+        return value.Kind == DateTimeKind.Local ? value.ToUniversalTime() : DateTime.SpecifyKind(value, DateTimeKind.Utc);
+    }
+
+    private static void SetState(string state)
+    {
+        _state = state;
+        Persist();
+    }
+
+    /// <summary>Makes the in-memory state belong to the signed-in user, saving the previous user's first.</summary>
+    private static void EnsureLoaded()
+    {
+        User user = LoggedInUser();
+        int userId = user == null ? 0 : UserIdForLoad(user);
+        if (IsLoaded() && LoadedUserId() == userId) return;
+        if (IsLoaded()) PersistUser(LoadedUserId());
+        LoadUser(userId);
+    }
+
+    private static void LoadFor(int userId)
+    {
+        _userId = userId;
+        _state = ReadRegSetting(KeyForLoad("State", userId)) ?? string.Empty;
+        _headsUpUntil = ParseUtcText(ReadRegSetting(KeyForLoad("HeadsUpUntilUtc", userId)));
+        _lockUntil = ParseUtcText(ReadRegSetting(KeyForLoad("LockUntilUtc", userId)));
+        _cooldownUntil = ParseUtcText(ReadRegSetting(KeyForLoad("CooldownUntilUtc", userId)));
+        int lockMin = 0;
+        _lockMin = TryParseInt(ReadRegSetting(KeyForLoad("LockMin", userId)), ref lockMin) ? lockMin : 0;
+        _isRestBreak = TextEquals(ReadRegSetting(KeyForLoad("IsRestBreak", userId)), "1");
+        _loadedUserId = userId;
+        _loaded = true;
+    }
+
+    private static void Persist() => PersistUserNow(LoadedUserIdForSave());
+
+    private static void PersistFor(int userId)
+    {
+        WriteRegValue(KeyForSave("State", userId), StateForSave() ?? string.Empty);
+        WriteRegValue(KeyForSave("HeadsUpUntilUtc", userId), FormatTime(ref HeadsUpUntilRef(null, 0, null, null), "o"));
+        WriteRegValue(KeyForSave("LockUntilUtc", userId), FormatTime(ref LockUntilRef(null, 0, null, null), "o"));
+        WriteRegValue(KeyForSave("CooldownUntilUtc", userId), FormatTime(ref CooldownUntilRef(null, 0, null, null), "o"));
+        WriteRegValue(KeyForSave("LockMin", userId), FormatInt(ref LockMinRefForSave(null, 0, null, null)));
+        WriteRegValue(KeyForSave("IsRestBreak", userId), ReadIsRestBreak() ? "1" : "0");
+    }
+
+    // Startup hooks the obfuscator named in the table set-up; there is nothing for them to do here.
+    private static void EmptySetPercentDecimalSeparator() { }
+
+    private static void EscapedCodeBasegetFullVersion() { }
+
+    private static void ReasonImportAsX() { }
+
+    private static void DayNamesSetURI() { }
 }

@@ -9,6 +9,8 @@ namespace SeldeTro.BusinessLogic
 {
     public static partial class HolidayCalendarService
     {
+        private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
+
         public static List<HolidayCalendar> LoadAll()
         {
             try

@@ -260,6 +260,10 @@ namespace SeldeTro.BusinessLogic
             return timeUsage;
         }
 
+        // An entry is written once its five-minute slot is over or it holds a full slot of seconds.
+        private static bool ShouldPersistEntry(PendingUsageEntry entry, DateTime now)
+            => now >= entry.TimeSlot.AddMinutes(5) || entry.AccumulatedSeconds >= 300;
+
         private static DateTime RoundToNearestFiveMinutes(DateTime dt)
         {
             int minutes = dt.Minute;

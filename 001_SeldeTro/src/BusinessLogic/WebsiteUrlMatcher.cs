@@ -40,6 +40,10 @@ namespace SeldeTro.BusinessLogic
         // (title token, label) pairs; the longest token found wins.
         private static readonly (string, string)[] TitleTokens;
 
+        // True when word stands in text on its own, not inside a longer word or number.
+        private static bool ContainsWord(string text, string word)
+            => !string.IsNullOrEmpty(word) && System.Text.RegularExpressions.Regex.IsMatch(text ?? "", @"(?<![a-z0-9])" + System.Text.RegularExpressions.Regex.Escape(word) + @"(?![a-z0-9])");
+
         // (exename, display name, window title) triples seeded as APP rows.
         public static readonly (string, string, string)[] ActivityTrackerSeeds;
 

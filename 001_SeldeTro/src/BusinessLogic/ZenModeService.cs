@@ -15,6 +15,22 @@ namespace SeldeTro.BusinessLogic
 {
     public static partial class ZenModeService
     {
+        // Two saved sets are equal when they hold the same items, in any order.
+        private static bool SetsEqual(string leftJson, string rightJson)
+        {
+            try
+            {
+                static HashSet<string> Keys(string json) => new HashSet<string>(
+                    (JsonConvert.DeserializeObject<List<ZenAllowedItem>>(json ?? "") ?? new List<ZenAllowedItem>())
+                        .Select(i => $"{i.ExeName}|{i.Domain}|{i.IsFullBrowser}".ToLowerInvariant()));
+                return Keys(leftJson).SetEquals(Keys(rightJson));
+            }
+            catch
+            {
+                return string.Equals(leftJson, rightJson, StringComparison.Ordinal);
+            }
+        }
+
         private static readonly object _lock = new object();
         public static bool IsActive { get; private set; }
         public static string AllowedExeName { get; private set; } = "";
