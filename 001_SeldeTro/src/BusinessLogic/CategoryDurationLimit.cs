@@ -19,5 +19,7 @@ public class CategoryDurationLimit
         public string Weekday { get; set; }
         public int DurationInSecAllowed { get; set; }
         public string DurationSelectedText { get; set; }
+        public string SchoolClass { get; set; }
+        public DayOfWeek DayOfWeek { get; set; }
     }
 }

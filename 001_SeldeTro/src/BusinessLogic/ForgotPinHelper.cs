@@ -8,7 +8,7 @@ namespace SeldeTro.BusinessLogic
 {
     public static class ForgotPinHelper
     {
-        public static async Task<(bool Success, string Message)> SendPinToAllMachineAccounts(User user)
+        public static async Task<(bool Success, string Message)> SendPinAsync(User user)
         {
             string[] machineAccounts;
             string userEmail;

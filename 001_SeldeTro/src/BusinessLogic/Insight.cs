@@ -62,10 +62,15 @@ namespace SeldeTro.BusinessLogic
             init;
         } = InsightTone.Neutral;
 
-        public AgeBand Age {
+        public AgeBand AgeBand {
             get;
             init;
-        } = AgeBand.Fresh;
+        } = AgeBand.Unknown;
+
+        public DateTime Day {
+            get;
+            init;
+        }
 
         /// <summary>
         /// Defaults to the moment of construction in UTC, not when the suggestion is shown or
@@ -80,7 +85,7 @@ namespace SeldeTro.BusinessLogic
         /// Starts as an empty dictionary rather than null, so callers can add entries without a
         /// null check.
         /// </summary>
-        public Dictionary<string, string> Tokens {
+        public Dictionary<string, string> Slots {
             get;
             init;
         } = new();

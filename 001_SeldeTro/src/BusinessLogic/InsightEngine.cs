@@ -239,5 +239,17 @@ namespace SeldeTro.BusinessLogic
                 .Take(maxInsights)
                 .ToList();
         }
+    
+        private static AgeBand AgeToBand(int? age)
+        {
+            if (!age.HasValue || age.Value <= 0) return AgeBand.Unknown;
+            if (age.Value <= 10) return AgeBand._8_10;
+            if (age.Value <= 13) return AgeBand._11_13;
+            if (age.Value <= 16) return AgeBand._14_16;
+            return AgeBand._17Plus;
+        }
+
+        private static InsightTone ParseTone(string tone) =>
+            Enum.TryParse((tone ?? "").Trim(), true, out InsightTone parsed) && Enum.IsDefined(typeof(InsightTone), parsed) ? parsed : InsightTone.Neutral;
     }
 }

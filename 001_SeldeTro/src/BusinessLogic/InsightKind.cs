@@ -15,5 +15,11 @@ public enum InsightKind
     NewApp,
     CategoryImbalance,
     RuleBroken,
-    NoActivity
+    NoActivity,
+    TopApp,
+    UnproductiveShare,
+    LateNight,
+    CategoryLimit,
+    WorkHourTarget,
+    Review
 }

@@ -79,4 +79,26 @@ public static partial class InsightRenderer
         var rng = new Random(SeedFor(insight));
         return variants[rng.Next(variants.Length)];
     }
+
+    /// <summary>The variants for the insight's kind, band and tone, widening to any band and then the neutral tone.</summary>
+    private static string[] LookupCascade(Dictionary<(InsightKind Kind, AgeBand Band, InsightTone Tone), string[]> book, Insight insight)
+    {
+        foreach (var key in new[]
+        {
+            (insight.Kind, insight.AgeBand, insight.Tone),
+            (insight.Kind, AgeBand.Unknown, insight.Tone),
+            (insight.Kind, insight.AgeBand, InsightTone.Neutral),
+            (insight.Kind, AgeBand.Unknown, InsightTone.Neutral),
+        })
+        {
+            if (book.TryGetValue(key, out var variants) && variants.Length > 0) return variants;
+        }
+        return null;
+    }
+
+    private static int SeedFor(Insight insight) =>
+        unchecked((int)insight.Kind * 397 ^ insight.Day.Date.GetHashCode() ^ (int)(insight.Severity * 10));
+
+    private static string StockFallback(Insight insight) =>
+        insight.Severity >= 2 ? "Today's activity has something worth a closer look." : "Today's activity looks steady.";
 }

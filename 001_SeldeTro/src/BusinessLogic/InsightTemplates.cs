@@ -13,3 +13,23 @@ internal static partial class InsightTemplates
     /// </summary>
     public static readonly Dictionary<(InsightKind Kind, AgeBand Band, InsightTone Tone), string[]> En = BakeEnglish();
 }
+
+internal static partial class InsightTemplates
+{
+    private static Dictionary<(InsightKind Kind, AgeBand Band, InsightTone Tone), string[]> BakeEnglish()
+    {
+        var n = InsightTone.Neutral;
+        var any = AgeBand.Unknown;
+        return new Dictionary<(InsightKind Kind, AgeBand Band, InsightTone Tone), string[]>
+        {
+            [(InsightKind.TopApp, any, n)] = new[] { "One app took most of today's screen time.", "Most of today went to a single app." },
+            [(InsightKind.UnproductiveShare, any, n)] = new[] { "Most of today's time went to unproductive apps.", "Unproductive apps filled most of the day." },
+            [(InsightKind.LateNight, any, n)] = new[] { "The screen was in use late at night.", "There was screen time after 10 pm." },
+            [(InsightKind.CategoryLimit, any, n)] = new[] { "A category went past its daily limit.", "One category ran over its limit today." },
+            [(InsightKind.WorkHourTarget, any, n)] = new[] { "Productive time is measured against the daily target.", "Today's productive hours were checked against the target." },
+            [(InsightKind.ProductiveStreak, any, n)] = new[] { "Several productive days in a row. Keep it up!", "A streak of productive days is building." },
+            [(InsightKind.ProductiveStreak, any, InsightTone.Encouraging)] = new[] { "Great run: productive day after productive day!" },
+            [(InsightKind.UnproductiveShare, any, InsightTone.Strict)] = new[] { "Unproductive apps took over today. Time to cut back." },
+        };
+    }
+}

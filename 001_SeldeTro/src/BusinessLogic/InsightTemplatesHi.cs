@@ -11,3 +11,10 @@ internal static partial class InsightTemplatesHi
     public static readonly Dictionary<(InsightKind Kind, AgeBand Band, InsightTone Tone), string[]> Hi =
         BakeHindi();
 }
+
+internal static partial class InsightTemplatesHi
+{
+    // No Hindi copy ships with the program: an empty bank makes the renderer use its stock sentence.
+    private static Dictionary<(InsightKind Kind, AgeBand Band, InsightTone Tone), string[]> BakeHindi() =>
+        new Dictionary<(InsightKind Kind, AgeBand Band, InsightTone Tone), string[]>();
+}

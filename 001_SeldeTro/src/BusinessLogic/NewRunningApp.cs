@@ -20,5 +20,6 @@ namespace SeldeTro.BusinessLogic
         public string appType { get; set; }
         public string appOrUrlOrDomain { get; set; }
         public string AssignedColor { get; set; }
+        public string appDisplayName { get; set; }
     }
 }
