@@ -44,7 +44,7 @@ namespace SeldeTro.BusinessLogic
                     .Where(u => u.UserId == kid.Id
                              && u.DtTimestamp >= dayStart
                              && u.DtTimestamp <= dayEnd
-                             && !MetaAppIds.Contains(u.AppId))
+                             && !Enumerable.Contains(MetaAppIds, u.AppId))
                     .ToList();
 
                 var appLookup = db.RunningApps.ToDictionary(a => a.Id, a => a);
@@ -162,7 +162,7 @@ namespace SeldeTro.BusinessLogic
                     .Where(u => u.UserId == kid.Id
                              && u.DtTimestamp >= streakWindowStart
                              && u.DtTimestamp <= dayEnd
-                             && !MetaAppIds.Contains(u.AppId))
+                             && !Enumerable.Contains(MetaAppIds, u.AppId))
                     .ToList()
                     .GroupBy(u => u.DtTimestamp.Date)
                     .ToDictionary(g => g.Key, g => g.ToList());

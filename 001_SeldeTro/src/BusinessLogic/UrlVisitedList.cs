@@ -10,12 +10,11 @@ namespace SeldeTro.BusinessLogic
         /// DomainName and URL are stored separately, and nothing here keeps them in agreement.
         /// </summary>
         public string DomainName { get; set; }
-        public string URL { get; set; }
+        public string Url { get; set; }
         public DateTime DateandTime { get; set; }
         public int Country { get; set; }
         // Members the program reads and writes on this table.
         public int UserId { get; set; }
-        public string Url { get; set; }
         public DateTime DtTimestamp { get; set; }
     }
 }
