@@ -10,10 +10,19 @@ namespace SeldeTro.BusinessLogic
 {
     public sealed class PauseApprovalHelper : IAsyncDisposable
     {
-        private static readonly string SeekAuthUrlBase =
-            "https://approval-functions.example/api/seekAuthorization?code=<SEEK_AUTH_FUNCTION_KEY>";
-        private static readonly string NegotiateUrlBase =
-            "https://approval-functions.example/api/negotiatenew?code=<NEGOTIATE_FUNCTION_KEY>&requestId=";
+        private static readonly string SeekAuthUrlBase = ApiConfig.SeekAuthUrl;
+        private static readonly string NegotiateUrlBase = ApiConfig.NegotiateUrl;
+
+        private readonly SignalRConnectivity _connectivity;
+
+        public PauseApprovalHelper() : this(SignalRConnectivity.PERSISTENT_CONNECTION)
+        {
+        }
+
+        public PauseApprovalHelper(SignalRConnectivity connectivity)
+        {
+            _connectivity = connectivity;
+        }
 
         // Unique id each Pause request carries end‑to‑end
         public string RequestId { get; private set; }
@@ -120,10 +129,12 @@ namespace SeldeTro.BusinessLogic
                 if (info == null || string.IsNullOrEmpty(info.url) || string.IsNullOrEmpty(info.accessToken))
                     return false;
 
-                _connection = new HubConnectionBuilder()
-                    .WithUrl(info.url, opts => opts.AccessTokenProvider = () => Task.FromResult(info.accessToken))
-                    .WithAutomaticReconnect()
-                    .Build();
+                var builder = new HubConnectionBuilder()
+                    .WithUrl(info.url, opts => opts.AccessTokenProvider = () => Task.FromResult(info.accessToken));
+                // A persistent connection reconnects by itself while the wait lasts.
+                if (_connectivity == SignalRConnectivity.PERSISTENT_CONNECTION)
+                    builder = builder.WithAutomaticReconnect();
+                _connection = builder.Build();
 
                 _connection.On<ApprovalMessage>("approvalGranted", msg =>
                 {
@@ -228,5 +239,11 @@ namespace SeldeTro.BusinessLogic
             // approval flow.
             try { StatusChanged?.Invoke(text); } catch { /* swallow */ }
         }
+    }
+
+    /// <summary>How the approval wait keeps its SignalR connection.</summary>
+    public enum SignalRConnectivity
+    {
+        PERSISTENT_CONNECTION
     }
 }

@@ -340,7 +340,8 @@ namespace SeldeTro.BusinessLogic.AccessRequests
                         LastBlocked = g.Max(r => r.DtTimestamp),
                         Hits = g.Count(),
                         CanRequest = request == null || !(request.IsPending || request.IsAllowed),
-                        Request = request
+                        Request = request,
+                        Status = StatusOf(request)
                     });
                 }
             }
@@ -351,6 +352,12 @@ namespace SeldeTro.BusinessLogic.AccessRequests
             return items.OrderByDescending(i => i.LastBlocked).ToList();
         }
 
+        private static BlockedItemStatus StatusOf(AccessRequestRecord request) =>
+            request == null ? BlockedItemStatus.Blocked
+            : request.IsAllowed ? BlockedItemStatus.Unblocked
+            : request.IsPending ? BlockedItemStatus.Pending
+            : BlockedItemStatus.Blocked;
+
         /// <summary>The channels the kid asked for today that the blocked list does not show yet.</summary>
         public static Task<List<BlockedTodayItem>> YouTubeChannelsTodayAsync(int userId, List<BlockedTodayItem> known)
         {
@@ -359,7 +366,7 @@ namespace SeldeTro.BusinessLogic.AccessRequests
                 .Where(r => r.Type == AccessRequestType.Channel && r.SentLocal.Date == DateTime.Today && !shown.Contains(r.Target))
                 .GroupBy(r => r.Target, StringComparer.OrdinalIgnoreCase)
                 .Select(g => g.Last())
-                .Select(r => new BlockedTodayItem { Target = r.Target, Url = r.TargetUrl, Type = AccessRequestType.Channel, LastBlocked = r.SentLocal, Hits = 1, CanRequest = !(r.IsPending || r.IsAllowed), Request = r })
+                .Select(r => new BlockedTodayItem { Target = r.Target, Url = r.TargetUrl, Type = AccessRequestType.Channel, LastBlocked = r.SentLocal, Hits = 1, CanRequest = !(r.IsPending || r.IsAllowed), Request = r, Status = StatusOf(r) })
                 .ToList();
             return Task.FromResult(items);
         }

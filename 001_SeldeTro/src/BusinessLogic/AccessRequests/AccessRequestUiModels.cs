@@ -14,6 +14,15 @@ public sealed class BlockedTodayItem
     /// </summary>
     public bool CanRequest { get; set; } = true;
     public AccessRequestRecord? Request { get; set; }
+    public BlockedItemStatus Status { get; set; }
+}
+
+/// <summary>Where a blocked item stands: still blocked, waiting for the parent, or allowed.</summary>
+public enum BlockedItemStatus
+{
+    Blocked,
+    Pending,
+    Unblocked
 }
 
 /// <summary>
