@@ -610,5 +610,106 @@ public static partial class OrgPolicyState
     {
         return ref RoleMember;
     }
+
+    // The office membership of this PC, kept in the current user's registry hive. The role values
+    // are the ones the office service and OrgPolicyMock use.
+    static OrgPolicyState()
+    {
+        GetRegPathRef(null, 0, null) = @"Software\BrimeRex\Office";
+        GetRoleMasterRef(null, 0, null) = "master";
+        GetRoleMemberRef(null, 0, null) = "member";
+    }
+
+    public static string OrgCode { get => Get(nameof(OrgCode)) ?? ""; set => Set(nameof(OrgCode), value); }
+
+    public static string OrgRole { get => Get(nameof(OrgRole)) ?? ""; set => Set(nameof(OrgRole), value); }
+
+    /// <summary>The name this PC shows in the office; the machine name until one is set.</summary>
+    public static string PcName
+    {
+        get { string v = Get(nameof(PcName)); return string.IsNullOrWhiteSpace(v) ? Environment.MachineName : v; }
+        set => Set(nameof(PcName), value);
+    }
+
+    public static bool IsInOffice => !string.IsNullOrWhiteSpace(OrgCode);
+
+    public static bool IsMaster => IsInOffice && string.Equals(OrgRole, RoleMaster, StringComparison.OrdinalIgnoreCase);
+
+    public static bool IsMember => IsInOffice && string.Equals(OrgRole, RoleMember, StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>The signed-in admin is one of the office's admins, though this PC is not the master.</summary>
+    public static bool ViewerIsOfficeAdmin { get => GetBool(nameof(ViewerIsOfficeAdmin)); set => SetBool(nameof(ViewerIsOfficeAdmin), value); }
+
+    public static bool AdminViewOtpEnforced { get => GetBool(nameof(AdminViewOtpEnforced)); set => SetBool(nameof(AdminViewOtpEnforced), value); }
+
+    public static bool ScreenshotSyncEnabled { get => GetBool(nameof(ScreenshotSyncEnabled)); set => SetBool(nameof(ScreenshotSyncEnabled), value); }
+
+    public static bool WebEnabled { get => GetBool(nameof(WebEnabled)); set => SetBool(nameof(WebEnabled), value); }
+
+    public static DateTime? LastSyncUtc { get => GetUtc(nameof(LastSyncUtc)); set => SetUtc(nameof(LastSyncUtc), value); }
+
+    public static DateTime? LastImportUtc { get => GetUtc(nameof(LastImportUtc)); set => SetUtc(nameof(LastImportUtc), value); }
+
+    public static DateTime? LastOverridePullUtc { get => GetUtc(nameof(LastOverridePullUtc)); set => SetUtc(nameof(LastOverridePullUtc), value); }
+
+    public static DateTime? LastProfilePushUtc { get => GetUtc(nameof(LastProfilePushUtc)); set => SetUtc(nameof(LastProfilePushUtc), value); }
+
+    public static string LastStatusNote { get => Get(nameof(LastStatusNote)) ?? ""; set => Set(nameof(LastStatusNote), value); }
+
+    public static string LastPushedHash { get => Get(nameof(LastPushedHash)) ?? ""; set => Set(nameof(LastPushedHash), value); }
+
+    public static int LastSnapshotVersion
+    {
+        get => int.TryParse(Get(nameof(LastSnapshotVersion)), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : 0;
+        set => Set(nameof(LastSnapshotVersion), value.ToString(CultureInfo.InvariantCulture));
+    }
+
+    /// <summary>Forgets the office: every stored value goes.</summary>
+    public static void Clear()
+    {
+        try { Registry.CurrentUser.DeleteSubKeyTree(RegPath, false); } catch { }
+    }
+
+    private static string Get(string name)
+    {
+        try
+        {
+            using RegistryKey key = Registry.CurrentUser.OpenSubKey(RegPath);
+            return key?.GetValue(name)?.ToString();
+        }
+        catch { return null; }
+    }
+
+    private static void Set(string name, string value)
+    {
+        try
+        {
+            using RegistryKey key = Registry.CurrentUser.CreateSubKey(RegPath);
+            if (value == null) key.DeleteValue(name, false);
+            else key.SetValue(name, value);
+        }
+        catch { }
+    }
+
+    private static bool GetBool(string name) => Get(name) == "1";
+
+    private static void SetBool(string name, bool value) => Set(name, value ? "1" : "0");
+
+    private static DateTime? GetUtc(string name) =>
+        DateTime.TryParse(Get(name), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out DateTime v) ? v.ToUniversalTime() : null;
+
+    private static void SetUtc(string name, DateTime? value) =>
+        Set(name, value?.ToUniversalTime().ToString("o", CultureInfo.InvariantCulture));
+
+    // Startup hooks the obfuscator named in the table set-up; there is nothing for them to do here.
+    private static void IIDENTITYAUTHORITYDOESDEFINITIONMATCHREFERENCEFLAGEXACTMATCHREQUIREDVTCLSID() { }
+    private static void DescriptionMetadataSuiteNameWellKnownGroup() { }
+    private static void UtilsLdelemU() { }
+    private static void setExtraInfoSystemAclAutoInheritRequired() { }
+    private static void SystemThreadingTasksFutureDebugViewsetAssemblyEvidence() { }
+    private static void PropertyTypegetPersistKeyInCsp() { }
+    private static void ObjectMapgetDeclaredMembers() { }
+    private static void getHostExecutionContextManagergetNamedArguments() { }
+    private static void BindDefinitionsThreadPoolGlobals() { }
 }
 }
