@@ -223,6 +223,28 @@ namespace SeldeTro
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
+        /// <summary>
+        /// Arrow keys turn the snake (never straight back onto itself); returns whether the key
+        /// was one of them.
+        /// </summary>
+        private bool HandleKeyPress(Keys key)
+        {
+            Direction next;
+            switch (key)
+            {
+                case Keys.Up: next = Direction.Up; break;
+                case Keys.Down: next = Direction.Down; break;
+                case Keys.Left: next = Direction.Left; break;
+                case Keys.Right: next = Direction.Right; break;
+                default: return false;
+            }
+            bool reverse = (direction == Direction.Up && next == Direction.Down) || (direction == Direction.Down && next == Direction.Up)
+                || (direction == Direction.Left && next == Direction.Right) || (direction == Direction.Right && next == Direction.Left);
+            if (gameRunning && !reverse)
+                direction = next;
+            return true;
+        }
+
         // Xử lý input bàn phím
         private void SnakeGameControl_KeyDown(object sender, KeyEventArgs e)
         {
