@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using NLog;
 using SeldeTro.Localization;
-using SeldeTro.Utils;
 
 namespace SeldeTro
 {

@@ -3,14 +3,8 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO.Compression;
 using System.Security.Cryptography;
-using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic;
-using SeldeTro.Common;
-using SeldeTro.Common.Extensions;
-using SeldeTro.DataLayer;
-using SeldeTro.EntityModel;
 using SeldeTro.Properties;
-using SeldeTro.UC;
 using Image = System.Drawing.Image;
 
 

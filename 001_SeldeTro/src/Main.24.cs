@@ -45,7 +45,7 @@ public partial class Main : Form
 
         // A persisted lock for today is only looked up for a child account.
         var todayLock = (staticClassApplication.CurrentLoggedInUser?.IsKid ?? false)
-            ? PersistedLockStore.TryGetForToday()
+            ? PersistedLockStore.TryLoadForRecovery()
             : null;
         // For a non-child user todayLock is always null, so the focus-lock engine is restored only
         // when no persisted lock for today applies.

@@ -4,7 +4,6 @@ using KaizenLicenseUtility;
 using KaizenModel;
 using SeldeTro.BusinessLogic.AccessRequests;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.BusinessLogic.RetentionCleanup;
 
 namespace SeldeTro
 {

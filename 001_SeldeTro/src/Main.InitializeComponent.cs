@@ -122,6 +122,10 @@ namespace SeldeTro
             };
             ResumeLayout(false);
             PerformLayout();
+            WireEvents();
         }
+
+        /// <summary>Connects the handlers (Main.Start.cs) to the controls above.</summary>
+        partial void WireEvents();
     }
 }
