@@ -65,9 +65,7 @@ namespace SeldeTro
 
         private static int GetCurrentActiveUserId() => staticClassApplication.currentActiveUserId;
 
-        private static void SetRunningAppUserId(RunningAppData data, int userId) => data.UserId = userId;
 
-        private static string GetExceptionMessage(Exception ex) => ex.Message;
 
         /// <summary>
         /// Marks the whole entity as Modified, so every column is written on the next save, not
@@ -160,13 +158,10 @@ namespace SeldeTro
 
         private static string BuildAppLimitMessage(AppUserCurrentUsageDayWise usageDay, AppUserDurationLimit durationLimit) => AppLimitMessage(usageDay, durationLimit);
 
-        private static string GetErrorMessage(Exception ex) => ex.Message;
 
-        private static LinkLabel GetPauseRestrictionLink(Main form) => form.lnklblPauseRestriction;
 
         private static ToolStripMenuItem GetMyRulesMenuItem(Main form) => form.myRulesToolStripMenuItem;
 
-        private static string ConcatStrings(string first, string second) => first + second;
 
         private static int GetUsageSeconds(AppUserCurrentUsageDayWise usageDay) => usageDay.DurationInSecUsage;
 
@@ -238,11 +233,6 @@ namespace SeldeTro
 
         private static ucHome GetHomeControl() => staticClassApplication.ucHomeObj;
 
-        /// <summary>
-        /// lockTaken must be false on entry; Monitor.Enter sets it to true only once the lock is
-        /// held, so a finally block can release the lock only when it was actually taken.
-        /// </summary>
-        private static void EnterLock(object lockObject, ref bool lockTaken) => Monitor.Enter(lockObject, ref lockTaken);
 
         /// <summary>
         /// Single-slot table; the array is still used so refresh goes through the same indexed-call

@@ -37,7 +37,6 @@ namespace SeldeTro
 
 		private static AppUserCurrentUsageDayWise CreateCurrentUsage() => new AppUserCurrentUsageDayWise();
 
-		private static void ClearChangeTracker(ChangeTracker tracker) => tracker.Clear();
 
 		private static EntityEntry<CategoryDailyUsage> AddCategoryDailyUsage(DbSet<CategoryDailyUsage> set, CategoryDailyUsage usage) => set.Add(usage);
 

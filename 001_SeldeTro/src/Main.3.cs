@@ -249,10 +249,6 @@ namespace SeldeTro
         {
             return value.ToString();
         }
-        private static void SetControlAutoSize(Control control, bool value)
-        {
-            control.AutoSize = value;
-        }
         private static object CreatePoint(int x, int y)
         {
             return new Point(x, y);
@@ -371,10 +367,6 @@ namespace SeldeTro
             // This returns the shared static list itself, so changes made through the result are
             // seen by every other user of liRunApps.
             return staticClassApplication.liRunApps;
-        }
-        private static object CreateSize(int width, int height)
-        {
-            return new Size(width, height);
         }
         private static void ReleaseActiveWindowLockState(ref int state, ref int exitKind, ref int exitTarget, Exception exception, ref qx closure, ref bool handled, ref (string processContents, string Title, Process pProcess, string ClassName) windowDetails,
             ref string title,

@@ -19,11 +19,6 @@ namespace SeldeTro
 {
     public partial class Main
     {
-        /// <summary>
-        /// Returns the shared list itself, not a copy, so callers that add or remove entries change
-        /// the list every other reader of staticClassApplication.liRunApps sees.
-        /// </summary>
-        private static List<NewRunningApp> GetRunningApps() => staticClassApplication.liRunApps;
 
         private static string ConcatText(string first, string second) => first + second;
 
@@ -70,7 +65,6 @@ namespace SeldeTro
 
         private static IEnumerable<WhiteList> GetActiveWhitelist(int id) => staticClassApplication.ActiveWhitelist(id);
 
-        private static int GetDurationInSecUsage(AppUserCurrentUsageDayWise usage) => usage.DurationInSecUsage;
 
         private static void SetDurationInSecUsage(AppUserCurrentUsageDayWise usage, int seconds) => usage.DurationInSecUsage = seconds;
 
@@ -86,11 +80,6 @@ namespace SeldeTro
 
         private static TimeSpan GetTimeOfDay(DateTime value) => value.TimeOfDay;
 
-        /// <summary>
-        /// Lock object guarding the shared CustomDbContext. Callers should hold it around any use
-        /// of GetCustomDbContext, since a DbContext must not be used from two threads at once.
-        /// </summary>
-        private static object GetDbContextLock() => staticClassApplication.ucCustomDbContextObjLock;
 
         private static int GetRectangleWidth(Rectangle rectangle) => rectangle.Width;
 
@@ -117,10 +106,6 @@ namespace SeldeTro
         /// </summary>
         private static void InvokeOnControl(Control control, Action action) => control.Invoke(action);
 
-        /// <summary>
-        /// The key is looked up through L.Get, so pass the resource key, not display text.
-        /// </summary>
-        private static string Localize(string key) => L.Get(key);
 
         private static bool ReloadKidHome(ucKidHome home, User user) => home.reloadPage(user);
 
@@ -170,17 +155,11 @@ namespace SeldeTro
 
         private static void SetAutoPopDelay(ToolTip toolTip, int delay) => toolTip.AutoPopDelay = delay;
 
-        /// <summary>
-        /// Only marks the entity as Added in the change tracker; nothing reaches the database until
-        /// SaveContext runs on the same context.
-        /// </summary>
-        private static EntityEntry<RunningAppData> AddRunningAppData(DbSet<RunningAppData> set, RunningAppData data) => set.Add(data);
 
         private static Bitmap CreateBitmap(int width, int height) => new Bitmap(width, height);
 
         private static string GetModeSuffix(Main form) => form.GetCurrentModeSuffix();
 
-        private static string GetExceptionMessage(Exception ex) => ex.Message;
 
         private static Icon GetPausedIcon(Main form) => form._pausedIcon;
 
@@ -206,7 +185,6 @@ namespace SeldeTro
         /// </summary>
         private static int SaveContext(DbContext context) => context.SaveChanges();
 
-        private static object CreateSize(int width, int height) => new Size(width, height);
 
         private static LinkLabel GetAskAccessLink(Main form) => form.lnklblAskAccess;
 
@@ -214,7 +192,6 @@ namespace SeldeTro
 
         private static string JoinText(string first, string second) => first + second;
 
-        private static void SetUsageTimestamp(AppUserCurrentUsageDayWise usage, DateTime timestamp) => usage.DtTimestamp = timestamp;
 
         private static object GetDbContextSyncRoot() => staticClassApplication.ucCustomDbContextObjLock;
 
