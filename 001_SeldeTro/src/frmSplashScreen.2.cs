@@ -55,11 +55,6 @@ public partial class frmSplashScreen : Form
 
     private static Panel GetStepPanel(frmSplashScreen form) => form.flpStep1;
 
-    /// <summary>
-    /// Returns the Padding boxed as object. The caller must unbox it to Padding before passing it
-    /// to a margin or padding setter.
-    /// </summary>
-    private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
     /// <summary>
     /// Returns a reference to the form's PIN box field, not a copy, so a caller that assigns
@@ -92,10 +87,6 @@ public partial class frmSplashScreen : Form
 
     private static TableLayoutControlCollection GetLayoutControls(TableLayoutPanel table) => table.Controls;
 
-    /// <summary>
-    /// Boxed result; unbox to Point before setting a location.
-    /// </summary>
-    private static object CreatePoint(int x, int y) => new Point(x, y);
 
     private static void SetAutoScroll(ScrollableControl control, bool autoScroll) => control.AutoScroll = autoScroll;
 
@@ -114,11 +105,8 @@ public partial class frmSplashScreen : Form
     /// </summary>
     private static void AddToTableCell(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
 
-    private static Label CreateLabel() => new Label();
 
-    private static void SetControlText(Control control, string text) => control.Text = text;
 
-    private static Font CreateFont(string familyName, float emSize) => new Font(familyName, emSize);
 
     private static void SetControlFont(Control control, Font font) => control.Font = font;
 
@@ -130,7 +118,6 @@ public partial class frmSplashScreen : Form
 
     private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
-    private static void SetControlAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
     /// <summary>
     /// Boxed like the other Padding helpers.
@@ -399,7 +386,6 @@ public partial class frmSplashScreen : Form
 
     private static void SetFlowMargin(Control control, Padding margin) => control.Margin = margin;
 
-    private static Button CreateButton() => new Button();
 
     /// <summary>
     /// Looks the text up by key through L, so button captions follow the current localization.
@@ -437,17 +423,7 @@ public partial class frmSplashScreen : Form
 
     private static void SetHeight(Control control, int height) => control.Height = height;
 
-    /// <summary>
-    /// Must be false for a custom BackColor to show under visual styles, otherwise the themed
-    /// background is drawn instead.
-    /// </summary>
-    private static void SetUseVisualStyleBackColor(ButtonBase button, bool value) => button.UseVisualStyleBackColor = value;
 
-    /// <summary>
-    /// The same value applies to all four sides. For example, 8 gives Padding(8, 8, 8, 8), boxed as
-    /// object.
-    /// </summary>
-    private static object CreateUniformPadding(int all) => new Padding(all);
 
     private static void SetButtonMargin(Control control, Padding margin) => control.Margin = margin;
 

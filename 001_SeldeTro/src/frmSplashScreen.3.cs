@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Runtime.InteropServices;
 using SeldeTro.BusinessLogic;
 using static SeldeTro.staticClassApplication;
-using SeldeTro.TransactionForms;
 using SeldeTro.Utility;
 using KaizenModel;
 
@@ -14,9 +13,6 @@ namespace SeldeTro
 {
     public partial class frmSplashScreen : Form
     {
-        private bool step1Complete = false;
-        private bool step2Complete = false;
-        private bool step3Complete = false;
         private bool startedMergedAccountsAnimation = false;
         private readonly System.Windows.Forms.Timer _accountsStatusTimer = new();
 

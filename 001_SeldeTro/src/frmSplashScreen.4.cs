@@ -580,10 +580,6 @@ namespace SeldeTro
             return new();
         }
 
-        private static TextBox CreateTextBox()
-        {
-            return new();
-        }
 
         private static FlowLayoutPanel CreateFlowLayoutPanel()
         {
@@ -780,12 +776,6 @@ namespace SeldeTro
 
         }
 
-        private static void SetControlMargin(Control control, System.Windows.Forms.Padding margin)
-        {
-
-            control.Margin = margin;
-        }
-
         private static void SetControlName(Control control, string name)
         {
 
@@ -903,12 +893,6 @@ namespace SeldeTro
         {
             return new System.Drawing.Font(familyName, emSize, style);
 
-        }
-
-        private static void SetControlFont(Control control, System.Drawing.Font font)
-        {
-
-            control.Font = font;
         }
 
         private static System.Drawing.Color CreateRgbColor2(int red, int green, int blue)

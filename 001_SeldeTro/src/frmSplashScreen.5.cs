@@ -31,13 +31,6 @@ namespace SeldeTro
         /// and SetFormName do the same thing, so changing one does not change the others.
         /// </summary>
         private static void SetName(Control control, string name) => control.Name = name;
-        /// <summary>
-        /// This returns the Size boxed as object, so the caller has to unbox it with a cast to Size
-        /// before passing it to SetSize. Casting it to any other type throws InvalidCastException.
-        /// CreateSizeOf, NewSize, CreateClientSize and the Point and Padding factories follow the
-        /// same pattern.
-        /// </summary>
-        private static object CreateSize(int width, int height) => new Size(width, height);
         private static void SetSize(Control control, Size size) => control.Size = size;
         private static void SetTabIndex(Control control, int index) => control.TabIndex = index;
         private static Color GetGrayColor() => Color.Gray;
@@ -46,17 +39,7 @@ namespace SeldeTro
         /// turns masking off again.
         /// </summary>
         private static void SetPasswordChar(TextBox textBox, char passwordChar) => textBox.PasswordChar = passwordChar;
-        /// <summary>
-        /// Handlers are added with +=, so calling this twice for the same control attaches the
-        /// handler twice, and it then runs twice per key press. The other Add*Handler helpers
-        /// behave the same way.
-        /// </summary>
-        private static void AddKeyPressHandler(Control control, KeyPressEventHandler handler) => control.KeyPress += handler;
-        private static Control.ControlCollection GetControls(Control control) => control.Controls;
         private static Button GetSaveButton(frmSplashScreen form) => form.btnSave;
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
-        private static Label GetSaveStatusLabel(frmSplashScreen form) => form.lblSaveStatus;
-        private static object CreatePoint(int x, int y) => new Point(x, y);
         private static void SetLocation(Control control, Point location) => control.Location = location;
         /// <summary>
         /// Padding(all) applies the same value to all four edges. For example, Padding(3) gives
@@ -68,45 +51,21 @@ namespace SeldeTro
         private static object CreateSizeOf(int width, int height) => new Size(width, height);
         private static void SetSizeOf(Control control, Size size) => control.Size = size;
         private static void SetTabIndexOf(Control control, int index) => control.TabIndex = index;
-        /// <summary>
-        /// FromArgb(red, green, blue) makes a fully opaque colour with alpha 255. It throws
-        /// ArgumentException if any component is outside 0 to 255. ColorFromRgbValues and
-        /// FormColorFromRgb share this rule.
-        /// </summary>
-        private static Color ColorFromRgb(int red, int green, int blue) => Color.FromArgb(red, green, blue);
         private static void SetBackColor(Control control, Color color) => control.BackColor = color;
-        /// <summary>
-        /// Cursors.Hand is a shared cursor instance, so it is assigned as it is and never disposed
-        /// here.
-        /// </summary>
-        private static Cursor GetHandCursor() => Cursors.Hand;
-        private static void SetCursor(Control control, Cursor cursor) => control.Cursor = cursor;
-        /// <summary>
-        /// FlatAppearance settings such as BorderSize only take visible effect when FlatStyle is
-        /// FlatStyle.Flat. Set both settings together.
-        /// </summary>
-        private static FlatButtonAppearance GetFlatAppearance(ButtonBase button) => button.FlatAppearance;
-        private static void SetBorderSize(FlatButtonAppearance appearance, int size) => appearance.BorderSize = size;
-        private static void SetFlatStyle(ButtonBase button, FlatStyle style) => button.FlatStyle = style;
         /// <summary>
         /// Each call creates a new Font that holds a GDI handle. Calling this repeatedly for the
         /// same style allocates a new font every time.
         /// </summary>
-        private static Font CreateStyledFont(string family, float size, FontStyle style) => new Font(family, size, style);
         private static void SetFont(Control control, Font font) => control.Font = font;
         private static Color GetWhiteColor() => Color.White;
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
         private static object NewPoint(int x, int y) => new Point(x, y);
         private static void ApplyLocation(Control control, Point location) => control.Location = location;
         private static object NewPadding(int all) => new Padding(all);
         private static void ApplyMargin(Control control, Padding margin) => control.Margin = margin;
-        private static void SetControlName(Control control, string name) => control.Name = name;
         private static object NewSize(int width, int height) => new Size(width, height);
         private static void ApplySize(Control control, Size size) => control.Size = size;
         private static void ApplyTabIndex(Control control, int index) => control.TabIndex = index;
         private static void SetText(Control control, string text) => control.Text = text;
-        private static void SetUseVisualStyleBackColor(ButtonBase button, bool value) => button.UseVisualStyleBackColor = value;
-        private static void AddClickHandler(Control control, EventHandler handler) => control.Click += handler;
         private static Color GetBlueColor() => Color.Blue;
         private static Label GetLabel5(frmSplashScreen form) => form.label5;
         private static Label GetLabel6(frmSplashScreen form) => form.label6;
@@ -123,14 +82,12 @@ namespace SeldeTro
         private static TextBox GetPinUserTextBox(frmSplashScreen form) => form.txtbxPinUser;
         private static Label GetLabel16(frmSplashScreen form) => form.label16;
         private static Button GetSaveUserButton(frmSplashScreen form) => form.btnSaveUser;
-        private static Label GetSaveStatusUserLabel(frmSplashScreen form) => form.lblSaveStatusUser;
         private static Color ColorFromRgbValues(int red, int green, int blue) => Color.FromArgb(red, green, blue);
         private static void ApplyBackColor(Control control, Color color) => control.BackColor = color;
         private static Label GetLabel17(frmSplashScreen form) => form.label17;
         private static Label GetLabel18(frmSplashScreen form) => form.label18;
         private static Label GetLabel19(frmSplashScreen form) => form.label19;
         private static Label GetLabel20(frmSplashScreen form) => form.label20;
-        private static void SetFlowDirection(FlowLayoutPanel panel, FlowDirection direction) => panel.FlowDirection = direction;
         /// <summary>
         /// The edge values are passed in the order left, top, right, bottom. For example, (0, 5, 0,
         /// 10) adds 5 pixels above the content and 10 below it.
@@ -146,7 +103,6 @@ namespace SeldeTro
         private static Button GetRestrictionButton(frmSplashScreen form) => form.btnRestriction;
         private static Label GetFrmRunningOpenStatusLabel(frmSplashScreen form) => form.lblFrmRunningOpenStatus;
         private static object NewEdgePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
-        private static object CreateUniformPadding(int all) => new Padding(all);
         /// <summary>
         /// MaximumSize caps how large the control can grow, for example an AutoSize label, and a
         /// dimension of 0 means that dimension has no limit.
@@ -172,7 +128,6 @@ namespace SeldeTro
         /// </summary>
         private static void SetClientSize(Form form, Size size) => form.ClientSize = size;
         private static Control.ControlCollection GetFormControls(Control control) => control.Controls;
-        private static Font CreateFont(string family, float size) => new Font(family, size);
         private static void ApplyFont(Control control, Font font) => control.Font = font;
         private static void SetFormBorderStyle(Form form, FormBorderStyle style) => form.FormBorderStyle = style;
         private static void SetMaximizeBox(Form form, bool value) => form.MaximizeBox = value;

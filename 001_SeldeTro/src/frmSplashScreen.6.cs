@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using SeldeTro.BusinessLogic;
 
 namespace SeldeTro
@@ -59,9 +60,7 @@ namespace SeldeTro
 
         private static void RunStep25() => setRootCodeGroupCurrencyDecimalDigits();
 
-        private static Color ColorFromRgb(int a, int b, int c) => Color.FromArgb(a, b, c);
 
-        private static Color GetWhiteColor() => Color.White;
 
         static private unsafe void setAccessMaskvmTpInitialized()
         {
@@ -135,22 +134,9 @@ namespace SeldeTro
         }
 
 
-        private static char GetKeyChar(KeyPressEventArgs a) => a.KeyChar;
 
-        /// <summary>
-        /// char.IsDigit accepts every Unicode decimal digit, not only the ASCII digits 0 to 9.
-        /// Full-width and Arabic-Indic digits also pass this check.
-        /// </summary>
-        private static bool IsDigitChar(char a) => char.IsDigit(a);
 
-        private static bool IsControlChar(char a) => char.IsControl(a);
 
-        /// <summary>
-        /// Setting Handled to true drops the key press, so the character never reaches the text
-        /// box. Together with the digit and control checks, this keeps a PIN field to digits, while
-        /// control keys such as Backspace still get through.
-        /// </summary>
-        private static void SetKeyHandled(KeyPressEventArgs a, bool b) => a.Handled = b;
 
         /// <summary>
         /// The key is looked up through Localization.L. The displayed text follows the current
@@ -202,7 +188,6 @@ namespace SeldeTro
         }
 
 
-        private static Label GetAccountsStatusLabel(frmSplashScreen a) => a._lblAccountsStatus;
 
         private static void SetAccountsStatusText(Control a, string b) => a.Text = b;
 
@@ -257,11 +242,6 @@ namespace SeldeTro
 
         private static void SetSaveStatusTextForPin(Control a, string b) => a.Text = b;
 
-        /// <summary>
-        /// The PIN timer here clears lblSaveStatus. The PIN timer at slot 396 reads the same
-        /// pinInputTimer but clears lblSaveStatusUser.
-        /// </summary>
-        private static Timer GetPinInputTimer(frmSplashScreen a) => a.pinInputTimer;
 
         private static void StopPinInputTimer(System.Windows.Forms.Timer a) => a.Stop();
 
@@ -279,7 +259,6 @@ namespace SeldeTro
         }
 
 
-        private static Label GetSaveStatusLabel(frmSplashScreen a) => a.lblSaveStatus;
 
         /// <summary>
         /// ForeColor set on a label applies only to that label and does not cascade to other

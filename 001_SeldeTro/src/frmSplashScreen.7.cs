@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using Microsoft.EntityFrameworkCore;
 using SeldeTro.BusinessLogic;
-using staticClass;
-using ucCustomDbContextClass;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,6 +1,4 @@
 using SeldeTro.BusinessLogic;
-using BrimeRex.DataAccess;
-using BrimeRex.Models;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using SautinSoft.PdfVision;
@@ -14,14 +12,11 @@ using System.Net;
 using System.Net.Mail;
 using System.Net.Sockets;
 using System.Resources;
-using KaizenModel.DataAccess;
 using KaizenLicenseUtility;
-using BrimeRex.Classes;
 using Microsoft.AspNetCore.SignalR.Client;
 using Newtonsoft.Json;
 using static System.Net.WebRequestMethods;
 using File = System.IO.File;
-using SeldeTro.Classes;
 
 namespace SeldeTro;
 

@@ -7,9 +7,7 @@ using System.Net.Mail;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
-using SeldeTro.DatabaseLayer;
 using SeldeTro.Utility;
-using SeldeTro.Views;
 
 namespace SeldeTro
 {

@@ -16,8 +16,6 @@ namespace SeldeTro
         private System.Windows.Forms.TextBox _txtSubConfirm;
         private System.Windows.Forms.Label _lblAccountsStatus;
         private System.Windows.Forms.Button _btnAccountsContinue;
-        private System.Windows.Forms.Timer _accountsStatusTimer;
-        private SeldeTro.BusinessLogic.UserMode _accountsMode;
         private System.Windows.Forms.Label _lblAccountsTitle;
         private System.Windows.Forms.Label _lblAccountsIntro;
         private System.Windows.Forms.Label _lblAdminCardTitle;
