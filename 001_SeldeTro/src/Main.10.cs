@@ -9,12 +9,8 @@ using System.Management;
 using System.Security.Principal;
 using System.Web;
 using System.Windows.Forms;
-using SeldeTro.BALSignalR;
 using SeldeTro.BusinessLogic;
-using SeldeTro.DataAccessLayer;
 using SeldeTro.Utility;
-using SeldeTro.Utility.ClassData;
-using static SeldeTro.Utility.UtilityCl.WindowType;
 
 namespace SeldeTro
 {

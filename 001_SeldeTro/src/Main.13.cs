@@ -7,9 +7,7 @@ using System.Windows;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.AccessRequests;
-using SeldeTro.BusinessLogic.DailyTasks;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.BusinessLogic.SelfLockDtos;
 using SeldeTro.Localization;
 using Label = System.Windows.Forms.Label;
 

@@ -1,6 +1,4 @@
 using KaizenModel;
-using BrimeRex.Protector;
-using BrimeRex.Utility;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 using NAudio.Wave;
@@ -9,17 +7,10 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.AccessRequests;
-using SeldeTro.BusinessLogic.AccountViewWindows.LimitUpdatedWindow;
-using SeldeTro.BusinessLogic.AccountViewWindows.MessageBox;
-using SeldeTro.BusinessLogic.AccountViewWindows.MessageBox.DarkWindow;
-using SeldeTro.BusinessLogic.DarkWindowMessageBox;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.BusinessLogic.Focus;
-using SeldeTro.BusinessLogic.Focus.Messaging;
-using SeldeTro.BusinessLogic.PersistedLockStore;
+using static SeldeTro.BusinessLogic.PersistedLockStore;
 using SeldeTro.Dashboard.Auth;
 using SeldeTro.Localization;
-using SeldeTro.ModalForm;
 using SeldeTro.Utility;
 
 namespace SeldeTro

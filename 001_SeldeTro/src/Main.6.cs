@@ -1,5 +1,4 @@
 using KaizenModel;
-using BrimeRex.Databases;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
@@ -9,7 +8,6 @@ using System.Data.Common;
 using System.Diagnostics.Eventing.Reader;
 using System.Diagnostics.Metrics;
 using System.Drawing.Drawing2D;
-using System.Formats.Asn1;
 using System.Management;
 using System.Security;
 using System.Security.Principal;
@@ -20,10 +18,8 @@ using SeldeTro;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.AccessRequests;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.Managers;
 using SeldeTro.Utility;
 using Timer = System.Windows.Forms.Timer;
-using static BrimeRex.StaticClass;
 using SeldeTro.Localization;
 using System.Windows.Forms.DataVisualization.Charting;
 
