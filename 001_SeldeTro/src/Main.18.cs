@@ -15,7 +15,6 @@ namespace SeldeTro
         #region Struct
         public partial class AppUsageInfo
         {
-            public string AppName;
             public int TotalDurationSeconds;
         }
 
