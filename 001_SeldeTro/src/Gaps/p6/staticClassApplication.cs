@@ -7,5 +7,6 @@ namespace SeldeTro
         public static bool DebugOn = true;
         public static SeldeTro.BusinessLogic.User CurrentLoggedInUser;
         public static bool LockFormVisible = false;
+        public static CustomDbContext ucCustomDbContextObj;
     }
 }
