@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 using NAudio.Wave;
 using System.Data;
+using System.IO;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using SeldeTro.BusinessLogic;
@@ -280,12 +281,6 @@ namespace SeldeTro
         private static Rectangle GetScreenBounds(Screen screen)
         {
             return screen.Bounds;
-        }
-        private static void ClearChangeTracker(Microsoft.EntityFrameworkCore.ChangeTracking.ChangeTracker changeTracker)
-        {
-            // Clear detaches every tracked entity, so pending changes not yet saved are dropped
-            // and later queries reload from the database.
-            changeTracker.Clear();
         }
         private static bool SelectTimestampParseState(ref int state, ref int exitKind, ref int exitTarget, Exception exception, ref object lockObject, ref RegistryKey registryKey, ref bool flag, ref string storedText, ref DateTime parsedDate, ref DateTime now, ref System.TimeSpan elapsed, ref string valueName, ref string keyPath, ref string text, ref MagicString magicString, ref bool lockTaken, ref DateTime? storedDate, ref DateTime limitDate, ref DefaultInterpolatedStringHandler message, ref Exception error)
         {
@@ -587,10 +582,6 @@ namespace SeldeTro
         private static sm CreateSmClosure()
         {
             return new sm();
-        }
-        private static void SetControlLocation(Control control, Point location)
-        {
-            control.Location = location;
         }
         private static bool ClearRegistryFlagState(ref int state, ref int exitKind, ref int exitTarget, Exception exception, ref object lockObject, ref RegistryKey registryKey, ref bool flag, ref string storedText, ref DateTime parsedDate, ref DateTime now,
           ref System.TimeSpan elapsed, ref string valueName, ref string keyPath, ref string text, ref MagicString magicString, ref bool lockTaken, ref DateTime? storedDate, ref DateTime limitDate, ref DefaultInterpolatedStringHandler message, ref Exception error)

@@ -83,7 +83,6 @@ namespace SeldeTro
 
         private static int GetRectangleWidth(Rectangle rectangle) => rectangle.Width;
 
-        private static void LogError(Logger logger, string message) => logger.Error(message);
 
         private static LinkLabel GetReportsLink(Main form) => form.lnkLblReports;
 

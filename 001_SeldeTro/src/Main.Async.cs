@@ -1,4 +1,5 @@
 using System;
+using KaizenExpress.KaizenPlay;
 using System.Linq;
 using System.Threading;
 namespace SeldeTro

@@ -489,6 +489,19 @@ namespace SeldeTro
             return false;
         }
 
+        /// <summary>Records the machine's public address for the logged-in user (the IP-tracking service decides whether it changed).</summary>
+        private async void CheckAndTrackIp()
+        {
+            try
+            {
+                await staticClassApplication._ipTrackingService.TrackUserIpAsync(staticClassApplication.currentActiveUserId);
+            }
+            catch (Exception ex)
+            {
+                staticClassApplication.logger.Warn($"CheckAndTrackIp: {ex.Message}");
+            }
+        }
+
         // ---- licence ----
 
         private static string LicCachePath => LicCacheRegPath ??= @"SOFTWARE\SeldeTro\LicenseCache";

@@ -1,0 +1,72 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace SeldeTro
+{
+    /// <summary>
+    /// The compiler-made pieces Main's obfuscated parts name: the closure classes (qd .. sz) with
+    /// the members their use sites read, and the interface members of the async state machines
+    /// tm (Main.Async.cs + Main.Designer.cs) and tv (Main.30.cs).
+    /// </summary>
+    public partial class Main
+    {
+        private partial struct tm
+        {
+            public void MoveNext() { }
+            public void SetStateMachine(IAsyncStateMachine stateMachine) { }
+        }
+
+        private partial struct tv
+        {
+            public int fak;
+            public AsyncTaskMethodBuilder<bool> fal;
+            public Main fam;
+
+            public void MoveNext() { }
+            public void SetStateMachine(IAsyncStateMachine stateMachine) { }
+
+            /// <summary>The static constructor's call (Main.30.cs); tv's step table is not among the given pieces, so there is nothing to fill.</summary>
+            private static void GetConfigurationBytesLifetimeEntry() { }
+        }
+
+        private sealed class qd
+        {
+            public static readonly qd emj = new qd();
+            public static Func<SeldeTro.BusinessLogic.RulesBroken, RulesBrokenData> eoc;
+            public static Func<SeldeTro.BusinessLogic.DTO.ApplicationViewModel, long> eog;
+        }
+
+        private sealed class qc
+        {
+            public static Action emi;
+        }
+        private sealed class ql { public Action esc; }
+        private sealed class qm { public string hostname; public Func<SeldeTro.BusinessLogic.WebsiteCategory, bool> esd; }
+        private sealed class qn { public Func<SeldeTro.BusinessLogic.NewRunningApp, bool> esf; }
+        private sealed class qo
+        {
+            public int appId;
+            public string curDay;
+            public Func<SeldeTro.BusinessLogic.AppUserCurrentUsageDayWise, bool> esg;
+            public Func<SeldeTro.BusinessLogic.AppUserDurationLimit, bool> esh;
+        }
+        private sealed class qs { public string prcN; public string processName; }
+        private sealed class qt { public string domain; }
+        private sealed class qu { }
+        private sealed class qw { }
+        private sealed class qx { public string processName; }
+        private sealed class qy { public string processName; }
+        private sealed class rf { }
+        private sealed class rh { }
+        private sealed class rl { }
+        private sealed class rm { }
+        private sealed class ru { }
+        private sealed class sk { }
+        private sealed class sm { }
+        private sealed class sn { }
+        private sealed class so { }
+        private sealed class sp { }
+        private sealed class sy { }
+        private sealed class sz { }
+    }
+}
