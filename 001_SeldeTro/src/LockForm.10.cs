@@ -1,10 +1,8 @@
 using System.Windows.Forms;
-using KaizenModel.DTO;
 using NLog;
 
 using SeldeTro.Utility;
 using Kaizen.LicenseSecurity;
-using SeldeTro.Forms;
 using SeldeTro.BusinessLogic;
 
 namespace SeldeTro

@@ -1,6 +1,4 @@
 using BrimeRex;
-using BrimeRex.BusinessLogic;
-using BrimeRex.Utility;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -213,10 +213,6 @@ public partial class LockForm : Form
 
     private static object CreateSize(int width, int height) => new Size(width, height);
 
-    /// <summary>
-    /// Text shown to the user comes from the localization table by key, not from literals.
-    /// </summary>
-    private static string Localize(string key) => L.Get(key);
 
     private static Control.ControlCollection GetControls(Control control) => control.Controls;
 

@@ -21,17 +21,12 @@ namespace SeldeTro
         /// together with the form's components.
         /// </summary>
         private static System.Windows.Forms.Timer CreateTimer(IContainer container) => new System.Windows.Forms.Timer(container);
-        private static Label GetLoggedUserLabel(LockForm form) => form.lblLoggedUser;
         private static Panel GetPanel2(LockForm form) => form.panel2;
-        private static void AddClickHandler(Control control, EventHandler handler) => control.Click += handler;
         private static Rectangle GetItemBounds(DrawItemEventArgs e) => e.Bounds;
         private static Label GetLabel3(LockForm form) => form.label3;
         private static Cursor GetHandCursor() => Cursors.Hand;
-        private static string GetExceptionMessage(Exception ex) => ex.Message;
-        private static void StartThread(System.Threading.Thread thread) => thread.Start();
         private static void SetName(Control control, string name) => control.Name = name;
         private static FlatButtonAppearance GetFlatAppearance(ButtonBase button) => button.FlatAppearance;
-        private static void LogError(NLog.Logger logger, string message) => logger.Error(message);
         private static void SetTabStop(PictureBox pictureBox, bool tabStop) => pictureBox.TabStop = tabStop;
         private static void DisposeObject(IDisposable disposable) => disposable.Dispose();
         private static void SetFlowDirection(FlowLayoutPanel panel, FlowDirection direction) => panel.FlowDirection = direction;
@@ -43,10 +38,6 @@ namespace SeldeTro
         /// Returns the index at which the style was added, which is the column it applies to.
         /// </summary>
         private static int AddColumnStyle(TableLayoutColumnStyleCollection styles, ColumnStyle style) => styles.Add(style);
-        /// <summary>
-        /// Returns a boxed Padding, so callers must unbox it before passing it to SetPadding.
-        /// </summary>
-        private static object CreatePadding(int all) => new Padding(all);
         private static void CallRefreshQuote(LockForm form) => form.RefreshQuote();
         private static void SetText(Control control, string text) => control.Text = text;
         private static Graphics GetItemGraphics(DrawItemEventArgs e) => e.Graphics;
@@ -69,19 +60,12 @@ namespace SeldeTro
         private static string Localize(string key) => SeldeTro.Localization.L.Get(key);
         private static void AddTickHandler(System.Windows.Forms.Timer timer, EventHandler handler) => timer.Tick += handler;
         private static void SetClientSize(Form form, Size size) => form.ClientSize = size;
-        private static void SetControlText(Control control, string text) => control.Text = text;
         private static void EndInit(ISupportInitialize component) => component.EndInit();
         /// <summary>
         /// Runs the delegate synchronously on the control's UI thread and blocks until it returns;
         /// calling it from a worker thread before the handle exists throws.
         /// </summary>
         private static object InvokeOnControl(Control control, Delegate method) => control.Invoke(method);
-        private static void SetControlName(Control control, string name) => control.Name = name;
-        /// <summary>
-        /// Returns a boxed Point; it has to be unboxed before SetLocation can use it.
-        /// </summary>
-        private static object CreatePoint(int x, int y) => new Point(x, y);
-        private static void SetBorderSize(FlatButtonAppearance appearance, int size) => appearance.BorderSize = size;
         private static void SetShowInTaskbar(Form form, bool show) => form.ShowInTaskbar = show;
         private static void SetFont(Control control, Font font) => control.Font = font;
         private static Syncfusion.Windows.Forms.Tools.FlowLayout GetFlowLayout(LockForm form) => form.flowLayout2;

@@ -17,15 +17,12 @@ namespace SeldeTro
         /// </summary>
         private static void RunDeferredRoutineA() => CMSSECTIONIDASSEMBLYREFERENCESECTIONReadAsyncInternald();
 
-        private static Logger GetLogger() => staticClassApplication.logger;
 
         private static Padding CreatePadding(int all) => new Padding(all);
 
         private static void RestoreTaskbars(LockForm form) => form.RestoreTaskbarsOnAllScreens();
 
-        private static void SetControlText(Control control, string text) => control.Text = text;
 
-        private static void LogError(Logger logger, string message) => logger.Error(message);
 
         private static void SetLabelText(Control control, string text) => control.Text = text;
 
@@ -47,7 +44,6 @@ namespace SeldeTro
         /// </summary>
         private static Color CreateColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
 
         /// <summary>
         /// This returns the single static object used to serialise foreground-hook work. Every
@@ -59,11 +55,9 @@ namespace SeldeTro
 
         private static void ApplySize(Control control, Size size) => control.Size = size;
 
-        private static void SetControlName(Control control, string name) => control.Name = name;
 
         private static Color CreateRgbColor(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
-        private static IntPtr GetZeroHandle() => IntPtr.Zero;
 
         private static void SetAutoEllipsis(Label label, bool autoEllipsis) => label.AutoEllipsis = autoEllipsis;
 
@@ -71,21 +65,12 @@ namespace SeldeTro
 
         private static Label GetQuoteLabel(LockForm form) => form.lblQuoteText;
 
-        private static void SetVisible(Control control, bool visible) => control.Visible = visible;
 
-        private static void AddToTableCell(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
 
         private static void RequestFocusUnlock(LockForm form) => form.OnFocusUnlockRequested();
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
-        /// <summary>
-        /// List&lt;T&gt;.Enumerator is a struct. Passing it by ref disposes the caller's own
-        /// enumerator rather than a copy.
-        /// </summary>
-        private static void DisposeFormEnumerator(ref List<LockForm>.Enumerator enumerator) => enumerator.Dispose();
 
-        private static string Localize(string key) => Localization.L.Get(key);
 
         private static void LogErrorMessage(Logger logger, string message) => logger.Error(message);
 
@@ -105,13 +90,7 @@ namespace SeldeTro
 
         private static void SuspendControlLayout(Control control) => control.SuspendLayout();
 
-        /// <summary>
-        /// String concatenation treats a null operand as empty. So a null key or value yields the
-        /// other string instead of throwing.
-        /// </summary>
-        private static string Concat(string first, string second) => first + second;
 
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
         /// <summary>
         /// The ref parameter avoids copying the Rectangle struct. Only Height is read, and the
@@ -137,7 +116,6 @@ namespace SeldeTro
 
         private static LinkLabel GetRefreshQuoteLink(LockForm form) => form.lnklblRefreshQuote;
 
-        private static string GetExceptionMessage(Exception exception) => exception.Message;
 
         private static void AddToTableLayout(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
 
@@ -145,7 +123,6 @@ namespace SeldeTro
 
         private static void SetCursor(Control control, Cursor cursor) => control.Cursor = cursor;
 
-        private static Cursor GetHandCursor() => Cursors.Hand;
 
         /// <summary>
         /// Application.Current is null when no WPF Application has been created in this process.
@@ -171,14 +148,7 @@ namespace SeldeTro
 
         private static void SetAutoScaleDimensions(ContainerControl control, SizeF dimensions) => control.AutoScaleDimensions = dimensions;
 
-        private static Size CreateSize(int width, int height) => new Size(width, height);
 
-        /// <summary>
-        /// Control.Invoke blocks the calling thread until the delegate finishes on the UI thread.
-        /// Calling it while the UI thread waits on this thread deadlocks. It throws if the
-        /// control's handle has not been created yet.
-        /// </summary>
-        private static object InvokeOnControl(Control control, Delegate method) => control.Invoke(method);
 
         private static void AssignTabIndex(Control control, int tabIndex) => control.TabIndex = tabIndex;
 
@@ -195,7 +165,6 @@ namespace SeldeTro
         /// </summary>
         private static string ToText(object value) => value.ToString();
 
-        private static Point CreatePoint(int x, int y) => new Point(x, y);
 
         private static Label GetUnlockTimerLabel(LockForm form) => form.lblUnlockTimer;
 
@@ -217,7 +186,6 @@ namespace SeldeTro
         /// </summary>
         private static List<LockForm> ToFormList(IEnumerable<LockForm> forms) => forms.ToList();
 
-        private static Color GetWhite() => Color.White;
 
         private static void RunDeferredRoutineE() => EventBuilderITuple();
 

@@ -4,8 +4,6 @@ using NLog;
 using System;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.Services;
-using KaizenModel.AppDbContext;
 using KaizenModel.Models.UTbModels;
 using System.Threading.Tasks;
 

@@ -18,9 +18,7 @@ using System.Timers;
 using System.Windows.Forms;
 using Microsoft.Extensions.Caching.Memory;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.APIConnectionIssue;
-using SeldeTro.Model;
-using static SeldeTro.BusinessLogic.staticClassApplication;
+using static SeldeTro.staticClassApplication;
 
 namespace SeldeTro
 {

@@ -77,30 +77,22 @@ namespace SeldeTro
 
         private static Label GetActiveUrlLabel(LockForm form) => form.lblActiveUrl;
 
-        private static Button GetRelaxRestrictionButton(LockForm form) => form.btnRelaxRestriction;
 
-        private static Button GetCloseLockButton(LockForm form) => form.btnCloseLock;
 
         private static System.Windows.Forms.Timer GetTimer(LockForm form) => form.m_Timer;
 
-        private static LinkLabel GetLogoutLink(LockForm form) => form.lnklblLogout;
 
-        private static Label GetUnlockTimerLabel(LockForm form) => form.lblUnlockTimer;
 
         /// <summary>
         /// This returns the same control as GetUnlockTimerLabel.
         /// </summary>
         private static Label GetUnlockLabel(LockForm form) => form.lblUnlockTimer;
 
-        private static LinkLabel GetRefreshQuoteLink(LockForm form) => form.lnklblRefreshQuote;
 
-        private static Label GetLabel3(LockForm form) => form.label3;
 
         private static SnakeGameControl GetSnakeGame(LockForm form) => form.snakeGame;
 
-        private static Label GetRunningTimerLabel(LockForm form) => form.lblRunningTimer;
 
-        private static LinkLabel GetCopyActiveUrlLink(LockForm form) => form.lnklblCopyActiveUrl;
 
         private static Label GetLoggedInLabel(LockForm form) => form.lblLoggedInAs;
 
@@ -116,32 +108,16 @@ namespace SeldeTro
 
         private static Color GetWhiteColor() => Color.White;
 
-        private static Color ColorFromRgb(int red, int green, int blue) => Color.FromArgb(red, green, blue);
 
-        private static void SetLocation(Control control, Point location) => control.Location = location;
 
-        /// <summary>
-        /// The Padding is returned boxed as object, so callers must unbox it to Padding.
-        /// </summary>
-        private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
-        /// <summary>
-        /// The Point is returned boxed as object.
-        /// </summary>
-        private static object CreatePoint(int x, int y) => new Point(x, y);
 
-        /// <summary>
-        /// The Size is returned boxed as object.
-        /// </summary>
-        private static object CreateSize(int width, int height) => new Size(width, height);
 
         private static TableLayoutColumnStyleCollection GetColumnStyles(TableLayoutPanel panel) => panel.ColumnStyles;
 
-        private static void SetName(Control control, string name) => control.Name = name;
 
         private static void ApplyToolTip(ToolTip toolTip, Control control, string caption) => toolTip.SetToolTip(control, caption);
 
-        private static void SetCursor(Control control, Cursor cursor) => control.Cursor = cursor;
 
         private static ToolTip CreateToolTip(IContainer container) => new ToolTip(container);
 
@@ -151,21 +127,17 @@ namespace SeldeTro
 
         private static void SetFormMargin(Form form, Padding margin) => form.Margin = margin;
 
-        private static void AddToTableCell(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
 
         private static void SetWrapContents(FlowLayoutPanel panel, bool wrapContents) => panel.WrapContents = wrapContents;
 
         private static bool HasHandle(Control control) => control.IsHandleCreated;
 
-        private static void ResumeControlLayout(Control control, bool performLayout) => control.ResumeLayout(performLayout);
 
-        private static void SetVisible(Control control, bool visible) => control.Visible = visible;
 
         private static void SetAnchor(Control control, AnchorStyles anchor) => control.Anchor = anchor;
 
         private static void ApplyAnchor(Control control, AnchorStyles anchor) => control.Anchor = anchor;
 
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
         private static void SetActiveLinkColor(LinkLabel link, Color color) => link.ActiveLinkColor = color;
 
@@ -173,17 +145,13 @@ namespace SeldeTro
 
         private static void ApplyLinkColor(LinkLabel link, Color color) => link.LinkColor = color;
 
-        private static void SetFont(Control control, Font font) => control.Font = font;
 
-        private static void SetText(Control control, string text) => control.Text = text;
 
         private static void ApplyText(Control control, string text) => control.Text = text;
 
-        private static void SetTabIndex(Control control, int tabIndex) => control.TabIndex = tabIndex;
 
         private static void SetBorderSize(FlatButtonAppearance appearance, int borderSize) => appearance.BorderSize = borderSize;
 
-        private static void SetMargin(Control control, Padding margin) => control.Margin = margin;
 
         private static void ApplyMargin(Control control, Padding margin) => control.Margin = margin;
 
@@ -197,13 +165,11 @@ namespace SeldeTro
 
         private static SnakeGameControl CreateSnakeGame() => new SnakeGameControl();
 
-        private static Cursor GetHandCursor() => Cursors.Hand;
 
         private static Cursor GetLinkCursor() => Cursors.Hand;
 
         private static Screen GetPrimaryScreen() => Screen.PrimaryScreen;
 
-        private static void AddControl(Control.ControlCollection controls, Control control) => controls.Add(control);
 
         private static void EndInitialize(ISupportInitialize component) => component.EndInit();
 
@@ -223,7 +189,6 @@ namespace SeldeTro
 
         private static void AddLoadHandler(Form form, EventHandler handler) => form.Load += handler;
 
-        private static void AddClickHandler(Control control, EventHandler handler) => control.Click += handler;
 
         #endregion
 
@@ -237,10 +202,6 @@ namespace SeldeTro
         /// </summary>
         private static List<LockForm> ToLockFormList(IEnumerable<LockForm> forms) => forms.ToList();
 
-        /// <summary>
-        /// Both getters return the same shared static list, not copies.
-        /// </summary>
-        private static List<LockForm> GetLockForms() => staticClassApplication.liLockForms;
 
         private static List<LockForm> GetOpenLockForms() => staticClassApplication.liLockForms;
 
@@ -254,17 +215,11 @@ namespace SeldeTro
 
         private static void StartThread(Thread thread) => thread.Start();
 
-        /// <summary>
-        /// Monitor.Enter sets lockTaken to true only once the lock is held. Call ExitLock only when
-        /// lockTaken is true, or Monitor.Exit throws SynchronizationLockException.
-        /// </summary>
-        private static void EnterLock(object lockObject, ref bool lockTaken) => Monitor.Enter(lockObject, ref lockTaken);
 
         private static void ExitLock(object lockObject) => Monitor.Exit(lockObject);
 
         private static AsyncVoidMethodBuilder CreateAsyncBuilder() => AsyncVoidMethodBuilder.Create();
 
-        private static AsyncVoidMethodBuilder CreateAsyncVoidBuilder() => AsyncVoidMethodBuilder.Create();
 
         private static AsyncVoidMethodBuilder NewAsyncVoidBuilder() => AsyncVoidMethodBuilder.Create();
 
@@ -281,19 +236,14 @@ namespace SeldeTro
 
         #region Strings and logging
 
-        private static string Localize(string key) => L.Get(key);
 
         private static bool IsTextEmpty(string text) => string.IsNullOrEmpty(text);
 
-        private static string ConcatStrings(string first, string second) => first + second;
 
-        private static string JoinStrings(string first, string second) => first + second;
 
         private static string AppendString(string first, string second) => first + second;
 
-        private static string ConcatThree(string first, string second, string third) => first + second + third;
 
-        private static string GetExceptionMessage(Exception ex) => ex.Message;
 
         private static string GetErrorMessage(Exception ex) => ex.Message;
 
@@ -305,7 +255,6 @@ namespace SeldeTro
 
         private static NLog.Logger GetLogger() => staticClassApplication.logger;
 
-        private static void LogError(NLog.Logger logger, string message) => logger.Error(message);
 
         #endregion
 

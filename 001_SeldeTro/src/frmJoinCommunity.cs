@@ -1,7 +1,6 @@
 using System.Web;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
-using SeldeTro.Models;
 
 namespace SeldeTro;
 

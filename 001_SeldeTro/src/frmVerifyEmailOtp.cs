@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using KaizenModel;
-using KaizenModel.General;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 
