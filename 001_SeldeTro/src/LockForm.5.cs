@@ -4,7 +4,6 @@ using NLog;
 using System;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
-using KaizenModel.Models.UTbModels;
 using System.Threading.Tasks;
 
 
