@@ -1,25 +1,17 @@
 using KaizenModel;
-using BrimeRex.Protector;
-using BrimeRex.Utility;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 using NAudio.Wave;
 using System.Data;
+using System.IO;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.AccessRequests;
-using SeldeTro.BusinessLogic.AccountViewWindows.LimitUpdatedWindow;
-using SeldeTro.BusinessLogic.AccountViewWindows.MessageBox;
-using SeldeTro.BusinessLogic.AccountViewWindows.MessageBox.DarkWindow;
-using SeldeTro.BusinessLogic.DarkWindowMessageBox;
 using SeldeTro.BusinessLogic.DTO;
-using SeldeTro.BusinessLogic.Focus;
-using SeldeTro.BusinessLogic.Focus.Messaging;
-using SeldeTro.BusinessLogic.PersistedLockStore;
+using static SeldeTro.BusinessLogic.PersistedLockStore;
 using SeldeTro.Dashboard.Auth;
 using SeldeTro.Localization;
-using SeldeTro.ModalForm;
 using SeldeTro.Utility;
 
 namespace SeldeTro
@@ -249,10 +241,6 @@ namespace SeldeTro
         {
             return value.ToString();
         }
-        private static void SetControlAutoSize(Control control, bool value)
-        {
-            control.AutoSize = value;
-        }
         private static object CreatePoint(int x, int y)
         {
             return new Point(x, y);
@@ -293,12 +281,6 @@ namespace SeldeTro
         private static Rectangle GetScreenBounds(Screen screen)
         {
             return screen.Bounds;
-        }
-        private static void ClearChangeTracker(Microsoft.EntityFrameworkCore.ChangeTracking.ChangeTracker changeTracker)
-        {
-            // Clear detaches every tracked entity, so pending changes not yet saved are dropped
-            // and later queries reload from the database.
-            changeTracker.Clear();
         }
         private static bool SelectTimestampParseState(ref int state, ref int exitKind, ref int exitTarget, Exception exception, ref object lockObject, ref RegistryKey registryKey, ref bool flag, ref string storedText, ref DateTime parsedDate, ref DateTime now, ref System.TimeSpan elapsed, ref string valueName, ref string keyPath, ref string text, ref MagicString magicString, ref bool lockTaken, ref DateTime? storedDate, ref DateTime limitDate, ref DefaultInterpolatedStringHandler message, ref Exception error)
         {
@@ -371,10 +353,6 @@ namespace SeldeTro
             // This returns the shared static list itself, so changes made through the result are
             // seen by every other user of liRunApps.
             return staticClassApplication.liRunApps;
-        }
-        private static object CreateSize(int width, int height)
-        {
-            return new Size(width, height);
         }
         private static void ReleaseActiveWindowLockState(ref int state, ref int exitKind, ref int exitTarget, Exception exception, ref qx closure, ref bool handled, ref (string processContents, string Title, Process pProcess, string ClassName) windowDetails,
             ref string title,
@@ -604,10 +582,6 @@ namespace SeldeTro
         private static sm CreateSmClosure()
         {
             return new sm();
-        }
-        private static void SetControlLocation(Control control, Point location)
-        {
-            control.Location = location;
         }
         private static bool ClearRegistryFlagState(ref int state, ref int exitKind, ref int exitTarget, Exception exception, ref object lockObject, ref RegistryKey registryKey, ref bool flag, ref string storedText, ref DateTime parsedDate, ref DateTime now,
           ref System.TimeSpan elapsed, ref string valueName, ref string keyPath, ref string text, ref MagicString magicString, ref bool lockTaken, ref DateTime? storedDate, ref DateTime limitDate, ref DefaultInterpolatedStringHandler message, ref Exception error)
