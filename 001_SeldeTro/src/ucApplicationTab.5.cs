@@ -8,7 +8,7 @@ namespace SeldeTro
 {
     public partial class ucApplicationTab : UserControl
     {
-        private async Task ReloadAsync(int seq)
+        private async Task MergeOtherPcsAsync(int seq)
         {
             if (!RemoteActivityData.ShouldUseRemote(_user))
             {

@@ -6,6 +6,7 @@ using Syncfusion.Licensing;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.UtilityFolder;
+using SeldeTro.Services;
 using SeldeTro.Localization;
 using System.Windows.Forms.Integration;
 using SeldeTro.Dashboard.Tabs;
@@ -22,12 +23,6 @@ namespace SeldeTro
             // The localization subscription, grid setup and chrome creation that follow all touch
             // Designer-created controls, so they have to come after this call.
             InitializeComponent();
-
-            // Stretches the filter panel to end where the validation label begins, so the two do
-            // not overlap.
-            flpFilter.Width = lblSearchValidation.Left - flpFilter.Left;
-
-            flpSearch.Width = Width;
 
             // Initialize localization system
             LocalizeUi();

@@ -13,6 +13,16 @@ namespace SeldeTro
 {
     public partial class ucDomainTab : UserControl
     {
+        public ucDomainTab()
+        {
+            InitializeComponent();
+
+            // Stretches the filter panel to end where the validation label begins, so the two do
+            // not overlap.
+            flpFilter.Width = lblSearchValidation.Left - flpFilter.Left;
+
+            flpSearch.Width = Width;
+        }
 
         /// <summary>
         /// An async void handler, so the finally block is what guarantees the loading overlay is

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms.DataVisualization.Charting;

@@ -18,7 +18,7 @@ using SeldeTro.UtilityFolder;
 
 namespace SeldeTro
 {
-    public class ucRulesBrokenTab : UserControl
+    public partial class ucRulesBrokenTab : UserControl
     {
         private User? _user;
         private DateTime dtStart = DateTime.Today;

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
+using SeldeTro.BusinessLogic;
 using SeldeTro.Dashboard.ZenMode;
 
 namespace SeldeTro
@@ -17,6 +18,25 @@ namespace SeldeTro
             // The WPF view is hosted through an ElementHost that fills the whole tab.
             _host.Child = _view;
             Controls.Add(_host);
+        }
+
+        // Called by the kid home (ucKidHome.6.cs): binds the view to the viewed user.
+        public bool IsLoaded { get; private set; }
+
+        public void Initialize(User user)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new System.Action(() => Initialize(user)));
+                return;
+            }
+            _view.SetViewedUser(user);
+            IsLoaded = true;
+        }
+
+        // The view follows the Zen session state by itself; a reload has nothing further to fetch.
+        public void ReloadData()
+        {
         }
     }
 }

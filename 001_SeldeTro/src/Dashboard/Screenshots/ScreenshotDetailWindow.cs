@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
+using MessageBox = System.Windows.MessageBox;
 using System.Windows.Media.Imaging;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;

@@ -5,6 +5,7 @@ using System.Windows.Media;
 using UserControl = System.Windows.Controls.UserControl;
 using Button = System.Windows.Controls.Button;
 using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Localization;
 
@@ -196,6 +197,10 @@ namespace SeldeTro.Dashboard.Tabs
         }
 
         public event EventHandler ExtraButtonClicked;
+        // The application tab (ucApplicationTab.cs) reloads on Search and exports from the extra
+        // button; no other tab listens to these two.
+        public event EventHandler ReloadRequested;
+        public event EventHandler ExportRequested;
 
         public void ShowExtraButton(string text)
         {
@@ -206,11 +211,13 @@ namespace SeldeTro.Dashboard.Tabs
         private void OnExtraButtonClicked(object sender, RoutedEventArgs e)
         {
             ExtraButtonClicked?.Invoke(this, EventArgs.Empty);
+            ExportRequested?.Invoke(this, EventArgs.Empty);
         }
 
         private void OnSearchClicked(object sender, RoutedEventArgs e)
         {
             SearchRequested?.Invoke(this, EventArgs.Empty);
+            ReloadRequested?.Invoke(this, EventArgs.Empty);
         }
 
         private void OnFilterTextChanged(object sender, TextChangedEventArgs e) =>

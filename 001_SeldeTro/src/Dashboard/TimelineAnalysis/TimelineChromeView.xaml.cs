@@ -8,6 +8,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using WpfColor = System.Windows.Media.Color;
 using WpfUserControl = System.Windows.Controls.UserControl;
+using Orientation = System.Windows.Controls.Orientation;
+using Button = System.Windows.Controls.Button;
+using Brushes = System.Windows.Media.Brushes;
+using Cursors = System.Windows.Input.Cursors;
 
 
 namespace SeldeTro.Dashboard.TimelineAnalysis
