@@ -47,6 +47,16 @@ namespace SeldeTro
             // it.
             _pnlTitle.Visible = false;
             _pbTitle.Visible = false;
+
+            // The home's refresh: every 10 seconds the tabs of the shown user reload
+            // (ReloadDataAsync skips while a reload runs and then re-arms the timer).
+            tmr10Sec.Interval = 10000;
+            tmr10Sec.Elapsed += (_, _) =>
+            {
+                if (IsHandleCreated && !IsDisposed)
+                    BeginInvoke(new Action(ReloadDataAsync));
+            };
+            tmr10Sec.Start();
         }
 
         /// <summary>

@@ -67,6 +67,9 @@ namespace SeldeTro
                 return;
             }
 
+            // The 10-second refresh (ReloadDataAsync) reloads the user shown here.
+            usr = kidUser;
+
             await lblViewingUser.InvokeAsync(() =>
             {
                 lblViewingUser.Text = L.Get("ucKidHome.ReloadData._1s_View", kidUser.Name);
@@ -338,12 +341,12 @@ namespace SeldeTro
                         lblTitle.Text = "TIME LIMIT";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
                         pnlTabTitle.BackColor = Color.White;
-                        _reloadActiveTab = () => ucWeeklyTimelimit.ReloadData();
+                        _reloadActiveTab = () => ucMyRules.ReloadData();
                         // Unlike the other tabs, TIME LIMIT has no IsLoaded check. It shows the
                         // overlay and re-initializes every time it is opened.
                         pnlLoading.BringToFront();
                         pnlLoadingOverlay.Visible = true;
-                        Task.Run(() => ucWeeklyTimelimit.Initialize(staticClassApplication.CurrentLoggedInUser));
+                        Task.Run(() => ucMyRules.Initialize(staticClassApplication.CurrentLoggedInUser));
                         break;
                     }
                 case "pnlTabMyUsage":
@@ -642,7 +645,7 @@ namespace SeldeTro
             lblTitle.Text = "TIME LIMIT";
             pictureBox4.Focus();
             ShowTabByName("pnlTabRestriction");
-            _reloadActiveTab = () => ucWeeklyTimelimit.ReloadData();
+            _reloadActiveTab = () => ucMyRules.ReloadData();
         }
 
         private void pictureBox6_Click(object sender, EventArgs e)

@@ -627,6 +627,28 @@ namespace SeldeTro
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 18F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
+            // Each side tab's view fills that tab's content panel; "pnlTabAppTitle" reuses
+            // pnlTabApplication (see ShowTabByName).
+            this.ucApplication = new ucApplicationTab();
+            this.ucScreenshot = new ucScreenshotTab();
+            this.ucRulesBroken = new ucRulesBrokenTab();
+            this.ucWebsite = new ucWebsiteTab();
+            this.ucDomain = new ucDomainTab();
+            this.ucAppTitle = new ucAppTitleTab();
+            this.ucProfile = new ucProfileTab();
+            this.ucMyUsage = new ucMyUsageTab();
+            this.ucMyRules = new ucMyRules(staticClassApplication.CurrentLoggedInUser);
+            this.ucZenMode = new ucZenModeTab();
+            AddTabView(this.pnlTabApplication, this.ucApplication);
+            AddTabView(this.pnlTabApplication, this.ucAppTitle);
+            AddTabView(this.pnlTabScreenshot, this.ucScreenshot);
+            AddTabView(this.pnlTabRulesbroken, this.ucRulesBroken);
+            AddTabView(this.pnlTabWebsite, this.ucWebsite);
+            AddTabView(this.pnlTabDomain, this.ucDomain);
+            AddTabView(this.pnlTabProfile, this.ucProfile);
+            AddTabView(this.pnlTabRestriction, this.ucMyRules);
+            AddTabView(this.pnlTabMyUsage, this.ucMyUsage);
+            AddTabView(this.pnlTabZenMode, this.ucZenMode);
             this.Controls.Add(this.pnlLoadingOverlay);
             this.Controls.Add(this.panel3);
             this.Controls.Add(this.pnlTabTitle);
@@ -657,6 +679,12 @@ namespace SeldeTro
         }
 
         #endregion
+
+        private static void AddTabView(System.Windows.Forms.Panel panel, System.Windows.Forms.Control view)
+        {
+            view.Dock = System.Windows.Forms.DockStyle.Fill;
+            panel.Controls.Add(view);
+        }
 
         private System.Windows.Forms.PictureBox pictureBox16;
         private System.Windows.Forms.PictureBox pictureBox15;

@@ -13,7 +13,7 @@ namespace SeldeTro.BusinessLogic
     /// Persists which subjects each viewer is granted to see, and the per-user
     /// permission to view one's own activity.
     /// </summary>
-    public static class ViewGrantStore
+    public static partial class ViewGrantStore
     {
         #region Public Methods
 

@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Microsoft.EntityFrameworkCore;
+using Syncfusion.WinForms.DataGrid;
+using SeldeTro.BusinessLogic;
+
+namespace SeldeTro
+{
+    /// <summary>
+    /// The kid home's "TITLE" tab: the window titles recorded for the user today, newest first.
+    /// </summary>
+    public class ucAppTitleTab : UserControl
+    {
+        private readonly SfDataGrid sfdgAppTitle;
+        private User _user;
+
+        public ucAppTitleTab()
+        {
+            sfdgAppTitle = new SfDataGrid { Dock = DockStyle.Fill, AllowEditing = false, AutoGenerateColumns = true };
+            Controls.Add(sfdgAppTitle);
+        }
+
+        public bool IsLoaded { get; private set; }
+
+        public void Initialize(User user)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => Initialize(user)));
+                return;
+            }
+            _user = user;
+            IsLoaded = true;
+            ReloadData();
+        }
+
+        public async void ReloadData()
+        {
+            if (_user == null) return;
+            DateTime from = DateTime.Today;
+            int userId = _user.Id;
+            var rows = await Task.Run(() =>
+            {
+                using var db = new CustomDbContext();
+                return db.AppTitleUsages.AsNoTracking()
+                    .Where(x => x.UserId == userId && x.DtTimestamp >= from)
+                    .OrderByDescending(x => x.DtTimestamp)
+                    .ToList();
+            });
+            if (IsDisposed) return;
+            this.InvokeIfRequired(() => sfdgAppTitle.DataSource = rows);
+        }
+    }
+}
