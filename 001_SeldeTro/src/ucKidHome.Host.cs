@@ -28,6 +28,12 @@ namespace SeldeTro
             }
         }
 
+        private static class Utilities
+        {
+            public static void showExceptionMessage(Exception ex)
+                => MessageBox.Show(ex.Message, L.Get("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
         private static class ThemeColor
         {
             public enum AppTheme { Light, Dark }

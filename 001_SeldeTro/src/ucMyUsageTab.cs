@@ -573,7 +573,6 @@ namespace SeldeTro
         /// </summary>
         private static System.Windows.Forms.DataVisualization.Charting.DataPoint AddDataPoint(System.Windows.Forms.DataVisualization.Charting.DataPointCollection points, double[] values) => points.Add(values);
 
-        private static void ClearTitles(System.Collections.ObjectModel.Collection<System.Windows.Forms.DataVisualization.Charting.Title> titles) => titles.Clear();
 
         private static bool IsVisible(System.Windows.Forms.Control control) => control.Visible;
 
