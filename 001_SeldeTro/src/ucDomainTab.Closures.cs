@@ -3,6 +3,9 @@ namespace SeldeTro
     // Compiler-made state type the flattened code names, written from its use sites.
     public partial class ucDomainTab
     {
-        private struct wn { }
+        private struct wn
+        {
+            public SeldeTro.BusinessLogic.DTO.DomainViewModel selectedItem;
+        }
     }
 }

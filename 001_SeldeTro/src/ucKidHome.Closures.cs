@@ -6,7 +6,11 @@ namespace SeldeTro
     // use sites with only the members used.
     public partial class ucKidHome
     {
-        private sealed class xf { }
+        private sealed class xf
+        {
+            public static readonly xf fou = new xf();
+            public static System.Func<SeldeTro.BusinessLogic.User, bool> fov;
+        }
         private sealed class xg { }
         private struct xj : IAsyncStateMachine
         {

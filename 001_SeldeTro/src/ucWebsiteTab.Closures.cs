@@ -8,7 +8,11 @@ namespace SeldeTro
     {
         private struct zs { }
         private sealed class zt { }
-        private sealed class zu { }
+        private sealed class zu
+        {
+            public string message;
+            public System.Windows.Forms.Timer timer;
+        }
         private struct zv : IAsyncStateMachine
         {
             void IAsyncStateMachine.MoveNext() { }
