@@ -632,7 +632,7 @@ namespace SeldeTro
             this.ucApplication = new ucApplicationTab();
             this.ucScreenshot = new ucScreenshotTab();
             this.ucRulesBroken = new ucRulesBrokenTab();
-            this.ucWebsite = new ucWebsiteTab();
+            this.ucWebsite = new ucWebsiteTab(staticClassApplication.CurrentLoggedInUser);
             this.ucDomain = new ucDomainTab();
             this.ucAppTitle = new ucAppTitleTab();
             this.ucProfile = new ucProfileTab();

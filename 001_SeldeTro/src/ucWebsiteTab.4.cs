@@ -11,7 +11,10 @@ using KaizenModel.Services;
 using KaizenModel.Models;
 using Syncfusion.WinForms.DataGrid;
 using Syncfusion.WinForms.DataGrid.Enums;
+using SeldeTro.Models;
+using SeldeTro.Services;
 using SeldeTro.Localization;
+using SeldeTro.Utils;
 
 namespace SeldeTro;
 
@@ -92,6 +95,123 @@ public partial class ucWebsiteTab : UserControl
 
    	// ======================== METHODS ======================== //
 
+	/// <summary>
+	/// Loads data from the API and populates the grid with retrieved posts.
+	/// </summary>
+	private async Task LoadData()
+	{
+		try
+		{
+			// Show a light loading state; avoid disabling the entire form to prevent white screen stalls
+			sfdgvWebsite.Cursor = Cursors.WaitCursor;
+			sfdgvWebsite.AllowEditing = false;
+
+			// Subscribe to record changed events once to refresh UI when new records are saved
+			// Re-subscribe safely (remove first to avoid duplicate handlers)
+			ConversionLocalStore.RecordChanged -= ConversionLocalStore_RecordChanged;
+			ConversionLocalStore.RecordChanged += ConversionLocalStore_RecordChanged;
+
+			// Ensure data has been seeded to the local cache before querying
+			try
+			{
+				// Each store is seeded in its own try so a failure in one still lets the other
+				// seed and the grid load; the error is only logged, and the log call is blocked on
+				// and its own failure ignored.
+				await QueuedStore.SeedFromAppSettingAsync();
+			}
+			catch (Exception seedEx)
+			{
+				// Log but do not block UI; cached data may be empty but app stays responsive
+				try { LogService.LogAsync(DateTime.Now, "ucWebsiteTab.LoadData.SeedQueued.Error", $"{seedEx.GetType().Name}: {seedEx.Message}").GetAwaiter().GetResult(); } catch { }
+			}
+			try
+			{
+				await WidgetDataStore.SeedFromAppSettingAsync();
+			}
+			catch (Exception seedEx)
+			{
+				// Log but do not block UI; cached data may be empty but app stays responsive
+				try { LogService.LogAsync(DateTime.Now, "ucWebsiteTab.LoadData.SeedWidget.Error", $"{seedEx.GetType().Name}: {seedEx.Message}").GetAwaiter().GetResult(); } catch { }
+			}
+
+			// Clearing ItemsSource first drops the old rows before the view model reloads;
+			// UpdateSearch binds the local collection if present, otherwise the registry
+			// collection, and keeps whatever is bound when the view model is null.
+			sfdgvWebsite.ItemsSource = null;
+			// Pass search filters if present
+			ShowGridOverlay();
+			await UpdateSearch(startFilter, endFilter);
+
+			ConfigurationDataGrid();
+
+			// Mark all existing rows as seen so first delta sync doesn't re-add them
+			try
+			{
+				// The set is rebuilt from the rows bound after this load, so ids seen in an
+				// earlier load do not linger; a row of any of the three record types adds its
+				// OriginalId, and other row types are skipped.
+				var src = sfdgvWebsite.View?.SourceCollection;
+				if (src != null)
+				{
+					// Clear previously seen set to avoid stale state
+					_seenIds.Clear();
+					ApplyInitialFilter();
+					foreach (var row in src)
+					{
+						if (row is ConversionDTO c)
+						{
+							_seenIds.Add(c.OriginalId);
+						}
+						else if (row is QueuedConversion q)
+						{
+							_seenIds.Add(q.OriginalId);
+						}
+						if (row is WidgetSyncData w)
+						{
+							_seenIds.Add(w.OriginalId);
+						}
+
+					}
+				}
+			}
+			catch { }
+		}
+		catch (Exception)
+		{
+		}
+		finally
+		{
+			sfdgvWebsite.AllowEditing = false;
+			sfdgvWebsite.Cursor = Cursors.Default;
+
+			// Ensure LockedTill is populated after filtering—force computation and refresh
+			try
+			{
+				// Remove any fallback 'Locked Till' header column (ensure primary 'LockedTill' column exists)
+				try { RemoveLockedTillFallbackColumn(); } catch { }
+				// Ensure primary column exists for service-only UTB
+				try
+				{
+					// The LockedTill column is added only when the grid has none, matched
+					// case-insensitively, and the service is enabled for the Posted status;
+					// running this in finally means it happens even when loading failed.
+					var hasPrimary = sfdgvWebsite.Columns.Any(c => string.Equals(c.MappingName ?? string.Empty, "LockedTill", StringComparison.OrdinalIgnoreCase));
+					// An unknown name parses to the default ConversionStatus, so a renamed enum
+					// member would quietly check the default status instead.
+					var conv = (ConversionStatus)GetEnumValueAsInt("Posted");
+					if (!hasPrimary && LocalSyncService.IsServiceEnabledForConversion(conv))
+					{
+						sfdgvWebsite.Columns.Add(new Syncfusion.WinForms.DataGrid.GridTextColumn { MappingName = "LockedTill", HeaderText = L.Get("Locked Till"), Visible = true });
+					}
+				}
+				catch { }
+				sfdgvWebsite.Refresh();
+			}
+			catch { }
+			// Ensure any temporary loading overlay is removed after data load
+			try { HideGridOverlay(); } catch { }
+		}
+	}
 
 	private void ConfigurationDataGrid()
 	{
