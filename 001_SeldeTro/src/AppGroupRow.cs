@@ -207,7 +207,7 @@ namespace SeldeTro
 
         public string IconPath { get; set; } = "";
 
-        public int Pid { get; set; }
+        public int AppId { get; set; }
 
         public bool IsInGroup
         {

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Drawing.Drawing2D;
 
 namespace SeldeTro;

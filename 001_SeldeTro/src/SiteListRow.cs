@@ -170,7 +170,7 @@ public class SiteListRow : UserControl
     public void RefreshView()
     {
         // A Whitelist row gets a green icon. Every other mode gets red.
-        Color accent = Mode == SiteListMode.Whitelist ? GreenAccent : RedAccent;
+        Color accent = Mode == SiteListMode.Allow ? GreenAccent : RedAccent;
         _typeIcon.Text = FullYoutubeChannel ? "▶" : "●";
         _typeIcon.ForeColor = accent;
 

@@ -1,5 +1,7 @@
 using System.Windows.Forms;
 
+namespace SeldeTro;
+
 public partial class frmChangeWebCategory : Form
 {
     /// <summary>

@@ -138,7 +138,7 @@ namespace SeldeTro
                     if (!_groupRowsByAppId.TryGetValue(appId, out var row))
                     {
                         row = new AppGroupRow { AppId = appId };
-                        row.ToggleChanged += (_, __) => UpdateAppGroupStatus();
+                        row.CategoryToggleClick += (_, __) => UpdateAppGroupStatus();
                         _groupRowsByAppId[appId] = row;
                         _appGroupsList.Controls.Add(row);
                     }
@@ -1098,7 +1098,7 @@ namespace SeldeTro
 
                     if (!s.RowsById.TryGetValue(row.Id, out var card))
                     {
-                        card = new SiteListRow { Mode = mode, RecordId = row.Id };
+                        card = new SiteListRow { Mode = mode, Index = row.Id };
                         // The id is copied into a local so each row's remove handler deletes its
                         // own record.
                         int captured = row.Id;
@@ -1113,7 +1113,7 @@ namespace SeldeTro
                     card.YoutubeChannelName = row.YoutubeChannelName;
                     card.Note = row.Note;
                     if (card.Width != targetWidth) card.Width = targetWidth;
-                    card.RefreshDisplay();
+                    card.RefreshView();
                 }
 
                 // ToList takes a snapshot so entries can be removed from RowsById while iterating.
@@ -1176,14 +1176,14 @@ namespace SeldeTro
             var result = dlg.ShowDialog(this);
             if (result != DialogResult.OK) return;
 
-            string url = dlg.UrlToSave;
+            string url = dlg.ResultUrl;
             // Entries shorter than 4 characters after trimming, including null, are dropped with
             // no message.
             if ((url ?? string.Empty).Trim().Length < 4) return;
 
-            bool fullDomain = dlg.FullDomain;
-            bool fullYt = dlg.FullYoutubeChannel;
-            string ytName = dlg.YoutubeChannelName ?? string.Empty;
+            bool fullDomain = dlg.ResultFullDomain;
+            bool fullYt = dlg.ResultFullYoutubeChannel;
+            string ytName = dlg.ResultYoutubeChannelName ?? string.Empty;
 
             int userId = usr?.Id ?? -1;
 

@@ -6,11 +6,13 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.Database;
 using SeldeTro.Localization;
 using SeldeTro.MyRules.AppLimits;
 using SeldeTro.MyRules.Common;
 using SeldeTro.Utility;
+using UserControl = System.Windows.Controls.UserControl;
+using Button = System.Windows.Controls.Button;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.MyRules.AppGroups
 {

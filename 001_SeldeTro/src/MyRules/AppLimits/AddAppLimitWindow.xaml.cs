@@ -11,6 +11,7 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.MyRules.Common;
 using SeldeTro.Utility;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.MyRules.AppLimits
 {

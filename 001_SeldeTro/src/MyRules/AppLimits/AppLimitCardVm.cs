@@ -4,6 +4,8 @@ using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.MyRules.Common;
+using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
 
 namespace SeldeTro.MyRules.AppLimits
 {

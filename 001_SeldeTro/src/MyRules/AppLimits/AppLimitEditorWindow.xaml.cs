@@ -8,6 +8,7 @@ using System.Windows;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.MyRules.AppLimits
 {

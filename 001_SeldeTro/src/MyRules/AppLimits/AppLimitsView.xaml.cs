@@ -9,6 +9,9 @@ using SeldeTro.MyRules.Common;
 using SeldeTro.Utility;
 using IWin32Window = System.Windows.Forms.IWin32Window;
 using MessageBox = System.Windows.MessageBox;
+using UserControl = System.Windows.Controls.UserControl;
+using Button = System.Windows.Controls.Button;
+using Control = System.Windows.Controls.Control;
 
 namespace SeldeTro.MyRules.AppLimits
 {

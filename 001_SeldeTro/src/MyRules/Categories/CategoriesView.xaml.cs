@@ -10,6 +10,8 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Localization;
 using SeldeTro.MyRules.Common;
 using SeldeTro.Utility;
+using UserControl = System.Windows.Controls.UserControl;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.MyRules.Categories
 {

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Threading;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.MyRules.Sites
 {

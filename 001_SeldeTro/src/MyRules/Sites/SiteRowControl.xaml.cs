@@ -1,6 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using UserControl = System.Windows.Controls.UserControl;
+using Clipboard = System.Windows.Clipboard;
 
 namespace SeldeTro.MyRules.Sites
 {

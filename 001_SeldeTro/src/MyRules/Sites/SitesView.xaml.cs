@@ -8,6 +8,9 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Localization;
 using SeldeTro.MyRules.Common;
 using SeldeTro.Utility;
+using UserControl = System.Windows.Controls.UserControl;
+using Button = System.Windows.Controls.Button;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.MyRules.Sites;
 
