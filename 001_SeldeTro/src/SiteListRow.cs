@@ -169,7 +169,7 @@ public class SiteListRow : UserControl
     /// <summary>Repaints the icon, title, scope badge and note from the current properties.</summary>
     public void RefreshView()
     {
-        // A Whitelist row gets a green icon. Every other mode gets red.
+        // An Allow row gets a green icon. Every other mode gets red.
         Color accent = Mode == SiteListMode.Allow ? GreenAccent : RedAccent;
         _typeIcon.Text = FullYoutubeChannel ? "▶" : "●";
         _typeIcon.ForeColor = accent;
