@@ -7,9 +7,7 @@ using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.Text.Json;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic.AccessRequests;
-using U = SeldeTro.UI;
 
 namespace SeldeTro
 {

@@ -4,10 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
-using KaizenModel.DataClasses;
 using SeldeTro.BusinessLogic.AccessRequests;
-using SeldeTro.DataClasses.AccessRequests;
-using SeldeTro.Theme;
 
 namespace SeldeTro
 {

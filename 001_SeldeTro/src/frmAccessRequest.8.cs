@@ -107,6 +107,17 @@ public partial class frmAccessRequest : Form
             Invalidate();
         }
 
+        /// <summary>Status line: text in the given colours, bold for outcomes; the link is hidden.</summary>
+        public void Show(string text, Color back, Color fore, bool bold)
+        {
+            ApplyTokens(back, fore);
+            _lbl.Text = text;
+            _lbl.Font = new Font("Poppins", 9.5F, bold ? FontStyle.Bold : FontStyle.Regular);
+            _lbl.Visible = !string.IsNullOrEmpty(text);
+            _lnk.Visible = false;
+            Visible = true;
+        }
+
         public void Set(string briefText, string linkText)
         {
             _lbl.Text = L.Get(briefText);

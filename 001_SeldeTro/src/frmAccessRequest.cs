@@ -13,62 +13,46 @@ namespace SeldeTro;
 /// </summary>
 public partial class frmAccessRequest : Form
 {
-    private static void SetText1(Control control, string text) => control.Text = text;
     private static SegmentBar GetSegScope1(frmAccessRequest form) => form._segScope;
     private static void CallFinishPinAllow(frmAccessRequest form, SendResult result) => form.FinishPinAllow(result);
     private static SegmentBar NewSegmentBar() => new SegmentBar();
     private static string GetPrefillTarget(frmAccessRequest form) => form._prefillTarget;
     private static Control.ControlCollection GetControls1(Control control) => control.Controls;
-    private static Font NewFont1(string family, float size) => new Font(family, size);
-    private static void SetDock1(Control control, DockStyle dock) => control.Dock = dock;
-    private static string Localize1(string key) => L.Get(key);
     /// <summary>
     /// The caller chooses case and culture rules. Null equals only null.
     /// </summary>
     private static bool StringEquals(string left, string right, StringComparison comparison) => string.Equals(left, right, comparison);
     private static void SetSegmentItems(SegmentBar bar, string[] items) => bar.SetItems(items);
-    private static Color GetRedFg1() => RedFg;
     private static Color GetTextMuted() => TextMuted;
     /// <summary>
     /// Null and an empty string both give true, but whitespace-only text gives false.
     /// </summary>
     private static bool IsNullOrEmpty1(string text) => string.IsNullOrEmpty(text);
     private static TextBox GetInputTextBox1(InputBox input) => input.Box;
-    private static void SetText2(Control control, string text) => control.Text = text;
-    private static Color GetCardBg1() => CardBg;
-    private static void SetMargin1(Control control, Padding margin) => control.Margin = margin;
     private static Control.ControlCollection GetControls2(Control control) => control.Controls;
     private static bool IsBusy1(frmAccessRequest form) => form._busy;
     private static Color GetTextMed() => TextMed;
     private static void FitPillToText(PillButton button, int padding) => button.FitToText(padding);
-    private static string Localize2(string key) => L.Get(key);
     private static void CallCloseSoon(frmAccessRequest form) => form.CloseSoon();
     private static void SetFont(Control control, Font font) => control.Font = font;
-    private static void SetMargin2(Control control, Padding margin) => control.Margin = margin;
     private static bool CallCheckAdminPin1(frmAccessRequest form, InputBox input) => form.CheckAdminPin(input);
     private static InputBox GetTxtApp1(frmAccessRequest form) => form._txtApp;
     private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
-    private static SegmentBar GetSegTabs(frmAccessRequest form) => form._segTabs;
     /// <summary>
     /// The nullable is only read here. It returns false when no request type is set.
     /// </summary>
     private static bool HasRequestType(ref AccessRequestType? type) => type.HasValue;
-    private static string Localize3(string key) => L.Get(key);
-    private static void CallShowStatus1(frmAccessRequest form, string text, Color back, Color fore, bool bold) => form.ShowStatus(text, back, fore, bold);
     private static string GetRecordTarget1(AccessRequestRecord record) => record.Target;
-    private static string Localize4(string key) => L.Get(key);
     private static string GetSendResultMessage(SendResult result) => result.Message;
     /// <summary>
     /// Each call adds another subscription, so calling it twice for the same handler runs that
     /// handler twice per click.
     /// </summary>
     private static void AddClick(Control control, EventHandler handler) => control.Click += handler;
-    private static Color GetRedFg2() => RedFg;
     /// <summary>
     /// As with Click, calling it again attaches the Load handler a second time.
     /// </summary>
     private static void AddLoad(Form form, EventHandler handler) => form.Load += handler;
-    private static Font NewFont2(string family, float size) => new Font(family, size);
     /// <summary>
     /// Whatever left and right held before is discarded, because Split assigns both through out
     /// parameters.
@@ -91,7 +75,6 @@ public partial class frmAccessRequest : Form
     /// next free cell.
     /// </summary>
     private static void AddToTable1(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
-    private static void SetBackColor1(Control control, Color color) => control.BackColor = color;
     private static AccessRequestRecord GetSendResultRecord(SendResult result) => result.Record;
     /// <summary>
     /// The text must not be null, or a NullReferenceException is thrown. An all-whitespace string
@@ -100,9 +83,7 @@ public partial class frmAccessRequest : Form
     private static string TrimText(string text) => text.Trim();
     private static InputBox NewInputBox() => new InputBox();
     private static void CallBuild(frmAccessRequest form) => form.Build();
-    private static void SetDock2(Control control, DockStyle dock) => control.Dock = dock;
     private static bool CallCheckAdminPin2(frmAccessRequest form, InputBox input) => form.CheckAdminPin(input);
-    private static void SetMargin3(Control control, Padding margin) => control.Margin = margin;
     private static InputBox GetTxtApp2(frmAccessRequest form) => form._txtApp;
     private static void SetHeaderCounter(HeaderBand header, string counter) => header.Counter = counter;
     private static string GetRecordTarget2(AccessRequestRecord record) => record.Target;
@@ -116,35 +97,19 @@ public partial class frmAccessRequest : Form
     private static bool StringDiffers(string left, string right) => left != right;
     private static Color GetRedFg4() => RedFg;
     /// <summary>
-    /// A zero width or height means that dimension has no upper limit.
-    /// </summary>
-    private static void SetMaximumSize(Control control, Size size) => control.MaximumSize = size;
-    private static string Localize5(string key) => L.Get(key);
-    private static PillButton NewPillButton() => new PillButton();
-    private static User GetKid(frmAccessRequest form) => form._kid;
-    private static void SetMargin4(Control control, Padding margin) => control.Margin = margin;
-    /// <summary>
     /// Returns the position of the new style, which is the row it applies to.
     /// </summary>
     private static int AddRowStyle(TableLayoutRowStyleCollection styles, RowStyle style) => styles.Add(style);
-    private static void SetText3(Control control, string text) => control.Text = text;
     private static TableLayoutColumnStyleCollection GetColumnStyles1(TableLayoutPanel table) => table.ColumnStyles;
     private static string GetText1(Control control) => control.Text;
-    private static void SetDock3(Control control, DockStyle dock) => control.Dock = dock;
     /// <summary>
     /// Repeated calls stack handlers, and every attached handler receives the clicked item.
     /// </summary>
     private static void AddItemClicked(BlockedList list, Action<BlockedTodayItem> handler) => list.ItemClicked += handler;
-    private static string Localize6(string key) => L.Get(key);
-    private static int? GetApprovedMinutes(AccessRequestRecord record) => record.ApprovedMinutes;
     private static void SetText4(Control control, string text) => control.Text = text;
     private static string GetText2(Control control) => control.Text;
     private static bool IsNullOrEmpty2(string text) => string.IsNullOrEmpty(text);
     private static BlockedList GetLvChannel(frmAccessRequest form) => form._lvChannel;
-    /// <summary>
-    /// The Padding is returned boxed as object, so callers must unbox it to Padding before use.
-    /// </summary>
-    private static object NewPadding1(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
     private static void SetAnchor(Control control, AnchorStyles anchor) => control.Anchor = anchor;
 
     /// <summary>
@@ -159,7 +124,6 @@ public partial class frmAccessRequest : Form
         state = next;
     }
 
-    private static void SetAutoSize1(Control control, bool autoSize) => control.AutoSize = autoSize;
     private static Color GetGreyBg() => GreyBg;
     private static void SetWidth(Control control, int width) => control.Width = width;
     private static ColumnStyle NewColumnStyle(SizeType sizeType) => new ColumnStyle(sizeType);
@@ -168,20 +132,16 @@ public partial class frmAccessRequest : Form
     private static void AddToTable2(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
     private static void SetText5(Control control, string text) => control.Text = text;
     private static bool CallCheckAdminPin3(frmAccessRequest form, InputBox input) => form.CheckAdminPin(input);
-    private static Panel GetPagePause(frmAccessRequest form) => form._pagePause;
     private static BlockedList NewBlockedList1() => new BlockedList();
     private static void SetMargin5(Control control, Padding margin) => control.Margin = margin;
     private static TextBox GetInputTextBox2(InputBox input) => input.Box;
     private static string CallMinutesLabel(int minutes) => MinutesLabel(minutes);
     private static string LocalizeFormat1(string key, object[] args) => L.Get(key, args);
-    private static void SetBackColor2(Control control, Color color) => control.BackColor = color;
     private static Label CallEyebrow(string text, bool first) => Eyebrow(text, first);
     private static void SetWrapContents(FlowLayoutPanel flow, bool wrap) => flow.WrapContents = wrap;
     private static void SetMargin6(Control control, Padding margin) => control.Margin = margin;
     private static void SetMargin7(Control control, Padding margin) => control.Margin = margin;
     private static void SetMargin8(Control control, Padding margin) => control.Margin = margin;
-    private static string Localize7(string key) => L.Get(key);
-    private static void SetDock4(Control control, DockStyle dock) => control.Dock = dock;
     private static SegmentBar GetSegScope2(frmAccessRequest form) => form._segScope;
     private static int GetSelectedIndex(SegmentBar bar) => bar.SelectedIndex;
     private static void SetMargin9(Control control, Padding margin) => control.Margin = margin;
@@ -192,7 +152,6 @@ public partial class frmAccessRequest : Form
     private static void AddEnterPressed(InputBox input, EventHandler handler) => input.EnterPressed += handler;
     private static void SetMargin10(Control control, Padding margin) => control.Margin = margin;
     private static void SetAccessGranted(frmAccessRequest form, bool granted) => form.AccessGranted = granted;
-    private static void CallShowStatus2(frmAccessRequest form, string text, Color back, Color fore, bool bold) => form.ShowStatus(text, back, fore, bold);
     /// <summary>
     /// Also returned boxed. A single value sets all four sides to the same amount.
     /// </summary>
@@ -203,8 +162,6 @@ public partial class frmAccessRequest : Form
     /// </summary>
     private static DateTime GetDateValue(ref DateTime? date) => date.Value;
     private static void AddControl1(Control.ControlCollection controls, Control control) => controls.Add(control);
-    private static void SetAutoSize2(Control control, bool autoSize) => control.AutoSize = autoSize;
-    private static void SetDock5(Control control, DockStyle dock) => control.Dock = dock;
     private static void SetText7(Control control, string text) => control.Text = text;
     private static bool IsBusy2(frmAccessRequest form) => form._busy;
     /// <summary>
@@ -215,7 +172,6 @@ public partial class frmAccessRequest : Form
     private static InputBox GetTxtChannel(frmAccessRequest form) => form._txtChannel;
     private static void CallRefreshBlockedLists1(frmAccessRequest form) => form.RefreshBlockedLists();
     private static void CallRefreshBlockedLists2(frmAccessRequest form) => form.RefreshBlockedLists();
-    private static Color GetCardBg2() => CardBg;
 
     /// <summary>
     /// Returns a reference to the field itself, so assigning through it replaces the form's PIN
@@ -230,15 +186,9 @@ public partial class frmAccessRequest : Form
     private static void SetMargin11(Control control, Padding margin) => control.Margin = margin;
     private static TableLayoutColumnStyleCollection GetColumnStyles2(TableLayoutPanel table) => table.ColumnStyles;
     private static void SetDropDownStyle(ComboBox combo, ComboBoxStyle style) => combo.DropDownStyle = style;
-    /// <summary>
-    /// A disabled control also blocks input to all of its child controls.
-    /// </summary>
-    private static void SetEnabled(Control control, bool enabled) => control.Enabled = enabled;
     private static TextBox GetInputTextBox3(InputBox input) => input.Box;
     private static void AddToTable3(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
     private static BlockedList NewBlockedList2() => new BlockedList();
-    private static string Localize8(string key) => L.Get(key);
-    private static void SetBackColor3(Control control, Color color) => control.BackColor = color;
     private static TextBox GetInputTextBox4(InputBox input) => input.Box;
     private static TableLayoutPanel NewTable2() => new TableLayoutPanel();
     /// <summary>
@@ -248,8 +198,6 @@ public partial class frmAccessRequest : Form
     private static Color GetRedBg() => RedBg;
     private static SegmentBar GetSegWhenCh(frmAccessRequest form) => form._segWhenCh;
     private static InputBox GetTxtSite(frmAccessRequest form) => form._txtSite;
-    private static string Localize9(string key) => L.Get(key);
-    private static void SetBackColor4(Control control, Color color) => control.BackColor = color;
     private static void AddToTable4(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
     /// <summary>
     /// The text must not be null. An empty string gives 0.
@@ -278,6 +226,5 @@ public partial class frmAccessRequest : Form
     private static string Localize10(string key) => L.Get(key);
     private static void AddToTable5(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
     private static TextBox GetInputTextBox5(InputBox input) => input.Box;
-    private static TableLayoutControlCollection GetTableControls(TableLayoutPanel table) => table.Controls;
     private static void CallUpdatePageOption(frmAccessRequest form) => form.UpdatePageOption();
 }
