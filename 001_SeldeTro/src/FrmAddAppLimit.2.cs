@@ -5,13 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using SeldeTro.Controls;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.Configuration;
-using SeldeTro.Infrastructure;
 using SeldeTro.Localization;
-using static SeldeTro.Infrastructure.UacElevation;
-using NLogger;
 namespace SeldeTro
 {
     public partial class FrmAddAppLimit : Form

@@ -28,10 +28,8 @@ namespace SeldeTro
 			PrefixCodeParallelFork[8] = (nint)(delegate*<object, nint, FormClosedEventHandler>)(&setRenewalTimeOnlyReferenceRegistered);
 			PrefixCodeParallelFork[9] = (nint)(delegate*<Form, FormClosedEventHandler, void>)(&AddFormClosedHandler);
 		}
-		private static void SetControlText(Control control, string text) => control.Text = text;
 		private static System.Runtime.CompilerServices.AsyncVoidMethodBuilder CreateAsyncVoidBuilder() => System.Runtime.CompilerServices.AsyncVoidMethodBuilder.Create();
 		private static void ApplyControlText(Control control, string text) => control.Text = text;
-		private static string Localize(string key) => L.Get(key);
 		private static Label GetTitleLabel(SeldeTro.FrmAddAppLimit form) => form._titleLabel;
 		private static ComboBox.ObjectCollection GetComboItems(ComboBox comboBox) => comboBox.Items;
 		private static List<InstalledAppInfo> ScanStepTrimCommand(ref int state, ref int leaveState, ref int handlerState, Exception error, ref List<InstalledAppInfo> apps, ref HashSet<string> seenNames, ref string[] keyNames, ref object keyObject, ref Type shellType, ref object shellObject, ref List<InstalledAppInfo> collected, ref string[] namesCopy, ref int nameIndex, ref string folder, ref IEnumerable<string> entries, ref IEnumerator<string> entryEnumerator, ref string entry, ref object valueObject, ref string path, ref string windowsFolder, ref string displayName, ref string location, ref InstalledAppInfo app, ref string iconPath, ref bool isSystem, ref string command, ref int separatorIndex, ref string candidatePath, SeldeTro.FrmAddAppLimit form)
@@ -127,7 +125,6 @@ namespace SeldeTro
 		/// path first.
 		/// </summary>
 		private static System.Drawing.Icon ExtractIcon(string path) => System.Drawing.Icon.ExtractAssociatedIcon(path);
-		private static ListViewItem.ListViewSubItem AddSubItem(ListViewItem.ListViewSubItemCollection subItems, string text) => subItems.Add(text);
 		private static void BeginListUpdate(ListView listView) => listView.BeginUpdate();
 		private static List<InstalledAppInfo> ScanStepCheckFolder(ref int state, ref int leaveState, ref int handlerState, Exception error, ref List<InstalledAppInfo> apps, ref HashSet<string> seenNames, ref string[] keyNames, ref object keyObject, ref Type shellType, ref object shellObject, ref List<InstalledAppInfo> collected, ref string[] namesCopy, ref int nameIndex, ref string folder, ref IEnumerable<string> entries, ref IEnumerator<string> entryEnumerator, ref string entry, ref object valueObject, ref string path, ref string windowsFolder, ref string displayName, ref string location, ref InstalledAppInfo app, ref string iconPath, ref bool isSystem, ref string command, ref int separatorIndex, ref string candidatePath, SeldeTro.FrmAddAppLimit form)
 		{
@@ -210,8 +207,6 @@ namespace SeldeTro
 		}
 		private static void StartAsync(ref System.Runtime.CompilerServices.AsyncVoidMethodBuilder builder, ref SeldeTro.FrmAddAppLimit.hc stateMachine) => builder.Start<SeldeTro.FrmAddAppLimit.hc>(ref stateMachine);
 		private static string GetControlText(Control control) => control.Text;
-		private static string LocalizeFormat(string key, object[] args) => L.Get(key, args);
-		private static void SetItemTag(ListViewItem item, object tag) => item.Tag = tag;
 		private static List<InstalledAppInfo> ScanStepStartNames(ref int state, ref int leaveState, ref int handlerState, Exception error, ref List<InstalledAppInfo> apps, ref HashSet<string> seenNames, ref string[] keyNames, ref object keyObject, ref Type shellType, ref object shellObject, ref List<InstalledAppInfo> collected, ref string[] namesCopy, ref int nameIndex, ref string folder, ref IEnumerable<string> entries, ref IEnumerator<string> entryEnumerator, ref string entry, ref object valueObject, ref string path, ref string windowsFolder, ref string displayName, ref string location, ref InstalledAppInfo app, ref string iconPath, ref bool isSystem, ref string command, ref int separatorIndex, ref string candidatePath, SeldeTro.FrmAddAppLimit form)
 		{
 			// The loop walks a copy of the reference to the key names, starting at index 0 in

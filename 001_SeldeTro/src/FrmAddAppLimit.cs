@@ -9,7 +9,6 @@ namespace SeldeTro {
         System.Windows.Forms.TabPage _tabRunning;
         System.Windows.Forms.TextBox _txtSearchInstalled;
         System.Windows.Forms.TextBox _txtSearchRunning;
-        System.Windows.Forms.ListView _lvInstalled;
         System.Windows.Forms.ListView _lvRunning;
         System.Windows.Forms.ImageList _icons;
         System.Windows.Forms.Label _lblStatusInstalled;
@@ -69,11 +68,7 @@ namespace SeldeTro {
         static System.Windows.Forms.ComboBox ApplyToComboOf(FrmAddAppLimit form)
             => form._cmbApplyTo;
 
-        static string Localize(string text)
-            => SeldeTro.Localization.L.Get(text);
 
-        static string LocalizeFormat(string text, object[] args)
-            => SeldeTro.Localization.L.Get(text, args);
 
         /// <summary>
         /// Makes a new bitmap apart from the icon. The caller owns it and must dispose it, unless
@@ -94,18 +89,7 @@ namespace SeldeTro {
         static System.Collections.Generic.List<SeldeTro.BusinessLogic.NewRunningApp> AllRunningOf(FrmAddAppLimit form)
             => form._allRunning;
 
-        /// <summary>
-        /// Each call must be matched by an EndUpdate on the same list, or redrawing stays
-        /// suspended.
-        /// </summary>
-        static void BeginListUpdate(System.Windows.Forms.ListView list)
-            => list.BeginUpdate();
 
-        /// <summary>
-        /// Throws on a null string, so callers must pass non-null text.
-        /// </summary>
-        static string TrimText(string text)
-            => text.Trim();
 
         static System.Windows.Forms.ListView RunningListOf(FrmAddAppLimit form)
             => form._lvRunning;
@@ -119,8 +103,6 @@ namespace SeldeTro {
         static void DisposeObject(System.IDisposable disposable)
             => disposable.Dispose();
 
-        static void SetControlText(System.Windows.Forms.Control control, string text)
-            => control.Text = text;
 
         static string IconPathOf(SeldeTro.BusinessLogic.NewRunningApp app)
             => app.iconPath;
@@ -134,12 +116,6 @@ namespace SeldeTro {
         static string EnsureRunningIcon(FrmAddAppLimit form, SeldeTro.BusinessLogic.NewRunningApp app)
             => form.EnsureIconForRunning(app);
 
-        /// <summary>
-        /// Returns -1 when value is absent and 0 when value is empty, so an empty search term
-        /// matches every name.
-        /// </summary>
-        static int IndexOfText(string text, string value, System.StringComparison comparison)
-            => text.IndexOf(value, comparison);
 
         static string ExeNameOfRunning(SeldeTro.BusinessLogic.NewRunningApp app)
             => app.exename;

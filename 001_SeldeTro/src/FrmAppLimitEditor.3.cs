@@ -42,11 +42,6 @@ namespace SeldeTro
 
         private static Label GetHeaderTitle(FrmAppLimitEditor editor) => editor._headerTitle;
 
-        /// <summary>
-        /// Callers receive the static array itself; treat it as read-only, since writes reorder the
-        /// day rows for the whole form type.
-        /// </summary>
-        private static string[] GetDaysOrder() => DaysOrder;
 
         /// <summary>
         /// Returns the same array instance as GetDaysOrder, not a copy, so any write through either
@@ -68,15 +63,8 @@ namespace SeldeTro
 
         private static TableLayoutPanel CreateTableLayoutPanel() => new TableLayoutPanel();
 
-        private static ColumnStyle CreateColumnStyle(SizeType sizeType) => new ColumnStyle(sizeType);
 
-        /// <summary>
-        /// Padding is a struct, so returning it as object boxes it. Callers must unbox to Padding,
-        /// and each unbox yields its own copy.
-        /// </summary>
-        private static object CreateUniformPadding(int all) => new Padding(all);
 
-        private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
         private static object MakePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
@@ -84,10 +72,6 @@ namespace SeldeTro
 
         private static object NewPadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
 
-        /// <summary>
-        /// Boxed like the padding helpers, so unbox to Size before assigning.
-        /// </summary>
-        private static object CreateSize(int width, int height) => new Size(width, height);
 
         /// <summary>
         /// Each call allocates a new Font, which is IDisposable. Assigning it to Control.Font does
@@ -97,36 +81,19 @@ namespace SeldeTro
 
         private static Font MakeStyledFont(string familyName, float emSize, FontStyle style) => new Font(familyName, emSize, style);
 
-        /// <summary>
-        /// Uses FontStyle.Regular; use the styled overload for bold or italic.
-        /// </summary>
-        private static Font CreateFont(string familyName, float emSize) => new Font(familyName, emSize);
 
         private static Font MakeFont(string familyName, float emSize) => new Font(familyName, emSize);
 
         // ─── Layout ───────────────────────────────────────────────────────
 
-        private static void SetColumnCount(TableLayoutPanel panel, int count) => panel.ColumnCount = count;
 
-        /// <summary>
-        /// Add returns the index of the new style in the collection.
-        /// </summary>
-        private static int AddColumnStyle(TableLayoutColumnStyleCollection styles, ColumnStyle style) => styles.Add(style);
 
-        private static TableLayoutRowStyleCollection GetRowStyles(TableLayoutPanel panel) => panel.RowStyles;
 
-        private static int AddRowStyle(TableLayoutRowStyleCollection styles, RowStyle style) => styles.Add(style);
 
         private static int AppendRowStyle(TableLayoutRowStyleCollection styles, RowStyle style) => styles.Add(style);
 
-        /// <summary>
-        /// Column comes before row, the reverse of the usual row/column reading.
-        /// </summary>
-        private static void AddToCell(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
 
-        private static Control.ControlCollection GetControls(Control control) => control.Controls;
 
-        private static void SetDock(Control control, DockStyle dock) => control.Dock = dock;
 
         /// <summary>
         /// With wrapping off, the flow panel keeps all of its children on one line.
@@ -139,13 +106,11 @@ namespace SeldeTro
 
         private static void AssignAutoSizeMode(Panel panel, AutoSizeMode mode) => panel.AutoSizeMode = mode;
 
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
         private static void ApplyAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
         private static void AssignAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
-        private static void SetMargin(Control control, Padding margin) => control.Margin = margin;
 
         private static void ApplyMargin(Control control, Padding margin) => control.Margin = margin;
 
@@ -157,13 +122,10 @@ namespace SeldeTro
 
         // ─── Control appearance ───────────────────────────────────────────
 
-        private static void SetText(Control control, string text) => control.Text = text;
 
         private static void ApplyText(Control control, string text) => control.Text = text;
 
-        private static void SetFont(Control control, Font font) => control.Font = font;
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
         private static void ApplyBackColor(Control control, Color color) => control.BackColor = color;
 
@@ -175,11 +137,6 @@ namespace SeldeTro
 
         private static void SetEnabled(Control control, bool enabled) => control.Enabled = enabled;
 
-        /// <summary>
-        /// Windows Forms accepts 1 to 100 here and throws ArgumentOutOfRangeException outside that
-        /// range.
-        /// </summary>
-        private static void SetMaxDropDownItems(ComboBox combo, int count) => combo.MaxDropDownItems = count;
 
         private static void SetToolTip(ToolTip toolTip, Control control, string caption) => toolTip.SetToolTip(control, caption);
 
@@ -230,11 +187,6 @@ namespace SeldeTro
 
         private static Type GetTypeFromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
 
-        /// <summary>
-        /// For a method declared on a generic type, the handle alone may not resolve without the
-        /// declaring type handle.
-        /// </summary>
-        private static MethodBase GetMethodFromHandle(RuntimeMethodHandle handle) => MethodBase.GetMethodFromHandle(handle);
 
         /// <summary>
         /// Passing the type explicitly lets the constant match a nullable or base-typed member in

@@ -1,9 +1,7 @@
-using Kaizen.Managers;
 using Microsoft.Win32;
 using Syncfusion.Windows.Forms;
 using System.Drawing;
 using System.Windows.Forms;
-using SeldeTro.Model;
 
 namespace SeldeTro
 {
@@ -107,24 +105,14 @@ namespace SeldeTro
         /// </summary>
         private static Label GetBannerUsageLabel(FrmAppLimitEditor form) => form._bannerUsageLabel;
 
-        private static TableLayoutControlCollection GetTableControls(TableLayoutPanel panel) => panel.Controls;
 
-        /// <summary>
-        /// SetText, SetCaption and AssignText have identical bodies. Each still has its own
-        /// address, so merging them changes which address a slot that refers to one of them
-        /// receives.
-        /// </summary>
-        private static void SetText(Control control, string text) => control.Text = text;
 
         private static void SetDropDownStyle(ComboBox comboBox, ComboBoxStyle style) => comboBox.DropDownStyle = style;
 
-        private static Panel CreatePanel() => new Panel();
 
-        private static void SetPanelAutoSizeMode(Panel panel, AutoSizeMode mode) => panel.AutoSizeMode = mode;
 
         private static Label GetQuickSetTitle(FrmAppLimitEditor form) => form._quickSetTitle;
 
-        private static Button GetSaveButton(FrmAppLimitEditor form) => form._btnSave;
 
         private static void SetCaption(Control control, string text) => control.Text = text;
 
@@ -134,20 +122,8 @@ namespace SeldeTro
         /// </summary>
         private static void SetSelectedIndex(ListControl listControl, int index) => listControl.SelectedIndex = index;
 
-        private static Label CreateLabel() => new Label();
 
-        /// <summary>
-        /// Each Font holds a GDI handle. Assigning it to a control does not transfer disposal, so
-        /// fonts created here and later replaced keep their handles until finalization. emSize must
-        /// be greater than zero, or the Font constructor throws ArgumentException.
-        /// </summary>
-        private static Font CreateFont(string familyName, float emSize) => new Font(familyName, emSize);
 
-        /// <summary>
-        /// SetAutoSize, EnableAutoSize and ApplyAutoSize share one body. They are kept apart for
-        /// the same reason as the text setters.
-        /// </summary>
-        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
         private static void EnableAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
@@ -157,13 +133,7 @@ namespace SeldeTro
         /// </summary>
         private static void ExitLock(object lockObject) => System.Threading.Monitor.Exit(lockObject);
 
-        private static void ApplyAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
-        /// <summary>
-        /// A column or row of -1 lets the TableLayoutPanel place the control in the next free cell.
-        /// Adding the same control again moves it rather than duplicating it.
-        /// </summary>
-        private static void AddToCell(TableLayoutControlCollection controls, Control control, int column, int row) => controls.Add(control, column, row);
 
         private static void AssignText(Control control, string text) => control.Text = text;
 
@@ -174,32 +144,13 @@ namespace SeldeTro
         /// </summary>
         private static void EnterLock(object lockObject, ref bool lockTaken) => System.Threading.Monitor.Enter(lockObject, ref lockTaken);
 
-        /// <summary>
-        /// GetSectionHeaderColor and GetHeaderColor both return SectionHeaderColor. Changing that
-        /// one field recolours every place either accessor feeds.
-        /// </summary>
-        private static Color GetSectionHeaderColor() => SectionHeaderColor;
 
-        private static void SetForeColor(Control control, Color color) => control.ForeColor = color;
 
-        private static void SetBackColor(Control control, Color color) => control.BackColor = color;
 
-        /// <summary>
-        /// How width is read depends on sizeType. With SizeType.Percent, 50 means half of the space
-        /// left after absolute columns. With SizeType.Absolute it is pixels. With SizeType.AutoSize
-        /// it is ignored.
-        /// </summary>
-        private static ColumnStyle CreateColumnStyle(SizeType sizeType, float width) => new ColumnStyle(sizeType, width);
 
         private static ComboBox CreateComboBox() => new ComboBox();
 
         private static Color GetHeaderColor() => SectionHeaderColor;
 
-        /// <summary>
-        /// Returns object rather than Padding so it matches the four-int, object-returning slots.
-        /// The value is boxed here. For example, (8, 4, 8, 4) gives 8 px left and right and 4 px
-        /// top and bottom, so Horizontal is 16 and Vertical is 8.
-        /// </summary>
-        private static object CreatePadding(int left, int top, int right, int bottom) => new Padding(left, top, right, bottom);
     }
 }

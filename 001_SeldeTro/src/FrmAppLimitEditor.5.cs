@@ -126,10 +126,6 @@ public partial class FrmAppLimitEditor : Form
         };
     }
 
-    private static void SetPanelAutoSizeMode(Panel panel, AutoSizeMode mode)
-    {
-        panel.AutoSizeMode = mode;
-    }
 
     /// <summary>
     /// The indexer throws KeyNotFoundException when the key is absent. No fallback value is
@@ -140,10 +136,6 @@ public partial class FrmAppLimitEditor : Form
         return map[key];
     }
 
-    private static Label CreateLabel()
-    {
-        return new Label();
-    }
 
     private static void SetButtonFlatStyle(ButtonBase button, FlatStyle style)
     {
@@ -158,10 +150,6 @@ public partial class FrmAppLimitEditor : Form
         return map[key];
     }
 
-    private static void SetMargin(Control control, Padding margin)
-    {
-        control.Margin = margin;
-    }
 
     private static void SetFlatBorderSize(FlatButtonAppearance appearance, int size)
     {
@@ -173,23 +161,8 @@ public partial class FrmAppLimitEditor : Form
         panel.AutoSizeMode = mode;
     }
 
-    /// <summary>
-    /// Cursors.Hand is a shared system cursor, so a control that receives it must not dispose it.
-    /// </summary>
-    private static Cursor GetHandCursor()
-    {
-        return Cursors.Hand;
-    }
 
-    private static void SetForeColor(Control control, Color color)
-    {
-        control.ForeColor = color;
-    }
 
-    private static void SetBackColor(Control control, Color color)
-    {
-        control.BackColor = color;
-    }
 
     /// <summary>
     /// The builder is taken by ref because AsyncTaskMethodBuilder is a mutable struct. A copy could
@@ -205,14 +178,6 @@ public partial class FrmAppLimitEditor : Form
         form.RefreshBannerText();
     }
 
-    /// <summary>
-    /// A negative count throws ArgumentOutOfRangeException. Lowering the count below the rows
-    /// already in use lets the panel grow again to fit its controls.
-    /// </summary>
-    private static void SetRowCount(TableLayoutPanel table, int count)
-    {
-        table.RowCount = count;
-    }
 
     private static void SetHeight(Control control, int height)
     {
@@ -232,20 +197,8 @@ public partial class FrmAppLimitEditor : Form
         table.SetColumnSpan(control, span);
     }
 
-    private static void SetMargin2(Control control, Padding margin)
-    {
-        control.Margin = margin;
-    }
 
-    private static void SetDock(Control control, DockStyle dock)
-    {
-        control.Dock = dock;
-    }
 
-    private static void SetVisible(Control control, bool visible)
-    {
-        control.Visible = visible;
-    }
 
     /// <summary>
     /// As with the layout table, entry order and the casts define the contract. The two string-map
@@ -270,44 +223,15 @@ public partial class FrmAppLimitEditor : Form
         };
     }
 
-    private static Color GetWhite()
-    {
-        return Color.White;
-    }
 
-    private static void SetAutoSize(Control control, bool autoSize)
-    {
-        control.AutoSize = autoSize;
-    }
 
-    /// <summary>
-    /// The Padding struct is returned boxed as object to fit the object-returning table signature.
-    /// Callers must unbox it to Padding before assigning it, for example
-    /// (Padding)CreateUniformPadding(8) gives 8 on all four sides.
-    /// </summary>
-    private static object CreateUniformPadding(int all)
-    {
-        return new Padding(all);
-    }
 
-    private static Color GetSubtleText()
-    {
-        return SubtleText;
-    }
 
     private static string FormatSeconds(int seconds)
     {
         return FormatHourMin(seconds);
     }
 
-    /// <summary>
-    /// The padding is returned boxed as object, like CreateUniformPadding, and the arguments go in
-    /// left, top, right, bottom order. CreatePadding(0, 4, 0, 4) adds 4 above and below only.
-    /// </summary>
-    private static object CreatePadding(int left, int top, int right, int bottom)
-    {
-        return new Padding(left, top, right, bottom);
-    }
 
     /// <summary>
     /// The entries keep this order: first a check that returns bool for the time string, then a
@@ -322,24 +246,12 @@ public partial class FrmAppLimitEditor : Form
         };
     }
 
-    /// <summary>
-    /// This gives the same result as CreatePadding. It is kept as a separate method so it has its
-    /// own address in the layout table.
-    /// </summary>
-    private static object CreatePadding2(int left, int top, int right, int bottom)
-    {
-        return new Padding(left, top, right, bottom);
-    }
 
     private static Color GetGrayDisabled()
     {
         return GrayDisabled;
     }
 
-    private static void SetBackColor2(Control control, Color color)
-    {
-        control.BackColor = color;
-    }
 
     /// <summary>
     /// Expression.Equal throws InvalidOperationException when the two operand types define no
@@ -360,14 +272,6 @@ public partial class FrmAppLimitEditor : Form
         return DaysShort;
     }
 
-    /// <summary>
-    /// The column and row are cell coordinates within the panel's ColumnCount and RowCount. Adding
-    /// to a cell that is already taken lets the layout move one of the controls.
-    /// </summary>
-    private static void AddToCell(TableLayoutControlCollection controls, Control control, int column, int row)
-    {
-        controls.Add(control, column, row);
-    }
 
     /// <summary>
     /// The combo comes straight from the bag with no null check.
@@ -387,20 +291,7 @@ public partial class FrmAppLimitEditor : Form
         return combo.Items;
     }
 
-    /// <summary>
-    /// Each new Font holds a GDI handle. Ownership passes to the caller or to the control it is
-    /// assigned to, and assigning it to a control does not dispose the font it replaces.
-    /// </summary>
-    private static Font CreateFont(string family, float size)
-    {
-        return new Font(family, size);
-    }
 
-    /// <summary>Simple string lookup with fallback</summary>
-    private static string Localize(string key)
-    {
-        return L.Get(key);
-    }
 
     /// <summary>
     /// This only sets the user id on the limit object. Nothing is saved here.
@@ -410,35 +301,15 @@ public partial class FrmAppLimitEditor : Form
         limit.UserId = userId;
     }
 
-    private static TableLayoutColumnStyleCollection GetColumnStyles(TableLayoutPanel table)
-    {
-        return table.ColumnStyles;
-    }
 
     private static void SetBackColor3(Control control, Color color)
     {
         control.BackColor = color;
     }
 
-    private static void SetMargin3(Control control, Padding margin)
-    {
-        control.Margin = margin;
-    }
 
-    private static void SetColumnCount(TableLayoutPanel table, int count)
-    {
-        table.ColumnCount = count;
-    }
 
-    private static void SetColumnCount2(TableLayoutPanel table, int count)
-    {
-        table.ColumnCount = count;
-    }
 
-    private static Label GetBannerUsageLabel(FrmAppLimitEditor form)
-    {
-        return form._bannerUsageLabel;
-    }
 
     /// <summary>
     /// The args array is passed through as-is, so a null array or a count that does not match the
@@ -466,20 +337,8 @@ public partial class FrmAppLimitEditor : Form
         };
     }
 
-    private static Color GetWhite2()
-    {
-        return Color.White;
-    }
 
-    private static Label CreateLabel2()
-    {
-        return new Label();
-    }
 
-    private static Color GetWhite3()
-    {
-        return Color.White;
-    }
 
     /// <summary>
     /// The builder is returned by value. Keep a single copy and pass it by ref afterwards, as
@@ -490,19 +349,7 @@ public partial class FrmAppLimitEditor : Form
         return AsyncTaskMethodBuilder.Create();
     }
 
-    /// <summary>
-    /// This behaves the same as AddToCell. It is a separate method so it has its own address in the
-    /// layout table.
-    /// </summary>
-    private static void AddToCell2(TableLayoutControlCollection controls, Control control, int column, int row)
-    {
-        controls.Add(control, column, row);
-    }
 
-    private static void SetFont(Control control, Font font)
-    {
-        control.Font = font;
-    }
 
     private static void SetVisible2(Control control, bool visible)
     {
@@ -519,10 +366,6 @@ public partial class FrmAppLimitEditor : Form
         return CardBg;
     }
 
-    private static Control.ControlCollection GetControls(Control control)
-    {
-        return control.Controls;
-    }
 
     /// <summary>
     /// The value is read directly from the field, so it reflects whatever usage was last loaded,
@@ -533,10 +376,6 @@ public partial class FrmAppLimitEditor : Form
         return form._todayUsageSeconds;
     }
 
-    private static ColumnStyle CreateColumnStyle(SizeType sizeType, float width)
-    {
-        return new ColumnStyle(sizeType, width);
-    }
 
     private static void CallLocalizeUi2(FrmAppLimitEditor form)
     {
@@ -553,10 +392,6 @@ public partial class FrmAppLimitEditor : Form
         return control.Controls;
     }
 
-    private static void SetTextAlign(Label label, ContentAlignment alignment)
-    {
-        label.TextAlign = alignment;
-    }
 
     private static void SetBackColor4(Control control, Color color)
     {
@@ -587,8 +422,4 @@ public partial class FrmAppLimitEditor : Form
         return new TableLayoutPanel();
     }
 
-    private static TableLayoutRowStyleCollection GetRowStyles(TableLayoutPanel table)
-    {
-        return table.RowStyles;
-    }
 }

@@ -25,7 +25,6 @@ namespace SeldeTro
         /// </summary>
         private static Font CreateFont(string a, float b, FontStyle c) => new Font(a, b, c);
         private static void SetFont(Control a, Font b) => a.Font = b;
-        private static Color GetWhite() => Color.White;
         private static void SetForeColor(Control a, Color b) => a.ForeColor = b;
         /// <summary>
         /// The Point comes back boxed as object, so the caller must unbox it with a Point cast.
@@ -72,7 +71,6 @@ namespace SeldeTro
         /// button.
         /// </summary>
         private static void AddLinkClicked(LinkLabel a, LinkLabelLinkClickedEventHandler b) => a.LinkClicked += b;
-        private static void AddControl(Control.ControlCollection a, Control b) => a.Add(b);
         private static void AddControl2(Control.ControlCollection a, Control b) => a.Add(b);
         private static void AddControl3(Control.ControlCollection a, Control b) => a.Add(b);
         private static void AddControl4(Control.ControlCollection a, Control b) => a.Add(b);
@@ -91,14 +89,12 @@ namespace SeldeTro
         /// </summary>
         private static void SetVisitedLinkColor(LinkLabel a, Color b) => a.VisitedLinkColor = b;
         private static object CreateLabelSize(int a, int b) => new Size(a, b);
-        private static void SetLabelSize(Control a, Size b) => a.Size = b;
         private static void SetMessageTextAlign(Label a, ContentAlignment b) => a.TextAlign = b;
         /// <summary>
         /// With TabStop false, the link is skipped during Tab navigation but stays clickable.
         /// </summary>
         private static void SetTabStop(LinkLabel a, bool b) => a.TabStop = b;
         private static void SetAutoScroll(ScrollableControl a, bool b) => a.AutoScroll = b;
-        private static void SetPanelBackColor(Control a, Color b) => a.BackColor = b;
         private static void SetDock(Control a, DockStyle b) => a.Dock = b;
         private static void SetFlowDirection(FlowLayoutPanel a, FlowDirection b) => a.FlowDirection = b;
         /// <summary>
@@ -112,7 +108,6 @@ namespace SeldeTro
         /// instead of wrapping.
         /// </summary>
         private static void SetWrapContents(FlowLayoutPanel a, bool b) => a.WrapContents = b;
-        private static Control.ControlCollection GetControls(Control a) => a.Controls;
         private static void AddPanelControl(Control.ControlCollection a, Control b) => a.Add(b);
         /// <summary>
         /// Pressing Enter anywhere on the form raises a click on this button.

@@ -11,10 +11,7 @@ using System.Security.Policy;
 using System.Text.Json;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
-using SeldeTro.Plugins;
 using static System.ComponentModel.Design.ObjectSelectorEditor;
-using static SeldeTro.ProcessScanner;
-using static WinHotkeyExample.WinApi;
 using Process = System.Diagnostics.Process;
 
 

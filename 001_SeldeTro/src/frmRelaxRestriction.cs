@@ -21,30 +21,12 @@ namespace SeldeTro
         /// </summary>
         static void DisposeControlEnumerator(ref List<Control>.Enumerator a)=>a.Dispose();
         /// <summary>
-        /// Each SuspendLayout needs a matching ResumeLayout. Until then, adding children and
-        /// setting sizes builds up layout work instead of running it at once.
-        /// </summary>
-        static void SuspendControlLayout(System.Windows.Forms.Control a)=>a.SuspendLayout();
-        static void SetAutoScaleMode(System.Windows.Forms.ContainerControl a,System.Windows.Forms.AutoScaleMode b)=>a.AutoScaleMode=b;
-        /// <summary>
         /// Returns the SizeF boxed as object, so callers must unbox to exactly SizeF. A cast to any
         /// other type throws InvalidCastException.
         /// </summary>
         static object CreateScaleDimensions(float a,float b)=>new SizeF(a,b);
-        static void SetAutoScaleDimensions(System.Windows.Forms.ContainerControl a,System.Drawing.SizeF b)=>a.AutoScaleDimensions=b;
         static System.Drawing.Color GetFormBackColor()=>FbCardBg;
-        static void SetFormBackColor(System.Windows.Forms.Control a,System.Drawing.Color b)=>a.BackColor=b;
-        /// <summary>
-        /// Boxed Size. It must be unboxed as Size, not SizeF, before it is passed to SetClientSize.
-        /// </summary>
-        static object CreateClientSize(int a,int b)=>new Size(a,b);
-        static void SetClientSize(System.Windows.Forms.Form a,System.Drawing.Size b)=>a.ClientSize=b;
         static Size GetEmptySize()=>Size.Empty;
-        static void SetMinimumSize(System.Windows.Forms.Control a,System.Drawing.Size b)=>a.MinimumSize=b;
-        static void SetFormBorderStyle(System.Windows.Forms.Form a,System.Windows.Forms.FormBorderStyle b)=>a.FormBorderStyle=b;
-        static void SetMaximizeBox(System.Windows.Forms.Form a,bool b)=>a.MaximizeBox=b;
-        static void SetMinimizeBox(System.Windows.Forms.Form a,bool b)=>a.MinimizeBox=b;
-        static void SetStartPosition(System.Windows.Forms.Form a,System.Windows.Forms.FormStartPosition b)=>a.StartPosition=b;
         /// <summary>
         /// Boxed Padding with the same value on all four sides. For example, 12 gives Left = Top =
         /// Right = Bottom = 12.
@@ -52,7 +34,6 @@ namespace SeldeTro
         static object CreateFormPadding(int a)=>new System.Windows.Forms.Padding(a);
         static void SetFormPadding(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Padding=b;
         static string LocalizeFormTitle(string a)=>L.Get(a);
-        static void SetFormText(System.Windows.Forms.Control a,string b)=>a.Text=b;
         static Size GetClientSize(System.Windows.Forms.Form a)=>a.ClientSize;
         /// <summary>
         /// Takes the Size by ref only to read Width. Size is a struct, so this reads the caller's
@@ -116,14 +97,10 @@ namespace SeldeTro
         static object CreateComboWrapPadding(int a)=>new System.Windows.Forms.Padding(a);
         static void SetComboWrapPadding(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Padding=b;
         static Panel GetComboWrap(lm a)=>a.cmbWrap;
-        static void AddPaintHandler(System.Windows.Forms.Control a,PaintEventHandler b)=>a.Paint+=b;
         static ComboBox CreateDurationCombo()=>new();
         static void SetDropDownStyle(System.Windows.Forms.ComboBox a,System.Windows.Forms.ComboBoxStyle b)=>a.DropDownStyle=b;
-        static Font CreateComboFont(string a,float b)=>new Font(a,b);
-        static void SetComboFont(System.Windows.Forms.Control a,System.Drawing.Font b)=>a.Font=b;
         static void SetComboFlatStyle(System.Windows.Forms.ComboBox a,System.Windows.Forms.FlatStyle b)=>a.FlatStyle=b;
         static Color GetComboBackColor()=>Color.White;
-        static void SetComboBackColor(System.Windows.Forms.Control a,Color b)=>a.BackColor=b;
         static void SetComboDock(System.Windows.Forms.Control a,System.Windows.Forms.DockStyle b)=>a.Dock=b;
         /// <summary>
         /// Returns the shared static map itself, not a copy. A change made through it is seen by
@@ -142,7 +119,6 @@ namespace SeldeTro
         /// </summary>
         static string GetCurrentDurationKey(ref Dictionary<string,TimeSpan>.KeyCollection.Enumerator a)=>a.Current;
         static ComboBox GetDurationCombo(lm a)=>a.cmb;
-        static ComboBox.ObjectCollection GetComboItems(ComboBox a)=>a.Items;
         static int AddComboItem(ComboBox.ObjectCollection a,object b)=>a.Add(b);
         /// <summary>
         /// Throws InvalidOperationException if the map is changed while the keys are being walked,
@@ -185,23 +161,13 @@ namespace SeldeTro
         static void SetPinWrapWidth(System.Windows.Forms.Control a,int b)=>a.Width=b;
         static Panel GetPinWrap(lm a)=>a.pinWrap;
         static TextBox CreatePinTextBox()=>new();
-        static System.Drawing.Font CreatePinFont(string a,float b,FontStyle c)=>new(a,b,c);
-        static void SetPinFont(System.Windows.Forms.Control a,System.Drawing.Font b)=>a.Font=b;
-        /// <summary>
-        /// A MaxLength of 0 lifts the limit to the control's default maximum instead of blocking
-        /// all input. A negative value throws.
-        /// </summary>
-        static void SetPinMaxLength(System.Windows.Forms.TextBoxBase a,int b)=>a.MaxLength=b;
         /// <summary>
         /// When UseSystemPasswordChar is true, it takes precedence over any PasswordChar set on the
         /// box.
         /// </summary>
         static void SetPinPasswordChar(System.Windows.Forms.TextBox a,bool b)=>a.UseSystemPasswordChar=b;
-        static void SetPinTextAlign(TextBox a,HorizontalAlignment b)=>a.TextAlign=b;
-        static void SetPinBorderStyle(TextBoxBase a,BorderStyle b)=>a.BorderStyle=b;
         static void SetPinDock(System.Windows.Forms.Control a,System.Windows.Forms.DockStyle b)=>a.Dock=b;
         static Color GetPinBackColor()=>Color.White;
-        static void SetPinBackColor(System.Windows.Forms.Control a,Color b)=>a.BackColor=b;
         static object CreatePinMargin(int a)=>new System.Windows.Forms.Padding(a);
         static void SetPinMargin(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Margin=b;
         static TextBox GetPinTextBox(lm a)=>a.txtPin;
@@ -211,7 +177,6 @@ namespace SeldeTro
         /// </summary>
         static KeyPressEventHandler GetCachedPinKeyPressHandler()=>li.dkn;
         static li GetLambdaCache()=>li.dkm;
-        static void AddKeyPressHandler(System.Windows.Forms.Control a,KeyPressEventHandler b)=>a.KeyPress+=b;
         static void AddPinToWrap(System.Windows.Forms.Control.ControlCollection a,System.Windows.Forms.Control b)=>a.Add(b);
         static Color GetCardBackColor()=>FbAccentTint;
         static Color GetCardBorderColor()=>FbAccentBorder;
@@ -227,7 +192,6 @@ namespace SeldeTro
         static Font CreateCardLabelFont(string a,float b)=>new Font(a,b);
         static void SetCardLabelFont(System.Windows.Forms.Control a,System.Drawing.Font b)=>a.Font=b;
         static void SetCardLabelForeColor(System.Windows.Forms.Control a,System.Drawing.Color b)=>a.ForeColor=b;
-        static void SetLabelTextAlign(System.Windows.Forms.Label a,System.Drawing.ContentAlignment b)=>a.TextAlign=b;
         static void SetCardLabelDock(System.Windows.Forms.Control a,System.Windows.Forms.DockStyle b)=>a.Dock=b;
         static Color GetCardLabelBackColor()=>Color.Transparent;
         static void SetCardLabelBackColor(System.Windows.Forms.Control a,System.Drawing.Color b)=>a.BackColor=b;
@@ -251,7 +215,6 @@ namespace SeldeTro
         static void SetDescriptionMaximumSize(System.Windows.Forms.Control a,Size b)=>a.MaximumSize=b;
         static Label GetRestrictionDescriptionLabel(lm a)=>a.lblRtDesc;
         static FlowLayoutPanel CreateRequestLinkPanel()=>new();
-        static void SetFlowDirection(System.Windows.Forms.FlowLayoutPanel a,System.Windows.Forms.FlowDirection b)=>a.FlowDirection=b;
         static void SetLinkPanelAutoSize(System.Windows.Forms.Control a,bool b)=>a.AutoSize=b;
         static void SetLinkPanelAutoSizeMode(Panel a,AutoSizeMode b)=>a.AutoSizeMode=b;
         static Color GetLinkPanelBackColor()=>Color.Transparent;
@@ -279,7 +242,6 @@ namespace SeldeTro
         /// 255, so the color is opaque.
         /// </summary>
         static Color CreateRgbColor(int a,int b,int c)=>Color.FromArgb(a,b,c);
-        static void SetVisible(System.Windows.Forms.Control a,bool b)=>a.Visible=b;
         static Control.ControlCollection GetLinkPanelControls(Control a)=>a.Controls;
         static LinkLabel GetSendRequestLink(lm a)=>a.lnkSendRequest;
         static void AddLinkToPanel(Control.ControlCollection a,Control b)=>a.Add(b);
@@ -290,7 +252,6 @@ namespace SeldeTro
         static void SetStatusHeight(System.Windows.Forms.Control a,int b)=>a.Height=b;
         static Label GetStatusLabel(lm a)=>a.lblStatus;
         static void SetButtonRowHeight(System.Windows.Forms.Control a,int b)=>a.Height=b;
-        static Button CreateButton()=>new();
         static string LocalizeButton(string a)=>L.Get(a);
         static void SetButtonText(System.Windows.Forms.Control a,string b)=>a.Text=b;
         static Font CreateButtonFont(string a,float b)=>new Font(a,b);
@@ -302,19 +263,9 @@ namespace SeldeTro
         static void SetButtonFlatStyle(ButtonBase a,FlatStyle b)=>a.FlatStyle=b;
         static object CreateButtonSize(int a,int b)=>new System.Drawing.Size(a,b);
         static void SetButtonSize(System.Windows.Forms.Control a,System.Drawing.Size b)=>a.Size=b;
-        /// <summary>
-        /// Cursors.Hand is a shared system cursor. It is assigned without being disposed.
-        /// </summary>
-        static Cursor GetHandCursor()=>Cursors.Hand;
-        static void SetCursor(System.Windows.Forms.Control a,System.Windows.Forms.Cursor b)=>a.Cursor=b;
         static object CreateButtonMargin(int a,int b,int c,int d)=>new System.Windows.Forms.Padding(a,b,c,d);
         static void SetButtonMargin(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Margin=b;
         static Button GetApplyButton(lm a)=>a.btnApply;
-        /// <summary>
-        /// FlatAppearance settings only take effect when FlatStyle is Flat, so FlatStyle has to be
-        /// set as well for the border size to show.
-        /// </summary>
-        static FlatButtonAppearance GetFlatAppearance(ButtonBase a)=>a.FlatAppearance;
         /// <summary>
         /// A border size of 0 removes the flat border. Negative values throw.
         /// </summary>
@@ -327,24 +278,10 @@ namespace SeldeTro
         static void AddButtonToPanel(Control.ControlCollection a,Control b)=>a.Add(b);
         static Panel CreateScrollHost()=>new();
         static void SetScrollHostDock(System.Windows.Forms.Control a,System.Windows.Forms.DockStyle b)=>a.Dock=b;
-        /// <summary>
-        /// AutoScroll shows scroll bars only when the children reach past the host's client area,
-        /// which here is sized by the docked root layout.
-        /// </summary>
-        static void SetAutoScroll(System.Windows.Forms.ScrollableControl a,bool b)=>a.AutoScroll=b;
         static void SetScrollHostBackColor(System.Windows.Forms.Control a,Color b)=>a.BackColor=b;
         static void AddToForm(System.Windows.Forms.Control.ControlCollection a,System.Windows.Forms.Control b)=>a.Add(b);
-        /// <summary>
-        /// Passing true runs the layout that was held back since SuspendLayout. Passing false
-        /// leaves it pending until the next layout pass.
-        /// </summary>
-        static void ResumeControlLayout(System.Windows.Forms.Control a,bool b)=>a.ResumeLayout(b);
         static void AddClickHandler(System.Windows.Forms.Control a,EventHandler b)=>a.Click+=b;
         static void AddLinkClickedHandler(LinkLabel a,LinkLabelLinkClickedEventHandler b)=>a.LinkClicked+=b;
-        /// <summary>
-        /// AcceptButton is clicked when Enter is pressed while focus is not on another button.
-        /// </summary>
-        static void SetAcceptButton(Form a,IButtonControl b)=>a.AcceptButton=b;
         /// <summary>
         /// CancelButton is clicked when Esc is pressed, so closing the dialog with the keyboard
         /// goes through that button's Click handler.
