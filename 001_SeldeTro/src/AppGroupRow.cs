@@ -210,7 +210,7 @@ namespace SeldeTro
 
         public string IconPath { get; set; } = "";
 
-        public int AppId { get; set; }
+        public int Pid { get; set; }
 
         public bool IsInGroup
         {

@@ -138,7 +138,7 @@ namespace SeldeTro
                     if (!_groupRowsByAppId.TryGetValue(appId, out var row))
                     {
                         row = new AppGroupRow { AppId = appId };
-                        row.CategoryToggleClick += (_, __) => UpdateAppGroupStatus();
+                        row.ToggleChanged += (_, __) => UpdateAppGroupStatus();
                         _groupRowsByAppId[appId] = row;
                         _appGroupsList.Controls.Add(row);
                     }
@@ -1098,7 +1098,7 @@ namespace SeldeTro
 
                     if (!s.RowsById.TryGetValue(row.Id, out var card))
                     {
-                        card = new SiteListRow { Mode = mode, Index = row.Id };
+                        card = new SiteListRow { Mode = mode, RecordId = row.Id };
                         // The id is copied into a local so each row's remove handler deletes its
                         // own record.
                         int captured = row.Id;
@@ -1113,7 +1113,7 @@ namespace SeldeTro
                     card.YoutubeChannelName = row.YoutubeChannelName;
                     card.Note = row.Note;
                     if (card.Width != targetWidth) card.Width = targetWidth;
-                    card.RefreshView();
+                    card.RefreshDisplay();
                 }
 
                 // ToList takes a snapshot so entries can be removed from RowsById while iterating.
