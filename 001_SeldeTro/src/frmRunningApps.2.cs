@@ -98,8 +98,8 @@ namespace SeldeTro
             void Set(CheckBox c, DateTimePicker s, DateTimePicker t, DateTime? a, DateTime? b)
             {
                 c.Checked = a.HasValue && b.HasValue;
-                if (a.HasValue) s.Value = a.Value;
-                if (b.HasValue) t.Value = b.Value;
+                if (a.HasValue && a.Value >= DateTimePicker.MinimumDateTime) s.Value = a.Value;
+                if (b.HasValue && b.Value >= DateTimePicker.MinimumDateTime) t.Value = b.Value;
             }
             Set(chkbxTimeOne, dtpTimeOneStart, dtpTimeOneEnd, usr.dtOneStartDeny, usr.dtOneEndDeny);
             Set(chkbxTimeTwo, dtpTimeTwoStart, dtpTimeTwoEnd, usr.dtTwoStartDeny, usr.dtTwoEndDeny);
@@ -113,12 +113,11 @@ namespace SeldeTro
 
         private void InitializeDataGridView()
         {
-            int userId = usr?.Id ?? -1;
             bindingSource = new BindingSource { DataSource = (staticClassApplication.liRunApps ?? new List<NewRunningApp>()).ToList() };
             dgvApplications.AutoGenerateColumns = true;
             dgvApplications.DataSource = bindingSource;
-            bsAllow.DataSource = GetUrlExceptionList();
-            bsDeny.DataSource = GetUrlDenyList();
+            if (usr != null && staticClassApplication.liWhitelist != null) bsAllow.DataSource = GetUrlExceptionList();
+            if (usr != null && staticClassApplication.liBlacklist != null) bsDeny.DataSource = GetUrlDenyList();
         }
 
         private void LoadCategories()
