@@ -9,6 +9,8 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
+using Clipboard = System.Windows.Clipboard;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.AdminSettings
 {

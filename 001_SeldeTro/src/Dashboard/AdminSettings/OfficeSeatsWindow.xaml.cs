@@ -8,6 +8,12 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Localization;
+using Brush = System.Windows.Media.Brush;
+using Button = System.Windows.Controls.Button;
+using Color = System.Windows.Media.Color;
+using FontFamily = System.Windows.Media.FontFamily;
+using MessageBox = System.Windows.MessageBox;
+using Orientation = System.Windows.Controls.Orientation;
 
 namespace SeldeTro.Dashboard.AdminSettings
 {

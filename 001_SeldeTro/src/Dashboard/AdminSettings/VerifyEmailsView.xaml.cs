@@ -11,6 +11,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using KaizenLicenseUtility;
 using SeldeTro.BusinessLogic;
+using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
+using UserControl = System.Windows.Controls.UserControl;
+using Button = System.Windows.Controls.Button;
 
 namespace SeldeTro.Dashboard.AdminSettings
 {

@@ -6,5 +6,6 @@ namespace SeldeTro.Dashboard.Auth;
 public enum AccessBlockedReason
 {
     OfflineTooLong,
-    Blocked
+    Blocked,
+    None
 }

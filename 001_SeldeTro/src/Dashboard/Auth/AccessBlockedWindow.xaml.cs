@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows;
 using System.Threading.Tasks;
 using System.Windows.Interop;
-using SeldeTro.Dashboard.Services;
 using SeldeTro.Dashboard.Auth;
 using SeldeTro.Localization;
 

@@ -7,6 +7,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
+using Brush = System.Windows.Media.Brush;
+using KeyEventArgs = System.Windows.Input.KeyEventArgs;
+using UserControl = System.Windows.Controls.UserControl;
+using Color = System.Windows.Media.Color;
 
 namespace SeldeTro.Dashboard.Auth
 {

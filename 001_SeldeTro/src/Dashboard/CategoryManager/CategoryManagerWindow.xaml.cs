@@ -6,6 +6,9 @@ using System.Windows.Input;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
+using ContextMenu = System.Windows.Controls.ContextMenu;
+using MenuItem = System.Windows.Controls.MenuItem;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.CategoryManager
 {

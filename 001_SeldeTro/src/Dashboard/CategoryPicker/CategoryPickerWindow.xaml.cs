@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using SeldeTro.Localization;
+using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
 namespace SeldeTro.Dashboard.CategoryPicker
 {
     public partial class CategoryPickerWindow : Window

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using UserControl = System.Windows.Controls.UserControl;
 namespace SeldeTro.Dashboard.Common
 {
     public partial class SectionTitleChromeView : UserControl

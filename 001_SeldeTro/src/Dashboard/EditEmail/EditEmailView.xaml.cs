@@ -10,6 +10,9 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Dashboard.Common;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
+using Brush = System.Windows.Media.Brush;
+using UserControl = System.Windows.Controls.UserControl;
+using Color = System.Windows.Media.Color;
 namespace SeldeTro.Dashboard.EditEmail
 {
     public partial class EditEmailView : UserControl

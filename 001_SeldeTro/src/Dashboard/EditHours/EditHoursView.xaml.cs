@@ -6,6 +6,9 @@ using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
+using Brush = System.Windows.Media.Brush;
+using UserControl = System.Windows.Controls.UserControl;
+using Color = System.Windows.Media.Color;
 
 namespace SeldeTro.Dashboard.EditHours
 {

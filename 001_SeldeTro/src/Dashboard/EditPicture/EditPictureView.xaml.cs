@@ -9,6 +9,9 @@ using Microsoft.Win32;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.Properties;
+using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
+using OpenFileDialog = Microsoft.Win32.OpenFileDialog;
 
 namespace SeldeTro.Dashboard.EditPicture
 {

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
+using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.EditPin {
     /// <summary>

@@ -9,6 +9,9 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
+using UserControl = System.Windows.Controls.UserControl;
+using CheckBox = System.Windows.Controls.CheckBox;
+using TextBox = System.Windows.Controls.TextBox;
 
 namespace SeldeTro.Dashboard.FirstKidWizard
 {

@@ -9,6 +9,9 @@ using Newtonsoft.Json;
 using KaizenLicenseUtility;
 using KaizenModel;
 using SeldeTro.Localization;
+using Brush = System.Windows.Media.Brush;
+using UserControl = System.Windows.Controls.UserControl;
+using Color = System.Windows.Media.Color;
 
 namespace SeldeTro.Dashboard.Help
 {

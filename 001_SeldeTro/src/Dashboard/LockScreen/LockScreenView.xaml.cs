@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using UserControl = System.Windows.Controls.UserControl;
 
 namespace SeldeTro.Dashboard.LockScreen
 {

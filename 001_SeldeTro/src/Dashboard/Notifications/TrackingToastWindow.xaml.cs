@@ -4,6 +4,8 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Media;
 using SeldeTro.Localization;
+using MouseEventArgs = System.Windows.Input.MouseEventArgs;
+using Color = System.Windows.Media.Color;
 
 namespace SeldeTro.Dashboard.Notifications
 {

@@ -9,6 +9,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
+using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
+using KeyEventArgs = System.Windows.Input.KeyEventArgs;
+using UserControl = System.Windows.Controls.UserControl;
 
 namespace SeldeTro.Dashboard.PauseRestriction
 {

@@ -9,6 +9,11 @@ using KaizenLicenseUtility;
 using KaizenModel;
 using Newtonsoft.Json;
 using SeldeTro.Localization;
+using Brush = System.Windows.Media.Brush;
+using UserControl = System.Windows.Controls.UserControl;
+using Clipboard = System.Windows.Clipboard;
+using Color = System.Windows.Media.Color;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.Premium
 {

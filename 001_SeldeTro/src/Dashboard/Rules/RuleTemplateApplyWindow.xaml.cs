@@ -7,6 +7,8 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic;
+using CheckBox = System.Windows.Controls.CheckBox;
+using Color = System.Windows.Media.Color;
 
 namespace SeldeTro.Dashboard.Rules
 {

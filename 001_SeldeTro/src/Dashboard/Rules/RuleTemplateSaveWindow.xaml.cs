@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
+using CheckBox = System.Windows.Controls.CheckBox;
 
 namespace SeldeTro.Dashboard.Rules
 {

@@ -5,6 +5,9 @@ using System.Windows.Media;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
+using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.RulesBroken
 {

@@ -5,6 +5,7 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.MyRules.Common;
 using SeldeTro.Utility;
+using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.Schedules
 {

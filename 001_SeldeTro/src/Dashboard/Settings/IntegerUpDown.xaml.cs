@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using UserControl = System.Windows.Controls.UserControl;
 
 namespace SeldeTro.Dashboard.Settings
 {

@@ -5,6 +5,7 @@ using System.Windows.Media;
 
 using SeldeTro.BusinessLogic;
 using SeldeTro.MyRules.Common;
+using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.Settings
 {

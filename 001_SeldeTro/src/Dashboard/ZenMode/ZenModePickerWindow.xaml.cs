@@ -8,6 +8,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.ZenMode
 {

@@ -9,6 +9,10 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
 using L = SeldeTro.Localization.L;
+using UserControl = System.Windows.Controls.UserControl;
+using Binding = System.Windows.Data.Binding;
+using Color = System.Windows.Media.Color;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.ZenMode
 {
