@@ -27,7 +27,7 @@ namespace SeldeTro
         public int Pending { get; set; }
     }
 
-    public static class ActivityStat
+    public static partial class ActivityStat
     {
         /// <summary>
         /// Shared across the whole process and read-only only as a reference; entries can still be

@@ -4,7 +4,7 @@ namespace SeldeTro
     /// Plain property bag with no behaviour; every member is a settable auto-property, so
     /// reference-type members start null.
     /// </summary>
-    public class loggedUser
+    public partial class loggedUser
     {
         public int Id { get; set; }
         /// <summary>Account name and PIN of the local user (the splash screen's accounts).</summary>

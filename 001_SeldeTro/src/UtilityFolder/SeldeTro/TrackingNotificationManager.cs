@@ -6,7 +6,7 @@ namespace SeldeTro.UtilityFolder.SeldeTro
     /// <summary>
     /// Manages tracking-related notification state to prevent repeated notifications.
     /// </summary>
-    public static class TrackingNotificationManager
+    public static partial class TrackingNotificationManager
     {
         // Track last notification time for each limit type to enable flashing without repetition
         private static Dictionary<int, DateTime> _lastNotificationShown = new Dictionary<int, DateTime>();
