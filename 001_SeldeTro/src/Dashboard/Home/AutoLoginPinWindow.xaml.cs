@@ -15,6 +15,7 @@ using Button = System.Windows.Controls.Button;
 using ButtonBase = System.Windows.Controls.Primitives.ButtonBase;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using KeyEventHandler = System.Windows.Input.KeyEventHandler;
+using Application = System.Windows.Application;
 
 namespace SeldeTro.Dashboard.Home
 {
@@ -26,16 +27,7 @@ namespace SeldeTro.Dashboard.Home
     /// </summary>
     private readonly string _correctPin;
 
-    internal Ellipse AvatarCircle;
-    internal TextBlock AvatarInitial;
-    internal TextBlock SubtitleText;
-    internal TextBlock PromptText;
-    internal PasswordBox PinBox;
-    internal Border ErrorBox;
-    internal TextBlock ErrorText;
-    internal Button ConfirmButton;
-
-    private bool _contentLoaded;
+    // The named elements and _contentLoaded are generated from AutoLoginPinWindow.xaml.
 
     /// <summary>
     /// Each table holds function pointers to the small static helpers that follow it, indexed by
