@@ -4,8 +4,5 @@ namespace SeldeTro.BusinessLogic
     // usage row, the day it counts for, and the seconds used.
     public partial class AppUserCurrentUsageDayWise
     {
-        public int UserId { get; set; }
-        public DateTime DtTimestamp { get; set; }
-        public int DurationInSecUsage { get; set; }
     }
 }

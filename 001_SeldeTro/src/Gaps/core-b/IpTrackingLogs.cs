@@ -4,11 +4,5 @@ namespace SeldeTro.BusinessLogic
     // one IP-tracking row per user and address change.
     public partial class IpTrackingLogs
     {
-        public int UserId { get; set; }
-        public string IPAddress { get; set; }
-        public string IpCityStateCountry { get; set; }
-        public DateTime dtTs { get; set; }
-        public DateTime? LastCheckTime { get; set; }
-        public string Details { get; set; }
     }
 }

@@ -4,8 +4,5 @@ namespace SeldeTro.BusinessLogic
     // the running app's id, exe name and assigned chart colour.
     public partial class NewRunningApp
     {
-        public int Id { get; set; }
-        public string exename { get; set; }
-        public string AssignedColor { get; set; }
     }
 }

@@ -6,8 +6,5 @@ namespace SeldeTro
     // gap: needed by Dashboard/Team/TeamReportBuilder.cs, Dashboard/Team/TeamReportScheduler.cs, AutomaticReportSender.8.cs (staticClassApplication.cs is not built yet)
     public static partial class staticClassApplication
     {
-        public static List<User> liUsers;
-        /// <summary>Sender address of the report mails.</summary>
-        public static string sender;
     }
 }
