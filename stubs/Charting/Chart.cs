@@ -20,10 +20,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public abstract class ChartNamedElement
     {
         public string Name { get; set; }
+        public object Tag { get; set; }
     }
 
     public class ChartNamedElementCollection<T> : Collection<T> where T : ChartNamedElement
     {
+        public T this[string name] => FindByName(name) ?? throw new ArgumentException("No chart element named '" + name + "'.");
         public T FindByName(string name) => this.FirstOrDefault(e => e.Name == name);
     }
 
@@ -217,6 +219,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Axis AxisY { get; } = new Axis();
         public Axis AxisY2 { get; } = new Axis();
         public Color BackColor { get; set; }
+        public ChartArea3DStyle Area3DStyle { get; } = new ChartArea3DStyle();
+    }
+
+    public class ChartArea3DStyle
+    {
+        public bool Enable3D { get; set; }
     }
 
     public class Axis
@@ -265,6 +273,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         readonly Dictionary<string, string> _custom = new Dictionary<string, string>();
         public string this[string name] { get => _custom.TryGetValue(name, out var v) ? v : null; set => _custom[name] = value; }
         public Color Color { get; set; }
+        public Color BackSecondaryColor { get; set; }
         public string Label { get; set; }
         public string LabelFormat { get; set; }
         public Color LabelForeColor { get; set; }
@@ -285,6 +294,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public SeriesChartType ChartType { get; set; } = SeriesChartType.Column;
         public string ChartArea { get; set; }
         public string Legend { get; set; }
+        public string XValueMember { get; set; }
         public int YValuesPerPoint { get; set; } = 1;
         public DataPointCollection Points { get; } = new DataPointCollection();
     }
@@ -314,6 +324,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Add(p);
             return Count - 1;
         }
+
+        public int AddY(params object[] yValue) { Add(new DataPoint { YValues = yValue.Select(ToDouble).ToArray(), XValue = Count + 1 }); return Count - 1; }
 
         public DataPoint Add(params double[] y) { var p = new DataPoint { YValues = y, XValue = Count + 1 }; Add(p); return p; }
 

@@ -1,9 +1,7 @@
-using BranoVo.Functions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using SeldeTro.Handlers;
 
 
 namespace SeldeTro.Utility
@@ -35,7 +33,7 @@ namespace SeldeTro.Utility
                     }
 
                     // Asynchronously set the category
-                    bool categoryset = await SeldeTro.UtilityFolder.AzureFunctionHelper.SetWebsiteCategory(result.Domain, result.Categories);  // async call
+                    bool categoryset = await SeldeTro.UtilityFolder.AzureFunctionHelper.SetCategoryAsync(result.Domain, result.Categories);  // async call
                 }
             }
         }

@@ -10,6 +10,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows;
+using MessageBox = System.Windows.Forms.MessageBox;
 using KaizenLicenseUtility;
 using KaizenModel;
 using Newtonsoft.Json;
@@ -45,7 +46,7 @@ namespace SeldeTro.Utility
         public static async Task<string> CallCategoryWebsiteFunction(string domain)
         {
             using HttpClient client = new HttpClient();
-            using var request = new HttpRequestMessage(HttpMethod.Post, "https://functions.example/api/categoryCheck?");
+            using var request = new HttpRequestMessage(HttpMethod.Post, ApiConfig.BaseUrl + "/api/categoryCheck?");
             // The domain is sent as a bare JSON string, not an object.
             var json = JsonConvert.SerializeObject(domain);
             using var stringContent = new StringContent(json, Encoding.UTF8, "application/json"); ;
