@@ -80,17 +80,32 @@ namespace SeldeTro.Tests.Reports
             user.WindowsAccountName = "kid" + Guid.NewGuid().ToString("N").Substring(0, 6);
             user.ReportSendDesignatedTime = DateTime.Now.AddSeconds(-1);
             user.WeeklyMonthlyReport = true;
-            staticClassApplication.liUsers = new System.Collections.Generic.List<User> { user };
+            var users = new System.Collections.Generic.List<User> { user };
             Properties.Settings.Default.LastDateReportSent = DateTime.Today.AddDays(-1);
-            var sender = new AutomaticReportSender();
+            var start = DateTime.Now.AddSeconds(-2);
+            // As on Main's UI thread: the sender is made on a thread of its own that pumps the
+            // WinForms messages, so the timer ticks and its awaits come back there.
             string eml = null;
-            for (int i = 0; i < 200 && eml == null; i++)
+            var ui = new System.Threading.Thread(() =>
             {
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-                eml = Directory.GetFiles(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub", "*.eml")
-                    .Select(File.ReadAllText).FirstOrDefault(t => t.Contains("Weekly & Monthly Statistics " + user.WindowsAccountName));
-            }
+                var form = new System.Windows.Forms.Form { ShowInTaskbar = false, Opacity = 0 };
+                var sender = new AutomaticReportSender();
+                var poll = new System.Windows.Forms.Timer { Interval = 200 };
+                int ticks = 0;
+                poll.Tick += (s, e) =>
+                {
+                    staticClassApplication.liUsers = users;   // the program's user list, which other tests may reload meanwhile
+                    eml = new DirectoryInfo(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub").GetFiles("*.eml")
+                        .Where(f => f.LastWriteTime >= start).Select(f => File.ReadAllText(f.FullName))
+                        .FirstOrDefault(t => t.Contains("Weekly & Monthly Statistics " + user.WindowsAccountName));
+                    if (eml != null || ++ticks > 100) form.Close();
+                };
+                form.Load += (s, e) => poll.Start();
+                System.Windows.Forms.Application.Run(form);
+            });
+            ui.SetApartmentState(System.Threading.ApartmentState.STA);
+            ui.Start();
+            ui.Join();
             staticClassApplication.liUsers = null;
             Assert.NotNull(eml);
             Assert.Contains("<Chart.png>", eml);
