@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Dashboard.Team;
 using Xunit;
@@ -17,19 +18,24 @@ namespace SeldeTro.Tests.Reports
         };
 
         [Fact]
-        public void HrTeamReport_IsMailedAndPrintedToPdf()
+        public void TeamReport_IsMailedAndHrReportPrintedToPdf()
         {
-            var html = TeamReportBuilder.Build(Rows, "Office", new DateTime(2026, 12, 7), new DateTime(2026, 12, 13), DateTime.UtcNow);
-            // 5400 s active of 7200 s measured = 75 %; Ravi has no active time, so he is listed as underused.
-            Assert.Contains("75%", html);
-            Assert.Contains("Underused employees", html);
+            // The weekly team report as the scheduler builds and mails it.
+            var result = TeamReportBuilder.Build(Rows, null, "2026-12-07", "2026-12-13", "07 Dec – 13 Dec 2026", TeamReportBuilder.BuildLocalAccounts(new List<User>()));
+            Assert.Equal(2, result.SubjectCount);
+            Assert.Equal("Asha", result.Trends[0].Person);   // ranked by active time
+            Assert.Equal("67%", result.Productivity.Single(p => p.Person == "Asha").ProdPctStr);   // 3600 of 5400 s active, rounded
 
             var subject = "Team Activity Report " + Guid.NewGuid().ToString("N");
-            var sent = TeamReportExporter.EmailReport(subject, html, new[] { "lead@x.test" });
+            var sent = TeamReportExporter.EmailReport(subject, TeamReportHtml.BuildHtml(result, "now"), new[] { "lead@x.test" });
             Assert.True(sent.Item1, sent.Item2);
             var dir = Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub";
             Assert.Contains(Directory.GetFiles(dir, "*.eml"), f => File.ReadAllText(f).Contains(subject));
 
+            // The HR report: 5400 s active of 7200 s measured = 75 %; Ravi has no active time, so he is listed as underused.
+            var html = TeamReportBuilder.Build(Rows, "Office", new DateTime(2026, 12, 7), new DateTime(2026, 12, 13), DateTime.UtcNow);
+            Assert.Contains("75%", html);
+            Assert.Contains("Underused employees", html);
             var pdf = Path.Combine(Path.GetTempPath(), "p8-team-" + Guid.NewGuid().ToString("N") + ".pdf");
             Assert.Equal(pdf, TeamReportExporter.ToPdf(html, pdf, null));
             Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
