@@ -7,7 +7,6 @@ namespace SeldeTro.BusinessLogic
         public int UserId { get; set; }
         public string IPAddress { get; set; }
         public string IpCityStateCountry { get; set; }
-        public DateTime dtTs { get; set; }
         public DateTime? LastCheckTime { get; set; }
         public string Details { get; set; }
     }
