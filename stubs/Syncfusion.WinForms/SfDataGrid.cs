@@ -268,7 +268,7 @@ namespace Syncfusion.WinForms.DataGrid
             string text = e.Value == null ? "" : string.IsNullOrEmpty(col.Format) ? e.Value.ToString() : string.Format("{0:" + col.Format + "}", e.Value);
             if (col is GridImageColumn)
             {
-                var ie = new QueryImageCellStyleEventArgs { Column = col, Record = rec.Data, DisplayText = text, Style = style };
+                var ie = new QueryImageCellStyleEventArgs { Column = col, Record = rec.Data, DisplayText = text, Style = style, ImageLayout = ((GridImageColumn)col).ImageLayout };
                 QueryImageCellStyle?.Invoke(this, ie);
                 e.Value = ie.Image;
                 text = ie.DisplayText;
