@@ -1,19 +1,17 @@
 namespace SeldeTro.BusinessLogic
 {
     #region Directives
-    using KaizenModel.Entities;
     using Microsoft.EntityFrameworkCore;
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using SeldeTro.Managers;
     #endregion Directives
 
     /// <summary>
     /// Persists which subjects each viewer is granted to see, and the per-user
     /// permission to view one's own activity.
     /// </summary>
-    public static class ViewGrantStore
+    public static partial class ViewGrantStore
     {
         #region Public Methods
 
