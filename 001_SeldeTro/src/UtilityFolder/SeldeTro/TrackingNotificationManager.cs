@@ -44,5 +44,9 @@ namespace SeldeTro.UtilityFolder.SeldeTro
                 _dontShowTodayPreference.Clear();
             }
         }
+
+        /// <summary>Remembers "don't show again today" for the limit type (the day of <paramref name="when"/>).</summary>
+        public static void SetDontShowTodayPreference(int limitTypeId, DateTime when)
+            => _dontShowTodayPreference[limitTypeId] = when.Date;
     }
 }
