@@ -3,7 +3,7 @@ namespace SeldeTro.BusinessLogic;
 /// <summary>
 /// Per-user category setting for a system, with optional acknowledge time.
 /// </summary>
-public class ApplicationCategory
+public partial class ApplicationCategory
 {
     private int appCatId;
     private int userId;
@@ -15,5 +15,5 @@ public class ApplicationCategory
     public int AppId { get; set; }
     public string ApplicationName { get; set; }
     public string ProdCategory { get; set; }
-    public DateTime? LastModified { get; set; }
+    public DateTime LastModified { get; set; }
 }
