@@ -7,5 +7,6 @@ public enum FocusUiMode
 {
     None,
     HeadsUp,
-    Locked
+    Locked,
+    CountdownBanner
 }
