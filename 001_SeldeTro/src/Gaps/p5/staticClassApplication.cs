@@ -13,6 +13,7 @@ namespace SeldeTro
         public static Dictionary<string, DateTime>? diRelaxRestrictionUpto = new Dictionary<string, DateTime>();
         public static int currentActiveUserId;
         public static List<User> liUsers;
+        public static List<RulesBroken> liRulesBrokens;
         public static List<NewRunningApp> liRunApps;
         public static List<AppUserDurationLimit> liAppUserDurationLimits;
         public static List<AppUserCurrentUsageDayWise> liAppUserCurrentUsageDayWises;
