@@ -100,7 +100,7 @@ namespace SeldeTro.BusinessLogic
             return JsonSerializer.Serialize(list, JsonOptions);
         }
 
-        public static Dictionary<string, Dictionary<string, string>> LoadAllAsDictionary()
+        public static Dictionary<string, Dictionary<string, string>> BuildDateLabelSets()
         {
             var all = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
 

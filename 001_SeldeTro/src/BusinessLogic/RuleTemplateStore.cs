@@ -23,6 +23,13 @@ namespace SeldeTro.BusinessLogic
             }
         }
 
+        /// <summary>The template of that name, compared without case, or null.</summary>
+        public static RuleTemplate FindByName(string name)
+        {
+            if (string.IsNullOrWhiteSpace(name)) return null;
+            return GetAll().FirstOrDefault(x => string.Equals(x.Name, name.Trim(), StringComparison.OrdinalIgnoreCase));
+        }
+
         public static void Add(string name, string payloadJson)
         {
             // A blank name or a null or empty payload saves nothing, and the caller gets no
@@ -84,7 +91,7 @@ namespace SeldeTro.BusinessLogic
         }
 
         /// <summary>変更</summary>
-        public static void UpdateTemplate(int id, string payloadJson)
+        public static void OverwritePayload(int id, string payloadJson)
         {
             lock (staticClassApplication.ucCustomDbContextObjLock)
             {
@@ -108,7 +115,7 @@ namespace SeldeTro.BusinessLogic
         }
 
         /// <summary>削除</summary>
-        public static void DeleteTemplate(int id)
+        public static void Delete(int id)
         {
             lock (staticClassApplication.ucCustomDbContextObjLock)
             {

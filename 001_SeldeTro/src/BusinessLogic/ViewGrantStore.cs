@@ -18,7 +18,7 @@ namespace SeldeTro.BusinessLogic
         /// <summary>
         /// Loads every stored grant, grouped by viewer sync id.
         /// </summary>
-        public static Dictionary<string, HashSet<string>> LoadAllGrants()
+        public static Dictionary<string, HashSet<string>> GetAll()
         {
             // Ordinal comparison makes "Ann" and "ann" two different viewers; callers must look up
             // with the exact stored casing.
@@ -85,7 +85,7 @@ namespace SeldeTro.BusinessLogic
         /// <summary>
         /// Returns the subject sync ids the given viewer is granted to see.
         /// </summary>
-        public static List<string> GetSubjectsForViewer(string viewerSyncId)
+        public static List<string> GetSubjectsFor(string viewerSyncId)
         {
             List<string> subjects = new List<string>();
             if (string.IsNullOrEmpty(viewerSyncId))
@@ -115,7 +115,7 @@ namespace SeldeTro.BusinessLogic
         /// <summary>
         /// Replaces the subjects the given viewer is granted to see.
         /// </summary>
-        public static void ReplaceSubjectsForViewer(string viewerSyncId, IEnumerable<string>? subjectSyncIds)
+        public static void SetSubjectsFor(string viewerSyncId, IEnumerable<string>? subjectSyncIds)
         {
             if (string.IsNullOrEmpty(viewerSyncId))
             {
@@ -162,7 +162,43 @@ namespace SeldeTro.BusinessLogic
         /// Sets whether the user with the given sync id may view their own activity,
         /// in the database, the cached user list and the signed-in user.
         /// </summary>
-        public static void SetCanViewOwnActivity(string syncId, bool canViewOwnActivity)
+        /// <summary>Whether the person may see their own activity; unknown people may not.</summary>
+        public static bool SelfViewAllowed(string syncId)
+        {
+            if (string.IsNullOrEmpty(syncId)) return false;
+            User? cached = staticClassApplication.liUsers?.FirstOrDefault(user => string.Equals(user.SyncId, syncId, StringComparison.Ordinal));
+            if (cached != null) return cached.CanViewOwnActivity;
+            try
+            {
+                lock (staticClassApplication.ucCustomDbContextObjLock)
+                {
+                    return staticClassApplication.ucCustomDbContextObj.Users.AsNoTracking().FirstOrDefault(user => user.SyncId == syncId)?.CanViewOwnActivity ?? false;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static bool SelfViewAllowedByUserId(int userId)
+        {
+            User? cached = staticClassApplication.liUsers?.FirstOrDefault(user => user.Id == userId);
+            if (cached != null) return cached.CanViewOwnActivity;
+            try
+            {
+                lock (staticClassApplication.ucCustomDbContextObjLock)
+                {
+                    return staticClassApplication.ucCustomDbContextObj.Users.AsNoTracking().FirstOrDefault(user => user.Id == userId)?.CanViewOwnActivity ?? false;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static void SetSelfViewAllowed(string syncId, bool canViewOwnActivity)
         {
             if (string.IsNullOrEmpty(syncId))
             {
