@@ -13,7 +13,7 @@ namespace SeldeTro.Email
     public class EmailCampaignService
     {
         private readonly HttpClient _httpClient;
-        private static readonly string BaseUrl = "https://campaign.example/api?code=";
+        private static readonly string BaseUrl = ApiConfig.CampaignUrl;
         private static readonly string FunctionKey = "YOUR_FUNCTION_KEY";
 
         
