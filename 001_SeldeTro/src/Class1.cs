@@ -27,7 +27,7 @@ namespace SeldeTro
         public int Pending { get; set; }
     }
 
-    public static class ActivityStat
+    public static partial class ActivityStat
     {
         /// <summary>
         /// Shared across the whole process and read-only only as a reference; entries can still be
@@ -36,7 +36,7 @@ namespace SeldeTro
         private static readonly List<OperationStat> operationStats = new List<OperationStat>();
     }
 
-    public class DailyMetric
+    public partial class DailyMetric
     {
         public DateTime Date { get; set; }
         public int TotalScans { get; set; }
