@@ -7,6 +7,10 @@ namespace SeldeTro.BusinessLogic
         public long? StartTs { get; set; }
         public long? EndTs { get; set; }
         public long? Duration { get; set; }
+        public string CustomName { get; set; }
+        public string Process { get; set; }
+        public long? DurationAllowed { get; set; }
+        public long? TimeRemaining { get; set; }
 
         public string DurationText
         {

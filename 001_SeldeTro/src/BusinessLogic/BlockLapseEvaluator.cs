@@ -48,7 +48,7 @@ namespace SeldeTro.BusinessLogic
                     return Blocked(r, SeldeTro.Localization.L.Get("LockA_Note_Tamper"));
                 // Any active focus lock mode counts, even when the reason text differs, because
                 // those locks end only by parent or timer action outside this check.
-                if (staticClassApplication.FocusLockUiMode != Variables.FocusLockUiMode.Off
+                if (staticClassApplication.FocusLockUiMode != FocusUiMode.None
                     || why.Equals("Distraction Lock", StringComparison.OrdinalIgnoreCase)
                     || why.Equals("Screen Break", StringComparison.OrdinalIgnoreCase))
                     return Blocked(r, SeldeTro.Localization.L.Get("LockA_Note_FocusBreak"));

@@ -40,12 +40,12 @@ namespace SeldeTro.BusinessLogic
             // Defensive: an unknown event type maps to the default state.
             if (string.Equals(evt.EventType, "PC-Startup", StringComparison.OrdinalIgnoreCase))
             {
-                return PcState.PcOn;
+                return PcState.On;
             }
 
             if (string.Equals(evt.EventType, "PC-Shutdown", StringComparison.OrdinalIgnoreCase))
             {
-                return PcState.PcOff;
+                return PcState.Off;
             }
 
             // An unrecognised or null EventType falls through to default(PcState), so unknown
