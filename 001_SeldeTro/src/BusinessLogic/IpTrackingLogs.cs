@@ -20,7 +20,7 @@ public partial class IpTrackingLogs
         public string IPAddress { get; set; }
         public string IpCityStateCountry { get; set; }
         public string Details { get; set; }
-        public DateTime LastCheckTime { get; set; }
+        public DateTime? LastCheckTime { get; set; }
         public DateTime dtTs { get; set; }
     }
 }
