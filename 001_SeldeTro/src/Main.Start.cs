@@ -29,12 +29,22 @@ namespace SeldeTro
             openToolStripMenuItem.Click += openToolStripMenuItem_Click;
             exitToolStripMenuItem.Click += exitToolStripMenuItem_Click;
             workStatusToolStripMenuItem.Click += workStatusToolStripMenuItem_Click;
-            sendReportsToolStripMenuItem.Click += sendReportsToolStripMenuItem_Click;
             updateTodaysTaskToolStripMenuItem.Click += updateTodaysTaskToolStripMenuItem_Click;
             lnklblLogout.LinkClicked += lnklblLogout_LinkClicked;
             lnklblExit.LinkClicked += lnklblExit_LinkClicked;
             lnklblHome.LinkClicked += lnklblHome_LinkClicked;
+            WireSessionEvents();
         }
+
+        // The start's steps that rest on other parts (store services, licence client, reports,
+        // usage tracking, the PIN dialog) are in Main.Session.cs.
+        partial void WireSessionEvents();
+        partial void StartSession();
+        partial void StartSessionTimers();
+        partial void RecordForegroundUsage(string exeName, string title);
+        partial void FlushPendingUsage();
+        partial void ConfirmExitPin(ref bool allowed);
+        partial void RefreshStartupView();
 
         /// <summary>
         /// Opens the store, builds the home screens, puts back the last session, runs the licence
@@ -51,9 +61,7 @@ namespace SeldeTro
                 {
                     staticClassApplication.ucCustomDbContextObj ??= staticClassDataBaseInit.InitDatabase();
                 }
-                await InitializeApplicationAsync();
-                RestoreSessionOnStartup();
-                await CheckLicenseAtStartup();
+                StartSession();
             }
             catch (Exception ex)
             {
@@ -109,24 +117,6 @@ namespace SeldeTro
             notifyIcon1.ShowBalloonTip(3000, Text, text, ToolTipIcon.Info);
         }
 
-        private async void sendReportsToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            sendReportsToolStripMenuItem.Enabled = false;
-            try
-            {
-                bool sent = await _automaticReportSender.SendAutomaticReportMethod(staticClassApplication.CurrentLoggedInUser);
-                notifyIcon1.ShowBalloonTip(3000, Text, sent ? "Reports sent" : "Reports were not sent", sent ? ToolTipIcon.Info : ToolTipIcon.Warning);
-            }
-            catch (Exception ex)
-            {
-                staticClassApplication.logger.Error(ex, "Send reports");
-            }
-            finally
-            {
-                sendReportsToolStripMenuItem.Enabled = true;
-            }
-        }
-
         private void updateTodaysTaskToolStripMenuItem_Click(object sender, EventArgs e)
         {
             using (frmDailyUpdate form = new frmDailyUpdate())
@@ -147,9 +137,8 @@ namespace SeldeTro
             staticClassApplication.CurrentLoggedInUser = null;
             staticClassApplication.currentActiveUserId = 0;
             staticClassApplication.SetAutoLoginUserId(0);
-            OnCurrentLoggedInUserChangedAsync();
+            RefreshStartupView();
             UpdateLoggedUserMessageOnTop();
-            BringHomeScreen();
         }
 
         // ---- start pieces called by Main.18 / Main.24 / Main.27 ----
@@ -194,12 +183,6 @@ namespace SeldeTro
             if (userId <= 0)
                 return null;
             return staticClassApplication.ucCustomDbContextObj?.Users.FirstOrDefault(u => u.Id == userId);
-        }
-
-        private void RefreshStartupView()
-        {
-            OnCurrentLoggedInUserChangedAsync();
-            BringHomeScreen();
         }
 
         /// <summary>Shows who is logged in at the top of the window.</summary>
@@ -311,18 +294,7 @@ namespace SeldeTro
             }
             ApplyTrackingState(staticClassApplication.CurrentLoggedInUser != null && staticClassApplication.ShouldTrackingBeActive());
 
-            tmrLicCheckAndPing.Interval = TimeSpan.FromHours(1).TotalMilliseconds;
-            tmrLicCheckAndPing.Elapsed += (s, e) => BeginInvoke(new Action(RunPeriodicLicenseRecheck));
-            tmrLicCheckAndPing.Start();
-
-            tmrAccessRequestPoll.Interval = TimeSpan.FromMinutes(1).TotalMilliseconds;
-            tmrAccessRequestPoll.Elapsed += (s, e) => RefreshAccessRequestsAsync(null);
-            tmrAccessRequestPoll.Start();
-
-            tmrOrgPolicy = new System.Timers.Timer(TimeSpan.FromMinutes(5).TotalMilliseconds);
-            tmrOrgPolicy.Elapsed += (s, e) => PollOrgPolicy();
-            tmrOrgPolicy.Start();
-
+            StartSessionTimers();
             InitializeMidnightResetTimer();
             StartWatchdogTimer();
         }
@@ -346,7 +318,7 @@ namespace SeldeTro
                     return;
                 staticClassApplication.currentActiveExe = exeName;
                 staticClassApplication.currentWinTitle = GetForegroundTitle();
-                UsageTrackingHelper.TrackUsageAsync(user.Id, FindOrAddRunningAppId(exeName), 10);
+                RecordForegroundUsage(exeName, staticClassApplication.currentWinTitle);
             }
             catch (Exception ex)
             {
@@ -355,23 +327,6 @@ namespace SeldeTro
             finally
             {
                 tmr10Sec_Elapsed_isRunning = false;
-            }
-        }
-
-        /// <summary>The id of the app in the store's app list; a new exe is added to it.</summary>
-        private static int FindOrAddRunningAppId(string exeName)
-        {
-            lock (staticClassApplication.ucCustomDbContextObjLock)
-            {
-                CustomDbContext db = staticClassApplication.ucCustomDbContextObj;
-                NewRunningApp? app = db.RunningApps.FirstOrDefault(r => r.exename == exeName);
-                if (app == null)
-                {
-                    app = new NewRunningApp { exename = exeName };
-                    db.RunningApps.Add(app);
-                    db.SaveChanges();
-                }
-                return app.Id;
             }
         }
 
@@ -425,7 +380,7 @@ namespace SeldeTro
             }
             lastCheckedDate = today;
             midnightResetDoneToday = false;
-            UsageTrackingHelper.FlushAllPendingEntries();
+            FlushPendingUsage();
             staticClassApplication.TodayExtendedSeconds = 0;
             staticClassApplication.isSOSAccess = false;
             UtilityCl.LoadListOfRunningAppsFromDb();
@@ -489,19 +444,6 @@ namespace SeldeTro
             return false;
         }
 
-        /// <summary>Records the machine's public address for the logged-in user (the IP-tracking service decides whether it changed).</summary>
-        private async void CheckAndTrackIp()
-        {
-            try
-            {
-                await staticClassApplication._ipTrackingService.TrackUserIpAsync(staticClassApplication.currentActiveUserId);
-            }
-            catch (Exception ex)
-            {
-                staticClassApplication.logger.Warn($"CheckAndTrackIp: {ex.Message}");
-            }
-        }
-
         // ---- licence ----
 
         private static string LicCachePath => LicCacheRegPath ??= @"SOFTWARE\SeldeTro\LicenseCache";
@@ -561,43 +503,6 @@ namespace SeldeTro
 
         private bool IsCurrentUserActive() => staticClassApplication.CurrentLoggedInUser != null;
 
-        /// <summary>Without a licence the Pro features go and the purchase offer is shown.</summary>
-        private void ApplyLicenseLock()
-        {
-            staticClassApplication.isUserPro = false;
-            LicUtilityCl.LicenseCheckResponse = MagicString.LicenseInvalid.ToString();
-            staticClassApplication.CurrentFeatures = LicenseFeatures.GetFeatures(LicUtilityCl.ProductName, null, null);
-            CheckLicenseStatus();
-        }
-
-        private void HandleLicenseRecheckFailure() => ApplyLicenseLock();
-
-        /// <summary>Shows the plan in the window and the tray.</summary>
-        private void CheckLicenseStatus()
-        {
-            bool pro = staticClassApplication.isUserPro;
-            UpdateSystemTrayIcon(pro);
-            UpdatePlanTypeDisplay(pro);
-            lblPlanType.Text = staticClassApplication.CurrentFeatures?.GetDisplayType() ?? string.Empty;
-            lnklblGoPro.Visible = !pro;
-        }
-
-        private void _Main_Shown_DML_SaveChanges_InitProchosting()
-        {
-            lock (staticClassApplication.ucCustomDbContextObjLock)
-            {
-                using var context = new CustomDbContext();
-                loggedUser? row = context.loggedUsers.FirstOrDefault(u => u.Id == staticClassApplication.loggedUserObj.Id);
-                if (row != null)
-                {
-                    row.LicenseKey = LicUtilityCl.LicenseKey ?? row.LicenseKey;
-                    context.SaveChanges();
-                }
-            }
-            PersistLicenseCache(MagicString.Valid.ToString());
-            CheckLicenseStatus();
-        }
-
         // ---- exit ----
 
         /// <summary>
@@ -606,13 +511,11 @@ namespace SeldeTro
         /// </summary>
         private void ShowExitConfirmationDialog()
         {
+            bool allowed = true;
             if (staticClassApplication.CurrentLoggedInUser?.IsKid ?? false)
-            {
-                using ValidateAdminPIN pin = new ValidateAdminPIN();
-                pin.ShowDialog(this);
-                if (!pin.IsValid)
-                    return;
-            }
+                ConfirmExitPin(ref allowed);
+            if (!allowed)
+                return;
             var confirm = new SeldeTro.Dashboard.Auth.ExitConfirmWindow();
             if (confirm.ShowDialog() != true)
                 return;
@@ -625,7 +528,7 @@ namespace SeldeTro
             isClosing = true;
             watchdogTimer?.Stop();
             SignalWatchdogExit();
-            UsageTrackingHelper.FlushAllPendingEntries();
+            FlushPendingUsage();
             notifyIcon1.Visible = false;
             Application.Exit();
         }
