@@ -503,6 +503,57 @@ namespace SeldeTro
 
         private bool IsCurrentUserActive() => staticClassApplication.CurrentLoggedInUser != null;
 
+        /// <summary>Records the machine's public address for the logged-in user (the IP-tracking service decides whether it changed).</summary>
+        private async void CheckAndTrackIp()
+        {
+            try
+            {
+                await staticClassApplication._ipTrackingService.TrackUserIpAsync(staticClassApplication.currentActiveUserId);
+            }
+            catch (Exception ex)
+            {
+                staticClassApplication.logger.Warn($"CheckAndTrackIp: {ex.Message}");
+            }
+        }
+
+        /// <summary>Without a licence the Pro features go and the purchase offer is shown.</summary>
+        private void ApplyLicenseLock()
+        {
+            staticClassApplication.isUserPro = false;
+            LicUtilityCl.LicenseCheckResponse = MagicString.LicenseInvalid.ToString();
+            staticClassApplication.CurrentFeatures = LicenseFeatures.GetFeatures(LicUtilityCl.ProductName, null, null);
+            CheckLicenseStatus();
+        }
+
+        private void HandleLicenseRecheckFailure() => ApplyLicenseLock();
+
+        /// <summary>Shows the plan in the window and the tray.</summary>
+        private void CheckLicenseStatus()
+        {
+            bool pro = staticClassApplication.isUserPro;
+            UpdateSystemTrayIcon(pro);
+            UpdatePlanTypeDisplay(pro);
+            lblPlanType.Text = staticClassApplication.CurrentFeatures?.GetDisplayType() ?? string.Empty;
+            lnklblGoPro.Visible = !pro;
+        }
+
+        private void _Main_Shown_DML_SaveChanges_InitProchosting()
+        {
+            lock (staticClassApplication.ucCustomDbContextObjLock)
+            {
+                using var context = new CustomDbContext();
+                loggedUser? row = context.loggedUsers.FirstOrDefault(u => u.Id == staticClassApplication.loggedUserObj.Id);
+                if (row != null)
+                {
+                    row.LicenseKey = LicUtilityCl.LicenseKey ?? row.LicenseKey;
+                    context.SaveChanges();
+                }
+            }
+            PersistLicenseCache(MagicString.Valid.ToString());
+            CheckLicenseStatus();
+        }
+
+
         // ---- exit ----
 
         /// <summary>
