@@ -26,7 +26,6 @@ namespace SeldeTro
             {
                 await InitializeApplicationAsync();
                 RestoreSessionOnStartup();
-                await CheckLicenseAtStartup();
             }
             catch (Exception ex)
             {

@@ -24,6 +24,7 @@ namespace SeldeTro
             Load += Main_Load;
             Shown += Main_Shown;
             Resize += Main_Resize;
+            FormClosed += Main_FormClosed;
             notifyIcon1.DoubleClick += notifyIcon_DoubleClick;
             notifyIcon1.MouseClick += notifyIcon_MouseClick;
             openToolStripMenuItem.Click += openToolStripMenuItem_Click;
@@ -62,6 +63,7 @@ namespace SeldeTro
                     staticClassApplication.ucCustomDbContextObj ??= staticClassDataBaseInit.InitDatabase();
                 }
                 StartSession();
+                await CheckLicenseAtStartup();
             }
             catch (Exception ex)
             {
@@ -75,6 +77,16 @@ namespace SeldeTro
             // The boot cover stays only while a stored lock is being put back.
             if (!staticClassApplication.LockFormVisible)
                 BootCover.Close();
+        }
+
+        /// <summary>A closed panel leaves no timer behind to start the watchdog or the tracking again.</summary>
+        private void Main_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            isClosing = true;
+            watchdogTimer?.Stop();
+            midnightResetTimer?.Stop();
+            staticClassApplication.tmr10Sec?.Stop();
+            notifyIcon1.Visible = false;
         }
 
         /// <summary>Minimised, the panel leaves the taskbar and lives in the tray.</summary>

@@ -1,12 +1,49 @@
 using System.Diagnostics;
 using System.Windows.Forms;
+using KaizenLicenseUtility;
 using SeldeTro.BusinessLogic;
 using Xunit;
 
 namespace SeldeTro.Tests.Start
 {
+    [Collection("DataStore")]
     public class StartTests
     {
+        // The main window as Program.Main opens it: on load it takes the tray icon, creates the
+        // store's login row and runs the licence check, which the refusing (or absent) licence
+        // server answers without a licence: no Pro, the purchase link stays up.
+        [Fact]
+        public void MainWindowLoadsAndLicenceCheckIsRefused()
+        {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-start-" + Guid.NewGuid().ToString("N"));
+            staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            staticClassApplication.loggedUserObj = null;
+            staticClassApplication.isUserPro = false;
+            using Main main = new Main();
+            main.Show();
+            for (int i = 0; i < 300 && staticClassApplication.loggedUserObj == null; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            for (int i = 0; i < 50; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            try
+            {
+                Assert.Same(main, staticClassApplication.frmMain);
+                Assert.NotNull(staticClassApplication.notifyIcon?.ContextMenuStrip);
+                Assert.NotNull(staticClassApplication.loggedUserObj);
+                using (var db = new CustomDbContext())
+                    Assert.Equal(1, db.loggedUsers.Count());
+                Assert.False(staticClassApplication.isUserPro);
+                Assert.NotEqual(KaizenModel.MagicString.Valid.ToString(), LicUtilityCl.LicenseCheckResponse);
+                Assert.True(main.Controls.Find("lnklblGoPro", true).Single().Visible);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         // BrimeRex.exe --UNINSTALL only reports (when the uninstaller is there) and quits: no
         // window, exit code 0, within the fixed three-second pause.
         [Fact]
