@@ -3,24 +3,15 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.ActivityLogging;
-using SeldeTro.BusinessLogic.Core;
 using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.BusinessLogic.Helpers.Formatting;
-using SeldeTro.BusinessLogic.Helpers.Json;
-using SeldeTro.BusinessLogic.Path;
-using SeldeTro.BusinessLogic.RulesAlerts;
-using SeldeTro.BusinessLogic.Settings;
 using SeldeTro.BusinessLogic.SystemConfiguration;
-using SeldeTro.BusinessLogic.Users;
 using SeldeTro.UtilityFolder;
 using System.Diagnostics;
 using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic.Reports;
 using SeldeTro.BusinessLogic.AccessRequests;
 using System.Windows.Forms;
-using SeldeTro.BusinessLogic.Insights;
-using SeldeTro.BusinessLogic.Helpers.Categories;
 
 namespace SeldeTro
 {
@@ -35,7 +26,7 @@ namespace SeldeTro
             // finishes.
             timer.Tick += async (sender, e) =>
             {
-                if (_isRunning || staticClassApplication.users == null || !staticClassApplication.users.Any()) 
+                if (_isRunning || staticClassApplication.liUsers == null || !staticClassApplication.liUsers.Any()) 
                 { return; } // no users configured for report generation and sending
                 // This is one date shared by all users. Once any user's report is sent, every
                 // other user is skipped for the rest of that day.
@@ -43,7 +34,7 @@ namespace SeldeTro
 
                 _isRunning = true;
 
-                foreach(var user in staticClassApplication.users)
+                foreach(var user in staticClassApplication.liUsers)
                 {
                     if (user == null ||
                         string.IsNullOrEmpty(user.Email) ||

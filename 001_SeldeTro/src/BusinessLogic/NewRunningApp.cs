@@ -3,7 +3,7 @@ namespace SeldeTro.BusinessLogic
     /// <summary>
     /// Record for a monitored running application, matched by its exe name.
     /// </summary>
-    public class NewRunningApp
+    public partial class NewRunningApp
     {
         private int id;
         private string displayName;
@@ -12,5 +12,14 @@ namespace SeldeTro.BusinessLogic
         private string unit;
         private string icon;
         private string createdDT;
+        // Members the program reads and writes on this table.
+        public int Id { get; set; }
+        public string exename { get; set; }
+        public string customname { get; set; }
+        public string iconPath { get; set; }
+        public string appType { get; set; }
+        public string appOrUrlOrDomain { get; set; }
+        public string AssignedColor { get; set; }
+        public string appDisplayName { get; set; }
     }
 }
