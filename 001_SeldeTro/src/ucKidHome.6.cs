@@ -155,7 +155,7 @@ namespace SeldeTro
             });
         }
 
-        private bool reloadPage(User user, bool refresh = false)
+        public bool reloadPage(User user, bool refresh = false)
         {
             // Always returns true and ignores both arguments.
             return true;
