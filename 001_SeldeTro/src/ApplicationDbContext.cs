@@ -1,0 +1,10 @@
+namespace SeldeTro
+{
+    /// <summary>
+    /// Another name the usage tab's pieces (ucMyUsageTab.16.cs and others) use for the one store;
+    /// it opens CustomDbContext at the data path.
+    /// </summary>
+    public class ApplicationDbContext : CustomDbContext
+    {
+    }
+}
