@@ -1176,14 +1176,14 @@ namespace SeldeTro
             var result = dlg.ShowDialog(this);
             if (result != DialogResult.OK) return;
 
-            string url = dlg.UrlToSave;
+            string url = dlg.ResultUrl;
             // Entries shorter than 4 characters after trimming, including null, are dropped with
             // no message.
             if ((url ?? string.Empty).Trim().Length < 4) return;
 
-            bool fullDomain = dlg.FullDomain;
-            bool fullYt = dlg.FullYoutubeChannel;
-            string ytName = dlg.YoutubeChannelName ?? string.Empty;
+            bool fullDomain = dlg.ResultFullDomain;
+            bool fullYt = dlg.ResultFullYoutubeChannel;
+            string ytName = dlg.ResultYoutubeChannelName ?? string.Empty;
 
             int userId = usr?.Id ?? -1;
 

@@ -7,7 +7,7 @@ namespace SeldeTro.BusinessLogic
     /// Ties a site URL to a category by both ID and name; unlike the other holders, the creation
     /// date is nullable, so a missing date must be allowed.
     /// </summary>
-    public class WebsiteCategoryProd
+    public partial class WebsiteCategoryProd
     {
         /// <summary>
         /// ID
@@ -33,5 +33,10 @@ namespace SeldeTro.BusinessLogic
         /// 作成日（DateTime?型）
         /// </summary>
         private DateTime? createdAt;
+        // Members the program reads and writes on this table.
+        public int UserId { get; set; }
+        public string Domain { get; set; }
+        public string ProduCategory { get; set; }
+        public DateTime LastModified { get; set; }
     }
 }

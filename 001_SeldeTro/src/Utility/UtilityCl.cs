@@ -25,6 +25,12 @@ namespace SeldeTro.Utility
     {
         public static readonly Logger logger = LogManager.GetCurrentClassLogger();
 
+        /// <summary>Addresses of the mail web function (from ApiConfig's settings).</summary>
+        public static class azFnConnection
+        {
+            public static string sendEmailWithAttachment => ApiConfig.SendEmailWithAttachmentUrl;
+        }
+
         /// <summary>Above zero while a limit editor writes limits, so the limit mirror skips its copy.</summary>
         public static int SuppressLimitMirrorGlobal;
         public static DateTime PreviousLocking;
@@ -221,6 +227,17 @@ namespace SeldeTro.Utility
         }
 
         public static Task<string> ExtractYoutubeChannelId(string url) => GetYoutubeChannelIdAsync(url);
+
+        /// <summary>This machine's public IP address (ApiConfig's lookup); empty when it cannot be had.</summary>
+        public static string GetPublicIpAddress()
+        {
+            try
+            {
+                using var http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+                return http.GetStringAsync(ApiConfig.PublicIpUrl).GetAwaiter().GetResult().Trim();
+            }
+            catch (Exception ex) { logger.Debug("GetPublicIpAddress: " + ex.Message); return ""; }
+        }
 
         private static readonly string[] Browsers = { "chrome", "msedge", "firefox", "opera", "brave", "iexplore", "vivaldi", "safari" };
 
