@@ -11,7 +11,7 @@ namespace SeldeTro
         private User _user;
         private bool _dontaskpwd;
         private System.Windows.Forms.Integration.ElementHost? _host;
-        private SeldeTro.Dashboard.WorkingHours.WorkingHoursView? _view;
+        private SeldeTro.Dashboard.EditHours.EditHoursView? _view;
 
         private void LocalizeUi()
         {
@@ -48,8 +48,8 @@ namespace SeldeTro
             {
                 control.Visible = false;
             }
-            _view = new SeldeTro.Dashboard.WorkingHours.WorkingHoursView(_user, _dontaskpwd);
-            _view.Completed += OnViewCompleted;
+            _view = new SeldeTro.Dashboard.EditHours.EditHoursView(_user);
+            _view.Completed += (s, _) => OnViewCompleted(s, true);
             // Fill docking makes the WPF view take the whole client area; BringToFront keeps it
             // above the hidden designer controls.
             _host = new ElementHost { Dock = DockStyle.Fill };

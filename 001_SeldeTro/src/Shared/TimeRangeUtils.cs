@@ -1,7 +1,7 @@
 namespace SeldeTro
 {
     /// <summary>Daily time windows; a window whose end is before its start runs past midnight.</summary>
-    public static class TimeRangeUtils
+    public static partial class TimeRangeUtils
     {
         public static bool IsTimeInRange(TimeSpan time, TimeSpan start, TimeSpan end)
             => start <= end ? time >= start && time <= end : time >= start || time <= end;

@@ -291,7 +291,7 @@ namespace SeldeTro.Dashboard.Home
                         List<AppUserCurrentUsageDayWise> rows;
                         // The shared DbContext is only touched under its lock, because EF Core
                         // contexts are not safe for concurrent use.
-                        lock (staticClassApplication.ucCustomDbContextObjLock())
+                        lock (staticClassApplication.ucCustomDbContextObjLock)
                             rows = staticClassApplication.ucCustomDbContextObj.AppUserCurrentUsageDayWises
                                 .Where(r => r.DtTimestamp.Date == today && r.UserId == u.Id && r.AppId == pcOnTimeAppId!.Value)
                                 .ToList();
@@ -536,7 +536,7 @@ namespace SeldeTro.Dashboard.Home
                 {
                     // A null context leaves hasAppLimit false, because `== true` treats the null
                     // result as not done.
-                    lock (staticClassApplication.ucCustomDbContextObjLock())
+                    lock (staticClassApplication.ucCustomDbContextObjLock)
                         hasAppLimit = staticClassApplication.ucCustomDbContextObj?.AppUserDurationLimits.Any() == true;
                 }
                 catch { }

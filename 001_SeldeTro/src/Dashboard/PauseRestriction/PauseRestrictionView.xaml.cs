@@ -13,6 +13,7 @@ using Brush = System.Windows.Media.Brush;
 using Color = System.Windows.Media.Color;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using UserControl = System.Windows.Controls.UserControl;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.PauseRestriction
 {

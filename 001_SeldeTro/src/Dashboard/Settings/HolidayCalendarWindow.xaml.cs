@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using CalendarService = SeldeTro.BusinessLogic.HolidayCalendarService;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.Settings
 {
