@@ -310,7 +310,7 @@ namespace SeldeTro.BusinessLogic
 
         // ══ Helpers ══
 
-        private static string GetAllowedDisplayName()
+        internal static string GetAllowedDisplayName()
         {
             lock (_lock)
             {
@@ -336,7 +336,7 @@ namespace SeldeTro.BusinessLogic
             }
         }
 
-        private static List<ZenAllowedItem> DeserializeItems(string ItemsJson)
+        internal static List<ZenAllowedItem> DeserializeItems(string ItemsJson)
             => JsonConvert.DeserializeObject<List<ZenAllowedItem>>(ItemsJson) ?? new List<ZenAllowedItem>();
     }
 }
