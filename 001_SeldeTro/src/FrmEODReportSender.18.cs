@@ -4,7 +4,6 @@ using System.ComponentModel.Design.Serialization;
 using System.Diagnostics.Eventing.Reader;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.InteropServices.JavaScript;
 using System.Security.AccessControl;
 using System.Text.Json;
 using System.Windows.Forms;

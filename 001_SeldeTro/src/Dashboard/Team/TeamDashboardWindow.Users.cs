@@ -11,10 +11,11 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.BusinessLogic.Sync;
 using SeldeTro.Model;
 using SeldeTro.Utility;
-using CategoryManager = SeldeTro.Utility.CategoryManager;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using CategoryManager = SeldeTro.Utility.CategoryManager;
+
     // ==================================================================
     // Office Activity (Users tab)
     // ==================================================================

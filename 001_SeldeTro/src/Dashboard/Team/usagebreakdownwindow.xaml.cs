@@ -15,10 +15,11 @@ using Brushes = System.Windows.Media.Brushes;
 using Color = System.Windows.Media.Color;
 using Button = System.Windows.Controls.Button;
 using MessageBox = System.Windows.MessageBox;
-using CategoryManager = SeldeTro.Utility.CategoryManager;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using CategoryManager = SeldeTro.Utility.CategoryManager;
+
     /// <summary>
     /// Read-only detail view for the "App / website usage" cards on the Team & Productivity
     /// page. Other controls already show the totals; this one answers "what exactly is that
