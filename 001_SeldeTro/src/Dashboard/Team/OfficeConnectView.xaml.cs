@@ -14,6 +14,10 @@ using UserControl = System.Windows.Controls.UserControl;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using Button = System.Windows.Controls.Button;
+    using Color = System.Windows.Media.Color;
+    using MessageBox = System.Windows.MessageBox;
+
     /// <summary>
     /// "Office Connect" panel: create or join an office, see the office code and its PCs,
     /// sync, rename this PC, make it the master, or leave the office.
