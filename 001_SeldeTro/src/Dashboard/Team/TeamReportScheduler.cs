@@ -61,7 +61,7 @@ namespace SeldeTro.Dashboard.Team
                     }
                     finally { Interlocked.Exchange(ref _busy, 0); }
                 }
-                catch { /* loop never dies */ }
+                catch { /* a failed check never stops the scheduler loop */ }
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace SeldeTro.Dashboard.Team
                     }
                     finally { Interlocked.Exchange(ref _busyDaily, 0); }
                 }
-                catch { /* loop never dies */ }
+                catch { /* a failed check never stops the scheduler loop */ }
         }
     }
 }
