@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -56,7 +57,12 @@ namespace SeldeTro
                 for (var day = now.Date.AddDays(-_lookbackDays); day < now.Date; day = day.AddDays(1))
                 {
                     if (day <= Properties.Settings.Default.LastDateReportSent.Date) continue;
-                    try { await SendReportsForAllUsers(day); }
+                    try
+                    {
+                        await SendReportsForAllUsers(day);
+                        // The month's last day also closes the month: its PDF report goes out with it.
+                        if (day.AddDays(1).Day == 1) await SendMonthlyPdfReportsAsync(day);
+                    }
                     catch (Exception ex) { _logger.Error(ex, $"[AUTO REPORT] {day:yyyy-MM-dd} not sent"); break; }
                     Properties.Settings.Default.LastDateReportSent = day;
                     Properties.Settings.Default.Save();
@@ -99,6 +105,39 @@ namespace SeldeTro
             finally
             {
                 if (dbContext == null && activityContext == null) db.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Mails each user with an address the month's report as a PDF (active time, websites and
+        /// rules broken of every day, from the store), written to the reports folder.
+        /// </summary>
+        private async Task SendMonthlyPdfReportsAsync(DateTime dayInMonth)
+        {
+            var first = new DateTime(dayInMonth.Year, dayInMonth.Month, 1);
+            var last = first.AddMonths(1).AddDays(-1);
+            var folder = Path.Combine(Path.GetTempPath(), "BrimeRex Reports");
+            Directory.CreateDirectory(folder);
+            foreach (var user in LoadUsers().Where(u => EmailValidator.ValidateUserEmail(u).isValid))
+            {
+                var days = SeldeTro.BusinessLogic.Reports.DayTotals.For(first, last, user.Email);
+                if (days.Sum(d => d.ActiveSeconds) < MinWorkedSecondsForReport) continue;
+                var title = $"Monthly Report - {user.FullName} - {first:MMMM yyyy}";
+                var sb = new StringBuilder("<h2>").Append(WebUtility.HtmlEncode(title)).Append("</h2>")
+                    .Append("<table border=1 cellpadding=4><tr><th>Date</th><th>Active time</th><th>Websites visited</th><th>Rules broken</th></tr>");
+                foreach (var d in days)
+                    sb.Append("<tr><td>").Append(d.Day.ToString("ddd dd MMM")).Append("</td><td>").Append(TimeSpan.FromSeconds(d.ActiveSeconds).ToString(@"h\:mm"))
+                      .Append("</td><td>").Append(d.Websites).Append("</td><td>").Append(d.RulesBroken).Append("</td></tr>");
+                sb.Append("<tr><th>Total</th><th>").Append(TimeSpan.FromSeconds(days.Sum(d => d.ActiveSeconds)).TotalHours.ToString("0.0")).Append(" h</th><th>")
+                  .Append(days.Sum(d => d.Websites)).Append("</th><th>").Append(days.Sum(d => d.RulesBroken)).Append("</th></tr></table>");
+                var name = string.Concat((user.FullName ?? "user").Split(Path.GetInvalidFileNameChars()));
+                var pdf = Path.Combine(folder, $"MonthlyReport_{name}_{first:yyyyMM}.pdf");
+                await Task.Run(() =>
+                {
+                    using (var rs = new ReportService()) rs.ReportServiceDataHtmlPackage(WrapReport(title, sb.ToString()), pdf);
+                    EmailSender.Send(null, user.Email, null, title, "<p>The month's report is attached.</p>", new[] { pdf });
+                });
+                _logger.Info($"[REPORT] monthly PDF {pdf} sent to {user.Email}");
             }
         }
 

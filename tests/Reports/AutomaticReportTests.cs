@@ -11,13 +11,14 @@ namespace SeldeTro.Tests.Reports
     [Collection("DataStore")]
     public class AutomaticReportTests
     {
-        // The mail whose headers hold text, with its base64 body decoded.
+        // The mail whose headers hold text, with a single base64 body decoded.
         static string MailWith(string text)
         {
             var eml = Directory.GetFiles(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub", "*.eml")
                 .Select(File.ReadAllText).FirstOrDefault(t => t.Contains(text));
             if (eml == null) return null;
             var parts = eml.Replace("\r\n", "\n").Split(new[] { "\n\n" }, 2, StringSplitOptions.None);
+            if (!parts[0].Contains("base64")) return eml;   // multipart (attachments): part headers are plain text
             return parts[0] + "\n" + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(parts[1].Replace("\n", "").Trim()));
         }
 
@@ -69,6 +70,22 @@ namespace SeldeTro.Tests.Reports
             Assert.Equal(1, await sender.CheckDueReportsAsync(today.AddHours(9)));
             Assert.NotNull(MailWith(user.FullName));
             Assert.Equal(0, await sender.CheckDueReportsAsync(today.AddHours(10)));
+        }
+
+        // On the first of a month the run also closes the month before: its PDF report, built from
+        // the store's rows, is written and mailed.
+        [Fact]
+        public async System.Threading.Tasks.Task FirstOfMonth_MonthlyPdfReportIsWrittenAndMailed()
+        {
+            var first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            var user = Seed(first.AddDays(-1), 30, "month@x.test");
+            Properties.Settings.Default.LastDateReportSent = first.AddDays(-2);
+            Assert.Equal(1, await new AutomaticReportSender(5, 23, 60, 1).CheckDueReportsAsync(first.AddHours(9)));
+            var pdf = Path.Combine(Path.GetTempPath(), "BrimeRex Reports", $"MonthlyReport_{user.FullName}_{first.AddDays(-1):yyyyMM}.pdf");
+            Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
+            var eml = MailWith("Monthly Report - " + user.FullName);
+            Assert.NotNull(eml);
+            Assert.Contains(Path.GetFileName(pdf), eml);
         }
     
         // The weekly & monthly statistics go out in the minute of the user's designated time, with
