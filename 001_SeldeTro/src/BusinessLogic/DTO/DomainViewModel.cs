@@ -158,5 +158,13 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&SealedsetCurrencyNegativePattern;
         }
+    
+
+        public System.DateTime DtTimestamp { get => _dtTimestamp; set => _dtTimestamp = value; }
+
+        public int DurationInSec { get => _durationInSec; set => _durationInSec = value; }
+
+        // Startup hooks the obfuscator named in the set-up tables; there is nothing for them to do here.
+        private static void SealedsetCurrencyNegativePattern(object o) { }
     }
 }

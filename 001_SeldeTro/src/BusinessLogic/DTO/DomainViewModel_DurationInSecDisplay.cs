@@ -28,5 +28,20 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&ICryptoTransformWasUsed;
         }
+    
+
+        /// <summary>Orders two grid rows by the column this comparer sorts.</summary>
+        public int Compare(object x, object y)
+        {
+            if (!(x is DomainViewModel a) || !(y is DomainViewModel b))
+                return Comparer<object>.Default.Compare(x, y);
+            int left = GetDurationInSec(a);
+            return CompareInt32(ref left, GetDurationInSec(b));
+        }
+    
+
+        // Startup hooks the obfuscator named in the set-up tables; there is nothing for them to do here.
+        private static void InternalResolveIsLowSurrogate() { }
+        private static void ICryptoTransformWasUsed(object o) { }
     }
 }

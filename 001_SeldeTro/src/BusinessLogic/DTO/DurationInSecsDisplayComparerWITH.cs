@@ -30,5 +30,15 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&ResourceManagerAddingCultureFromConfigFileResourceManagerLookupStarted;
         }
+    
+
+        /// <summary>Orders two grid rows by the column this comparer sorts.</summary>
+        public int Compare(object x, object y)
+        {
+            if (!(x is ApplicationCombinedViewModel a) || !(y is ApplicationCombinedViewModel b))
+                return Comparer<object>.Default.Compare(x, y);
+            long left = GetDurationUsedInSecs(a);
+            return CompareInt64(ref left, GetDurationUsedInSecs(b));
+        }
     }
 }

@@ -33,5 +33,16 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&TYPEFLAGSSmuggledObjRef;
         }
+    
+
+        /// <summary>Orders two grid rows by the column this comparer sorts.</summary>
+        public int Compare(object x, object y)
+        {
+            if (!(x is ApplicationViewModel a) || !(y is ApplicationViewModel b))
+                return Comparer<object>.Default.Compare(x, y);
+            long? l = GetDurationRestriction(a), r = GetDurationRestriction(b);
+            long left = ValueOrZero(ref l);
+            return CompareInt64(ref left, ValueOrZero(ref r));
+        }
     }
 }

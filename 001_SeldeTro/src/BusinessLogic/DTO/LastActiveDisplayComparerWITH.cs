@@ -49,5 +49,14 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&HostAssemblyEvidenceSecurityIdentifier;
         }
+    
+
+        /// <summary>Orders two grid rows by the column this comparer sorts.</summary>
+        public int Compare(object x, object y)
+        {
+            if (!(x is ApplicationCombinedViewModel a) || !(y is ApplicationCombinedViewModel b))
+                throw CreateArgumentException("Both values must be ApplicationCombinedViewModel rows.");
+            return CompareDates(GetLastActiveX(a), GetLastActiveY(b));
+        }
     }
 }

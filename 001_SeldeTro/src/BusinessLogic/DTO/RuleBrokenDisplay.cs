@@ -46,5 +46,18 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&getTypeGetUniqueObjectForIUnknown;
         }
+    
+
+        /// <summary>Orders two grid rows by the column this comparer sorts.</summary>
+        public int Compare(object x, object y)
+        {
+            if (!(x is RulesBrokenViewModel a) || !(y is RulesBrokenViewModel b))
+                throw CreateArgumentException("Both values must be RulesBrokenViewModel rows.");
+            return CompareDates(GetTimestampX(a), GetTimestampY(b));
+        }
+    
+
+        // Startup hooks the obfuscator named in the set-up tables; there is nothing for them to do here.
+        private static void getTypeGetUniqueObjectForIUnknown(object o) { }
     }
 }

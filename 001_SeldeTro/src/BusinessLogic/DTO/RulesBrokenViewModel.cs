@@ -92,5 +92,11 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&MachineNameSerializableValueClasses;
         }
+    
+
+        public System.DateTime DtTimestamp { get => _dtTimestamp; set => _dtTimestamp = value; }
+
+        // Startup hooks the obfuscator named in the set-up tables; there is nothing for them to do here.
+        private static void MachineNameSerializableValueClasses(object o) { }
     }
 }

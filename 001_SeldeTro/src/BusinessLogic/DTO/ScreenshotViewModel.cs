@@ -86,5 +86,12 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<object, void>)&getIsCompatibilityBehaviorDefinedFamANDAssem;
         }
+    
+
+        public System.DateTime? dtTs { get => _dtTs; set => _dtTs = value; }
+
+        // Startup hooks the obfuscator named in the set-up tables; there is nothing for them to do here.
+        private static void INVOCATIONFLAGSUNKNOWNCobol() { }
+        private static void getIsCompatibilityBehaviorDefinedFamANDAssem(object o) { }
     }
 }
