@@ -96,7 +96,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             }
         }
 
-        private static ImageCodecInfo GetJpegEncoder()
+        internal static ImageCodecInfo GetJpegEncoder()
         {
             ImageCodecInfo[] infos = ImageCodecInfo.GetImageEncoders();
             foreach (ImageCodecInfo ci in infos)

@@ -32,7 +32,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 g.DrawImage(bmp, 0, 0, nw, nh);
                 using var ms = new MemoryStream();
-                var codecInfo = GetJpegEncoder();
+                var codecInfo = OrgAvatarCodec.GetJpegEncoder();
                 // When no JPEG encoder is found, the image is saved with default settings and
                 // quality 75 is not applied.
                 if (codecInfo != null)
@@ -52,7 +52,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // quality 75.
             using (var ms = new MemoryStream())
             {
-                var codecInfo = GetJpegEncoder();
+                var codecInfo = OrgAvatarCodec.GetJpegEncoder();
                 if (codecInfo != null)
                 {
                     using var encParams = new EncoderParameters(1);

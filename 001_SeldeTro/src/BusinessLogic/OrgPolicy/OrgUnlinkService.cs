@@ -1,4 +1,3 @@
-using SeldeTro.Model;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {

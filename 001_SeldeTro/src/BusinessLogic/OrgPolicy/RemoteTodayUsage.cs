@@ -1,4 +1,3 @@
-using HalloTimer;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Concurrent;
