@@ -24,17 +24,28 @@ namespace SeldeTro
             Load += Main_Load;
             Shown += Main_Shown;
             Resize += Main_Resize;
+            FormClosed += Main_FormClosed;
             notifyIcon1.DoubleClick += notifyIcon_DoubleClick;
             notifyIcon1.MouseClick += notifyIcon_MouseClick;
             openToolStripMenuItem.Click += openToolStripMenuItem_Click;
             exitToolStripMenuItem.Click += exitToolStripMenuItem_Click;
             workStatusToolStripMenuItem.Click += workStatusToolStripMenuItem_Click;
-            sendReportsToolStripMenuItem.Click += sendReportsToolStripMenuItem_Click;
             updateTodaysTaskToolStripMenuItem.Click += updateTodaysTaskToolStripMenuItem_Click;
             lnklblLogout.LinkClicked += lnklblLogout_LinkClicked;
             lnklblExit.LinkClicked += lnklblExit_LinkClicked;
             lnklblHome.LinkClicked += lnklblHome_LinkClicked;
+            WireSessionEvents();
         }
+
+        // The start's steps that rest on other parts (store services, licence client, reports,
+        // usage tracking, the PIN dialog) are in Main.Session.cs.
+        partial void WireSessionEvents();
+        partial void StartSession();
+        partial void StartSessionTimers();
+        partial void RecordForegroundUsage(string exeName, string title);
+        partial void FlushPendingUsage();
+        partial void ConfirmExitPin(ref bool allowed);
+        partial void RefreshStartupView();
 
         /// <summary>
         /// Opens the store, builds the home screens, puts back the last session, runs the licence
@@ -51,8 +62,7 @@ namespace SeldeTro
                 {
                     staticClassApplication.ucCustomDbContextObj ??= staticClassDataBaseInit.InitDatabase();
                 }
-                await InitializeApplicationAsync();
-                RestoreSessionOnStartup();
+                StartSession();
                 await CheckLicenseAtStartup();
             }
             catch (Exception ex)
@@ -67,6 +77,16 @@ namespace SeldeTro
             // The boot cover stays only while a stored lock is being put back.
             if (!staticClassApplication.LockFormVisible)
                 BootCover.Close();
+        }
+
+        /// <summary>A closed panel leaves no timer behind to start the watchdog or the tracking again.</summary>
+        private void Main_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            isClosing = true;
+            watchdogTimer?.Stop();
+            midnightResetTimer?.Stop();
+            staticClassApplication.tmr10Sec?.Stop();
+            notifyIcon1.Visible = false;
         }
 
         /// <summary>Minimised, the panel leaves the taskbar and lives in the tray.</summary>
@@ -109,24 +129,6 @@ namespace SeldeTro
             notifyIcon1.ShowBalloonTip(3000, Text, text, ToolTipIcon.Info);
         }
 
-        private async void sendReportsToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            sendReportsToolStripMenuItem.Enabled = false;
-            try
-            {
-                bool sent = await _automaticReportSender.SendAutomaticReportMethod(staticClassApplication.CurrentLoggedInUser);
-                notifyIcon1.ShowBalloonTip(3000, Text, sent ? "Reports sent" : "Reports were not sent", sent ? ToolTipIcon.Info : ToolTipIcon.Warning);
-            }
-            catch (Exception ex)
-            {
-                staticClassApplication.logger.Error(ex, "Send reports");
-            }
-            finally
-            {
-                sendReportsToolStripMenuItem.Enabled = true;
-            }
-        }
-
         private void updateTodaysTaskToolStripMenuItem_Click(object sender, EventArgs e)
         {
             using (frmDailyUpdate form = new frmDailyUpdate())
@@ -147,9 +149,8 @@ namespace SeldeTro
             staticClassApplication.CurrentLoggedInUser = null;
             staticClassApplication.currentActiveUserId = 0;
             staticClassApplication.SetAutoLoginUserId(0);
-            OnCurrentLoggedInUserChangedAsync();
+            RefreshStartupView();
             UpdateLoggedUserMessageOnTop();
-            BringHomeScreen();
         }
 
         // ---- start pieces called by Main.18 / Main.24 / Main.27 ----
@@ -194,12 +195,6 @@ namespace SeldeTro
             if (userId <= 0)
                 return null;
             return staticClassApplication.ucCustomDbContextObj?.Users.FirstOrDefault(u => u.Id == userId);
-        }
-
-        private void RefreshStartupView()
-        {
-            OnCurrentLoggedInUserChangedAsync();
-            BringHomeScreen();
         }
 
         /// <summary>Shows who is logged in at the top of the window.</summary>
@@ -311,18 +306,7 @@ namespace SeldeTro
             }
             ApplyTrackingState(staticClassApplication.CurrentLoggedInUser != null && staticClassApplication.ShouldTrackingBeActive());
 
-            tmrLicCheckAndPing.Interval = TimeSpan.FromHours(1).TotalMilliseconds;
-            tmrLicCheckAndPing.Elapsed += (s, e) => BeginInvoke(new Action(RunPeriodicLicenseRecheck));
-            tmrLicCheckAndPing.Start();
-
-            tmrAccessRequestPoll.Interval = TimeSpan.FromMinutes(1).TotalMilliseconds;
-            tmrAccessRequestPoll.Elapsed += (s, e) => RefreshAccessRequestsAsync(null);
-            tmrAccessRequestPoll.Start();
-
-            tmrOrgPolicy = new System.Timers.Timer(TimeSpan.FromMinutes(5).TotalMilliseconds);
-            tmrOrgPolicy.Elapsed += (s, e) => PollOrgPolicy();
-            tmrOrgPolicy.Start();
-
+            StartSessionTimers();
             InitializeMidnightResetTimer();
             StartWatchdogTimer();
         }
@@ -346,7 +330,7 @@ namespace SeldeTro
                     return;
                 staticClassApplication.currentActiveExe = exeName;
                 staticClassApplication.currentWinTitle = GetForegroundTitle();
-                UsageTrackingHelper.TrackUsageAsync(user.Id, FindOrAddRunningAppId(exeName), 10);
+                RecordForegroundUsage(exeName, staticClassApplication.currentWinTitle);
             }
             catch (Exception ex)
             {
@@ -355,23 +339,6 @@ namespace SeldeTro
             finally
             {
                 tmr10Sec_Elapsed_isRunning = false;
-            }
-        }
-
-        /// <summary>The id of the app in the store's app list; a new exe is added to it.</summary>
-        private static int FindOrAddRunningAppId(string exeName)
-        {
-            lock (staticClassApplication.ucCustomDbContextObjLock)
-            {
-                CustomDbContext db = staticClassApplication.ucCustomDbContextObj;
-                NewRunningApp? app = db.RunningApps.FirstOrDefault(r => r.exename == exeName);
-                if (app == null)
-                {
-                    app = new NewRunningApp { exename = exeName };
-                    db.RunningApps.Add(app);
-                    db.SaveChanges();
-                }
-                return app.Id;
             }
         }
 
@@ -425,7 +392,7 @@ namespace SeldeTro
             }
             lastCheckedDate = today;
             midnightResetDoneToday = false;
-            UsageTrackingHelper.FlushAllPendingEntries();
+            FlushPendingUsage();
             staticClassApplication.TodayExtendedSeconds = 0;
             staticClassApplication.isSOSAccess = false;
             UtilityCl.LoadListOfRunningAppsFromDb();
@@ -489,19 +456,6 @@ namespace SeldeTro
             return false;
         }
 
-        /// <summary>Records the machine's public address for the logged-in user (the IP-tracking service decides whether it changed).</summary>
-        private async void CheckAndTrackIp()
-        {
-            try
-            {
-                await staticClassApplication._ipTrackingService.TrackUserIpAsync(staticClassApplication.currentActiveUserId);
-            }
-            catch (Exception ex)
-            {
-                staticClassApplication.logger.Warn($"CheckAndTrackIp: {ex.Message}");
-            }
-        }
-
         // ---- licence ----
 
         private static string LicCachePath => LicCacheRegPath ??= @"SOFTWARE\SeldeTro\LicenseCache";
@@ -561,6 +515,19 @@ namespace SeldeTro
 
         private bool IsCurrentUserActive() => staticClassApplication.CurrentLoggedInUser != null;
 
+        /// <summary>Records the machine's public address for the logged-in user (the IP-tracking service decides whether it changed).</summary>
+        private async void CheckAndTrackIp()
+        {
+            try
+            {
+                await staticClassApplication._ipTrackingService.TrackUserIpAsync(staticClassApplication.currentActiveUserId);
+            }
+            catch (Exception ex)
+            {
+                staticClassApplication.logger.Warn($"CheckAndTrackIp: {ex.Message}");
+            }
+        }
+
         /// <summary>Without a licence the Pro features go and the purchase offer is shown.</summary>
         private void ApplyLicenseLock()
         {
@@ -598,6 +565,7 @@ namespace SeldeTro
             CheckLicenseStatus();
         }
 
+
         // ---- exit ----
 
         /// <summary>
@@ -606,13 +574,11 @@ namespace SeldeTro
         /// </summary>
         private void ShowExitConfirmationDialog()
         {
+            bool allowed = true;
             if (staticClassApplication.CurrentLoggedInUser?.IsKid ?? false)
-            {
-                using ValidateAdminPIN pin = new ValidateAdminPIN();
-                pin.ShowDialog(this);
-                if (!pin.IsValid)
-                    return;
-            }
+                ConfirmExitPin(ref allowed);
+            if (!allowed)
+                return;
             var confirm = new SeldeTro.Dashboard.Auth.ExitConfirmWindow();
             if (confirm.ShowDialog() != true)
                 return;
@@ -625,7 +591,7 @@ namespace SeldeTro
             isClosing = true;
             watchdogTimer?.Stop();
             SignalWatchdogExit();
-            UsageTrackingHelper.FlushAllPendingEntries();
+            FlushPendingUsage();
             notifyIcon1.Visible = false;
             Application.Exit();
         }
