@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SeldeTro.Tests.BusinessLogic
 {
-    [Collection("FocusLock")]
+    [Collection("DataStore")]
     public class FocusAndSosTests
     {
         private static User NewKid() => new User { Id = new Random().Next(100000, int.MaxValue), IsKid = true };
@@ -50,6 +50,31 @@ namespace SeldeTro.Tests.BusinessLogic
             Seed(other.Id, "KillSwitchUntilUtc", DateTime.UtcNow.AddHours(1).ToString("o"));
             staticClassApplication.CurrentLoggedInUser = other;
             Assert.Equal(FocusAction.None, FocusLockEngine.Restore().Action);
+        }
+
+        // The live status measures the focus window from the usage table: an hour that is 3/4
+        // unproductive reaches a 70% threshold, the same hour is fine against 80%; a short history
+        // is only being measured.
+        [Fact]
+        public void LiveStatusJudgesTheUnproductiveShareOfTheWindow()
+        {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-focus-" + Guid.NewGuid().ToString("N"));
+            User kid = NewKid();
+            DateTime now = DateTime.Now;
+            using (var db = staticClassDataBaseInit.InitDatabase())
+            {
+                db.RunningApps.Add(new NewRunningApp { Id = 900, exename = "game.exe", appType = "UNPRODUCTIVE" });
+                db.RunningApps.Add(new NewRunningApp { Id = 901, exename = "word.exe", appType = "PRODUCTIVE" });
+                for (int i = 0; i < 12; i++)
+                    db.AppUserCurrentUsageDayWiseFullDetails.Add(new AppUserCurrentUsageDayWiseFullDetails { UserId = kid.Id, AppId = i % 4 == 0 ? 901 : 900, DtTimestamp = now.AddMinutes(-59 + 5 * i), DurationInSecUsage = 300 });
+                db.SaveChanges();
+            }
+            staticClassApplication.CurrentLoggedInUser = kid;
+
+            Assert.Contains("reaches the 70% limit", FocusLockEngine.GetLiveStatus(kid.Id, true, true, 60, 70, false, 0, 0, 0).Item2);
+            Assert.Contains("fine, 75% unproductive", FocusLockEngine.GetLiveStatus(kid.Id, true, true, 60, 80, false, 0, 0, 0).Item2);
+            Assert.Contains("measuring", FocusLockEngine.GetLiveStatus(kid.Id, true, true, 120, 70, false, 0, 0, 0).Item2);
+            Assert.Equal(("", ""), FocusLockEngine.GetLiveStatus(kid.Id, false, true, 60, 70, false, 0, 0, 0));
         }
 
         // Inside a downtime window the SOS of that occurrence can be used once; an SOS window runs
