@@ -3,6 +3,7 @@ using Xunit;
 
 namespace SeldeTro.Tests.SharedStatics
 {
+    [Collection("DataStore")]
     public class CategoryTests
     {
         // As the category manager view does: a user's app and site categories are saved to the store
@@ -11,6 +12,8 @@ namespace SeldeTro.Tests.SharedStatics
         [Fact]
         public void CategoriesAreStoredPerUserAndFallBackToPolicy()
         {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-shared-" + Guid.NewGuid().ToString("N"));
+            using (staticClassDataBaseInit.InitDatabase()) { }
             int userId = new Random().Next(100000, int.MaxValue);
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             string site = "site" + tag + ".example", news = "news" + tag + ".example", catName = "News" + tag;

@@ -6,6 +6,7 @@ namespace SeldeTro.Tests.SharedStatics
 {
     // Needs the stand-in servers (stubs/start-servers.sh): public IP and place come from
     // http://127.0.0.1:5080 through ApiConfig and the licence client's IP-info function.
+    [Collection("DataStore")]
     public class IpTrackingTests
     {
         // As the program does (Main creates the service, the usage timer tracks the active user):
@@ -14,6 +15,8 @@ namespace SeldeTro.Tests.SharedStatics
         [Fact]
         public async Task PublicIpAndPlaceAreLoggedPerUser()
         {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-shared-" + Guid.NewGuid().ToString("N"));
+            using (staticClassDataBaseInit.InitDatabase()) { }
             int userId = new Random().Next(100000, int.MaxValue);
             var service = new IpTrackingService(null);
 
