@@ -19,5 +19,6 @@ namespace SeldeTro.BusinessLogic
         public int AppId { get; set; }
         public DateTime DtTimestamp { get; set; }
         public int DurationInSecUsage { get; set; }
+        public int TotalSeconds { get; set; }
     }
 }
