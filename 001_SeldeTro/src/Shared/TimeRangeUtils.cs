@@ -16,5 +16,9 @@ namespace SeldeTro
             return IsTimeInRange(s1, s2, e2) || IsTimeInRange(s2, s1, e1)
                 || (IsTimeInRange(e1, s2, e2) && e1 != s2) || (IsTimeInRange(e2, s1, e1) && e2 != s1);
         }
+
+        /// <summary>A window that is not set (either end missing) overlaps nothing.</summary>
+        public static bool Overlaps(DateTime start1, DateTime end1, DateTime? start2, DateTime? end2)
+            => start2.HasValue && end2.HasValue && Overlaps(start1, end1, start2.Value, end2.Value);
     }
 }
