@@ -45,6 +45,17 @@ namespace SeldeTro.UtilityFolder.SeldeTro
             }
         }
 
+        private static int _currentUserId;
+
+        /// <summary>Another user's limits are tracked now: what was shown for the last user starts over.</summary>
+        public static void OnUserChanged(int userId)
+        {
+            if (userId == _currentUserId)
+                return;
+            _currentUserId = userId;
+            ResetNotificationState();
+        }
+
         /// <summary>Remembers "don't show again today" for the limit type (the day of <paramref name="when"/>).</summary>
         public static void SetDontShowTodayPreference(int limitTypeId, DateTime when)
             => _dontShowTodayPreference[limitTypeId] = when.Date;
