@@ -35,11 +35,13 @@ namespace SeldeTro
             lnklblExit.LinkClicked += lnklblExit_LinkClicked;
             lnklblHome.LinkClicked += lnklblHome_LinkClicked;
             WireSessionEvents();
+            WireLinkEvents();
         }
 
         // The start's steps that rest on other parts (store services, licence client, reports,
         // usage tracking, the PIN dialog) are in Main.Session.cs.
         partial void WireSessionEvents();
+        partial void WireLinkEvents();
         partial void StartSession();
         partial void StartSessionTimers();
         partial void RecordForegroundUsage(string exeName, string title);
