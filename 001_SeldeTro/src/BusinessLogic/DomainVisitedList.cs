@@ -17,5 +17,6 @@ namespace SeldeTro.BusinessLogic
         public int UserId { get; set; }
         public string Domain { get; set; }
         public DateTime DtTimestamp { get; set; }
+        public int TotalSeconds { get; set; }
     }
 }
