@@ -33,21 +33,6 @@ namespace SeldeTro
             }
         }
 
-        partial void StartSessionTimers()
-        {
-            tmrLicCheckAndPing.Interval = TimeSpan.FromHours(1).TotalMilliseconds;
-            tmrLicCheckAndPing.Elapsed += (s, e) => BeginInvoke(new Action(RunPeriodicLicenseRecheck));
-            tmrLicCheckAndPing.Start();
-
-            tmrAccessRequestPoll.Interval = TimeSpan.FromMinutes(1).TotalMilliseconds;
-            tmrAccessRequestPoll.Elapsed += (s, e) => RefreshAccessRequestsAsync(null);
-            tmrAccessRequestPoll.Start();
-
-            tmrOrgPolicy = new System.Timers.Timer(TimeSpan.FromMinutes(5).TotalMilliseconds);
-            tmrOrgPolicy.Elapsed += (s, e) => PollOrgPolicy();
-            tmrOrgPolicy.Start();
-        }
-
         /// <summary>The tracking tick's 10 seconds of the foreground app, added for the logged-in user.</summary>
         partial void RecordForegroundUsage(string exeName, string title)
         {
@@ -57,14 +42,6 @@ namespace SeldeTro
         }
 
         partial void FlushPendingUsage() => UsageTrackingHelper.FlushAllPendingEntries();
-
-        /// <summary>A kid's exit needs the admin PIN (ValidateAdminPIN) first.</summary>
-        partial void ConfirmExitPin(ref bool allowed)
-        {
-            using ValidateAdminPIN pin = new ValidateAdminPIN();
-            pin.ShowDialog(this);
-            allowed = pin.IsValid;
-        }
 
         private async void sendReportsToolStripMenuItem_Click(object sender, EventArgs e)
         {
