@@ -447,8 +447,9 @@ namespace SeldeTro
             {
                 try
                 {
-                    string cmd = File.ReadAllText(Path.Combine(dir, "cmdline"));
-                    if (cmd.StartsWith("mono", StringComparison.Ordinal) && cmd.Contains(exeName))
+                    string[] args = File.ReadAllText(Path.Combine(dir, "cmdline")).Split('\0');
+                    if (args.Length > 1 && Path.GetFileName(args[0]).StartsWith("mono", StringComparison.Ordinal)
+                        && args.Skip(1).Any(a => string.Equals(Path.GetFileName(a), exeName, StringComparison.OrdinalIgnoreCase)))
                         return true;
                 }
                 catch (Exception)

@@ -84,5 +84,55 @@ namespace SeldeTro.Tests.Start
             }
             Assert.False(BootLockGate.Decide());
         }
+
+        // BrimeRex.exe started from a folder with LABWtchr.exe beside it starts the watchdog
+        // within its 4-second check; the exit signal file stops the watchdog again.
+        [Fact]
+        public void WatchdogCheckStartsLabWtchrBesideTheProgram()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "brimerex-wd-" + Guid.NewGuid().ToString("N"));
+            string home = Path.Combine(dir, "home");
+            Directory.CreateDirectory(home);
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            var start = new ProcessStartInfo("mono", "BrimeRex.exe") { WorkingDirectory = dir, UseShellExecute = false };
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            using Process main = Process.Start(start);
+            string watchdog = Path.Combine(dir, "LABWtchr.exe");
+            try
+            {
+                bool started = false;
+                for (int i = 0; i < 60 && !started; i++)
+                {
+                    Thread.Sleep(500);
+                    started = MonoProcessesRunning(watchdog).Any();
+                }
+                Assert.True(started);
+            }
+            finally
+            {
+                string signal = Path.Combine(home, ".config", "KaizenFocus", "KaizenFocus_Exit_Signal.tmp");
+                Directory.CreateDirectory(Path.GetDirectoryName(signal));
+                File.WriteAllText(signal, "");
+                if (!main.HasExited)
+                    main.Kill();
+                Thread.Sleep(3000);
+                foreach (int pid in MonoProcessesRunning(watchdog))
+                    Process.GetProcessById(pid).Kill();
+            }
+        }
+
+        private static IEnumerable<int> MonoProcessesRunning(string exePath)
+        {
+            foreach (string proc in Directory.GetDirectories("/proc"))
+            {
+                string[] args;
+                try { args = File.ReadAllText(Path.Combine(proc, "cmdline")).Split('\0'); }
+                catch (Exception) { continue; }
+                if (args.Any(a => a == exePath) && int.TryParse(Path.GetFileName(proc), out int pid))
+                    yield return pid;
+            }
+        }
     }
 }
