@@ -29,11 +29,10 @@ namespace SeldeTro
             private static void GetConfigurationBytesLifetimeEntry() { }
         }
 
-        private sealed class qd
+        private sealed partial class qd
         {
             public static readonly qd emj = new qd();
             public static Func<SeldeTro.BusinessLogic.RulesBroken, RulesBrokenData> eoc;
-            public static Func<SeldeTro.BusinessLogic.DTO.ApplicationViewModel, long> eog;
         }
 
         private sealed class qc
