@@ -1,5 +1,4 @@
 using KaizenModel;
-using KaizenUtility.TeamViewerAPI;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Data.Sqlite;
 using NAudio.CoreAudioApi;
@@ -18,7 +17,6 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
-using static BrimeRex.staticClass;
 using Graphics = System.Drawing.Graphics;
 
 
