@@ -58,7 +58,7 @@ namespace SeldeTro
             // A failed check leaves the dialog open so the user can try again.
             if (!isValid) return;
             IsValid = true;
-            DialogResult = DialogResult.Yes;
+            DialogResult = DialogResult.OK;
             Close();
         }
 
