@@ -218,7 +218,7 @@ namespace SeldeTro.Dashboard.Settings
                 var cals = _calendars.Select(c => new HolidayCalendar
                 {
                     Name = (c.Name ?? "").Trim(),
-                    DatesJson = CalendarService.DatesToJson(c.Dates.Select(d => new HolidayDateItem
+                    DatesJson = CalendarService.SerializeDates(c.Dates.Select(d => new HolidayDateItem
                     {
                         date = d.Date,
                         label = d.Label,
