@@ -64,7 +64,7 @@ namespace SeldeTro
 		/// <summary>
 		/// Updates the Pro icon and tooltip in the navigation bar.
 		/// </summary>
-		private void UpdatePlanTypeDisplay(bool Not_Expire)
+		internal void UpdatePlanTypeDisplay(bool Not_Expire)
 		{
 			if (pbGoPro == null || pbGoPro.IsDisposed)
 				return;

@@ -90,7 +90,7 @@ namespace SeldeTro
         /// "DELETED". The original is loaded only to read its size and is disposed before the save,
         /// so the file is no longer held open when it is written back to the same path.
         /// </summary>
-        private static void ReplaceWithDeletedText(string filePath)
+        internal static void ReplaceWithDeletedText(string filePath)
         {
             Size size;
             using (var original = new Bitmap(filePath))
