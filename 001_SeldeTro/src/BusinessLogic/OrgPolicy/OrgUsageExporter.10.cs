@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.Text.Json;
 using System.Transactions;
 using KaizenModel;
-using KaizenModel.NE;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 

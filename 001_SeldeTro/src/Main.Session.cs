@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using KaizenLicenseUtility;
+using KaizenModel;
+using SeldeTro.BusinessLogic;
+
+namespace SeldeTro
+{
+    /// <summary>
+    /// The start's steps that rest on other parts: the session restore and licence check at start
+    /// (Main.18/24/27), the service timers (Main.19/29), usage written to the store, reports, the
+    /// admin PIN before a kid's exit.
+    /// </summary>
+    public partial class Main : Form
+    {
+        partial void WireSessionEvents()
+        {
+            sendReportsToolStripMenuItem.Click += sendReportsToolStripMenuItem_Click;
+        }
+
+        async partial void StartSession()
+        {
+            try
+            {
+                await InitializeApplicationAsync();
+                RestoreSessionOnStartup();
+            }
+            catch (Exception ex)
+            {
+                staticClassApplication.logger.Error(ex, "StartSession");
+            }
+        }
+
+        partial void StartSessionTimers()
+        {
+            tmrLicCheckAndPing.Interval = TimeSpan.FromHours(1).TotalMilliseconds;
+            tmrLicCheckAndPing.Elapsed += (s, e) => BeginInvoke(new Action(RunPeriodicLicenseRecheck));
+            tmrLicCheckAndPing.Start();
+
+            tmrAccessRequestPoll.Interval = TimeSpan.FromMinutes(1).TotalMilliseconds;
+            tmrAccessRequestPoll.Elapsed += (s, e) => RefreshAccessRequestsAsync(null);
+            tmrAccessRequestPoll.Start();
+
+            tmrOrgPolicy = new System.Timers.Timer(TimeSpan.FromMinutes(5).TotalMilliseconds);
+            tmrOrgPolicy.Elapsed += (s, e) => PollOrgPolicy();
+            tmrOrgPolicy.Start();
+        }
+
+        /// <summary>The tracking tick's 10 seconds of the foreground app, added for the logged-in user.</summary>
+        partial void RecordForegroundUsage(string exeName, string title)
+        {
+            User? user = staticClassApplication.CurrentLoggedInUser;
+            if (user != null)
+                UsageTrackingHelper.TrackUsageAsync(user.Id, FindOrAddRunningAppId(exeName), 10);
+        }
+
+        partial void FlushPendingUsage() => UsageTrackingHelper.FlushAllPendingEntries();
+
+        /// <summary>A kid's exit needs the admin PIN (ValidateAdminPIN) first.</summary>
+        partial void ConfirmExitPin(ref bool allowed)
+        {
+            using ValidateAdminPIN pin = new ValidateAdminPIN();
+            pin.ShowDialog(this);
+            allowed = pin.IsValid;
+        }
+
+        private async void sendReportsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            sendReportsToolStripMenuItem.Enabled = false;
+            try
+            {
+                bool sent = await _automaticReportSender.SendAutomaticReportMethod(staticClassApplication.CurrentLoggedInUser);
+                notifyIcon1.ShowBalloonTip(3000, Text, sent ? "Reports sent" : "Reports were not sent", sent ? ToolTipIcon.Info : ToolTipIcon.Warning);
+            }
+            catch (Exception ex)
+            {
+                staticClassApplication.logger.Error(ex, "Send reports");
+            }
+            finally
+            {
+                sendReportsToolStripMenuItem.Enabled = true;
+            }
+        }
+
+        /// <summary>The id of the app in the store's app list; a new exe is added to it.</summary>
+        private static int FindOrAddRunningAppId(string exeName)
+        {
+            lock (staticClassApplication.ucCustomDbContextObjLock)
+            {
+                CustomDbContext db = staticClassApplication.ucCustomDbContextObj;
+                NewRunningApp? app = db.RunningApps.FirstOrDefault(r => r.exename == exeName);
+                if (app == null)
+                {
+                    app = new NewRunningApp { exename = exeName };
+                    db.RunningApps.Add(app);
+                    db.SaveChanges();
+                }
+                return app.Id;
+            }
+        }
+
+        partial void RefreshStartupView()
+        {
+            OnCurrentLoggedInUserChangedAsync();
+            BringHomeScreen();
+        }
+
+    }
+}
