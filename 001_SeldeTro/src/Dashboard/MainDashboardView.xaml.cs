@@ -126,7 +126,9 @@ namespace SeldeTro.Dashboard
             if (!EnsureAdminForTemplates()) return;
             try
             {
-                var win = new SeldeTro.Dashboard.Rules.RuleTemplateSaveWindow(_user, _parentWindow);
+                // The save window stores the user's live rules and allowed categories (RuleTemplateService.CurrentRulesOf).
+                var (rules, categoryAllowed) = BusinessLogic.RuleTemplateService.CurrentRulesOf(_user);
+                var win = new SeldeTro.Dashboard.Rules.RuleTemplateSaveWindow(_user, rules, categoryAllowed, _parentWindow);
                 win.ShowDialog();
             }
             catch (Exception ex) { staticClassApplication.logger?.Error($"RuleTemplateSaveWindow: {ex}"); }
@@ -138,12 +140,10 @@ namespace SeldeTro.Dashboard
             if (!EnsureAdminForTemplates()) return;
             try
             {
-                // The apply window is told whether authorization already happened, so it can skip
-                // its own prompt.
-                var win = new SeldeTro.Dashboard.Rules.RuleTemplateApplyWindow(_user, _parentWindow, _dontAskPwd || _templatesPinOk);
+                var win = new SeldeTro.Dashboard.Rules.RuleTemplateApplyWindow(_parentWindow);
                 // Applying a template changes rules, so the same reload as for a settings change
                 // runs afterwards.
-                win.Applied += (s, ev) => OnRulesChangedExternally();
+                win.TemplatesApplied += (s, ev) => OnRulesChangedExternally();
                 win.ShowDialog();
             }
             catch (Exception ex) { staticClassApplication.logger?.Error($"RuleTemplateApplyWindow: {ex}"); }
