@@ -126,9 +126,7 @@ namespace SeldeTro.Dashboard
             if (!EnsureAdminForTemplates()) return;
             try
             {
-                // The save window stores the user's live rules and allowed categories (RuleTemplateService.CurrentRulesOf).
-                var (rules, categoryAllowed) = BusinessLogic.RuleTemplateService.CurrentRulesOf(_user);
-                var win = new SeldeTro.Dashboard.Rules.RuleTemplateSaveWindow(_user, rules, categoryAllowed, _parentWindow);
+                var win = new SeldeTro.Dashboard.Rules.RuleTemplateSaveWindow(_user, _parentWindow);
                 win.ShowDialog();
             }
             catch (Exception ex) { staticClassApplication.logger?.Error($"RuleTemplateSaveWindow: {ex}"); }
