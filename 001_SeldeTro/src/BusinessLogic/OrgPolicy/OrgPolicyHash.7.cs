@@ -1,4 +1,3 @@
-using KaizenModel.DTO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
