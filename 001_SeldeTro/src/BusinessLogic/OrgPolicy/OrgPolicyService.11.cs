@@ -1,5 +1,3 @@
-using KaizenCore.BusinessLogic;
-using SeldeTro.Kaizen.BusinessLogic;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {

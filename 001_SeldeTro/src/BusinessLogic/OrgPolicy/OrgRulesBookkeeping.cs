@@ -59,7 +59,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             }
         }
 
-        public static void MarkApplied(string user, OrgRules rules, RulesHashing.RulesHash hash, DateTime appliedStampUtc)
+        public static void MarkApplied(string user, OrgUserRulesDto rules, RulesHashing.RulesHash hash, DateTime appliedStampUtc)
         {
             lock (_lock)
             {
