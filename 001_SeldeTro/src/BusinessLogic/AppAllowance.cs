@@ -19,5 +19,8 @@ public class AppAllowance
         public string exename { get; set; }
         public string Source { get; set; }
         public string RequestId { get; set; }
+        public DateTime? ExpiresAt { get; set; }
+        public DateTime? ApprovedUtc { get; set; }
+        public string ChannelHandleUrl { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace SeldeTro.BusinessLogic
     /// (PDF footers) and Preferences → About show these so a certificate or
     /// support screenshot identifies the deploying organization.
     /// </summary>
-    public static class ReportBranding
+    public static partial class ReportBranding
     {
         /// <summary>
         /// HKCU subkey holding the branding values, resolved once when the class is first used.

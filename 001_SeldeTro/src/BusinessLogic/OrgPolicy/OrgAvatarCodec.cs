@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
     using NLog;
-    public static class OrgAvatarCodec
+    public static partial class OrgAvatarCodec
     {
         private const int MaxEdge = 256;
         private const long JpegQuality = 80L;

@@ -6,7 +6,7 @@ using System.IO;
 using System.Security.Cryptography;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy {
-    public static class OrgCompanyLogoCodec {
+    public static partial class OrgCompanyLogoCodec {
         private const int MaxEdge = 400;
 
         /// <summary>

@@ -185,6 +185,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
     public class OrgAppAllowanceDto
     {
         public string exename { get; set; } = "";
+        public string channelHandleUrl { get; set; } = "";
         public string expiresAt { get; set; } = "";
         public string source { get; set; } = "";
         public string approvedUtc { get; set; } = "";
@@ -210,6 +211,15 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// group.
         /// </summary>
         public string exenameCsv { get; set; } = "";
+        public string weekday { get; set; } = "";
+        public int durationInSecAllowed { get; set; }
+        public string durationSelectedText { get; set; } = "";
+        public string windowText { get; set; } = "";
+        public string violationAction { get; set; } = "";
+        public bool pauseKeepsGroupLimit { get; set; }
+        public string scope { get; set; } = "";
+        public int initialSec { get; set; }
+        public string initialPerPeriod { get; set; } = "";
     }
 
     public class OrgCategoryPolicyDto

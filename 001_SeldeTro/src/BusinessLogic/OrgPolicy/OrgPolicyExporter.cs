@@ -226,6 +226,6 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// Null bounds become empty strings, so every window in the document has both fields
         /// present.
         /// </summary>
-        private static OrgTimeWindowDto Window(string? start, string? end) => new OrgTimeWindowDto { start = start ?? "", end = end ?? "" };
+        private static OrgTimeWindowDto Window(DateTime? start, DateTime? end) => new OrgTimeWindowDto { start = start?.ToString("o") ?? "", end = end?.ToString("o") ?? "" };
     }
 }

@@ -102,9 +102,11 @@ internal sealed class aqv
     private static string T(string s) => (s ?? "").Trim();
     public static Func<OrgAppGroupDto, OrgAppGroupDto> kfs = g => new OrgAppGroupDto
     {
-        exenameCsv = string.Join(",", T(g.exenameCsv).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(kfu).Where(kfv).OrderBy(kfw, StringComparer.Ordinal))
+        exenameCsv = string.Join(",", T(g.exenameCsv).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(kfu).Where(kfv).OrderBy(kfw, StringComparer.Ordinal)),
+        weekday = T(g.weekday), durationInSecAllowed = g.durationInSecAllowed, durationSelectedText = T(g.durationSelectedText), windowText = T(g.windowText),
+        violationAction = T(g.violationAction), pauseKeepsGroupLimit = g.pauseKeepsGroupLimit, scope = T(g.scope), initialSec = g.initialSec, initialPerPeriod = T(g.initialPerPeriod)
     };
-    public static Func<OrgAppGroupDto, string> kft = g => g.exenameCsv;
+    public static Func<OrgAppGroupDto, string> kft = g => g.exenameCsv + "\t" + g.weekday;
     public static Func<string, string> kfu = s => s.Trim();
     public static Func<string, bool> kfv = s => s.Length > 0;
     public static Func<string, string> kfw = s => s;
@@ -117,7 +119,7 @@ internal sealed class aqv
     public static Func<OrgSiteDto, string> kfz = s => s.youtubeChannelName;
     public static Func<OrgSiteDto, bool> kga = s => s.fullDomainAllow;
     public static Func<OrgSiteDto, bool> kgb = s => s.fullYoutubeChannelAllow;
-    public static Func<OrgAppAllowanceDto, OrgAppAllowanceDto> kgc = a => new OrgAppAllowanceDto { exename = T(a.exename), expiresAt = T(a.expiresAt), source = T(a.source), approvedUtc = T(a.approvedUtc), requestId = T(a.requestId) };
+    public static Func<OrgAppAllowanceDto, OrgAppAllowanceDto> kgc = a => new OrgAppAllowanceDto { exename = T(a.exename), channelHandleUrl = T(a.channelHandleUrl), expiresAt = T(a.expiresAt), source = T(a.source), approvedUtc = T(a.approvedUtc), requestId = T(a.requestId) };
     public static Func<OrgAppAllowanceDto, bool> kgd = a => a.exename.Length > 0;
     public static Func<OrgAppAllowanceDto, string> kge = a => a.exename;
     public static Func<OrgAppAllowanceDto, string> kgf = a => a.expiresAt;

@@ -18,7 +18,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             public string lastAppliedStamp { get; set; } = "";
         }
 
-        private static Dictionary<string, Entry> Load()
+        internal static Dictionary<string, Entry> Load()
         {
             lock (_lock)
             {
@@ -39,7 +39,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             }
         }
 
-        private static void Save(Dictionary<string, Entry> d)
+        internal static void Save(Dictionary<string, Entry> d)
         {
             lock (_lock)
             {

@@ -3,7 +3,7 @@ using Microsoft.Win32;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 
-public static class OrgWipeDirectives
+public static partial class OrgWipeDirectives
 {
 	private static readonly string RegPath = "SOFTWARE\\BrimeRex\\OrgPolicy";
 
