@@ -35,11 +35,13 @@ namespace SeldeTro
             lnklblExit.LinkClicked += lnklblExit_LinkClicked;
             lnklblHome.LinkClicked += lnklblHome_LinkClicked;
             WireSessionEvents();
+            WireLinkEvents();
         }
 
         // The start's steps that rest on other parts (store services, licence client, reports,
         // usage tracking, the PIN dialog) are in Main.Session.cs.
         partial void WireSessionEvents();
+        partial void WireLinkEvents();
         partial void StartSession();
         partial void StartSessionTimers();
         partial void RecordForegroundUsage(string exeName, string title);
@@ -445,8 +447,9 @@ namespace SeldeTro
             {
                 try
                 {
-                    string cmd = File.ReadAllText(Path.Combine(dir, "cmdline"));
-                    if (cmd.StartsWith("mono", StringComparison.Ordinal) && cmd.Contains(exeName))
+                    string[] args = File.ReadAllText(Path.Combine(dir, "cmdline")).Split('\0');
+                    if (args.Length > 1 && Path.GetFileName(args[0]).StartsWith("mono", StringComparison.Ordinal)
+                        && args.Skip(1).Any(a => string.Equals(Path.GetFileName(a), exeName, StringComparison.OrdinalIgnoreCase)))
                         return true;
                 }
                 catch (Exception)

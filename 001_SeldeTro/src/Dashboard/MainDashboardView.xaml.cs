@@ -138,12 +138,10 @@ namespace SeldeTro.Dashboard
             if (!EnsureAdminForTemplates()) return;
             try
             {
-                // The apply window is told whether authorization already happened, so it can skip
-                // its own prompt.
-                var win = new SeldeTro.Dashboard.Rules.RuleTemplateApplyWindow(_user, _parentWindow, _dontAskPwd || _templatesPinOk);
+                var win = new SeldeTro.Dashboard.Rules.RuleTemplateApplyWindow(_parentWindow);
                 // Applying a template changes rules, so the same reload as for a settings change
                 // runs afterwards.
-                win.Applied += (s, ev) => OnRulesChangedExternally();
+                win.TemplatesApplied += (s, ev) => OnRulesChangedExternally();
                 win.ShowDialog();
             }
             catch (Exception ex) { staticClassApplication.logger?.Error($"RuleTemplateApplyWindow: {ex}"); }
