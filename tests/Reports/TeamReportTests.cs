@@ -40,5 +40,27 @@ namespace SeldeTro.Tests.Reports
             Assert.Equal(pdf, TeamReportExporter.ToPdf(html, pdf, null));
             Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
         }
+    
+        // The scheduled team report is due for the period that just closed: last Monday to
+        // Sunday, or last month when the cadence is monthly; the key is the period's first day.
+        [Fact]
+        public void DuePeriod_IsTheLastClosedWeekOrMonth()
+        {
+            var today = DateTime.Today;
+            TeamReportSettings.Monthly = false;
+            var (key, from, to, _) = TeamReportScheduler.CurrentDuePeriod();
+            var monday = DateTime.Parse(from);
+            Assert.Equal(DayOfWeek.Monday, monday.DayOfWeek);
+            Assert.Equal(monday.AddDays(6).ToString("yyyy-MM-dd"), to);
+            Assert.True(monday.AddDays(6) < today && monday.AddDays(13) >= today);
+            Assert.Equal(from, key);
+
+            TeamReportSettings.Monthly = true;
+            (key, from, to, _) = TeamReportScheduler.CurrentDuePeriod();
+            TeamReportSettings.Monthly = false;
+            var lastMonth = new DateTime(today.Year, today.Month, 1).AddMonths(-1);
+            Assert.Equal(lastMonth.ToString("yyyy-MM-dd"), from);
+            Assert.Equal(lastMonth.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd"), to);
+        }
     }
 }
