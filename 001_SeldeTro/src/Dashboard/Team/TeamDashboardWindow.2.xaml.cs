@@ -11,6 +11,8 @@ using System.Windows.Media.Effects;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using RadioButton = System.Windows.Controls.RadioButton;
+
     public partial class TeamDashboardWindow : Window
     {
         private void OnPeriodPillClick(object sender, RoutedEventArgs e)

@@ -10,6 +10,8 @@ using SeldeTro.BusinessLogic;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using Clipboard = System.Windows.Clipboard;
+
     public partial class TeamDashboardWindow : Window
     {
         // KZ.IP — fold every item's IP logs into one flat, newest-first list

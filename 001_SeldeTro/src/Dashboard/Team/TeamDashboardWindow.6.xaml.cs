@@ -14,6 +14,8 @@ using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using MessageBox = System.Windows.MessageBox;
+
     public partial class TeamDashboardWindow : Window
     {
         /// <summary>

@@ -9,6 +9,8 @@ using Microsoft.Win32;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using SaveFileDialog = Microsoft.Win32.SaveFileDialog;
+
     // Header, table, export, mail and auto-mail handlers that the window's layout wires.
     public partial class TeamDashboardWindow : Window
     {

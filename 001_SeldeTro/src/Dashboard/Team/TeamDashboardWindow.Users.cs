@@ -14,6 +14,12 @@ using SeldeTro.Utility;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using Brushes = System.Windows.Media.Brushes;
+    using Clipboard = System.Windows.Clipboard;
+    using ContextMenu = System.Windows.Controls.ContextMenu;
+    using MenuItem = System.Windows.Controls.MenuItem;
+    using MessageBox = System.Windows.MessageBox;
+
     using CategoryManager = SeldeTro.Utility.CategoryManager;
 
     // ==================================================================

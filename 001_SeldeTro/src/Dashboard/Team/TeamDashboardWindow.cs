@@ -14,6 +14,21 @@ using Brush = System.Windows.Media.Brush;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using Button = System.Windows.Controls.Button;
+    using ButtonBase = System.Windows.Controls.Primitives.ButtonBase;
+    using CheckBox = System.Windows.Controls.CheckBox;
+    using ComboBox = System.Windows.Controls.ComboBox;
+    using ContextMenu = System.Windows.Controls.ContextMenu;
+    using DataGrid = System.Windows.Controls.DataGrid;
+    using Image = System.Windows.Controls.Image;
+    using ListBox = System.Windows.Controls.ListBox;
+    using MenuItem = System.Windows.Controls.MenuItem;
+    using Orientation = System.Windows.Controls.Orientation;
+    using RadioButton = System.Windows.Controls.RadioButton;
+    using TabControl = System.Windows.Controls.TabControl;
+    using TextBox = System.Windows.Controls.TextBox;
+    using TreeView = System.Windows.Controls.TreeView;
+
     public partial class TeamDashboardWindow : Window
     {
         /// <summary>

@@ -19,6 +19,9 @@ using SeldeTro.BusinessLogic.Reporting;
 
 namespace SeldeTro.Dashboard.Team
 {
+    using MessageBox = System.Windows.MessageBox;
+    using TabControl = System.Windows.Controls.TabControl;
+
     public partial class TeamDashboardWindow : Window
     {
         private List<OrgUsageRow> _rows = new List<OrgUsageRow>();
