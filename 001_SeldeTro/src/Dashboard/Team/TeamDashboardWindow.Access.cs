@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.OrgPolicy;
+
+namespace SeldeTro.Dashboard.Team
+{
+    using Brush = System.Windows.Media.Brush;
+    using Color = System.Windows.Media.Color;
+
+    // Who is viewing, what they may see, and small view helpers of the dashboard.
+    public partial class TeamDashboardWindow : Window
+    {
+        /// <summary>An admin (a signed-in user who is not a child) sees everyone; others see what is granted to them.</summary>
+        private static bool ViewerIsAdmin()
+        {
+            try
+            {
+                var cu = staticClassApplication.CurrentLoggedInUser;
+                return cu != null && !cu.IsKid;
+            }
+            catch { return false; }
+        }
+
+        /// <summary>The signed-in user's SyncId, read from the user list by Id; "" when unknown.</summary>
+        private static string ViewerSyncId()
+        {
+            try
+            {
+                var cu = staticClassApplication.CurrentLoggedInUser;
+                if (cu == null) return "";
+                return (staticClassApplication.liUsers ?? new List<User>()).FirstOrDefault(u => u.Id == cu.Id)?.SyncId ?? "";
+            }
+            catch { return ""; }
+        }
+
+        /// <summary>A non-admin viewer's granted subjects plus their own SyncId when self-view is allowed; null for an admin (everyone).</summary>
+        private static HashSet<string>? AllowedSubjectsOrNull()
+        {
+            if (ViewerIsAdmin()) return null;
+            string mine = ViewerSyncId();
+            var allowed = new HashSet<string>(ViewGrantStore.GetSubjectsFor(mine), StringComparer.Ordinal);
+            if (!string.IsNullOrEmpty(mine) && ViewGrantStore.SelfViewAllowed(mine)) allowed.Add(mine);
+            return allowed;
+        }
+
+        /// <summary>The personal view: outside an office, or a viewer who is not an admin, sees this PC's own activity.</summary>
+        private static bool IsMyActivity() => !OrgPolicyState.IsInOffice || !ViewerIsAdmin();
+
+        /// <summary>A frozen brush of a "#RRGGBB" colour.</summary>
+        private static Brush HexBrush(string hex)
+        {
+            var brush = new SolidColorBrush((Color)ColorConverter.ConvertFromString(hex));
+            brush.Freeze();
+            return brush;
+        }
+
+        /// <summary>Monday-to-Friday days in [from, to] (yyyy-MM-dd); 0 when either date does not parse.</summary>
+        private static int WorkingDaysBetween(string from, string to)
+        {
+            if (!DateTime.TryParseExact(from, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var a)
+                || !DateTime.TryParseExact(to, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var b)) return 0;
+            int days = 0;
+            for (var d = a; d <= b; d = d.AddDays(1))
+                if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday) days++;
+            return days;
+        }
+    }
+}
