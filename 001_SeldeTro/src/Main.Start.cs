@@ -65,13 +65,22 @@ namespace SeldeTro
                     staticClassApplication.ucCustomDbContextObj ??= staticClassDataBaseInit.InitDatabase();
                 }
                 StartSession();
-                await CheckLicenseAtStartup();
             }
             catch (Exception ex)
             {
                 staticClassApplication.logger.Error(ex, "Main_Load");
             }
+            // The timers (tracking, midnight reset, watchdog) do not wait for the licence
+            // server's answer.
             StartTimers();
+            try
+            {
+                await CheckLicenseAtStartup();
+            }
+            catch (Exception ex)
+            {
+                staticClassApplication.logger.Error(ex, "CheckLicenseAtStartup");
+            }
         }
 
         private void Main_Shown(object sender, EventArgs e)
@@ -415,14 +424,15 @@ namespace SeldeTro
             if (isClosing)
                 return false;
             string name = Path.GetFileNameWithoutExtension(WATCHDOG_EXE_NAME ?? "LABWtchr.exe");
-            if (Process.GetProcessesByName(name).Any() || IsMonoProcessRunning(WATCHDOG_EXE_NAME ?? "LABWtchr.exe"))
-                return false;
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, WATCHDOG_EXE_NAME ?? "LABWtchr.exe");
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            if (mono ? IsMonoProcessRunning(path) : Process.GetProcessesByName(name).Any())
+                return false;
             if (!File.Exists(path))
                 return false;
             try
             {
-                ProcessStartInfo start = Type.GetType("Mono.Runtime") != null
+                ProcessStartInfo start = mono
                     ? new ProcessStartInfo("mono", "\"" + path + "\"")
                     : new ProcessStartInfo(path);
                 start.UseShellExecute = false;
@@ -438,18 +448,23 @@ namespace SeldeTro
             }
         }
 
-        /// <summary>Under Mono an .exe runs as "mono"; its command line names the program.</summary>
-        private static bool IsMonoProcessRunning(string exeName)
+        [System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
+        private static extern int readlink(string path, byte[] buffer, int size);
+
+        /// <summary>Under Mono an .exe runs as "mono"; its command line names the program (resolved from the process's folder).</summary>
+        private static bool IsMonoProcessRunning(string exePath)
         {
-            if (Type.GetType("Mono.Runtime") == null)
-                return false;
             foreach (string dir in Directory.GetDirectories("/proc"))
             {
                 try
                 {
                     string[] args = File.ReadAllText(Path.Combine(dir, "cmdline")).Split('\0');
-                    if (args.Length > 1 && Path.GetFileName(args[0]).StartsWith("mono", StringComparison.Ordinal)
-                        && args.Skip(1).Any(a => string.Equals(Path.GetFileName(a), exeName, StringComparison.OrdinalIgnoreCase)))
+                    if (args.Length < 2 || !Path.GetFileName(args[0]).StartsWith("mono", StringComparison.Ordinal))
+                        continue;
+                    var buffer = new byte[4096];
+                    int length = readlink(Path.Combine(dir, "cwd"), buffer, buffer.Length);
+                    string cwd = length > 0 ? System.Text.Encoding.UTF8.GetString(buffer, 0, length) : "/";
+                    if (args.Skip(1).Any(a => a.Length > 0 && string.Equals(Path.GetFullPath(Path.Combine(cwd, a)), exePath, StringComparison.Ordinal)))
                         return true;
                 }
                 catch (Exception)

@@ -9,8 +9,8 @@ namespace SeldeTro.Tests.Start
     [Collection("DataStore")]
     public class StartTests
     {
-        // The main window as Program.Main opens it: on load it takes the tray icon, creates the
-        // store's login row and runs the licence check, which the refusing (or absent) licence
+        // The main window as Program.Main opens it: on load it takes the tray icon, places the home
+        // screens, creates the store's login row and runs the licence check, which the refusing (or absent) licence
         // server answers without a licence: no Pro, the purchase link stays up.
         [Fact]
         public void MainWindowLoadsAndLicenceCheckIsRefused()
@@ -37,10 +37,19 @@ namespace SeldeTro.Tests.Start
                 Assert.False(staticClassApplication.isUserPro);
                 Assert.NotEqual(KaizenModel.MagicString.Valid.ToString(), LicUtilityCl.LicenseCheckResponse);
                 Assert.True(main.Controls.Find("lnklblGoPro", true).Single().Visible);
+                // No one logged in: the parent's home screen is placed and shown, the loading line gone.
+                Control content = main.Controls.Find("flpMain", true).Single();
+                Assert.Contains(content.Controls.Cast<Control>(), c => c is ucHome && c.Visible);
+                Assert.False(main.Controls.Find("flowLayoutPanel4", true).Single().Visible);
             }
             finally
             {
                 main.Close();
+                // A watchdog check that fired meanwhile started LABWtchr beside the tests, which
+                // starts BrimeRex.exe: both are stopped here.
+                foreach (string exe in new[] { "LABWtchr.exe", "BrimeRex.exe" })
+                    foreach (int pid in MonoProcessesRunning(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe)))
+                        Process.GetProcessById(pid).Kill();
             }
         }
 
@@ -93,8 +102,13 @@ namespace SeldeTro.Tests.Start
             string dir = Path.Combine(Path.GetTempPath(), "brimerex-wd-" + Guid.NewGuid().ToString("N"));
             string home = Path.Combine(dir, "home");
             Directory.CreateDirectory(home);
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
-                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            foreach (string file in Directory.GetFiles(bin, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(dir, file.Substring(bin.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
             var start = new ProcessStartInfo("mono", "BrimeRex.exe") { WorkingDirectory = dir, UseShellExecute = false };
             start.EnvironmentVariables["HOME"] = home;
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
