@@ -18,6 +18,7 @@ namespace SeldeTro.Tests.Start
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-start-" + Guid.NewGuid().ToString("N"));
             staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
             staticClassApplication.loggedUserObj = null;
+            staticClassApplication.CurrentLoggedInUser = null;
             staticClassApplication.isUserPro = false;
             using Main main = new Main();
             main.Show();
