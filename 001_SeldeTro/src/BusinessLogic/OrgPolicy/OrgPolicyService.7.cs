@@ -15,7 +15,7 @@ public static partial class OrgPolicyService
     private static async Task<bool> ExportAsync(bool forcePush)
     {
         var orgCode = OrgPolicyState.OrgCode;
-        var doc = OrgPolicyExporter.BuildFromLocalDb();
+        var doc = OrgPolicyExporter.Build();
         var bookkeeping = OrgRulesBookkeeping.Load();
         var pendingRules = new Dictionary<string, (OrgUserRulesDto, string)>();
         var rulePushes = new List<OrgUserRulesPush>();
