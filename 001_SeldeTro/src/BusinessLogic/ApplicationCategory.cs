@@ -15,5 +15,5 @@ public partial class ApplicationCategory
     public int AppId { get; set; }
     public string ApplicationName { get; set; }
     public string ProdCategory { get; set; }
-    public DateTime LastModified { get; set; }
+    public DateTime? LastModified { get; set; }
 }

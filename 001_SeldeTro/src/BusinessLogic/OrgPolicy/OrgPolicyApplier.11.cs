@@ -6,8 +6,6 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using SeldeTro.BusinessLogic.UsageHelper;
-using SeldeTro.DataAccess.DbOperations;
 
 
 namespace SeldeTro.BusinessLogic.OrgPolicy

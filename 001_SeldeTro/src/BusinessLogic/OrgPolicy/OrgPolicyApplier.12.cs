@@ -1,14 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Text.Json;
-using KaizenModel.Dto;
-using KaizenModel.Model;
 using Microsoft.EntityFrameworkCore;
-using SeldeTro.BusinessLogic.ConvertToJson;
-using SeldeTro.BusinessLogic.shortByTime;
-using SeldeTro.Model;
-using SeldeTro.UI.All_Forms.Agents;
-using SeldeTro.UTB;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
@@ -83,10 +76,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             a = num2;
         }
 
-        private static
-            System.Linq.Expressions.ParameterExpression
-            MakeParameter2(System.Type a, string b) =>
-            System.Linq.Expressions.Expression.Parameter(a, b);
+        
 
         /// <summary>
         /// Ends app-id resolution. It hands back the dictionary built in e and resets the step
@@ -114,10 +104,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 System.Linq.Expressions.ParameterExpression[] b) =>
             System.Linq.Expressions.Expression.Lambda<System.Func<BlackList, bool>>(a, b);
 
-        private static
-            System.Linq.Expressions.ParameterExpression
-            MakeParameter3(System.Type a, string b) =>
-            System.Linq.Expressions.Expression.Parameter(a, b);
+        
 
         /// <summary>
         /// Builds a new empty list on each call, so callers never share one instance.
@@ -298,13 +285,9 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             return default;
         }
 
-        private static Type TypeFromHandle2(System.RuntimeTypeHandle a) =>
-            System.Type.GetTypeFromHandle(a);
+        
 
-        private static
-            System.Linq.Expressions.ConstantExpression
-            MakeConstant2(object a, System.Type b) =>
-            System.Linq.Expressions.Expression.Constant(a, b);
+        
 
         private static string GetDurationSelectedText(OrgAppLimitDto a) => a.durationSelectedText;
 
@@ -315,8 +298,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         private static System.Reflection.MethodBase MethodFromHandle1(
             System.RuntimeMethodHandle a) => System.Reflection.MethodBase.GetMethodFromHandle(a);
 
-        private static Type TypeFromHandle3(System.RuntimeTypeHandle a) =>
-            System.Type.GetTypeFromHandle(a);
+        
 
         /// <summary>
         /// Equal needs both operands to have matching types. A nullable member compared with a
@@ -361,8 +343,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             return l.Current;
         }
 
-        private static Type TypeFromHandle4(System.RuntimeTypeHandle a) =>
-            System.Type.GetTypeFromHandle(a);
+        
 
         private static
             System.Linq.Expressions.MemberExpression
@@ -522,15 +503,13 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             c = 158;
         }
 
-        private static System.Reflection.FieldInfo FieldFromHandle2(System.RuntimeFieldHandle a) =>
-            System.Reflection.FieldInfo.GetFieldFromHandle(a);
+        
 
         private static
             System.Linq.Expressions.ConstantExpression
             MakeConstant3(object a, System.Type b) => System.Linq.Expressions.Expression.Constant(a, b);
 
-        private static Type TypeFromHandle5(System.RuntimeTypeHandle a) =>
-            System.Type.GetTypeFromHandle(a);
+        
 
         /// <summary>
         /// Marks the given rows as Deleted. The removal takes effect when the context saves.
@@ -539,15 +518,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             Microsoft.EntityFrameworkCore.DbSet<AppUserCurrentUsageDayWiseFullDetails> a,
             System.Collections.Generic.IEnumerable<AppUserCurrentUsageDayWiseFullDetails> b) => a.RemoveRange(b);
 
-        private static Type TypeFromHandle6(System.RuntimeTypeHandle a) =>
-            System.Type.GetTypeFromHandle(a);
+        
 
         private static void SetUrlExcluded(WhiteList a, string b) => a.urlExcluded = b;
 
-        private static
-            System.Linq.Expressions.ParameterExpression
-            MakeParameter4(System.Type a, string b) =>
-            System.Linq.Expressions.Expression.Parameter(a, b);
+        
 
         /// <summary>
         /// Same selector as step 91, 126, but sets step c to 114.
@@ -714,8 +689,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             FieldAccess3(System.Linq.Expressions.Expression a,
                 System.Reflection.FieldInfo b) => System.Linq.Expressions.Expression.Field(a, b);
 
-        private static System.Reflection.FieldInfo FieldFromHandle3(System.RuntimeFieldHandle a) =>
-            System.Reflection.FieldInfo.GetFieldFromHandle(a);
+        
 
         private static
             System.Linq.Expressions.MemberExpression

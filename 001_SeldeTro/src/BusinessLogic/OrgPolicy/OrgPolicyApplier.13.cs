@@ -22,7 +22,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// The explicit type lets a null or boxed value compare with a nullable column without a
         /// type mismatch in Expression.Equal.
         /// </summary>
-        private static System.Linq.Expressions.ConstantExpression MakeConstant(object value, System.Type type) => System.Linq.Expressions.Expression.Constant(value, type);
+        
         /// <summary>
         /// ExecuteDelete runs a DELETE in the database at once and returns the number of rows
         /// removed. It bypasses the change tracker and does not wait for SaveChanges.
@@ -49,7 +49,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             return default;
 
         }
-        private static System.Linq.Expressions.ParameterExpression MakeParameter(System.Type type, string name) => System.Linq.Expressions.Expression.Parameter(type, name);
+        
         private static void SetCategoryLimitUserId(CategoryDurationLimit dlimit, int userId) => dlimit.UserId = userId;
         private static void SetUserInsightTone(User user, string insightTone) => user.InsightTone = insightTone;
         private static System.Reflection.MethodBase GetMethodFromHandle1(System.RuntimeMethodHandle handle) => System.Reflection.MethodBase.GetMethodFromHandle(handle);
@@ -85,12 +85,9 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         }
         private static Microsoft.EntityFrameworkCore.DbSet<BlackList> GetBlacklist(CustomDbContext dbContext) => dbContext.liBlacklist;
         private static System.Reflection.MethodBase GetMethodFromHandle5(System.RuntimeMethodHandle handle) => System.Reflection.MethodBase.GetMethodFromHandle(handle);
-        private static System.Linq.Expressions.ParameterExpression MakeParameter2(Type type, string name) => System.Linq.Expressions.Expression.Parameter(type, name);
+        
         /// <summary>
-        /// Expression.Equal needs both sides to be the same type; otherwise it throws
-        /// InvalidOperationException.
-        /// </summary>
-        private static System.Linq.Expressions.BinaryExpression MakeEqual1(System.Linq.Expressions.Expression left, Expression right) => System.Linq.Expressions.Expression.Equal(left, right);
+        /// Expression.Equal needs both sides to be the same type; 
         private static ApplyOutcome SaveLoggedUserMode(ref int _stateA_SecondMove, ref int _stateA_Move77, ref int _stateA_Move81, Exception _stateA_Move62, ref ApplyOutcome _stateA_Move63, ref string _stateA_Move21, ref aqm _stateA_Move37, ref object _stateA_Move11, ref bool _stateA_Move40, ref CustomDbContext _stateA_Move25, ref System.Collections.Generic.Dictionary<string, int> _stateA_Move22, ref System.Collections.Generic.List<User> _stateA_Move28, ref System.Collections.Generic.Dictionary<string, User> _stateA_Move15, ref System.Collections.Generic.HashSet<string> _stateA_Move27, ref System.Collections.Generic.List<OrgUserDto>.Enumerator _stateA_Move26, ref OrgUserDto _stateA_Move38, ref User _stateA_Move13, ref object _stateA_Move24, ref DateTime? _stateA_Move19, ref DateTime _stateA_Move20, ref DateTime _stateA_Move33, ref string _stateA_Move14, ref int _stateA_Move35, ref System.Collections.Generic.List<User>.Enumerator _stateA_Move45, ref User _stateA_Move42, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler _stateA_Move17, ref loggedUser _stateA_Move75, ref Exception _stateA_Move47, ref System.Collections.Generic.List<OrgCategoryPolicyDto>.Enumerator _stateA_Move39, ref OrgCategoryPolicyDto _stateA_Move43, ref ItemCategory _stateA_Move46, ref System.Collections.Generic.List<OrgAppPolicyDto>.Enumerator _stateA_Move32, ref OrgAppPolicyDto _stateA_Move76, ref System.Collections.Generic.List<OrgWebsiteCategoryOverrideDto>.Enumerator _stateA_Move69, ref OrgWebsiteCategoryOverrideDto _stateA_Move48, ref System.Collections.Generic.List<OrgHolidayCalendarDto>.Enumerator _stateA_Move74, ref OrgHolidayCalendarDto _stateA_Move36, ref System.DateTime _stateA_Move70, ref Exception _stateA_Move64, ref System.Collections.Generic.List<OrgViewGrantDto>.Enumerator _stateA_Move68, ref OrgViewGrantDto _stateA_Move60, ref System.Collections.Generic.IEnumerator<string> _stateA_Move71, ref string _stateA_Move73, ref Exception _stateA_Move29, ref Exception _stateA_Move53, ref Exception _stateA_Move54, ref string _stateA_Move55, ref Exception _stateA_Move74_2, ref Exception _stateA_Move75_2, OrgPolicyDocument document)
         {
             // Copies the document's mode onto the tracked row. Update marks the row as modified,
@@ -130,7 +127,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         private static void SetUserAppGroups(OrgUserDto orgUser, List<OrgAppGroupDto> appGroups) => orgUser.appGroups = appGroups;
         private static string GetUserInsightTone(User user) => user.InsightTone;
         private static IQueryable<RandomPics> FilterRandomPics(IQueryable<RandomPics> query, Expression<Func<RandomPics, bool>> predicate) => System.Linq.Queryable.Where(query, predicate);
-        private static BinaryExpression MakeEqual3(Expression left, Expression right) => Expression.Equal(left, right);
+        
         private static IQueryable<ZenModeSession> FilterZenModeSessions(IQueryable<ZenModeSession> query, Expression<Func<ZenModeSession, bool>> predicate) => System.Linq.Queryable.Where(query, predicate);
         /// <summary>
         /// Whitespace-only text counts as non-empty here, unlike the IsNullOrWhiteSpace check on
@@ -153,7 +150,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// Update marks the whole entity as modified, and as added if its key is unset, so every
         /// column is written.
         /// </summary>
-        private static EntityEntry<User> UpdateUser(DbSet<User> users, User user) => users.Update(user);
+        
         /// <summary>
         /// As with the other predicates, body must refer to exactly these parameter instances.
         /// </summary>
@@ -180,7 +177,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // No downtime block gives state 189; a present one gives 190.
             _stateA_SecondMove = (dtm == null ? 0 : 1) * 1 + 189;
         }
-        private static BinaryExpression MakeEqual2(Expression binding, Expression equalityComparison) => Expression.Equal(binding, equalityComparison);
+        
         private static OrgPolicyApplier.ApplyOutcome ReadNextAppPolicy(ref int _stateA_SecondMove, ref int _stateA_Move77, ref int _stateA_Move81, Exception _stateA_Move62, ref OrgPolicyApplier.ApplyOutcome _stateA_Move63, ref string _stateA_Move21, ref OrgPolicyApplier.aqm _stateA_Move37, ref object _stateA_Move11, ref bool _stateA_Move40, ref CustomDbContext _stateA_Move25, ref System.Collections.Generic.Dictionary<string, int> _stateA_Move22, ref System.Collections.Generic.List<User> _stateA_Move28, ref System.Collections.Generic.Dictionary<string, User> _stateA_Move15, ref System.Collections.Generic.HashSet<string> _stateA_Move27, ref System.Collections.Generic.List<OrgUserDto>.Enumerator _stateA_Move26, ref OrgUserDto _stateA_Move38, ref User _stateA_Move13, ref object _stateA_Move24, ref System.Nullable<DateTime> _stateA_Move19, ref DateTime _stateA_Move20, ref DateTime _stateA_Move33, ref string _stateA_Move14, ref int _stateA_Move35, ref System.Collections.Generic.List<User>.Enumerator _stateA_Move45, ref User _stateA_Move42, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler _stateA_Move17, ref loggedUser _stateA_Move75, ref Exception _stateA_Move47, ref System.Collections.Generic.List<OrgCategoryPolicyDto>.Enumerator _stateA_Move39, ref OrgCategoryPolicyDto _stateA_Move43, ref ItemCategory _stateA_Move46, ref System.Collections.Generic.List<OrgAppPolicyDto>.Enumerator _stateA_Move32, ref OrgAppPolicyDto _stateA_Move76, ref System.Collections.Generic.List<OrgWebsiteCategoryOverrideDto>.Enumerator _stateA_Move69, ref OrgWebsiteCategoryOverrideDto _stateA_Move48, ref System.Collections.Generic.List<OrgHolidayCalendarDto>.Enumerator _stateA_Move74, ref OrgHolidayCalendarDto _stateA_Move36, ref System.DateTime _stateA_Move70, ref Exception _stateA_Move64, ref System.Collections.Generic.List<OrgViewGrantDto>.Enumerator _stateA_Move68, ref OrgViewGrantDto _stateA_Move60, ref System.Collections.Generic.IEnumerator<string> _stateA_Move71, ref string _stateA_Move73, ref Exception _stateA_Move29, ref Exception _stateA_Move53, ref Exception _stateA_Move54, ref string _stateA_Move55, ref Exception _stateA_Move74_2, ref Exception _stateA_Move75_2, OrgPolicyDocument document)
         {
             // The enumerator is a struct held by ref, so Current here reads the caller's live
@@ -228,11 +225,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// Marks entities as deleted only; the rows go at the next SaveChanges.
         /// </summary>
         private static void RemoveWhiteLists(DbSet<WhiteList> dbSet, IEnumerable<WhiteList> whiteLists) => dbSet.RemoveRange(whiteLists);
-        private static string GetAllowanceExeName(OrgAppAllowanceDto allowance) => allowance.exename;
+        
         private static CategoryDurationLimit NewCategoryDurationLimit() => new CategoryDurationLimit();
         private static DbSet<AppAllowance> GetAppAllowances(CustomDbContext dbContext) => dbContext.AppAllowances;
         private static MethodBase GetMethodFromHandle6(RuntimeMethodHandle handle) => MethodBase.GetMethodFromHandle(handle);
-        private static DbSet<RandomPics> GetRandomPics(CustomDbContext dbContext) => dbContext.RandomPicss;
+        
         private static OrgPolicyApplier.ApplyOutcome GoToState126(ref int _stateA_SecondMove, ref int _stateA_Move77, ref int _stateA_Move81, Exception _stateA_Move62, ref OrgPolicyApplier.ApplyOutcome _stateA_Move63, ref string _stateA_Move21, ref OrgPolicyApplier.aqm _stateA_Move37, ref object _stateA_Move11, ref bool _stateA_Move40, ref CustomDbContext _stateA_Move25, ref System.Collections.Generic.Dictionary<string, int> _stateA_Move22, ref System.Collections.Generic.List<User> _stateA_Move28, ref System.Collections.Generic.Dictionary<string, User> _stateA_Move15, ref System.Collections.Generic.HashSet<string> _stateA_Move27, ref System.Collections.Generic.List<OrgUserDto>.Enumerator _stateA_Move26, ref OrgUserDto _stateA_Move38, ref User _stateA_Move13, ref object _stateA_Move24, ref System.Nullable<DateTime> _stateA_Move19, ref DateTime _stateA_Move20, ref DateTime _stateA_Move33, ref string _stateA_Move14, ref int _stateA_Move35, ref System.Collections.Generic.List<User>.Enumerator _stateA_Move45, ref User _stateA_Move42, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler _stateA_Move17, ref loggedUser _stateA_Move75, ref Exception _stateA_Move47, ref System.Collections.Generic.List<OrgCategoryPolicyDto>.Enumerator _stateA_Move39, ref OrgCategoryPolicyDto _stateA_Move43, ref ItemCategory _stateA_Move46, ref System.Collections.Generic.List<OrgAppPolicyDto>.Enumerator _stateA_Move32, ref OrgAppPolicyDto _stateA_Move76, ref System.Collections.Generic.List<OrgWebsiteCategoryOverrideDto>.Enumerator _stateA_Move69, ref OrgWebsiteCategoryOverrideDto _stateA_Move48, ref System.Collections.Generic.List<OrgHolidayCalendarDto>.Enumerator _stateA_Move74, ref OrgHolidayCalendarDto _stateA_Move36, ref System.DateTime _stateA_Move70, ref Exception _stateA_Move64, ref System.Collections.Generic.List<OrgViewGrantDto>.Enumerator _stateA_Move68, ref OrgViewGrantDto _stateA_Move60, ref System.Collections.Generic.IEnumerator<string> _stateA_Move71, ref string _stateA_Move73, ref Exception _stateA_Move29, ref Exception _stateA_Move53, ref Exception _stateA_Move54, ref string _stateA_Move55, ref Exception _stateA_Move74_2, ref Exception _stateA_Move75_2, OrgPolicyDocument document)
         {
             // Sets the pair 126 / 51 and leaves the main state unchanged; the caller decides how
@@ -241,7 +238,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             _stateA_Move81 = 51;
             return default;
         }
-        private static ConstantExpression MakeConstant2(object value, Type type) => System.Linq.Expressions.Expression.Constant(value, type);
+        
         /// <summary>
         /// Uses the invariant culture so the result does not change with the machine's locale.
         /// </summary>

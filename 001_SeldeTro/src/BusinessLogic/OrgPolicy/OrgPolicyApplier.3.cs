@@ -6,8 +6,6 @@ using System.Linq.Expressions;
 using System.Security.Cryptography;
 using System.Text.Json;
 using SeldeTro.BusinessLogic;
-using SeldeTro.BusinessLogic.Logs;
-using SeldeTro.Data;
 using Microsoft.EntityFrameworkCore;
 using Q = System.Linq.Expressions.Expression;
 

@@ -4,7 +4,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using SeldeTro.DataAccess;
 using SeldeTro.Utility;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy;

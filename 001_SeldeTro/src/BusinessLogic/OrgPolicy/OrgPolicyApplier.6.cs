@@ -7,9 +7,6 @@ using System.Runtime.CompilerServices;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Newtonsoft.Json;
-using SeldeTro.Business.External;
-using SeldeTro.DataModel;
-using SeldeTro.DataModel.DAL;
 #pragma warning disable CS8603
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 public static partial class OrgPolicyApplier
@@ -30,13 +27,10 @@ public static partial class OrgPolicyApplier
     private static void DisposeUserEnumerator(ref List<User>.Enumerator enumerator) => enumerator.Dispose();
     private static BinaryExpression MakeEqual(Expression left, Expression right) => Expression.Equal(left, right);
     private static Expression<Func<User, bool>> MakeUserPredicate(Expression body, ParameterExpression[] parameters) => Expression.Lambda<Func<User, bool>>(body, parameters);
-    private static MemberExpression MakeField(Expression instance, FieldInfo field) => Expression.Field(instance, field);
+    
     private static void SetInsightsEnabled(User user, bool value) => user.InsightsEnabled = value;
     /// <summary>
-    /// Detaches every tracked entity; any change not yet saved is dropped, so SaveChanges must run
-    /// before this if those edits should persist.
-    /// </summary>
-    private static void ClearChangeTracker(ChangeTracker tracker) => tracker.Clear();
+    /// Detaches every tracked entity; 
     /// <summary>
     /// Wraps the date in a one-element DateTime? array, the shape needed to pass it as a single
     /// argument list.
@@ -58,19 +52,19 @@ public static partial class OrgPolicyApplier
     }
     private static bool MoveNextUser(ref List<User>.Enumerator enumerator) => enumerator.MoveNext();
     private static FieldInfo GetFieldFromHandle(RuntimeFieldHandle handle) => FieldInfo.GetFieldFromHandle(handle);
-    private static MemberExpression MakeProperty(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
-    private static bool GetFullDomainAllow(OrgSiteDto site) => site.fullDomainAllow;
+    
+    
     private static Type GetTypeFromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
     private static MemberExpression MakeProperty2(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
     private static MemberExpression MakeProperty3(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
-    private static ParameterExpression MakeParameter(Type type, string name) => Expression.Parameter(type, name);
+    
     /// <summary>
     /// FirstOrDefault returns null when nothing matches, despite the null-forgiving operator, so
     /// callers must check the result.
     /// </summary>
     private static User FirstUserOrDefault(IQueryable<User> source, Expression<Func<User, bool>> predicate) => source.FirstOrDefault(predicate)!;
     private static DbSet<RunningAppListForCombined> GetRunningAppListForCombineds(CustomDbContext db) => db.RunningAppListForCombineds;
-    private static Type GetTypeFromHandle2(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+    
     private static void SetAllowanceSource(AppAllowance allowance, string source) => allowance.Source = source;
     private static void SetUserEmail(User user, string email) => user.Email = email;
     private static OrgPolicyApplier.ApplyOutcome StartSubjectSyncIdLoop(ref int state, ref int handlerState, ref int nextState, Exception exception, ref OrgPolicyApplier.ApplyOutcome outcome, ref string key, ref OrgPolicyApplier.aqm closure, ref object boxed, ref bool flag, ref CustomDbContext db, ref Dictionary<string, int> counts, ref List<User> users, ref Dictionary<string, User> usersBySyncId, ref HashSet<string> seenIds, ref List<OrgUserDto>.Enumerator orgUserEnumerator, ref OrgUserDto orgUser, ref User user, ref object userState, ref DateTime? modifiedUtc, ref DateTime startDate, ref DateTime endDate, ref string text, ref int number, ref List<User>.Enumerator userEnumerator, ref User existingUser, ref DefaultInterpolatedStringHandler message, ref loggedUser currentUser, ref Exception userError, ref List<OrgCategoryPolicyDto>.Enumerator categoryPolicyEnumerator, ref OrgCategoryPolicyDto categoryPolicy, ref ItemCategory itemCategory, ref List<OrgAppPolicyDto>.Enumerator appPolicyEnumerator, ref OrgAppPolicyDto appPolicy, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator overrideEnumerator, ref OrgWebsiteCategoryOverrideDto websiteOverride, ref List<OrgHolidayCalendarDto>.Enumerator holidayEnumerator, ref OrgHolidayCalendarDto holiday, ref DateTime holidayDate, ref Exception holidayError, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> subjectIdEnumerator, ref string subjectId, ref Exception error1, ref Exception error2, ref Exception error3, ref string id, ref Exception error4, ref Exception error5, OrgPolicyDocument document)
@@ -87,14 +81,12 @@ public static partial class OrgPolicyApplier
     /// than "no value".
     /// </summary>
     private static DateTime GetDateOrDefault(ref DateTime? value) => value.GetValueOrDefault();
-    private static DbSet<AppUserDurationLimit> GetAppUserDurationLimits(CustomDbContext db) => db.AppUserDurationLimits;
-    private static string GetYoutubeChannelName(OrgSiteDto site) => site.youtubeChannelName;
+    
+    
     private static void DisposeAppLimitEnumerator(ref List<OrgAppLimitDto>.Enumerator enumerator) => enumerator.Dispose();
     private static Type GetTypeFromHandle3(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
     private static void SetAllowanceSource2(AppAllowance allowance, string source) => allowance.Source = source;
-    private static Expression<Func<AppUserCurrentUsageDayWise, bool>> MakeDayWiseUsagePredicate(
-    Expression body, ParameterExpression[] parameters) =>
-    Expression.Lambda<Func<AppUserCurrentUsageDayWise, bool>>(body, parameters);
+    
     private static Type GetTypeFromHandle4(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
     private static bool MoveNextAppCategory(ref List<OrgAppCategoryDto>.Enumerator enumerator) => enumerator.MoveNext();
     private static OrgPolicyApplier.ApplyOutcome ContinueApply(ref int state, ref int handlerState, ref int nextState, Exception exception, ref OrgPolicyApplier.ApplyOutcome outcome, ref string key, ref OrgPolicyApplier.aqm closure, ref object boxed, ref bool flag, ref CustomDbContext db, ref Dictionary<string, int> counts, ref List<User> users, ref Dictionary<string, User> usersBySyncId, ref HashSet<string> seenIds, ref List<OrgUserDto>.Enumerator orgUserEnumerator, ref OrgUserDto orgUser, ref User user, ref object userState, ref DateTime? modifiedUtc, ref DateTime startDate, ref DateTime endDate, ref string text, ref int number, ref List<User>.Enumerator userEnumerator, ref User existingUser, ref DefaultInterpolatedStringHandler message, ref loggedUser currentUser, ref Exception userError, ref List<OrgCategoryPolicyDto>.Enumerator categoryPolicyEnumerator, ref OrgCategoryPolicyDto categoryPolicy, ref ItemCategory itemCategory, ref List<OrgAppPolicyDto>.Enumerator appPolicyEnumerator, ref OrgAppPolicyDto appPolicy, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator overrideEnumerator, ref OrgWebsiteCategoryOverrideDto websiteOverride, ref List<OrgHolidayCalendarDto>.Enumerator holidayEnumerator, ref OrgHolidayCalendarDto holiday, ref DateTime holidayDate, ref Exception holidayError, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> subjectIdEnumerator, ref string subjectId, ref Exception error1, ref Exception error2, ref Exception error3, ref string id, ref Exception error4, ref Exception error5, OrgPolicyDocument document)
@@ -103,9 +95,9 @@ public static partial class OrgPolicyApplier
         state = 115;
         return default;
     }
-    private static DbSet<CategoryDailyUsage> GetCategoryDailyUsages(CustomDbContext db) => db.CategoryDailyUsages;
+    
     private static MemberExpression MakeProperty4(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
-    private static BinaryExpression MakeEqual2(Expression left, Expression right) => Expression.Equal(left, right);
+    
     private static MethodBase GetMethodFromHandle(RuntimeMethodHandle handle) => MethodBase.GetMethodFromHandle(handle);
     private static void ClearChangeTracker2(ChangeTracker tracker) => tracker.Clear();
     private static void BeginWipeDirective(ref int state, ref int handlerState, ref int nextState, Exception exception, ref string text, ref List<OrgWipeDirectiveDto>.Enumerator directiveEnumerator, ref OrgPolicyApplier.aql closure, ref object boxed, ref ParameterExpression parameter, ref ao<int, string> pair, ref int count, ref DateTime now, ref int removed, ref int total, ref DefaultInterpolatedStringHandler message, ref Exception error, List<OrgWipeDirectiveDto> directives, CustomDbContext db, OrgPolicyApplier.ApplyOutcome outcome)
@@ -127,10 +119,10 @@ public static partial class OrgPolicyApplier
     private static IQueryable<ZenModeRecentSet> FilterZenModeRecentSets(IQueryable<ZenModeRecentSet> source, Expression<Func<ZenModeRecentSet, bool>> predicate) => source.Where(predicate);
     private static Type GetTypeFromHandle5(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
     private static MemberExpression MakeProperty5(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
-    private static MemberExpression MakeField2(Expression instance, FieldInfo field) => Expression.Field(instance, field);
+    
     private static DbSet<DomainVisitedList> GetDomainVisitedLists(CustomDbContext db) => db.DomainVisitedLists;
-    private static BinaryExpression MakeEqual3(Expression left, Expression right) => Expression.Equal(left, right);
-    private static MethodBase GetMethodFromHandle2(RuntimeMethodHandle handle) => MethodBase.GetMethodFromHandle(handle);
+    
+    
     private static void SetUserAge(User user, int? age) => user.Age = age;
     private static OrgPolicyApplier.ApplyOutcome ContinueApply2(ref int state, ref int handlerState, ref int nextState, Exception exception, ref OrgPolicyApplier.ApplyOutcome outcome, ref string key, ref OrgPolicyApplier.aqm closure, ref object boxed, ref bool flag, ref CustomDbContext db, ref Dictionary<string, int> counts, ref List<User> users, ref Dictionary<string, User> usersBySyncId, ref HashSet<string> seenIds, ref List<OrgUserDto>.Enumerator orgUserEnumerator, ref OrgUserDto orgUser, ref User user, ref object userState, ref DateTime? modifiedUtc, ref DateTime startDate, ref DateTime endDate, ref string text, ref int number, ref List<User>.Enumerator userEnumerator, ref User existingUser, ref DefaultInterpolatedStringHandler message, ref loggedUser currentUser, ref Exception userError, ref List<OrgCategoryPolicyDto>.Enumerator categoryPolicyEnumerator, ref OrgCategoryPolicyDto categoryPolicy, ref ItemCategory itemCategory, ref List<OrgAppPolicyDto>.Enumerator appPolicyEnumerator, ref OrgAppPolicyDto appPolicy, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator overrideEnumerator, ref OrgWebsiteCategoryOverrideDto websiteOverride, ref List<OrgHolidayCalendarDto>.Enumerator holidayEnumerator, ref OrgHolidayCalendarDto holiday, ref DateTime holidayDate, ref Exception holidayError, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> subjectIdEnumerator, ref string subjectId, ref Exception error1, ref Exception error2, ref Exception error3, ref string id, ref Exception error4, ref Exception error5, OrgPolicyDocument document)
     {
@@ -147,20 +139,20 @@ public static partial class OrgPolicyApplier
         state = 6;
         return default;
     }
-    private static ParameterExpression MakeParameter2(Type type, string name) => Expression.Parameter(type, name);
+    
     private static List<OrgAppLimitDto> GetAppLimits(OrgUserDto orgUser) => orgUser.appLimits;
     private static AppUserDurationLimit NewAppUserDurationLimit() => new ();
     private static DbSet<AppUserCurrentUsageDayWiseFullDetails> GetDayWiseFullDetails(CustomDbContext db) => db.AppUserCurrentUsageDayWiseFullDetails;
-    private static ConstantExpression MakeConstant(object value, Type type) => Expression.Constant(value, type);
-    private static FieldInfo GetFieldFromHandle2(RuntimeFieldHandle handle) => FieldInfo.GetFieldFromHandle(handle);
+    
+    
     private static List<OrgAppAllowanceDto> NewAppAllowanceList() => new ();
     /// <summary>
     /// RemoveRange only marks the rows as Deleted; nothing leaves the database until SaveChanges.
     /// </summary>
     private static void RemoveRulesBroken(DbSet<RulesBroken> set, IEnumerable<RulesBroken> items) => set.RemoveRange(items);
-    private static ParameterExpression MakeParameter3(Type type, string name) => Expression.Parameter(type, name);
+    
     private static string GetExceptionMessage(Exception exception) => exception.Message;
-    private static MethodBase GetMethodFromHandle3(RuntimeMethodHandle handle) => MethodBase.GetMethodFromHandle(handle);
+    
     private static bool MoveNextAppLimit(ref List<OrgAppLimitDto>.Enumerator enumerator) => enumerator.MoveNext();
     private static Type GetTypeFromHandle6(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
     /// <summary>
@@ -175,14 +167,14 @@ public static partial class OrgPolicyApplier
     /// needed and the change tracker is not updated.
     /// </summary>
     private static int DeleteDayWiseFullDetails(IQueryable<AppUserCurrentUsageDayWiseFullDetails> source) => source.ExecuteDelete();
-    private static ConstantExpression MakeConstant2(object value, Type type) => Expression.Constant(value, type);
+    
     private static DateTime? GetProfileModifiedUtc(User user) => user.ProfileModifiedUtc;
     private static List<OrgWebCategoryDto> NewWebCategoryList() => new ();
     private static Type GetTypeFromHandle7(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-    private static DbSet<ApplicationCategory> GetApplicationCategories(CustomDbContext db) => db.ApplicationCategories;
-    private static DbSet<WebsiteCategoryProd> GetWebsiteCategoriesProd(CustomDbContext db) => db.WebsiteCategorysProd;
+    
+    
     private static MemberExpression MakeField3(Expression instance, FieldInfo field) => Expression.Field(instance, field);
-    private static ParameterExpression MakeParameter4(Type type, string name) => Expression.Parameter(type, name);
+    
     private static OrgPolicyApplier.aqq CreateState() => new ();
     private static DbSet<User> GetUsers(CustomDbContext db) => db.Users;
     private static void BranchOnCount(ref int state, ref int handlerState, ref int nextState, Exception exception, ref string text, ref List<OrgWipeDirectiveDto>.Enumerator directiveEnumerator, ref OrgPolicyApplier.aql closure, ref object boxed, ref ParameterExpression parameter, ref ao<int, string> pair, ref int count, ref DateTime now, ref int removed, ref int total, ref DefaultInterpolatedStringHandler message, ref Exception error, List<OrgWipeDirectiveDto> directives, CustomDbContext db, OrgPolicyApplier.ApplyOutcome outcome)
@@ -208,8 +200,8 @@ public static partial class OrgPolicyApplier
     private static Expression<Func<ZenModeSession, bool>> MakeZenSessionPredicate(
     Expression body, ParameterExpression[] parameters) =>
     Expression.Lambda<Func<ZenModeSession, bool>>(body, parameters);
-    private static BinaryExpression MakeEqual4(Expression left, Expression right) => Expression.Equal(left, right);
-    private static ParameterExpression MakeParameter5(Type type, string name) => Expression.Parameter(type, name);
+    
+    
     private static IQueryable<BlackList> FilterBlackList(IQueryable<BlackList> source, Expression<Func<BlackList, bool>> predicate) => source.Where(predicate);
     private static DbSet<BlackList> GetBlackList(CustomDbContext db) => db.liBlacklist;
     private static long? GetTrackingEndTimeTicks(OrgProfileFields profile) => profile.trackingEndTimeTicks;

@@ -8,7 +8,6 @@ using System.Threading;
 using KaizenModel;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
-using SeldeTro.DTO;
 using SeldeTro.Utility;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
@@ -42,20 +41,14 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             return Expression.Equal(left, right);
         }
 
-        private static FieldInfo FieldFromHandle(RuntimeFieldHandle handle)
-        {
-            return FieldInfo.GetFieldFromHandle(handle);
-        }
+        
 
         private static MemberExpression FieldAccess(Expression expression, FieldInfo member)
         {
             return Expression.Field(expression, member);
         }
 
-        private static Type TypeFromHandle(RuntimeTypeHandle handle)
-        {
-            return Type.GetTypeFromHandle(handle);
-        }
+        
 
         /// <summary>
         /// Overwrites the allowed seconds on the limit. The change is only stored when the context
@@ -179,10 +172,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             return enumerator.Current;
         }
 
-        private static MethodBase MethodFromHandle(RuntimeMethodHandle handle)
-        {
-            return MethodBase.GetMethodFromHandle(handle);
-        }
+        
 
         /// <summary>
         /// Returns the cached selector that keys app categories by a three-part string tuple.

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using SeldeTro.BusinessLogic.Location;
 using SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy;
@@ -74,7 +73,7 @@ public static partial class OrgPolicyApplier
     /// Both sides must already have the same type. Wrap one side in a conversion first when
     /// comparing a nullable member with a plain constant.
     /// </summary>
-    private static BinaryExpression MakeEqual(Expression left, Expression right) => Expression.Equal(left, right);
+    
     /// <summary>
     /// This is one shared lock object for the static database context. Every writer to that context
     /// has to take this same object, or concurrent SaveChanges calls can interleave.
@@ -101,9 +100,9 @@ public static partial class OrgPolicyApplier
 
     private static string GetSiteRequestId(OrgSiteDto site) => site.requestId;
 
-    private static MemberExpression MakeProperty(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
+    
 
-    private static BinaryExpression MakeEqual2(Expression left, Expression right) => Expression.Equal(left, right);
+    
 
     private static ApplyOutcome ApplyNextWebsiteOverride(ref int state, ref int resumeState, ref int handlerState, Exception exception, ref ApplyOutcome result, ref string message, ref aqm closure, ref object lockObject, ref bool lockTaken, ref CustomDbContext context, ref Dictionary<string, int> userIndex, ref List<User> users, ref Dictionary<string, User> usersByKey, ref HashSet<string> seenKeys, ref List<OrgUserDto>.Enumerator orgUserEnumerator, ref OrgUserDto orgUser, ref User user, ref object userLock, ref DateTime? nullableDate, ref DateTime now, ref DateTime dateValue, ref string key, ref int count, ref List<User>.Enumerator userEnumerator, ref User existingUser, ref DefaultInterpolatedStringHandler stringHandler, ref loggedUser currentLoggedUser, ref Exception userException, ref List<OrgCategoryPolicyDto>.Enumerator categoryPolicyEnumerator, ref OrgCategoryPolicyDto categoryPolicy, ref ItemCategory productivityCategory, ref List<OrgAppPolicyDto>.Enumerator appPolicyEnumerator, ref OrgAppPolicyDto appPolicy, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator websiteOverrideEnumerator, ref OrgWebsiteCategoryOverrideDto websiteOverride, ref List<OrgHolidayCalendarDto>.Enumerator holidayEnumerator, ref OrgHolidayCalendarDto holiday, ref DateTime holidayDate, ref Exception holidayException, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> keyEnumerator, ref string currentKey, ref Exception categoryException, ref Exception appException, ref Exception websiteException, ref string errorText, ref Exception viewGrantException, ref Exception outerException, OrgPolicyDocument document)
     {
@@ -124,7 +123,7 @@ public static partial class OrgPolicyApplier
     /// The invariant culture keeps the upper-casing the same on every machine locale, so keys
     /// compared after this call match regardless of regional settings.
     /// </summary>
-    private static string ToUpper(string text) => text.ToUpperInvariant();
+    
 
     private static MethodBase ResolveMethod(RuntimeMethodHandle handle) => MethodBase.GetMethodFromHandle(handle);
 
@@ -132,9 +131,9 @@ public static partial class OrgPolicyApplier
     /// The explicit type keeps nullable and enum constants typed the same way as the member they
     /// are compared with. Expression.Equal throws when the two operand types differ.
     /// </summary>
-    private static ConstantExpression MakeConstant(object value, Type type) => Expression.Constant(value, type);
+    
 
-    private static MemberExpression MakeField(Expression instance, FieldInfo field) => Expression.Field(instance, field);
+    
     private static Dictionary<string, int> SyncRunningAppsSetStates(ref int state, ref int resumeState, ref int handlerState, Exception exception, ref Dictionary<string, int> result, ref List<NewRunningApp>.Enumerator runningAppEnumerator, ref NewRunningApp runningApp, ref IEnumerator<(string exeName, string windowTitle, string path)> entryEnumerator, ref (string exeName, string windowTitle, string path) entry, ref object lockObject, ref string exeName, ref ApplicationType appType, ref NewRunningApp newApp, CustomDbContext context, IEnumerable<(string exeName, string windowTitle, string path)> entries)
     {
         // The running-app sync resumes at state 5, and its failures go to handler state 131. The
@@ -193,7 +192,7 @@ public static partial class OrgPolicyApplier
         getIsThreadPoolThreadNumUTCTimeMark();
     }
 
-    private static MemberExpression MakeField2(Expression instance, FieldInfo field) => Expression.Field(instance, field);
+    
 
     private static ApplyOutcome ApplyAddCategoryProductivity(ref int state, ref int resumeState, ref int handlerState, Exception exception, ref ApplyOutcome result, ref string message, ref aqm closure, ref object lockObject, ref bool lockTaken, ref CustomDbContext context, ref Dictionary<string, int> userIndex, ref List<User> users, ref Dictionary<string, User> usersByKey, ref HashSet<string> seenKeys, ref List<OrgUserDto>.Enumerator orgUserEnumerator, ref OrgUserDto orgUser, ref User user, ref object userLock, ref DateTime? nullableDate, ref DateTime now, ref DateTime dateValue, ref string key, ref int count, ref List<User>.Enumerator userEnumerator, ref User existingUser, ref DefaultInterpolatedStringHandler stringHandler, ref loggedUser currentLoggedUser, ref Exception userException, ref List<OrgCategoryPolicyDto>.Enumerator categoryPolicyEnumerator, ref OrgCategoryPolicyDto categoryPolicy, ref ItemCategory productivityCategory, ref List<OrgAppPolicyDto>.Enumerator appPolicyEnumerator, ref OrgAppPolicyDto appPolicy, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator websiteOverrideEnumerator, ref OrgWebsiteCategoryOverrideDto websiteOverride, ref List<OrgHolidayCalendarDto>.Enumerator holidayEnumerator, ref OrgHolidayCalendarDto holiday, ref DateTime holidayDate, ref Exception holidayException, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> keyEnumerator, ref string currentKey, ref Exception categoryException, ref Exception appException, ref Exception websiteException, ref string errorText, ref Exception viewGrantException, ref Exception outerException, OrgPolicyDocument document)
     {
@@ -218,13 +217,13 @@ public static partial class OrgPolicyApplier
         return outcome;
     }
 
-    private static MemberExpression MakeProperty2(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
+    
 
     private static void SetDurationInSecAllowed(AppUserDurationLimit limit, int seconds) => limit.DurationInSecAllowed = seconds;
 
     private static string GetWeekday(OrgAppLimitDto limit) => limit.weekday;
 
-    private static ConstantExpression MakeConstant2(object value, Type type) => Expression.Constant(value, type);
+    
 
     private static ApplyOutcome ApplyNextAppPolicy(ref int state, ref int resumeState, ref int handlerState, Exception exception, ref ApplyOutcome result, ref string message, ref aqm closure, ref object lockObject, ref bool lockTaken, ref CustomDbContext context, ref Dictionary<string, int> userIndex, ref List<User> users, ref Dictionary<string, User> usersByKey, ref HashSet<string> seenKeys, ref List<OrgUserDto>.Enumerator orgUserEnumerator, ref OrgUserDto orgUser, ref User user, ref object userLock, ref DateTime? nullableDate, ref DateTime now, ref DateTime dateValue, ref string key, ref int count, ref List<User>.Enumerator userEnumerator, ref User existingUser, ref DefaultInterpolatedStringHandler stringHandler, ref loggedUser currentLoggedUser, ref Exception userException, ref List<OrgCategoryPolicyDto>.Enumerator categoryPolicyEnumerator, ref OrgCategoryPolicyDto categoryPolicy, ref ItemCategory productivityCategory, ref List<OrgAppPolicyDto>.Enumerator appPolicyEnumerator, ref OrgAppPolicyDto appPolicy, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator websiteOverrideEnumerator, ref OrgWebsiteCategoryOverrideDto websiteOverride, ref List<OrgHolidayCalendarDto>.Enumerator holidayEnumerator, ref OrgHolidayCalendarDto holiday, ref DateTime holidayDate, ref Exception holidayException, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> keyEnumerator, ref string currentKey, ref Exception categoryException, ref Exception appException, ref Exception websiteException, ref string errorText, ref Exception viewGrantException, ref Exception outerException, OrgPolicyDocument document)
     {
@@ -242,7 +241,7 @@ public static partial class OrgPolicyApplier
 
     private static IQueryable<ZenModeSession> WhereZenModeSession(IQueryable<ZenModeSession> source, Expression<Func<ZenModeSession, bool>> predicate) => Queryable.Where(source, predicate);
 
-    private static ConstantExpression MakeConstant3(object value, Type type) => Expression.Constant(value, type);
+    
 
     private static List<OrgAppAllowanceDto>.Enumerator GetAppAllowanceEnumerator(List<OrgAppAllowanceDto> allowances) => allowances.GetEnumerator();
 
@@ -250,7 +249,7 @@ public static partial class OrgPolicyApplier
 
     private static IQueryable<RunningAppListForCombined> WhereRunningApp2(IQueryable<RunningAppListForCombined> source, Expression<Func<RunningAppListForCombined, bool>> predicate) => Queryable.Where(source, predicate);
 
-    private static MemberExpression MakeProperty3(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
+    
 
     private static Type ResolveType5(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
 
@@ -262,9 +261,9 @@ public static partial class OrgPolicyApplier
         state = nextState;
     }
 
-    private static List<OrgAppLimitDto> NewAppLimitList() => new();
+    
 
-    private static ConstantExpression MakeConstant4(object value, Type type) => Expression.Constant(value, type);
+    
 
     private static void WipeSetDoneState(ref int state, ref int resumeState, ref int handlerState, Exception exception, ref string message, ref List<OrgWipeDirectiveDto>.Enumerator directiveEnumerator, ref OrgPolicyApplier.aql closure, ref object lockObject, ref ParameterExpression parameter, ref ao<int, string> entry, ref int count, ref DateTime now, ref int index, ref int removed, ref DefaultInterpolatedStringHandler stringHandler, ref Exception wipeException, List<OrgWipeDirectiveDto> directives, CustomDbContext context, ApplyOutcome outcome)
     {
@@ -285,7 +284,7 @@ public static partial class OrgPolicyApplier
 
     private static Type ResolveType6(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
 
-    private static ConstantExpression MakeConstant5(object value, Type type) => Expression.Constant(value, type);
+    
 
     /// <summary>
     /// The body must use the same parameter objects that are passed in here. Otherwise building the
