@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using System.Text.Json;
-using SeldeTro.Services;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {

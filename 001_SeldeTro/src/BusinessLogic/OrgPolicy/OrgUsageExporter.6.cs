@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using SeldeTro.BizModel;
-using SeldeTro.Common.PolicyEnforce;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
@@ -10,7 +8,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
     /// Stateless helper whose website-host set is only read, so concurrent report builds can share
     /// it.
     /// </summary>
-    public static class OrgUsageExporter
+    public static partial class OrgUsageExporter
     {
         // HashSet is case-insensitive so "msedgewebview2" matches even if OS reports uppercase.
         private static readonly HashSet<string> WebsiteExe =

@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using KaizenModel;
 using Microsoft.EntityFrameworkCore;
-using SeldeTro.DbModels;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 

@@ -1,11 +1,8 @@
-using KaizenLicenseManager;
 using KaizenModel;
-using KaizenModel.OrgPolicies;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using NLog.Targets;
 using StackExchange.Redis;
-using SeldeTro.Services;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 
@@ -27,7 +24,6 @@ public static partial class OrgUsageExporter
     /// </summary>
     private const int PcStateCap = 500;
 
-    private static readonly System.Collections.Generic.HashSet<string> WebsiteExe;
 
     private static readonly System.Collections.Generic.HashSet<string> BrowserExe;
 }
