@@ -86,8 +86,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
 			return PostCreate("azFnOfficeCreate", KeyCreate, b, false);
 		}
 
-		/// <summary>Creates the office under this code with this PC as master (its own code: AssignAsync).</summary>
-		public static Task<CreateResult> CreateOrgAndJoinAsync(string officeCode) => CreateAsync(officeCode, OrgSetupPcName());
+		/// <summary>Creates the office under this PC's own code with this PC as master.</summary>
 		public static Task<CreateResult> AssignAsync(string officeCode) => PostOrgSetup("azFnOfficeCreate", KeyCreate, WithAdmin(NewOrgSetupBody(officeCode)), false);
 		private static Dictionary<string, object> WithAdmin(Dictionary<string, object> b) { SetOrgSetupField(b, "adminEmail", CreateAdminEmail()); return b; }
 
@@ -163,13 +162,6 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
 		}
 
 		public static Task<BaseResult> MakeMasterAsync(string officeCode) => PostOrgAction("azFnOfficeMakeMaster", KeyMakeMaster, NewOrgActionBody(officeCode), false);
-
-		public static Task<WebToggleResult> WebToggleAsync(string officeCode, bool? enabled)
-		{
-			var b = NewWebToggleBody(officeCode);
-			if (enabled.HasValue) SetWebToggleField(b, "enabled", enabled.Value);
-			return PostWebToggle("azFnOfficeWebToggle", KeyWebToggle, b, false);
-		}
 
 		public static async Task<OtpRequestResult> OfficeOtpRequestAsync(string officeCode, string purpose, string pcName)
 		{

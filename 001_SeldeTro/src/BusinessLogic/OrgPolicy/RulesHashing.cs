@@ -3,9 +3,6 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
     // gap: needed by OrgRulesBookkeeping.MarkApplied (the hash of a user's applied rules).
     public static class RulesHashing
     {
-        public readonly record struct RulesHash(string Canonical)
-        {
-            public static RulesHash Of(OrgUserRulesDto rules) => new RulesHash(OrgPolicyHash.ComputeRules(rules));
-        }
+        public readonly record struct RulesHash(string Canonical);
     }
 }
