@@ -18,7 +18,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             public string lastAppliedStamp { get; set; } = "";
         }
 
-        private static Dictionary<string, Entry> Load()
+        internal static Dictionary<string, Entry> Load()
         {
             lock (_lock)
             {
@@ -39,7 +39,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             }
         }
 
-        private static void Save(Dictionary<string, Entry> d)
+        internal static void Save(Dictionary<string, Entry> d)
         {
             lock (_lock)
             {
@@ -59,7 +59,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             }
         }
 
-        public static void MarkApplied(string user, OrgRules rules, RulesHashing.RulesHash hash, DateTime appliedStampUtc)
+        public static void MarkApplied(string user, OrgUserRulesDto rules, RulesHashing.RulesHash hash, DateTime appliedStampUtc)
         {
             lock (_lock)
             {
