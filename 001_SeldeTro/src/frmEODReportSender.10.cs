@@ -7,17 +7,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 public partial class frmEODReportSender : Form
 {
     /// <summary>
-    /// Builds the window with its theme applied and hooks FormClosing so that closing the window
-    /// releases the chart and event handlers.
-    /// </summary>
-    public frmEODReportSender()
-    {
-        InitializeComponent();
-        ApplyPolishDarkTheme();
-        this.FormClosing += new FormClosingEventHandler(frmEODInsightsReportSender_FormClosing);
-    }
-
-    /// <summary>
     /// Any failure while releasing resources is logged and not rethrown, so the form still closes.
     /// </summary>
     private void frmEODInsightsReportSender_FormClosing(object sender, FormClosingEventArgs e)

@@ -102,7 +102,7 @@ namespace SeldeTro
             public static Func<AppUserCurrentUsageDayWise, int> cps;
             public static Func<AppUserCurrentUsageDayWise, DateTime> cpt;
             public static Func<AppUserCurrentUsageDayWise, DateTime> cpu;
-            public static Func<IGrouping<int, AppUserCurrentUsageDayWise>, SeldeTro.z<int, int, DateTime, DateTime>> cpv;
+            public static Func<IGrouping<int, AppUserCurrentUsageDayWise>, z<int, int, DateTime, DateTime>> cpv;
             public static Func<object, bool> cpw;
             public static Func<object, bool> cpx;
             public static Func<object, bool> cpy;
@@ -113,8 +113,8 @@ namespace SeldeTro
             public static Func<RawActivityData, int> cqd;
             public static Func<RawActivityData, int> cqe;
             public static Func<AppUsageInSlot, int> cqf;
-            public static Func<AppUsageInSlot, SeldeTro.j<int, string>> cqg;
-            public static Func<TimeSlotData, IEnumerable<SeldeTro.j<int, string>>> cqh;
+            public static Func<AppUsageInSlot, j<int, string>> cqg;
+            public static Func<TimeSlotData, IEnumerable<j<int, string>>> cqh;
             public static Func<DomainVisitedList, SeldeTro.BusinessLogic.DTO.WebsiteViewModel> cqi;
             public static Func<SeldeTro.BusinessLogic.DTO.WebsiteViewModel, string> cqj;
             public static Func<SeldeTro.BusinessLogic.DTO.WebsiteViewModel, DateTime> cqk;
@@ -143,12 +143,12 @@ namespace SeldeTro
             public static Func<DailyMetric, DateTime> crh;
             public static Func<object, object> cri;
             public static Func<object, int> crj;
-            public static Func<IGrouping<object, object>, SeldeTro.aa<object, int>> crk;
-            public static Func<SeldeTro.aa<object, int>, int> crl;
+            public static Func<IGrouping<object, object>, aa<object, int>> crk;
+            public static Func<aa<object, int>, int> crl;
             public static Func<SeldeTro.BusinessLogic.DTO.WebsiteViewModel, string> crm;
             public static Func<SeldeTro.BusinessLogic.DTO.WebsiteViewModel, int> crn;
-            public static Func<IGrouping<string, SeldeTro.BusinessLogic.DTO.WebsiteViewModel>, SeldeTro.ab<string, int, int>> cro;
-            public static Func<SeldeTro.ab<string, int, int>, int> crp;
+            public static Func<IGrouping<string, SeldeTro.BusinessLogic.DTO.WebsiteViewModel>, ab<string, int, int>> cro;
+            public static Func<ab<string, int, int>, int> crp;
             public static Func<object, bool> crq;
             public static Func<object, bool> crr;
             public static Func<object, object> crs;
@@ -171,12 +171,12 @@ namespace SeldeTro
             public static Func<DailyMetric, DateTime> csj;
             public static Func<object, object> csk;
             public static Func<object, int> csl;
-            public static Func<IGrouping<object, object>, SeldeTro.aa<object, int>> csm;
-            public static Func<SeldeTro.aa<object, int>, int> csn;
+            public static Func<IGrouping<object, object>, aa<object, int>> csm;
+            public static Func<aa<object, int>, int> csn;
             public static Func<SeldeTro.BusinessLogic.DTO.WebsiteViewModel, string> cso;
             public static Func<SeldeTro.BusinessLogic.DTO.WebsiteViewModel, int> csp;
-            public static Func<IGrouping<string, SeldeTro.BusinessLogic.DTO.WebsiteViewModel>, SeldeTro.ab<string, int, int>> csq;
-            public static Func<SeldeTro.ab<string, int, int>, int> csr;
+            public static Func<IGrouping<string, SeldeTro.BusinessLogic.DTO.WebsiteViewModel>, ab<string, int, int>> csq;
+            public static Func<ab<string, int, int>, int> csr;
             private static nint[] getSaveNext;
             private static nint[] SearchForChildByTagLdarga;
             private static nint[] getFaultCodeGetNumericValue;
@@ -304,7 +304,7 @@ namespace SeldeTro
                 // Slots 3 and 9 are never assigned here, so they keep the zero value that new
                 // nint[12] gives them. Any caller that reads either slot gets a zero address, and
                 // invoking that as a function pointer would not land in a valid method.
-                CpobjPEPlus[11] = (nint)(delegate*<int, int, DateTime, DateTime, SeldeTro.z<int, int, DateTime, DateTime>>)&DefineLiteralgetWritableType;
+                CpobjPEPlus[11] = (nint)(delegate*<int, int, DateTime, DateTime, z<int, int, DateTime, DateTime>>)&DefineLiteralgetWritableType;
             }
 
             /// <summary>
@@ -460,7 +460,7 @@ namespace SeldeTro
             /// This pairs a grouping key with its count, used when groups are ranked by how many
             /// items they hold.
             /// </summary>
-            private static SeldeTro.aa<object, int> getReplacementFallbackGetLastAccessTimeUtc(object key, int count) => new SeldeTro.aa<object, int>(key, count);
+            private static aa<object, int> getReplacementFallbackGetLastAccessTimeUtc(object key, int count) => new aa<object, int>(key, count);
 
             private static unsafe void SignSafeViewOfFileHandle()
             {
@@ -532,7 +532,7 @@ namespace SeldeTro
             /// The tuple is ordered as url, visit count, then duration. The selectors that sort or
             /// total these values depend on that position order.
             /// </summary>
-            private static SeldeTro.ab<string, int, int> IsSeparatorGetNamespaces(string url, int visits, int duration) => new SeldeTro.ab<string, int, int>(url, visits, duration);
+            private static ab<string, int, int> IsSeparatorGetNamespaces(string url, int visits, int duration) => new ab<string, int, int>(url, visits, duration);
 
             private static bool RequireWaitNotificationCookie(DateTime left, DateTime right) => left != right;
 

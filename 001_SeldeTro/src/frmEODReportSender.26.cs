@@ -23,7 +23,7 @@ namespace SeldeTro
             var result = new PcActivityAssets();
             // Backfill is awaited before events are loaded so that any states it writes are
             // included in this range.
-            await SystemStateBackfillService.BackfillAsync();
+            await SystemStateBackfillService.RunOnceAsync();
             var bucketMin = ChoosePcActivityBucketMinutes(rangeStart, rangeEnd);
 
             // Pull state events with a 24h look-back so the first state in the window
@@ -80,7 +80,7 @@ private async Task<string> GeneratePcActivityWithFreshCaptureAsync(User user, Da
             // continuations after the awaits inside it resume on the UI thread's context, so the
             // chart capture also runs there.
             if (this.InvokeRequired)
-                pcActivityImage = await this.Invoke<Task<string>>(() => GenerateActivityTimelineChartOnUIThread(user, startDate, endDate));
+                pcActivityImage = await (Task<string>)this.Invoke(new Func<Task<string>>(() => GenerateActivityTimelineChartOnUIThread(user, startDate, endDate)));
             else
                 pcActivityImage = await GenerateActivityTimelineChartOnUIThread(user, startDate, endDate);
             return pcActivityImage;
@@ -89,7 +89,7 @@ private async Task<string> GenerateTimelineChart(User user, DateTime startDate, 
         {
             string pcActivityStackedBar = string.Empty;
             if (this.InvokeRequired)
-                pcActivityStackedBar = await this.Invoke<Task<string>>(() => GenerateActivityTimelineChart(user, startDate, endDate));
+                pcActivityStackedBar = await (Task<string>)this.Invoke(new Func<Task<string>>(() => GenerateActivityTimelineChart(user, startDate, endDate)));
             else
                 pcActivityStackedBar = await GenerateActivityTimelineChart(user, startDate, endDate);
             return pcActivityStackedBar;

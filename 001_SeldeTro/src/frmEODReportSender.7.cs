@@ -11,14 +11,6 @@ namespace SeldeTro
 {
     public partial class frmEODReportSender : System.Windows.Forms.Form
     {
-        private void InitializeComponent()
-        {
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.grpRecipients = new System.Windows.Forms.GroupBox();
-            this.chkSendToKid = new System.Windows.Forms.CheckBox();
-            this.grpUserSelection = new System.Windows.Forms.GroupBox();
-        }
-
         /// <summary>
         /// UsernameHelper is initialized before the controls are built and users loaded, so
         /// GetAllUsers can rely on it.
@@ -27,9 +19,11 @@ namespace SeldeTro
         {
             UsernameHelper.Initialize();
             InitializeComponent();
+            ApplyPolishDarkTheme();
             GetAllUsers();
             this.Load += new System.EventHandler(this.frmEODReportSender_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmEODReportSender_FormClosed);
+            this.FormClosing += new FormClosingEventHandler(frmEODInsightsReportSender_FormClosing);
         }
 
         private void frmEODReportSender_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)

@@ -83,17 +83,17 @@ namespace SeldeTro
                 // Built-in accounts are left out whatever their case or surrounding spaces, and
                 // blank names are skipped, so the list holds only tracked people, sorted by name.
                 foreach (var u in staticClassApplication.liUsers
-                                        .Where(u => !string.IsNullOrWhiteSpace(u.username) &&
-                                                    !string.Equals(u.username.Trim(), "admin", StringComparison.OrdinalIgnoreCase) &&
-                                                    !string.Equals(u.username.Trim(), "demo", StringComparison.OrdinalIgnoreCase))
-                                        .OrderBy(u => u.username)
+                                        .Where(u => !string.IsNullOrWhiteSpace(u.Username) &&
+                                                    !string.Equals(u.Username.Trim(), "admin", StringComparison.OrdinalIgnoreCase) &&
+                                                    !string.Equals(u.Username.Trim(), "demo", StringComparison.OrdinalIgnoreCase))
+                                        .OrderBy(u => u.Username)
                                         .ToList())
                 {
                     // Each entry pairs the shown name with the whole user object, so a picked
                     // entry still carries the user.
                     cmbUsers.Items.Add(new
                     {
-                        Text = u.username,
+                        Text = u.Username,
                         Value = u
                     });
                 }

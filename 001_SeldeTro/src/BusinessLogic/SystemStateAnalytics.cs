@@ -7,7 +7,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace SeldeTro.BusinessLogic
 {
-    public static class SystemStateAnalytics
+    public static partial class SystemStateAnalytics
     {
         // Default bucket size (in minutes) used when no explicit interval is provided.
         public const int DEFAULT_BUCKET_MINUTES = 5;
@@ -17,7 +17,7 @@ namespace SeldeTro.BusinessLogic
         /// <summary>
         /// Loads all SystemStateEvents in [minDate, maxDate] ordered by Timestamp ascending.
         /// </summary>
-        private static List<SystemStateEvent> LoadEventsInRange(DateTime minDate, DateTime maxDate)
+        internal static List<SystemStateEvent> LoadEventsInRange(DateTime minDate, DateTime maxDate)
         {
             // Share the application-wide context under its lock for this read-only query.
             lock (staticClassApplication.ucCustomDbContextObjLock)
