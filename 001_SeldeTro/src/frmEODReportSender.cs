@@ -105,8 +105,9 @@ namespace SeldeTro
         private static readonly Color PolishCancelHover = Color.FromArgb(76, 95, 111);
         /// <summary>
         /// Both chrome fields are nullable and stay null until the WPF host and view are created.
+        /// Typed by their base (Control, object): a field of a WPF/ElementHost type stops Mono loading the form.
         /// </summary>
-        private System.Windows.Forms.Integration.ElementHost? _reportChromeHost;
-        private SectionTitleChromeView? _reportChrome;
+        private System.Windows.Forms.Control? _reportChromeHost;
+        private object? _reportChrome;
     }
 }

@@ -42,10 +42,16 @@ namespace SeldeTro.BusinessLogic
 
                 // Each reader catches and logs its own errors. A missing or unreadable channel
                 // adds nothing, and the remaining readers still run.
-                TryReadSystemLog(allNewEvents, historyStart);
-                TryReadKernelPower(allNewEvents, historyStart);
-                TryReadTerminalServices(allNewEvents, historyStart);
-                TryReadWinlogon(allNewEvents, historyStart);
+                // Where the platform has no event-log reader (Mono lacks System.Diagnostics.Eventing.Reader),
+                // the readers can't load and add nothing, as an unreadable channel does.
+                try
+                {
+                    TryReadSystemLog(allNewEvents, historyStart);
+                    TryReadKernelPower(allNewEvents, historyStart);
+                    TryReadTerminalServices(allNewEvents, historyStart);
+                    TryReadWinlogon(allNewEvents, historyStart);
+                }
+                catch (TypeLoadException) { }
 
                 if (allNewEvents.Count == 0) return 0;
 
