@@ -45,5 +45,25 @@ namespace SeldeTro.Tests.Reports
             for (int i = 0; i < 100 && !Recorded(); i++) { Application.DoEvents(); Thread.Sleep(20); }
             Assert.True(Recorded());   // the calendar marks the day as sent
         }
+        // MyActivityReportView's PDF run: the view re-targets the form engine at its user and the
+        // engine writes the period's report (store rows, HTML to PDF) into the reports folder.
+        [Fact]
+        public void MyActivityReport_PdfRun_WritesThePeriodReport()
+        {
+            StoreTests.NewDataPath();
+            staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            var day = DateTime.Today.AddDays(-2);
+            using (var db = new CustomDbContext())
+            {
+                db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Editor", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(11) });
+                db.SaveChanges();
+            }
+            using var engine = new frmEODReportSender();
+            engine.PrepareForUser(new User { FullName = "Pdf " + Guid.NewGuid().ToString("N").Substring(0, 8) });
+            var run = engine.RunPdfReportAsync(day, day.AddDays(1), "Weekly");   // the user has no address: a mail run has no receiver
+            for (int i = 0; i < 1500 && !run.IsCompleted; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            Assert.StartsWith("%PDF", File.ReadAllText(run.Result).Substring(0, 4));
+            Assert.Throws<InvalidOperationException>(() => engine.RunEmailReportAsync(day, day, "Daily", false, true).GetAwaiter().GetResult());
+        }
     }
 }
