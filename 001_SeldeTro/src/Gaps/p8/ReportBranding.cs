@@ -14,11 +14,7 @@ namespace SeldeTro.BusinessLogic
             return key?.GetValue(name) as string ?? "";
         }
 
-        /// <summary>The organization's company name; "" when none is recorded.</summary>
-        public static string CompanyName => ReadValue(NameVal);
 
-        /// <summary>Path of the organization's logo file; "" when none is recorded.</summary>
-        public static string LogoPath => ReadValue(LogoVal);
 
         public static bool HasLogo => LogoPath.Length > 0 && File.Exists(LogoPath) && new FileInfo(LogoPath).Length <= MaxLogoBytes;
 
