@@ -324,7 +324,7 @@ namespace SeldeTro
 
         /// <summary>
         /// Every 10 seconds: the foreground app (and its window title) is added as 10 seconds of
-        /// usage for the logged-in user.
+        /// usage for the logged-in user, then checked against today's limit.
         /// </summary>
         private void TrackingTick()
         {
@@ -342,6 +342,7 @@ namespace SeldeTro
                 staticClassApplication.currentActiveExe = exeName;
                 staticClassApplication.currentWinTitle = GetForegroundTitle();
                 RecordForegroundUsage(exeName, staticClassApplication.currentWinTitle);
+                CheckProcessVoilation(null, exeName);
             }
             catch (Exception ex)
             {

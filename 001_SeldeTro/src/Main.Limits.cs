@@ -1,0 +1,54 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SeldeTro.BusinessLogic;
+using SeldeTro.Utility;
+
+namespace SeldeTro
+{
+    public partial class Main : Form
+    {
+        /// <summary>
+        /// Today's limit check for one program (the limits set in My Rules, one row a weekday): the
+        /// program's id from the app list, the logged-in user's usage rows of today and today's
+        /// limit. "Blocked", or today's usage at or past the allowed seconds, records the rule
+        /// break (once a day and program) and covers the screens with the lock. Returns today's
+        /// usage record of the program, or the record it was given when there is none.
+        /// </summary>
+        private AppUserCurrentUsageDayWise CheckProcessVoilation(AppUserCurrentUsageDayWise objAct, string processName)
+        {
+            User user = staticClassApplication.CurrentLoggedInUser;
+            if (user == null || string.IsNullOrEmpty(processName))
+                return objAct;
+            NewRunningApp app = staticClassApplication.liRunApps?.FirstOrDefault(a => string.Equals(a.exename, processName, StringComparison.OrdinalIgnoreCase));
+            if (app == null)
+                return objAct;
+            DateTime today = DateTime.Now.Date;
+            string curDay = today.DayOfWeek.ToString().ToUpper();
+            AppUserDurationLimit durationLimit = staticClassApplication.liAppUserDurationLimits?.FirstOrDefault(l => l.UserId == user.Id && l.AppId == app.Id && l.Weekday == curDay);
+            var usages = (staticClassApplication.liAppUserCurrentUsageDayWises ?? new()).Where(u => u.UserId == user.Id && u.AppId == app.Id && u.DtTimestamp.Date == today).ToList();
+            AppUserCurrentUsageDayWise foundUsage = usages.FirstOrDefault() ?? objAct;
+            if (durationLimit == null || string.IsNullOrEmpty(durationLimit.DurationSelectedText) || string.Equals(durationLimit.DurationSelectedText, "No limit", StringComparison.OrdinalIgnoreCase))
+                return foundUsage;
+            bool blocked = string.Equals(durationLimit.DurationSelectedText, "Blocked", StringComparison.OrdinalIgnoreCase);
+            int usedSeconds = usages.Sum(u => u.DurationInSecUsage);
+            if (!blocked && usedSeconds < durationLimit.DurationInSecAllowed)
+                return foundUsage;
+
+            string message = blocked
+                ? $"{processName} is blocked today"
+                : $"{processName}: today's limit of {RuleEventLog.Describe(TimeSpan.FromSeconds(durationLimit.DurationInSecAllowed))} is reached";
+            staticClassApplication.processBlocked = processName;
+            staticClassApplication.processBlockedMessage = message;
+            staticClassApplication.TotalUsageToday = usedSeconds / 60;
+            bool recordedToday;
+            lock (staticClassApplication.liRulesBrokensLock)
+                recordedToday = (staticClassApplication.liRulesBrokens ?? new()).Any(r => r.UserId == user.Id && r.exename == processName && r.DtTimestamp.Date == today);
+            if (!recordedToday)
+                RuleEventLog.Record(processName, message, user.Id);
+            staticClassApplication.lastAlertShownToUser = DateTime.Now;
+            ShowFormOnAllScreensSafe();
+            return foundUsage;
+        }
+    }
+}
