@@ -63,6 +63,44 @@ namespace SeldeTro
             // Unsubscribe on close so the static event does not hold the form alive.
             FormClosed += (s, e) => SeldeTro.Localization.LocalizationManager.CultureChanged -= _cultureHandler;
         }
+        public frmEditName(BusinessLogic.User user) : this()
+        {
+            usr = user;
+            txtbxName.Text = user?.Name ?? "";
+            txtbxCustomIdentifier.Text = user?.CustomIdentifier ?? "";
+        }
+
+        /// <summary>The view (or the plain fields) saved: the dialog closes with OK.</summary>
+        private void cop(object? sender, EventArgs e)
+        {
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        /// <summary>The plain fields' save, as the hosted view saves: the name is required, an empty identifier is none.</summary>
+        private void btnEdit_Click(object sender, EventArgs e)
+        {
+            if (usr == null || string.IsNullOrWhiteSpace(txtbxName.Text))
+            {
+                lblSaveStatus.Text = L("AllFields");
+                return;
+            }
+            usr.Name = txtbxName.Text.Trim();
+            usr.CustomIdentifier = string.IsNullOrWhiteSpace(txtbxCustomIdentifier.Text) ? null : txtbxCustomIdentifier.Text.Trim();
+            usr.ProfileModifiedUtc = DateTime.UtcNow;
+            lock (staticClassApplication.ucCustomDbContextObjLock)
+            {
+                staticClassApplication.ucCustomDbContextObj.Users.Update(usr);
+                staticClassApplication.ucCustomDbContextObj.SaveChanges();
+                staticClassApplication.ucCustomDbContextObj.ChangeTracker.Clear();
+            }
+            cop(this, EventArgs.Empty);
+        }
+
+        private void btnEdit_MouseEnter(object sender, EventArgs e) => btnSave.BackColor = System.Drawing.Color.FromArgb(210, 224, 245);
+
+        private void btnEdit_MouseLeave(object sender, EventArgs e) => btnSave.BackColor = System.Drawing.Color.FromArgb(235, 241, 250);
+
         private static string L(string k) => SeldeTro.Localization.L.Get(k);
         private void _cultureHandler(object? s, EventArgs e)
         {
