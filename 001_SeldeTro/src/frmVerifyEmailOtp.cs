@@ -237,8 +237,8 @@ public class frmVerifyEmailOtp : Form
 
         // The rate limit is checked before any control is disabled, so a refused send leaves the
         // verify button and resend link as they were.
-        var check = EmailRateLimiter.Check(_email);
-        if (!check.Allowed)
+        var check = EmailRateLimiter.Check();
+        if (check.Result == EmailRateLimiter.CheckResult.BLOCKED)
         {
             _lblStatus.ForeColor = StatusErr;
             _lblStatus.Text      = check.UserMessage;
