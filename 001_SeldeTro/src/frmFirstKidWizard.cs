@@ -33,7 +33,7 @@ namespace SeldeTro
             Load += (_, _) => SizeToContent();
 
             _wpfView = new FirstKidWizardView(_kid);
-            _wpfView.Completed += OnWpfCompleted;
+            _wpfView.Finished += OnWpfCompleted;
             _wpfHost = new ElementHost { Dock = DockStyle.Fill, Child = _wpfView };
             Controls.Add(_wpfHost);
             _wpfHosted = true;
