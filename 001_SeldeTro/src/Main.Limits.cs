@@ -9,6 +9,34 @@ namespace SeldeTro
     public partial class Main : Form
     {
         /// <summary>
+        /// Today's usage row of the program (one a user, program and day; DtTimestamp is when it
+        /// was last seen) gains the seconds, in the store and in the shared list the limit check
+        /// and My Rules read.
+        /// </summary>
+        private static void AddTodayUsage(User user, int appId, int seconds)
+        {
+            DateTime today = DateTime.Today, next = today.AddDays(1), now = DateTime.Now;
+            AppUserCurrentUsageDayWise row;
+            lock (staticClassApplication.ucCustomDbContextObjLock)
+            {
+                CustomDbContext db = staticClassApplication.ucCustomDbContextObj;
+                row = db.AppUserCurrentUsageDayWises.FirstOrDefault(u => u.UserId == user.Id && u.AppId == appId && u.DtTimestamp >= today && u.DtTimestamp < next);
+                if (row == null)
+                    db.AppUserCurrentUsageDayWises.Add(row = new AppUserCurrentUsageDayWise { UserId = user.Id, AppId = appId, IsKid = user.IsKid, Date = today });
+                row.DurationInSecUsage += seconds;
+                row.DtTimestamp = now;
+                db.SaveChanges();
+                db.ChangeTracker.Clear();
+            }
+            lock (staticClassApplication.usageLock)
+            {
+                var list = staticClassApplication.liAppUserCurrentUsageDayWises ??= new();
+                list.RemoveAll(u => u.Id == row.Id);
+                list.Add(row);
+            }
+        }
+
+        /// <summary>
         /// Today's limit check for one program (the limits set in My Rules, one row a weekday): the
         /// program's id from the app list, the logged-in user's usage rows of today and today's
         /// limit. "Blocked", or today's usage at or past the allowed seconds, records the rule

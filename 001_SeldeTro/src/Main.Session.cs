@@ -37,8 +37,11 @@ namespace SeldeTro
         partial void RecordForegroundUsage(string exeName, string title)
         {
             User? user = staticClassApplication.CurrentLoggedInUser;
-            if (user != null)
-                UsageTrackingHelper.TrackUsageAsync(user.Id, FindOrAddRunningAppId(exeName), 10);
+            if (user == null)
+                return;
+            int appId = FindOrAddRunningAppId(exeName);
+            UsageTrackingHelper.TrackUsageAsync(user.Id, appId, 10);
+            AddTodayUsage(user, appId, 10);
         }
 
         partial void FlushPendingUsage() => UsageTrackingHelper.FlushAllPendingEntries();

@@ -9,12 +9,12 @@ namespace SeldeTro.Tests.Start
     [Collection("DataStore")]
     public class LimitTests
     {
-        // The tracking tick's limit check (under Mono the tick has no foreground window, so the
-        // check is called as the tick calls it): today's limit from My Rules (10 min) against today's
-        // usage rows; under it nothing happens, past it the rule break is recorded once and the lock
-        // covers the screens.
+        // The tracking tick (under Mono it has no foreground window, so its two steps are called as
+        // the tick calls them): 10 seconds of the program go into today's usage, then today's
+        // limit from My Rules (20 s) is checked; under it nothing happens, at it the rule break is
+        // recorded once and the lock covers the screens.
         [Fact]
-        public void UsagePastTodaysLimitRecordsTheBreakAndLocks()
+        public void TickUsageReachingTodaysLimitRecordsTheBreakAndLocks()
         {
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-limit-" + Guid.NewGuid().ToString("N"));
             var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
@@ -23,30 +23,31 @@ namespace SeldeTro.Tests.Start
             db.RunningApps.Add(new NewRunningApp { Id = 700, exename = "game.exe" });
             db.SaveChanges();
             string today = DateTime.Today.DayOfWeek.ToString().ToUpper();
-            db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 700, Weekday = today, DurationInSecAllowed = 600, DurationSelectedText = "10 mins" });
-            db.AppUserCurrentUsageDayWises.Add(new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = 700, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 590 });
+            db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 700, Weekday = today, DurationInSecAllowed = 20, DurationSelectedText = "20 secs" });
             db.SaveChanges();
+            db.ChangeTracker.Clear();
             UtilityCl.LoadAllSqliteData();
             staticClassApplication.CurrentLoggedInUser = kid;
             staticClassApplication.LockFormVisible = false;
             staticClassApplication.liLockForms = null;
             using Main main = new Main();
-            MethodInfo check = typeof(Main).GetMethod("CheckProcessVoilation", BindingFlags.Instance | BindingFlags.NonPublic);
+            void Tick()
+            {
+                typeof(Main).GetMethod("RecordForegroundUsage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { "game.exe", "" });
+                typeof(Main).GetMethod("CheckProcessVoilation", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, "game.exe" });
+            }
             try
             {
-                check.Invoke(main, new object[] { null, "game.exe" });
+                Tick();
                 Assert.False(staticClassApplication.LockFormVisible);
-
-                db.AppUserCurrentUsageDayWises.Add(new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = 700, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 10 });
-                db.SaveChanges();
-                UtilityCl.LoadListOfAppUserCurrentUsageDayWisesFromDb();
-                check.Invoke(main, new object[] { null, "game.exe" });
+                Tick();
                 Assert.True(staticClassApplication.LockFormVisible);
                 Assert.Equal(Screen.AllScreens.Length, staticClassApplication.liLockForms.Count);
                 Assert.Equal("game.exe", staticClassApplication.processBlocked);
-                check.Invoke(main, new object[] { null, "game.exe" });
+                Tick();
                 using var read = new CustomDbContext();
                 Assert.Equal("game.exe", read.RulesBrokens.Single().exename);
+                Assert.Equal(30, read.AppUserCurrentUsageDayWises.Single().DurationInSecUsage);
             }
             finally
             {
