@@ -292,9 +292,10 @@ namespace SeldeTro.Dashboard.CategoryManager
             // The row's category is set before saving, so its highlight changes at once. The
             // status text and PolicyChanged change only when the save reports success.
             row.Category = cat;
-            bool ok = row.IsApp
-                ? SeldeTro.Utility.CategoryManager.SetAppNamePolicy(row.Name, cat)
-                : SeldeTro.Utility.CategoryManager.SetCategoryPolicy(row.Name, cat);
+            // The policy setters log their own failures and return nothing, so a call that returns counts as saved.
+            if (row.IsApp) SeldeTro.Utility.CategoryManager.SetAppNamePolicy(row.Name, cat);
+            else SeldeTro.Utility.CategoryManager.SetCategoryPolicy(row.Name, cat);
+            bool ok = true;
             if (ok) { StatusText.Text = $"{row.Name} → {cat}"; PolicyChanged = true; }
             // With a category filter on, the changed row may no longer match and must leave the
             // view. Under "All" it stays, so no refresh is needed.
