@@ -64,7 +64,7 @@ namespace SeldeTro
             }
         }
 
-        /// <summary>The id of the app in the store's app list; a new exe is added to it.</summary>
+        /// <summary>The id of the app in the store's app list; a new exe is added to it (and to the shared list My Rules and the limit check read).</summary>
         private static int FindOrAddRunningAppId(string exeName)
         {
             lock (staticClassApplication.ucCustomDbContextObjLock)
@@ -76,6 +76,8 @@ namespace SeldeTro
                     app = new NewRunningApp { exename = exeName };
                     db.RunningApps.Add(app);
                     db.SaveChanges();
+                    lock (staticClassApplication.liRunAppsLock)
+                        staticClassApplication.liRunApps?.Add(app);
                 }
                 return app.Id;
             }
