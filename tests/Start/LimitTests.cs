@@ -9,12 +9,8 @@ namespace SeldeTro.Tests.Start
     [Collection("DataStore")]
     public class LimitTests
     {
-        // The tracking tick (under Mono it has no foreground window, so its two steps are called as
-        // the tick calls them): 10 seconds of the program go into today's usage, then today's
-        // limit from My Rules (20 s) is checked; under it nothing happens, at it the rule break is
-        // recorded once and the lock covers the screens.
-        [Fact]
-        public void TickUsageReachingTodaysLimitRecordsTheBreakAndLocks()
+        // A store with a kid logged in, game.exe in the app list and the given My Rules limits of game.exe.
+        static Main Setup(params (string day, int seconds, string text)[] limits)
         {
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-limit-" + Guid.NewGuid().ToString("N"));
             var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
@@ -22,39 +18,75 @@ namespace SeldeTro.Tests.Start
             db.Users.Add(kid);
             db.RunningApps.Add(new NewRunningApp { Id = 700, exename = "game.exe" });
             db.SaveChanges();
-            string today = DateTime.Today.DayOfWeek.ToString().ToUpper();
-            db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 700, Weekday = today, DurationInSecAllowed = 20, DurationSelectedText = "20 secs" });
+            foreach (var (day, seconds, text) in limits)
+                db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 700, Weekday = day, DurationInSecAllowed = seconds, DurationSelectedText = text });
             db.SaveChanges();
             db.ChangeTracker.Clear();
             UtilityCl.LoadAllSqliteData();
             staticClassApplication.CurrentLoggedInUser = kid;
             staticClassApplication.LockFormVisible = false;
             staticClassApplication.liLockForms = null;
-            using Main main = new Main();
-            void Tick()
-            {
-                typeof(Main).GetMethod("RecordForegroundUsage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { "game.exe", "" });
-                typeof(Main).GetMethod("CheckProcessVoilation", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, "game.exe" });
-            }
+            return new Main();
+        }
+
+        // The tracking tick's two steps (under Mono it has no foreground window, so they are called
+        // as the tick calls them): 10 seconds of the program go into today's usage, then today's limit is checked.
+        static void Tick(Main main)
+        {
+            typeof(Main).GetMethod("RecordForegroundUsage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { "game.exe", "" });
+            typeof(Main).GetMethod("CheckProcessVoilation", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, "game.exe" });
+        }
+
+        static void Unlock()
+        {
+            staticClassApplication.liLockForms?.ForEach(f => f.Close());
+            staticClassApplication.liLockForms = null;
+            staticClassApplication.LockFormVisible = false;
+            staticClassApplication.CurrentLoggedInUser = null;
+        }
+
+        static string Day(int offset) => DateTime.Today.AddDays(offset).DayOfWeek.ToString().ToUpper();
+
+        // Today's limit (20 s): under it nothing happens, at it the rule break is recorded once and
+        // the lock covers the screens.
+        [Fact]
+        public void TickUsageReachingTodaysLimitRecordsTheBreakAndLocks()
+        {
+            using Main main = Setup((Day(0), 20, "20 secs"));
             try
             {
-                Tick();
+                Tick(main);
                 Assert.False(staticClassApplication.LockFormVisible);
-                Tick();
+                Tick(main);
                 Assert.True(staticClassApplication.LockFormVisible);
                 Assert.Equal(Screen.AllScreens.Length, staticClassApplication.liLockForms.Count);
                 Assert.Equal("game.exe", staticClassApplication.processBlocked);
-                Tick();
+                Tick(main);
                 using var read = new CustomDbContext();
                 Assert.Equal("game.exe", read.RulesBrokens.Single().exename);
                 Assert.Equal(30, read.AppUserCurrentUsageDayWises.Single().DurationInSecUsage);
             }
-            finally
+            finally { Unlock(); }
+        }
+
+        // A limit of another weekday and "No limit" today leave the program free; "Blocked" locks at once.
+        [Fact]
+        public void OnlyTodaysRowCounts_NoLimitFree_BlockedLocks()
+        {
+            using (Main main = Setup((Day(1), 5, "5 secs"), (Day(0), 0, "No limit")))
             {
-                staticClassApplication.liLockForms?.ForEach(f => f.Close());
-                staticClassApplication.liLockForms = null;
-                staticClassApplication.LockFormVisible = false;
-                staticClassApplication.CurrentLoggedInUser = null;
+                Tick(main);
+                Assert.False(staticClassApplication.LockFormVisible);
+                Unlock();
+            }
+            using (Main main = Setup((Day(0), 3600, "Blocked")))
+            {
+                try
+                {
+                    Tick(main);
+                    Assert.True(staticClassApplication.LockFormVisible);
+                }
+                finally { Unlock(); }
             }
         }
     }
