@@ -24,20 +24,28 @@ namespace SeldeTro.Tests.BusinessLogic
             Assert.Equal(2, mails.Count);
             Assert.All(mails, m => Assert.Contains("4321", m));
 
-            bool nearSeen = false;
-            for (int i = 0; i < 60 && EmailRateLimiter.Check().Result != EmailRateLimiter.CheckResult.BLOCKED; i++)
+            try
             {
-                nearSeen |= EmailRateLimiter.Check().Result == EmailRateLimiter.CheckResult.OK_NEAR_LIMIT;
-                EmailRateLimiter.RecordSendUnchecked();
+                bool nearSeen = false;
+                for (int i = 0; i < 60 && EmailRateLimiter.Check().Result != EmailRateLimiter.CheckResult.BLOCKED; i++)
+                {
+                    nearSeen |= EmailRateLimiter.Check().Result == EmailRateLimiter.CheckResult.OK_NEAR_LIMIT;
+                    EmailRateLimiter.RecordSendUnchecked();
+                }
+                var blocked = EmailRateLimiter.Check();
+                Assert.True(nearSeen);
+                Assert.Equal(EmailRateLimiter.CheckResult.BLOCKED, blocked.Result);
+                Assert.Equal(0, blocked.Remaining);
+                Assert.True(blocked.NextAvailableAt > DateTime.Now);
+                var (refused, why) = await ForgotPinHelper.SendPinAsync(user);
+                Assert.False(refused);
+                Assert.Equal(blocked.UserMessage, why);
             }
-            var blocked = EmailRateLimiter.Check();
-            Assert.True(nearSeen);
-            Assert.Equal(EmailRateLimiter.CheckResult.BLOCKED, blocked.Result);
-            Assert.Equal(0, blocked.Remaining);
-            Assert.True(blocked.NextAvailableAt > DateTime.Now);
-            var (refused, why) = await ForgotPinHelper.SendPinAsync(user);
-            Assert.False(refused);
-            Assert.Equal(blocked.UserMessage, why);
+            finally
+            {
+                // The cap is the process's own rolling count: later tests send mail again.
+                ((Queue<DateTime>)typeof(EmailRateLimiter).GetField("_sendTimes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            }
         }
     }
 }
