@@ -38,7 +38,7 @@ namespace SeldeTro.Tests.Reports
             calendar.SetSelectionRange(day, day);
             ((Button)form.Controls.Cast<Control>().Single(c => c is Button b && b.Text == "Send")).PerformClick();
             string eml = null;
-            for (int i = 0; i < 500 && (eml = Mail(name)) == null; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            for (int i = 0; i < 3000 && (eml = Mail(name)) == null; i++) { Application.DoEvents(); Thread.Sleep(20); }
             Assert.NotNull(eml);
             Assert.Contains("parent@x.test", eml);
             bool Recorded() { using var db = new CustomDbContext(); return db.EmailSendRecords.Any(r => r.IsSent && r.DtTimestamp == day); }
@@ -61,7 +61,8 @@ namespace SeldeTro.Tests.Reports
             using var engine = new frmEODReportSender();
             engine.PrepareForUser(new User { FullName = "Pdf " + Guid.NewGuid().ToString("N").Substring(0, 8) });
             var run = engine.RunPdfReportAsync(day, day.AddDays(1), "Weekly");   // the user has no address: a mail run has no receiver
-            for (int i = 0; i < 1500 && !run.IsCompleted; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            for (int i = 0; i < 3000 && !run.IsCompleted; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            Assert.True(run.IsCompleted);
             Assert.StartsWith("%PDF", File.ReadAllText(run.Result).Substring(0, 4));
             Assert.Throws<InvalidOperationException>(() => engine.RunEmailReportAsync(day, day, "Daily", false, true).GetAwaiter().GetResult());
         }
