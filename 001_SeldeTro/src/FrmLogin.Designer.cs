@@ -26,5 +26,23 @@ namespace SeldeTro
             }
             base.Dispose(disposing);
         }
+
+        /// <summary>The dialog itself; its content is the hosted login view or the fallback controls.</summary>
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            toolTip1 = new ToolTip(components);
+            SuspendLayout();
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(420, 340);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "FrmLogin";
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Log in";
+            ResumeLayout(false);
+        }
     }
 }

@@ -33,6 +33,66 @@ namespace SeldeTro
             public override string ToString() => Display;
         }
 
+        public FrmLogin()
+        {
+            InitializeComponent();
+            HostWpfLogin();
+        }
+
+        /// <summary>WPF runs only on an STA thread of a runtime that has its assemblies.</summary>
+        private static bool IsWpfReachableOnThisThread()
+        {
+            if (System.Threading.Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA) return false;
+            try { return Type.GetType("System.Windows.Application, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") != null; }
+            catch { return false; }
+        }
+
+        private void OnWpfLoggedIn(object? sender, EventArgs e)
+        {
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        private void SetFbStatus(string message)
+        {
+            if (_fbStatus != null) _fbStatus.Text = message;
+        }
+
+        /// <summary>The plain login: user, PIN, log in, forgot PIN, status line; admins first as in LoginView.</summary>
+        private void BuildWinFormsFallbackUi()
+        {
+            Controls.Clear();
+            _fbCombo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new System.Drawing.Point(24, 44), Width = 360 };
+            foreach (var u in (staticClassApplication.liUsers ?? new List<User>()).OrderByDescending(u => !u.IsKid).ThenBy(u => u.Name))
+                _fbCombo.Items.Add(new FbUser { Id = u.Id, Display = u.Name + (u.IsKid ? "" : "  " + Localization.L.Get("Auth_Login_AdminSuffix")) });
+            if (_fbCombo.Items.Count > 0) _fbCombo.SelectedIndex = 0;
+            _fbPin = new TextBox { Location = new System.Drawing.Point(24, 104), Width = 120, MaxLength = 4, UseSystemPasswordChar = true };
+            var login = new Button { Text = "Log in", Location = new System.Drawing.Point(24, 176), AutoSize = true };
+            var forgot = new LinkLabel { Text = "Forgot PIN?", Location = new System.Drawing.Point(24, 140), AutoSize = true };
+            _fbStatus = new Label { Location = new System.Drawing.Point(24, 216), Size = new System.Drawing.Size(360, 60) };
+            login.Click += (_, _) => FallbackLogin();
+            forgot.LinkClicked += async (_, _) => await FallbackForgotPin();
+            _fbPin.KeyDown += (_, e) => { if (e.KeyCode == Keys.Enter) FallbackLogin(); };
+            AcceptButton = login;
+            Controls.AddRange(new Control[] { new Label { Text = "User", Location = new System.Drawing.Point(24, 20), AutoSize = true }, _fbCombo,
+                new Label { Text = "PIN", Location = new System.Drawing.Point(24, 80), AutoSize = true }, _fbPin, forgot, login, _fbStatus });
+        }
+
+        /// <summary>The same check as LoginView: the chosen user's PIN; a match becomes the logged-in user.</summary>
+        private void FallbackLogin()
+        {
+            int selectedId = (_fbCombo?.SelectedItem as FbUser)?.Id ?? 0;
+            string pin = (_fbPin?.Text ?? "").Trim();
+            if (selectedId <= 0) { SetFbStatus(Localization.L.Get("Auth_Status_SelectUserFirst")); return; }
+            if (string.IsNullOrEmpty(pin)) { SetFbStatus(Localization.L.Get("Auth_Status_EnterPin")); return; }
+            User? user = staticClassApplication.liUsers?.FirstOrDefault(c => c.Id == selectedId && c.Pin == pin);
+            if (user == null) { SetFbStatus(Localization.L.Get("Auth_Status_InvalidUserOrPin")); return; }
+            staticClassApplication.CurrentLoggedInUser = user;
+            staticClassApplication.currentActiveUserId = user.Id;
+            staticClassApplication.RememberMemberAutoLogin(user.Id);
+            OnWpfLoggedIn(this, EventArgs.Empty);
+        }
+
         /// <summary>Hosts the WPF login view, falling back to the WinForms UI when WPF cannot be used.</summary>
         private void HostWpfLogin()
         {

@@ -120,7 +120,7 @@ namespace SeldeTro
                         Pin = txtbxPin.Text,
                         IsKid = true,
                         ParentsUserName = Environment.UserName.ToLower().Trim(),
-                        PictureName = imgName,
+                        ImageName = imgName,
                     };
 
                     // Every access to the shared context goes through this lock. Clearing the
@@ -298,6 +298,13 @@ namespace SeldeTro
         {
             lblSaveStatus.Text = "";
             pinInputTimer.Stop();
+        }
+
+        // The footer brand link opens the product's website (the address the help view's "visit website" opens).
+        private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            try { System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://vendor-site.example") { UseShellExecute = true }); }
+            catch (Exception ex) { staticClassApplication.logger?.Error("linkLabel2: " + ex.Message); }
         }
 
         #endregion

@@ -48,6 +48,12 @@ namespace SeldeTro
             Disposed += (s, e) => LocalizationManager.CultureChanged -= OnCultureChanged;
             LocalizeUi();
         }
+
+        /// <summary>The card of one user, as the kid lists build it.</summary>
+        public ucKidCompact(User user) : this()
+        {
+            usr = user;
+        }
         private void OnCultureChanged(object sender, EventArgs e)
         {
             // The culture change may be raised from any thread. A disposed control must not be

@@ -29,5 +29,6 @@ public enum ProcessNames
     twitter,
     linkedin,
     telegram,
-    WindowNotMaximized
+    WindowNotMaximized,
+    ActiveWindow
 }
