@@ -8,6 +8,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.Global;
+using SeldeTro.BusinessLogic.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Syncfusion.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;
@@ -20,7 +22,6 @@ namespace SeldeTro
 
         private class TimeSlotData
         {
-            public DateTime SlotStart { get; set; }
             public int TotalSeconds { get; set; }
             public List<AppUsageInSlot> TopApps { get; set; } = new List<AppUsageInSlot>();
         }
@@ -37,26 +38,6 @@ namespace SeldeTro
             public string IPAddress { get; set; } = "";
             public DateTime LastChecked { get; set; }
             public DateTime FirstSeen { get; set; }
-            // The other PCs' log rows (ucMyUsageTab.19.cs, .20.cs) and the merged IP insights
-            // (ucMyUsageTab.23.cs) fill these.
-            public int Id { get; set; }
-            public string? IpAddress { get; set; }
-            public string? ConnectionType { get; set; }
-            public DateTime? ConnectedSince { get; set; }
-            public string User { get; set; } = "";
-            public string MachineName { get; set; } = "";
-            public string MachineDetail { get; set; } = "";
-            public string StartTime { get; set; } = "";
-            public string EndTime { get; set; } = "";
-            public string Action { get; set; } = "";
-            public string Comment { get; set; } = "";
-            public string Duration { get; set; } = "";
-            public int IpCount { get; set; }
-            public string Ip { get; set; } = "";
-            public string Application { get; set; } = "";
-            public DateTime When { get; set; }
-            public string lastObjectId { get; set; } = "";
-            public string CurrentHost { get; set; } = "";
         }
 
         #endregion

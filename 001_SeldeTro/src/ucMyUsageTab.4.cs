@@ -11,7 +11,6 @@ using Syncfusion.WinForms.DataGrid.Events;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Dashboard;
 using SeldeTro.Dashboard.Team;
-using SeldeTro.Dashboard.Team.Dialogs;
 
 namespace SeldeTro
 {
@@ -107,7 +106,7 @@ namespace SeldeTro
         private static object CreateBoxedSize(int width, int height) => new Size(width, height);
         private static bool IsShiftPressed(KeyEventArgs e) => e.Shift;
         private static Color GetIdleCountdownColor() => IdleCountdownColor;
-        private static void SetReportTargetUser(SeldeTro.Dashboard.Team.MyActivityReportView view, SeldeTro.BusinessLogic.User user) => view.SetTargetUser(user);
+        private static void SetReportTargetUser(SeldeTro.Dashboard.Team.MyActivityReportView view, SeldeTro.BusinessLogic.User user) => view.PrepareForUser(user);
         private static ComboBox.ObjectCollection GetComboItems(ComboBox comboBox) => comboBox.Items;
         /// <summary>
         /// The point is returned boxed as object and needs an unbox to Point.

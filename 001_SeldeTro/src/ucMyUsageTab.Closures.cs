@@ -27,6 +27,7 @@ namespace SeldeTro
             public System.Drawing.Color accent;
         }
         private struct ym { }
+        private sealed class yn { }
         private sealed class ys
         {
             public System.DateTime currentSlotStart;
@@ -94,6 +95,47 @@ namespace SeldeTro
         {
             public int AppId { get; set; }
             public int Seconds { get; set; }
+        }
+        // The slot and IP row types (first written in the pinned ucMyUsageTab.16.cs).
+        private class TimeSlotData
+        {
+            public DateTime SlotStart { get; set; }
+            public int TotalSeconds { get; set; }
+            public List<AppUsageInSlot> TopApps { get; set; } = new List<AppUsageInSlot>();
+        }
+
+        private class AppUsageInSlot
+        {
+            public int AppId { get; set; }
+            public string AppName { get; set; } = "";
+            public int TotalSeconds { get; set; }
+        }
+
+        private class IpTrackingDisplay
+        {
+            public string IPAddress { get; set; } = "";
+            public DateTime LastChecked { get; set; }
+            public DateTime FirstSeen { get; set; }
+            // The other PCs' log rows (ucMyUsageTab.19.cs, .20.cs) and the merged IP insights
+            // (ucMyUsageTab.23.cs) fill these.
+            public int Id { get; set; }
+            public string? IpAddress { get; set; }
+            public string? ConnectionType { get; set; }
+            public DateTime? ConnectedSince { get; set; }
+            public string User { get; set; } = "";
+            public string MachineName { get; set; } = "";
+            public string MachineDetail { get; set; } = "";
+            public string StartTime { get; set; } = "";
+            public string EndTime { get; set; } = "";
+            public string Action { get; set; } = "";
+            public string Comment { get; set; } = "";
+            public string Duration { get; set; } = "";
+            public int IpCount { get; set; }
+            public string Ip { get; set; } = "";
+            public string Application { get; set; } = "";
+            public DateTime When { get; set; }
+            public string lastObjectId { get; set; } = "";
+            public string CurrentHost { get; set; } = "";
         }
     }
 }

@@ -6,7 +6,7 @@ namespace SeldeTro.BusinessLogic;
 /// Plain data holder with no checks; callers fill every field, so nothing here keeps the
 /// percentages or times consistent.
 /// </summary>
-public class PcActivitySummary
+public partial class PcActivitySummary
 {
     /// <summary>
     /// Null when the period had no activity; FirstActivityTime and LastActivityTime are nullable

@@ -1,0 +1,25 @@
+namespace SeldeTro
+{
+    // gap: needed by ucMyUsageTab.cs (TabStyle.Model); only the members named there.
+    public enum MessageModel
+    {
+        Success,
+        Info
+    }
+}
+
+namespace SeldeTro.Models
+{
+    // gap: needed by ucMyUsageTab.21.cs (_dbManagerLazy); nothing calls a member of it.
+    public interface IDatabaseManager
+    {
+    }
+}
+
+namespace SeldeTro.CacheDatabase
+{
+    // gap: needed by ucMyUsageTab.21.cs (_dbManagerLazy).
+    public class DatabaseManager : SeldeTro.Models.IDatabaseManager
+    {
+    }
+}
