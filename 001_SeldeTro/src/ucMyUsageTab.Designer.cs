@@ -76,6 +76,8 @@ namespace SeldeTro
             dtEndDate = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 110 };
             btnSearch = new Button { Text = "Search", AutoSize = true };
             btnSearch.Click += btnSearch_Click;
+            dtStartDate.ValueChanged += RangeDate_ValueChanged;
+            dtEndDate.ValueChanged += RangeDate_ValueChanged;
             btnDetailedTimeline = new Button { Text = "Timeline", AutoSize = true };
             btnDetailedTimeline.Click += (s, e) => { SelectTab(1); ActivateView(rbTimeline, null); };
             flpSearch.Controls.AddRange(new Control[] { label1, dtStartDate, label2, dtEndDate, btnSearch, btnDetailedTimeline });

@@ -126,6 +126,14 @@ namespace SeldeTro
             SetRangeAndSearch(start, end);
         }
 
+        /// <summary>A date picked by hand makes the range custom; dates the code sets (_settingRange) do not.</summary>
+        private void RangeDate_ValueChanged(object sender, EventArgs e)
+        {
+            if (_settingRange) return;
+            _rangePreset = UsageRangePreset.Custom;
+            UpdateStepperLook();
+        }
+
         private void btnSearch_Click(object sender, EventArgs e)
         {
             if (!ValidateDateRange(dtStartDate.Value, dtEndDate.Value, lblSearchValidation)) return;
@@ -222,6 +230,7 @@ namespace SeldeTro
                 _activeTabIndex = Math.Max(0, Math.Min(index, _tabCells.Length - 1));
                 PaintTabCells();
                 HidePcActivityStatsPanel();
+                HideInsightsPanel();
                 if (_emailReportHost != null) _emailReportHost.Visible = false;
                 pnlChartControls.Visible = _activeTabIndex == 1;
                 switch (_activeTabIndex)
@@ -246,9 +255,7 @@ namespace SeldeTro
         private void ShowStatsView()
         {
             ShowOnly(tableLayoutPanelStats);
-            if (_lastStats != null) ShowProfileUsageChart(chartActivityTimeline, _lastStats.TotalTime, _lastStats.IdleTime,
-                _lastStats.MultimediaTime, _lastStats.YoutubeTime, _lastStats.YoutubeShortsTime, 0);
-            ShowOnly(tableLayoutPanelStats);
+            if (_pnlInsightsHost != null && _user != null) ShowInsightsHost();
         }
 
         /// <summary>Shows the view of the checked chart radio, then runs the caller's follow-up.</summary>
@@ -428,6 +435,7 @@ namespace SeldeTro
             _lblTotalPcOn.Text = s == null ? "-" : $"{FormatHms((int)s.TotalPcOnInRange.TotalSeconds)} ({s.PcOnPercent:0}%)";
             _lblTotalTracking.Text = s == null ? "-" : $"{FormatHms((int)s.TotalTrackingInRange.TotalSeconds)} ({s.TrackingPercent:0}%)";
             _pnlPcActivityStats.Visible = true;
+            pnlMain.Controls.SetChildIndex(_pnlPcActivityStats, 1);
             ApplyPcActivityLayout(stats: true);
         }
 
@@ -446,7 +454,6 @@ namespace SeldeTro
             _pnlPcActivityStats.Controls.AddRange(new Control[] { _capPcSince, _lblPcSince, _capAppSince, _lblAppSince, _capTotalPcOn, _lblTotalPcOn, _capTotalTracking, _lblTotalTracking, _capInfoIcon });
             LayoutPcStatsHorizontally();
             pnlMain.Controls.Add(_pnlPcActivityStats);
-            _pnlPcActivityStats.BringToFront();
         }
 
         private void LocalizePcActivityStats()
@@ -579,7 +586,14 @@ namespace SeldeTro
         {
             if (_activeTabIndex != 0 || _user == null) return;
             RebuildInsightCards();
+            ShowInsightsHost();
+        }
+
+        // Docked just above the fill view (index 0), below the top strips, so it sits beside the view.
+        private void ShowInsightsHost()
+        {
             _pnlInsightsHost.Visible = true;
+            pnlMain.Controls.SetChildIndex(_pnlInsightsHost, 1);
         }
 
         private void HideInsightsPanel()
