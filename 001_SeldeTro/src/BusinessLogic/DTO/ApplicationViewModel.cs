@@ -83,5 +83,25 @@ namespace SeldeTro.BusinessLogic.DTO
             s_setupAccessors = new nint[1];
             s_setupAccessors[0] = (nint)(delegate*<ApplicationCombinedViewModel, void>)&TokenStatisticsBeqS;
         }
+
+        /// <summary>Slot 0 reads the restriction, slot 1 formats it, slots 2 and 3 unwrap and test it.</summary>
+        private static unsafe void TypeNameFormatFlagsUser()
+        {
+            s_durationRestrictionAccessors = new nint[4];
+            s_durationRestrictionAccessors[0] = (nint)(delegate*<ApplicationViewModel, System.Nullable<long>>)&GetDurationRestriction;
+            s_durationRestrictionAccessors[1] = (nint)(delegate*<System.Nullable<long>, string>)&FormatDurationRestriction;
+            s_durationRestrictionAccessors[2] = (nint)(delegate*<ref System.Nullable<long>, long>)&ValueOrZero;
+            s_durationRestrictionAccessors[3] = (nint)(delegate*<ref System.Nullable<long>, bool>)&HasValue;
+        }
+
+        public System.Nullable<long> DurationRestrictionInSecs { get => _durationRestrictionInSecs; set => _durationRestrictionInSecs = value; }
+
+        public System.Nullable<long> TimeRemainingInSecs { get => _timeRemainingInSecs; set => _timeRemainingInSecs = value; }
+
+        // Startup hook the obfuscator named in the set-up table; there is nothing for it to do here.
+        private static void TokenStatisticsBeqS(ApplicationCombinedViewModel o) { }
+
+        public string ProcessIcon { get; set; }
+        public string ProcessTitle { get; set; }
     }
 }

@@ -166,5 +166,11 @@ namespace SeldeTro.BusinessLogic.DTO
 
         // Startup hooks the obfuscator named in the set-up tables; there is nothing for them to do here.
         private static void SealedsetCurrencyNegativePattern(object o) { }
+
+        public string Domain { get => _domain; set => _domain = value; }
+        public int RecordId { get => _id; set => _id = value; }
+        public string FavIcon { get; set; }
+        public string CategoryWebsite { get; set; }
+        public int UserId { get; set; }
     }
 }

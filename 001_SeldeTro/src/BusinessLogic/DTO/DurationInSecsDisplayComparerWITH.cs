@@ -40,5 +40,16 @@ namespace SeldeTro.BusinessLogic.DTO
             long left = GetDurationUsedInSecs(a);
             return CompareInt64(ref left, GetDurationUsedInSecs(b));
         }
+
+        /// <summary>Fills the compare table: the getter, then the long comparer.</summary>
+        private static unsafe void BChangeWrapperHandleStrength()
+        {
+            s_compareAccessors = new nint[2];
+            s_compareAccessors[0] = (nint)(delegate*<ApplicationCombinedViewModel, long>)&GetDurationUsedInSecs;
+            s_compareAccessors[1] = (nint)(delegate*<ref long, long, int>)&CompareInt64;
+        }
+
+        // Startup hook the obfuscator named in the set-up table; there is nothing for it to do here.
+        private static void ResourceManagerAddingCultureFromConfigFileResourceManagerLookupStarted(object o) { }
     }
 }

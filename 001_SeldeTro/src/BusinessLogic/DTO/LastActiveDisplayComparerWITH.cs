@@ -58,5 +58,8 @@ namespace SeldeTro.BusinessLogic.DTO
                 throw CreateArgumentException("Both values must be ApplicationCombinedViewModel rows.");
             return CompareDates(GetLastActiveX(a), GetLastActiveY(b));
         }
+
+        // Startup hook the obfuscator named in the set-up table; there is nothing for it to do here.
+        private static void HostAssemblyEvidenceSecurityIdentifier(object o) { }
     }
 }

@@ -98,5 +98,10 @@ namespace SeldeTro.BusinessLogic.DTO
 
         // Startup hooks the obfuscator named in the set-up tables; there is nothing for them to do here.
         private static void MachineNameSerializableValueClasses(object o) { }
+
+        public string RuleBreakMessage { get => _description; set => _description = value; }
+        public string exename { get => _applicationName; set => _applicationName = value; }
+        public string FullPicturePath { get; set; }
+        public int UserId { get; set; }
     }
 }

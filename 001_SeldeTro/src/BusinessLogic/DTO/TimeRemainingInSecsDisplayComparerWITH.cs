@@ -43,5 +43,17 @@ namespace SeldeTro.BusinessLogic.DTO
             long left = ValueOrZero(ref l);
             return CompareInt64(ref left, ValueOrZero(ref r));
         }
+
+        /// <summary>Fills the compare table: the getter, the null-to-zero unwrap, then the long comparer.</summary>
+        private static unsafe void XDistinguishedNameUntrusted()
+        {
+            s_compareAccessors = new nint[3];
+            s_compareAccessors[0] = (nint)(delegate*<ApplicationViewModel, System.Nullable<long>>)&GetTimeRemaining;
+            s_compareAccessors[1] = (nint)(delegate*<ref System.Nullable<long>, long>)&ValueOrZero;
+            s_compareAccessors[2] = (nint)(delegate*<ref long, long, int>)&CompareInt64;
+        }
+
+        // Startup hook the obfuscator named in the set-up table; there is nothing for it to do here.
+        private static void StringResultHandlerICustomFormatter(object o) { }
     }
 }

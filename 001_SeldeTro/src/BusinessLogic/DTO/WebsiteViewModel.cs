@@ -18,5 +18,9 @@ namespace SeldeTro.BusinessLogic.DTO
 			public int LineId { get; set; }
 			public int DurationInSec { get; set; }
 		public string DurationInSecDisplay => UtilityCl.ConvertSecondsToHMS(DurationInSec);
+		public int RecordId { get; set; }
+		public int UserId { get; set; }
+		public string CategoryWebsite { get; set; }
+		public string FavIcon { get; set; }
 	}
 }
