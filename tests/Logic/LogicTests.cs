@@ -49,18 +49,13 @@ namespace SeldeTro.Tests.Logic
         {
             rules = new OrgUserRulesDto
             {
-                appLimits = { new OrgAppLimitDto { exename = "chrome.exe", weekday = "Mon", durationInSecAllowed = 1200 },
-                              new OrgAppLimitDto { exename = "game.exe", weekday = "Mon", durationInSecAllowed = 1800 } }
+                appLimits = { new OrgAppLimitDto { exename = "chrome.exe", weekday = "Mon", durationInSecAllowed = 1200 } },
+                webCategories = { new OrgWebCategoryDto { domain = "games.example", produCategory = "UNPRODUCTIVE" } }
             }
         };
 
-        // A stored template is read back and applied to the kid in add mode: its limits join the kid's
-        // own (the template's chrome limit taking the place of the kid's), the kid's blocked site stays.
-        // Without a licence the free-version cap is reported.
-        [Fact]
-        public void RuleTemplate_AppliedToAKid_AddsItsLimits()
+        private static (User, int) KidWithOwnRules(CustomDbContext db)
         {
-            var db = NewStore();
             db.Users.Add(new User { SyncId = "kid-t", Name = "Kid", IsKid = true });
             db.RunningApps.Add(new NewRunningApp { exename = "chrome.exe", appType = "NEUTRAL" });
             db.SaveChanges();
@@ -68,34 +63,43 @@ namespace SeldeTro.Tests.Logic
             db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = user.Id, AppId = db.RunningApps.Single().Id, Weekday = "Mon", DurationInSecAllowed = 600 });
             db.liBlacklist.Add(new BlackList { UserId = user.Id, urlExcluded = "games.example" });
             db.SaveChanges();
+            return (user, user.Id);
+        }
+
+        // A stored template is read back and applied to the kid (add mode) without Pro: the free cap is
+        // reported and the Pro-only app limit is left out; the template's site category is written and
+        // the kid's own limit and blocked site stay.
+        [Fact]
+        public void RuleTemplate_AppliedToAKid_WritesWhatTheFreeVersionAllows()
+        {
+            var db = NewStore();
+            staticClassApplication.isUserPro = false;
+            var (user, id) = KidWithOwnRules(db);
             RuleTemplateStore.Add("School", JsonConvert.SerializeObject(Template()));
 
             var payload = RuleTemplateService.Deserialize(RuleTemplateStore.FindByName("school").PayloadJson);
-            staticClassApplication.CurrentFeatures = null;
             Assert.NotNull(RuleTemplateService.FreeCapViolation(payload));
-            var result = Assert.Single(RuleTemplateService.Apply(payload, new List<User> { user }, false));
-            Assert.True(result.Item2);
-
-            var rules = RuleTemplateService.CurrentRulesOf(user);
-            Assert.Equal(new[] { "chrome.exe:1200", "game.exe:1800" }, rules.appLimits.Select(l => l.exename + ":" + l.durationInSecAllowed).OrderBy(x => x));
-            Assert.Equal("games.example", Assert.Single(rules.siteBlacklist).urlExcluded);
+            Assert.True(Assert.Single(RuleTemplateService.Apply(payload, new List<User> { user }, false)).Item2);
+            using var read = new CustomDbContext();
+            Assert.Equal("UNPRODUCTIVE", read.WebsiteCategorysProd.Single(c => c.UserId == id && c.Domain == "games.example").ProduCategory);
+            Assert.Equal(600, read.AppUserDurationLimits.Single(l => l.UserId == id).DurationInSecAllowed);
+            Assert.Single(read.liBlacklist.Where(b => b.UserId == id));
         }
 
-        // Replace mode: the kid's rules become exactly the template's; a user without SyncId is not applied.
+        // Replace mode: the kid's own rules go, only the template's (free) part stays; a user not in the
+        // store is not applied.
         [Fact]
         public void RuleTemplate_ReplaceDropsTheUsersOwnRules()
         {
             var db = NewStore();
-            db.Users.Add(new User { SyncId = "kid-r", Name = "Kid" });
-            db.SaveChanges();
-            var user = db.Users.Single();
-            db.liBlacklist.Add(new BlackList { UserId = user.Id, urlExcluded = "games.example" });
-            db.SaveChanges();
-            var results = RuleTemplateService.Apply(Template(), new List<User> { user, new User { Name = "NoSync" } }, true);
+            staticClassApplication.isUserPro = false;
+            var (user, id) = KidWithOwnRules(db);
+            var results = RuleTemplateService.Apply(Template(), new List<User> { user, new User { Id = 999 } }, true);
             Assert.Equal(new[] { true, false }, results.Select(r => r.Item2));
-            var rules = RuleTemplateService.CurrentRulesOf(user);
-            Assert.Empty(rules.siteBlacklist);
-            Assert.Equal(2, rules.appLimits.Count);
+            using var read = new CustomDbContext();
+            Assert.Empty(read.liBlacklist.Where(b => b.UserId == id));
+            Assert.Empty(read.AppUserDurationLimits.Where(l => l.UserId == id));
+            Assert.Single(read.WebsiteCategorysProd.Where(c => c.UserId == id));
         }
 
         // The PC-state sampler: each slice takes the state of the last start/shutdown before its end;
