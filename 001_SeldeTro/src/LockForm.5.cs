@@ -21,7 +21,7 @@ namespace SeldeTro
                 Logger.Info($"Saving tracking data for user {staticClassApplication.currentActiveUserId} before screenshot notification");
 
                 staticClassApplication._ipTrackingService.ResetTrackingTimer(staticClassApplication.currentActiveUserId);
-                ScreenshotNotificationForm.ResetNotificationSettings();
+                SeldeTro.Dashboard.Notifications.ScreenshotToastWindow.ResetNotificationSettings();
                 UsageTrackingHelper.FlushPendingEntries(null, null);
 
                 Logger.Info("Data saved successfully before showing screenshot notification");
@@ -32,7 +32,7 @@ namespace SeldeTro
             }
         }
 
-        private async void StartUnlockCountdown()
+        internal async void StartUnlockCountdown()
         {
             btnCloseLock.Enabled = false;
             try

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Utility;
@@ -45,23 +46,9 @@ namespace SeldeTro
         /// </summary>
         private AppUserCurrentUsageDayWise CheckProcessVoilation(AppUserCurrentUsageDayWise objAct, string processName)
         {
-            User user = staticClassApplication.CurrentLoggedInUser;
-            if (user == null || string.IsNullOrEmpty(processName))
-                return objAct;
-            NewRunningApp app = staticClassApplication.liRunApps?.FirstOrDefault(a => string.Equals(a.exename, processName, StringComparison.OrdinalIgnoreCase));
-            if (app == null)
+            if (!TodaysLimitReached(ref objAct, processName, out User user, out AppUserDurationLimit durationLimit, out bool blocked, out int usedSeconds))
                 return objAct;
             DateTime today = DateTime.Now.Date;
-            string curDay = today.DayOfWeek.ToString().ToUpper();
-            AppUserDurationLimit durationLimit = staticClassApplication.liAppUserDurationLimits?.FirstOrDefault(l => l.UserId == user.Id && l.AppId == app.Id && l.Weekday == curDay);
-            var usages = (staticClassApplication.liAppUserCurrentUsageDayWises ?? new()).Where(u => u.UserId == user.Id && u.AppId == app.Id && u.DtTimestamp.Date == today).ToList();
-            AppUserCurrentUsageDayWise foundUsage = usages.FirstOrDefault() ?? objAct;
-            if (durationLimit == null || string.IsNullOrEmpty(durationLimit.DurationSelectedText) || string.Equals(durationLimit.DurationSelectedText, "No limit", StringComparison.OrdinalIgnoreCase))
-                return foundUsage;
-            bool blocked = string.Equals(durationLimit.DurationSelectedText, "Blocked", StringComparison.OrdinalIgnoreCase);
-            int usedSeconds = usages.Sum(u => u.DurationInSecUsage);
-            if (!blocked && usedSeconds < durationLimit.DurationInSecAllowed)
-                return foundUsage;
 
             string message = blocked
                 ? $"{processName} is blocked today"
@@ -76,7 +63,43 @@ namespace SeldeTro
                 RuleEventLog.Record(processName, message, user.Id);
             staticClassApplication.lastAlertShownToUser = DateTime.Now;
             ShowFormOnAllScreensSafe();
-            return foundUsage;
+            return objAct;
         }
+
+        /// <summary>
+        /// Whether the logged-in user's limit of today for the program is reached ("Blocked", or
+        /// today's usage at or past the allowed seconds); objAct becomes today's usage record of
+        /// the program when there is one.
+        /// </summary>
+        private static bool TodaysLimitReached(ref AppUserCurrentUsageDayWise objAct, string processName, out User user, out AppUserDurationLimit durationLimit, out bool blocked, out int usedSeconds)
+        {
+            user = staticClassApplication.CurrentLoggedInUser;
+            durationLimit = null;
+            blocked = false;
+            usedSeconds = 0;
+            if (user == null || string.IsNullOrEmpty(processName))
+                return false;
+            NewRunningApp app = staticClassApplication.liRunApps?.FirstOrDefault(a => string.Equals(a.exename, processName, StringComparison.OrdinalIgnoreCase));
+            if (app == null)
+                return false;
+            DateTime today = DateTime.Now.Date;
+            string curDay = today.DayOfWeek.ToString().ToUpper();
+            int userId = user.Id;
+            durationLimit = staticClassApplication.liAppUserDurationLimits?.FirstOrDefault(l => l.UserId == userId && l.AppId == app.Id && l.Weekday == curDay);
+            var usages = (staticClassApplication.liAppUserCurrentUsageDayWises ?? new()).Where(u => u.UserId == userId && u.AppId == app.Id && u.DtTimestamp.Date == today).ToList();
+            objAct = usages.FirstOrDefault() ?? objAct;
+            if (durationLimit == null || string.IsNullOrEmpty(durationLimit.DurationSelectedText) || string.Equals(durationLimit.DurationSelectedText, "No limit", StringComparison.OrdinalIgnoreCase))
+                return false;
+            blocked = string.Equals(durationLimit.DurationSelectedText, "Blocked", StringComparison.OrdinalIgnoreCase);
+            usedSeconds = usages.Sum(u => u.DurationInSecUsage);
+            return blocked || usedSeconds >= durationLimit.DurationInSecAllowed;
+        }
+
+        /// <summary>
+        /// The check the lock's countdown ends with (LockForm.5.cs): the last tracked program's
+        /// usage record of today while its limit is still reached, null when nothing is broken.
+        /// </summary>
+        internal Task<AppUserCurrentUsageDayWise> CheckVoilations(AppUserCurrentUsageDayWise objAct)
+            => Task.FromResult(TodaysLimitReached(ref objAct, staticClassApplication.currentActiveExe, out _, out _, out _, out _) ? objAct : null);
     }
 }

@@ -292,6 +292,7 @@ namespace SeldeTro
                     staticClassApplication.logger.Error(ex, "ShowFormOnAllScreensSafe");
                 }
             }
+            staticClassApplication.liLockForms.FirstOrDefault()?.StartUnlockCountdown();
             BootCover.Close();
         }
 

@@ -1,9 +1,8 @@
 namespace SeldeTro
 {
-    // gap: needed by staticClassApplication.cs (its frmRunningAppsObj and liLockForms fields
-    // name these forms); the forms themselves stand in frmRunningApps.cs and LockForm.cs.
+    // gap: needed by staticClassApplication.cs (its frmRunningAppsObj field
+    // names this form); the form itself stands in frmRunningApps.cs.
     public partial class frmRunningApps : System.Windows.Forms.Form { }
-    public partial class LockForm : Form { }
 }
 
 namespace SeldeTro.BusinessLogic.OrgPolicy

@@ -1,0 +1,48 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SeldeTro
+{
+    /// <summary>
+    /// LockForm's designer part: the controls the built pieces use, laid out plainly over the
+    /// whole screen (the seconds left of the unlock countdown and the close button under them).
+    /// </summary>
+    public partial class LockForm : Form
+    {
+        private System.ComponentModel.IContainer components;
+        private Label lblUnlockTimer;
+        private Button btnCloseLock;
+
+        public LockForm()
+        {
+            InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            lblUnlockTimer = new Label { Name = "lblUnlockTimer", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Font = new Font("Segoe UI", 28F, FontStyle.Bold) };
+            btnCloseLock = new Button { Name = "btnCloseLock", Dock = DockStyle.Bottom, Height = 48, Text = "Close", FlatStyle = FlatStyle.Flat, ForeColor = Color.White, Cursor = Cursors.Hand };
+            SuspendLayout();
+            Name = "LockForm";
+            Text = "BrimeRex";
+            BackColor = Color.FromArgb(20, 28, 55);
+            FormBorderStyle = FormBorderStyle.None;
+            ControlBox = false;
+            ShowIcon = false;
+            ShowInTaskbar = false;
+            TopMost = true;
+            ClientSize = new Size(800, 600);
+            Controls.Add(lblUnlockTimer);
+            Controls.Add(btnCloseLock);
+            ResumeLayout(false);
+        }
+    }
+}
