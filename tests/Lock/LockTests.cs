@@ -1,0 +1,81 @@
+using System.Reflection;
+using System.Windows.Forms;
+using SeldeTro.BusinessLogic;
+using SeldeTro.Utility;
+using Xunit;
+
+namespace SeldeTro.Tests.Lock
+{
+    [Collection("DataStore")]
+    public class LockTests
+    {
+        // A kid logged in, game.exe in the app list with today's limit of 20 s, and the main window.
+        static Main Setup()
+        {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-lock-" + Guid.NewGuid().ToString("N"));
+            var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            var kid = new User { Name = "kid", IsKid = true };
+            db.Users.Add(kid);
+            db.RunningApps.Add(new NewRunningApp { Id = 700, exename = "game.exe" });
+            db.SaveChanges();
+            db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 700, Weekday = DateTime.Today.DayOfWeek.ToString().ToUpper(), DurationInSecAllowed = 20, DurationSelectedText = "20 secs" });
+            db.SaveChanges();
+            db.ChangeTracker.Clear();
+            UtilityCl.LoadAllSqliteData();
+            staticClassApplication.CurrentLoggedInUser = kid;
+            staticClassApplication.LockFormVisible = false;
+            staticClassApplication.liLockForms = null;
+            staticClassApplication.previousWait = 0;
+            staticClassApplication.currentActiveExe = "game.exe";
+            return staticClassApplication.frmMain = new Main();
+        }
+
+        static object Call(Main main, string name, params object[] args) => typeof(Main).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, args);
+        static T Field<T>(LockForm form, string name) => (T)typeof(LockForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+
+        // Two tracking ticks of game.exe reach today's 20 s: the lock covers the screens and counts
+        // down the first wait (1 s) with its close button off; at the end the limit still holds and
+        // the close button comes back, and the next lock would wait longer.
+        [Fact]
+        public void LimitReachedShowsTheLockWhichCountsDownToItsCloseButton()
+        {
+            using Main main = Setup();
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Call(main, "RecordForegroundUsage", "game.exe", "");
+                    Call(main, "CheckProcessVoilation", null, "game.exe");
+                }
+                Assert.True(staticClassApplication.LockFormVisible);
+                LockForm form = staticClassApplication.liLockForms[0];
+                Button close = Field<Button>(form, "btnCloseLock");
+                Assert.False(close.Enabled);
+                Assert.Equal("00:01", Field<Label>(form, "lblUnlockTimer").Text);
+                for (DateTime end = DateTime.Now.AddSeconds(10); !close.Enabled && DateTime.Now < end; Thread.Sleep(20))
+                    Application.DoEvents();
+                Assert.True(close.Enabled);
+                Assert.Equal("", Field<Label>(form, "lblUnlockTimer").Text);
+                Assert.Equal(1, staticClassApplication.previousWait);
+            }
+            finally { UtilityCl.CloseAllLockForms(); staticClassApplication.CurrentLoggedInUser = null; }
+        }
+
+        // The check the countdown ends with: today's usage record while the limit holds, null once
+        // the limit is lifted (then the taskbars come back).
+        [Fact]
+        public async Task CountdownCheckFindsTheLimitUntilItIsLifted()
+        {
+            using Main main = Setup();
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                    Call(main, "RecordForegroundUsage", "game.exe", "");
+                Assert.Equal(20, (await (Task<AppUserCurrentUsageDayWise>)Call(main, "CheckVoilations", new object[] { null })).DurationInSecUsage);
+                staticClassApplication.liAppUserDurationLimits.Single().DurationSelectedText = "No limit";
+                Assert.Null(await (Task<AppUserCurrentUsageDayWise>)Call(main, "CheckVoilations", new object[] { null }));
+            }
+            finally { staticClassApplication.CurrentLoggedInUser = null; }
+        }
+    }
+}
