@@ -9,7 +9,7 @@ using SeldeTro.BusinessLogic;
 namespace SeldeTro
 {
     /// <summary>
-    /// The kid home's "TITLE" tab: the window titles recorded for the user today, newest first.
+    /// The kid home's "TITLE" tab: the window titles recorded on this PC today, newest first.
     /// </summary>
     public class ucAppTitleTab : UserControl
     {
@@ -40,13 +40,13 @@ namespace SeldeTro
         {
             if (_user == null) return;
             DateTime from = DateTime.Today;
-            int userId = _user.Id;
+            // The title rows carry no user: they are this PC's, as the reports read them.
             var rows = await Task.Run(() =>
             {
                 using var db = new CustomDbContext();
                 return db.AppTitleUsages.AsNoTracking()
-                    .Where(x => x.UserId == userId && x.DtTimestamp >= from)
-                    .OrderByDescending(x => x.DtTimestamp)
+                    .Where(x => x.DateandTime >= from)
+                    .OrderByDescending(x => x.DateandTime)
                     .ToList();
             });
             if (IsDisposed) return;

@@ -11,7 +11,7 @@ namespace SeldeTro
 {
     public partial class ucWebsiteTab : UserControl
     {
-        private async Task ReloadAsync(int seq)
+        private async Task MergeOtherPcsAsync(int seq)
         {
             if (!RemoteActivityData.ShouldUseRemote(_user)) return;
 

@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
+using SeldeTro.Dashboard.Tabs;
 
 namespace SeldeTro
 {
@@ -8,6 +10,23 @@ namespace SeldeTro
     // before the first show and calls ReloadData on its refresh.
     public partial class ucWebsiteTab
     {
+        private User _user;
+        private DateTime dtStart;
+        private DateTime dtEnd;
+        private string filterText;
+        private GridTabChromeView _chrome;
+        private int _loadSeq;
+        private Button btnSearch;
+
+        /// <summary>The kid home creates the tab for the user on show (ucKidHome.Designer.cs); the range starts at today.</summary>
+        public ucWebsiteTab(User user)
+        {
+            _user = user;
+            InitializeComponent();
+            dtStart = DateTime.Now;
+            dtEnd = DateTime.Now;
+        }
+
         public bool IsLoaded { get; private set; }
 
         public void Initialize(User user)
@@ -31,6 +50,41 @@ namespace SeldeTro
                 return;
             }
             LoadData();
+        }
+
+        /// <summary>The filter box: its text (not the hint) filters the URLs on the next load.</summary>
+        private void others_TextChanged(object sender, EventArgs e)
+        {
+            string text = txtFilter.Text == Localization.L.Get("Type something to filter...") ? "" : txtFilter.Text.Trim();
+            if (text == (filterText ?? "")) return;
+            filterText = text;
+            LoadData();
+        }
+
+        /// <summary>A range whose start is after its end is reported under the dates and not searched.</summary>
+        private void ValidateDateRange(DateTime start, DateTime end, Label lblValidation)
+        {
+            bool valid = start <= end;
+            lblValidation.Text = valid ? "" : Localization.L.Get("The start date must be before the end date.");
+            if (!valid) return;
+            dtStart = start;
+            dtEnd = end;
+            LoadData();
+        }
+
+        /// <summary>The "Loading..." cover over the grid while a load runs.</summary>
+        private void ShowGridLoading(bool show)
+        {
+            if (_gridLoadingOverlay.Parent == null)
+            {
+                if (!show) return;
+                _gridLoadingOverlay.BackColor = Color.FromArgb(245, 247, 250);
+                _gridLoadingOverlay.Dock = DockStyle.Fill;
+                _gridLoadingOverlay.Controls.Add(new Label { Text = "Loading...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+                pnlDataGrid.Controls.Add(_gridLoadingOverlay);
+            }
+            _gridLoadingOverlay.Visible = show;
+            if (show) _gridLoadingOverlay.BringToFront();
         }
     }
 }

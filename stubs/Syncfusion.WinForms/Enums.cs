@@ -8,4 +8,5 @@ namespace Syncfusion.WinForms.DataGrid.Enums
     public enum CopyOptions { None, CopyData }
     public enum EditMode { SingleClick }
     public enum ColumnSizer { None, Star }
+    public enum RowType { DefaultRow, HeaderRow }
 }

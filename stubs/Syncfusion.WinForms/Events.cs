@@ -53,5 +53,22 @@ namespace Syncfusion.WinForms.DataGrid.Events
         public object Record { get; internal set; }
         public bool Cancel { get; set; }
     }
+    /// <summary>A row-style query as ucWebsiteTab's highlight handler reads it (row, row type, cell colours).</summary>
+    public class QueryCellStyleInfoEventArgs : EventArgs
+    {
+        public DataRowBase DataRow { get; internal set; }
+        public Enums.RowType RowType { get; internal set; }
+        public GridStyleInfo Style { get; } = new GridStyleInfo();
+    }
+    public class GridStyleInfo
+    {
+        public GridCellColors CellStyle { get; } = new GridCellColors();
+    }
+    public class GridCellColors
+    {
+        public Color BackColor { get; set; }
+        public Color ForeColor { get; set; }
+    }
+
     public delegate void ToolTipOpeningEventHandler(object sender, ToolTipOpeningEventArgs e);
 }

@@ -61,7 +61,7 @@ namespace System.Runtime.CompilerServices
 namespace System.Text
 {
     /// <summary>Stands where the files named StringBuilder.AppendInterpolatedStringHandler (a nested type net48 lacks).</summary>
-    public struct StringBuilderAppendInterpolatedStringHandler
+    public partial struct StringBuilderAppendInterpolatedStringHandler
     {
     }
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace SeldeTro.UtilityFolder
 {
-    public static class UxHelpers
+    public static partial class UxHelpers
     {
         private static string BANNER_TAG = "__utmLimitHomeBanner";
         private static string EMPTY_TAG = "__utmEmptyState";

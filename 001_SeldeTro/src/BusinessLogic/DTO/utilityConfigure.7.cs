@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using SeldeTro.WINAPI;
 
 namespace SeldeTro.BusinessLogic.DTO
 {

@@ -157,7 +157,7 @@ namespace SeldeTro.Dashboard.Tabs
                 // to the next.
                 if (!string.IsNullOrEmpty(user?.ImageName) && System.IO.File.Exists(user.ImageName))
                 {
-                    var src = WpfIconHelper.LoadFromPath(user.ImageName, sizePx: 240);
+                    var src = WpfIconHelper.LoadFromPath(user.ImageName, size: 240);
                     if (src != null) return src;
                 }
             }
@@ -171,7 +171,7 @@ namespace SeldeTro.Dashboard.Tabs
                 }
             }
             catch { }
-            return WpfIconHelper.BuildFallback(user?.Name, sizePx: 240);
+            return WpfIconHelper.BuildFallback(user?.Name, size: 240);
         }
 
         private void OnChangeNameClicked(object sender, RoutedEventArgs e)

@@ -8,9 +8,11 @@ using Syncfusion.WinForms.DataGrid;
 
 namespace SeldeTro.BusinessLogic.DTO
 {
-    // gap: needed by ucApplicationTab.cs/.4.cs, ucDomainTab.2.cs/.5.cs, ucWebsiteTab.6.cs and
+    // gap: needed by ucApplicationTab.cs/.4.cs, ucDomainTab.5.cs, ucWebsiteTab.6.cs and
     // ucRulesBrokenTab.cs. Each loader reads the rows from the store off the UI thread and binds
-    // them through the existing SearchValidation* / ChangeStatusOf* helpers.
+    // them through the existing SearchValidation* helpers (the application grids: see
+    // LoadSfDataGridApplication; ChangeStatusOfAppRestrictionEvnSetter reads usage columns this
+    // store does not have).
     public static partial class utilityConfigure
     {
         public static async Task LoadSfDataGridRuleBroken(SfDataGrid grid, string filter, Label lblFilterStatus, Label lblSearchValidation, User user, DateTime dtStart, DateTime dtEnd)
@@ -61,7 +63,6 @@ namespace SeldeTro.BusinessLogic.DTO
                         RecordId = last.Id,
                         UserId = last.UserId,
                         CategoryWebsite = categories.FirstOrDefault(c => c.Domain == domain)?.Category,
-                        FavIcon = last.FavIcon,
                         DurationInSec = seconds / 60 == 0 ? 1 : seconds / 60
                     };
                 }).OrderByDescending(x => x.DtTimestamp).ToList();
@@ -72,19 +73,72 @@ namespace SeldeTro.BusinessLogic.DTO
             grid.DataSource = rows;
         }
 
+        /// <summary>
+        /// The user's programs used in the date range (calendar dates, inclusive), one row per program
+        /// with its summed seconds and last use: programs with a time limit go to the restricted grid
+        /// (limit and today's time left), the others to the unrestricted grid; a filter keeps the
+        /// programs whose exe or shown name holds it.
+        /// </summary>
         public static async Task LoadSfDataGridApplication(SfDataGrid gridWithoutRestriction, SfDataGrid gridWithRestriction, string filter, Label lblFilterStatus, Label lblSearchValidation, User user, DateTime dtStart, DateTime dtEnd)
         {
-            // The grid helper reads the usage rows from the shared list, so it is refreshed first.
-            staticClassApplication.liAppUserCurrentUsageDayWises = await Task.Run(() =>
-            {
-                using var db = new CustomDbContext();
-                return db.AppUserCurrentUsageDayWises.AsNoTracking().ToList();
-            });
-            ChangeStatusOfAppRestrictionEvnSetter(gridWithRestriction, gridWithoutRestriction, user, lblFilterStatus, lblSearchValidation, dtStart, dtEnd, filter ?? "");
+            var (free, limited) = await Task.Run(() => ReadApplicationRows(user, dtStart, dtEnd, filter));
+            BindApplicationRows(gridWithoutRestriction, gridWithRestriction, free, limited, filter, lblFilterStatus, lblSearchValidation);
         }
 
         public static void ApplyFilterTpApplication(SfDataGrid gridWithoutRestriction, SfDataGrid gridWithRestriction, string filter, Label lblFilterStatus, User user, DateTime dtStart, DateTime dtEnd)
-            => ChangeStatusOfAppRestrictionEvnSetter(gridWithRestriction, gridWithoutRestriction, user, lblFilterStatus, lblFilterStatus, dtStart, dtEnd, filter ?? "");
+        {
+            var (free, limited) = ReadApplicationRows(user, dtStart, dtEnd, filter);
+            BindApplicationRows(gridWithoutRestriction, gridWithRestriction, free, limited, filter, lblFilterStatus, lblFilterStatus);
+        }
+
+        private static (List<ApplicationViewModel> free, List<ApplicationViewModel> limited) ReadApplicationRows(User user, DateTime dtStart, DateTime dtEnd, string filter)
+        {
+            string f = (filter ?? "").Trim();
+            using var db = new CustomDbContext();
+            DateTime from = dtStart.Date, to = dtEnd.Date.AddDays(1), today = DateTime.Today;
+            var usage = db.AppUserCurrentUsageDayWises.AsNoTracking()
+                .Where(x => x.UserId == user.Id && x.Date >= from && x.Date < to).ToList();
+            var apps = db.RunningApps.AsNoTracking().ToList().ToDictionary(a => a.Id);
+            string weekday = today.DayOfWeek.ToString();
+            var limits = db.AppUserDurationLimits.AsNoTracking().Where(x => x.UserId == user.Id).ToList()
+                .GroupBy(x => x.AppId)
+                .ToDictionary(g => g.Key, g => (g.FirstOrDefault(x => string.Equals(x.Weekday, weekday, StringComparison.OrdinalIgnoreCase)) ?? g.First()).DurationInSecAllowed);
+            var rows = usage.GroupBy(x => x.AppId).Where(g => apps.ContainsKey(g.Key)).Select(g =>
+            {
+                var app = apps[g.Key];
+                long used = g.Sum(x => (long)x.DurationInSecUsage);
+                var row = new ApplicationViewModel
+                {
+                    ProcessExe = app.exename,
+                    ApplicationName = string.IsNullOrEmpty(app.customname) ? app.exename : app.customname,
+                    ProcessTitle = app.appDisplayName,
+                    ProcessIcon = app.iconPath,
+                    DurationUsedInSecs = used,
+                    DurationUsed = SeldeTro.Utility.UtilityCl.ConvertSecondsToHMS(used),
+                    LastActive = g.Max(x => x.DtTimestamp)
+                };
+                if (limits.TryGetValue(g.Key, out int allowed))
+                {
+                    long usedToday = g.Where(x => x.Date.Date == today).Sum(x => (long)x.DurationInSecUsage);
+                    row.DurationRestrictionInSecs = allowed;
+                    row.TimeRemainingInSecs = Math.Max(0, allowed - usedToday);
+                }
+                return row;
+            })
+            .Where(r => f.Length == 0 || (r.ProcessExe ?? "").IndexOf(f, StringComparison.OrdinalIgnoreCase) >= 0 || (r.ApplicationName ?? "").IndexOf(f, StringComparison.OrdinalIgnoreCase) >= 0)
+            .OrderByDescending(r => r.LastActive).ToList();
+            return (rows.Where(r => r.DurationRestrictionInSecs == null).ToList(), rows.Where(r => r.DurationRestrictionInSecs != null).ToList());
+        }
+
+        private static void BindApplicationRows(SfDataGrid gridWithoutRestriction, SfDataGrid gridWithRestriction, List<ApplicationViewModel> free, List<ApplicationViewModel> limited, string filter, Label lblFilterStatus, Label lblSearchValidation)
+        {
+            lblSearchValidation.Visible = free.Count + limited.Count == 0;
+            lblFilterStatus.Text = string.IsNullOrWhiteSpace(filter) ? "All Result" : $"Search: {filter}";
+            gridWithoutRestriction.DataSource = null;
+            gridWithoutRestriction.DataSource = free;
+            gridWithRestriction.DataSource = null;
+            gridWithRestriction.DataSource = limited;
+        }
 
         public static void ConfigureSfDatagrid_sfdgApplicationWithoutRestriction(SfDataGrid grid)
         {

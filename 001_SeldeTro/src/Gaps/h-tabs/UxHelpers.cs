@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+
+namespace SeldeTro.UtilityFolder
+{
+    // gap: needed by ucRulesBrokenTab.cs (also named by ucMyUsageTab.10.cs, frmEODReportSender.15.cs):
+    // one floating help icon on the host, reused on a second call.
+    public static partial class UxHelpers
+    {
+        public static InfoIcon AttachFloatingHelpIcon(Control host, string key, string title, string text)
+        {
+            var icon = FindChildByTag(host, FLOAT_ICON_TAG) as InfoIcon;
+            if (icon == null)
+            {
+                icon = new InfoIcon { Tag = FLOAT_ICON_TAG, Name = key, Anchor = AnchorStyles.Top | AnchorStyles.Right };
+                host.Controls.Add(icon);
+                icon.Location = new System.Drawing.Point(host.ClientSize.Width - icon.Width - 14, 14);
+                icon.BringToFront();
+            }
+            icon.ShortText = title;
+            icon.DetailText = text;
+            return icon;
+        }
+    }
+}
