@@ -8,8 +8,8 @@ namespace SeldeTro
         private DateTime dtEnd = DateTime.Today;
         private string filterText = string.Empty;
         private int _loadSeq;
-        private System.Windows.Forms.Integration.ElementHost _chromeHost;
-        private SeldeTro.Dashboard.Tabs.GridTabChromeView _chrome;
+        private System.Windows.Forms.Control _chromeHost;
+        private dynamic _chrome;
         private Panel _gridLoadingOverlay;
 
         private Panel pnlMain;

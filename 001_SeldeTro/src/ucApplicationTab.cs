@@ -21,13 +21,13 @@ namespace SeldeTro
         public ucApplicationTab()
         {
             InitializeComponent();
-            InitializeChrome();
+            Dashboard.Tabs.WpfHosting.TryHost(InitializeChrome);
         }
 
         public ucApplicationTab(string Tabname)
         {
             InitializeComponent();
-            InitializeChrome();
+            Dashboard.Tabs.WpfHosting.TryHost(InitializeChrome);
             
 
             // Subscribing to the static culture event keeps this control reachable for as long as
@@ -38,7 +38,7 @@ namespace SeldeTro
         public ucApplicationTab(User user)
         {
             InitializeComponent();
-            InitializeChrome();
+            Dashboard.Tabs.WpfHosting.TryHost(InitializeChrome);
             _user = user;
             
             LocalizationManager.CultureChanged += (_, _) => ApplyLayoutAndLocalization();
@@ -49,17 +49,18 @@ namespace SeldeTro
         private void InitializeChrome()
         {
             
-            _chrome = new GridTabChromeView();
-            ApplyFilterChromeOptions(_chrome);
+            var chrome = new GridTabChromeView();
+            _chrome = chrome;
+            ApplyFilterChromeOptions(chrome);
             _chromeHost = new System.Windows.Forms.Integration.ElementHost
             {
                 Dock = DockStyle.Fill,
-                Child = _chrome
+                Child = chrome
             };
             Controls.Add(_chromeHost);
 
             // subscribe filter
-            _chrome.FilterChanged += (s, e) =>
+            chrome.FilterChanged += (s, e) =>
             {
                 // Each chrome action first copies the chosen range into the fields that loading
                 // and the export file name read, then clears the old status before acting.
@@ -70,7 +71,7 @@ namespace SeldeTro
 
                 LoadData();
             };
-            _chrome.ReloadRequested += (s, e) =>
+            chrome.ReloadRequested += (s, e) =>
             {
                 dtStart = _chrome.StartDate;
                 dtEnd = _chrome.EndDate;
@@ -80,7 +81,7 @@ namespace SeldeTro
                 // The reload path differs from the filter path only in forcing a reload.
                 LoadData(forceReload:true);
             };
-            _chrome.ExportRequested += (s, e) =>
+            chrome.ExportRequested += (s, e) =>
             {
                 dtStart = _chrome.StartDate;
                 dtEnd = _chrome.EndDate;

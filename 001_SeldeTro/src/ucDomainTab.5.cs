@@ -12,7 +12,7 @@ namespace SeldeTro
 {
     public partial class ucDomainTab : UserControl
     {
-        private GridTabChromeView? _chrome;
+        private dynamic? _chrome;
         private string filterText = "";
 
         private async void ApplyFilterAsync()

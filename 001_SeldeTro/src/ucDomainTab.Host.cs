@@ -19,7 +19,7 @@ namespace SeldeTro
         public ucDomainTab()
         {
             InitializeComponent();
-            HostWpfChrome();
+            Dashboard.Tabs.WpfHosting.TryHost(HostWpfChrome);
             ConfigureGrid();
             SetupGridCopyFunctionality();
             LocalizeUi();
@@ -72,8 +72,9 @@ namespace SeldeTro
         {
             pnlSearch.Visible = false;
             pnlFilter.Visible = false;
-            _chrome = new GridTabChromeView { Title = L.Get("Domains") };
-            _chrome.SearchRequested += (_, _) =>
+            var chrome = new GridTabChromeView { Title = L.Get("Domains") };
+            _chrome = chrome;
+            chrome.SearchRequested += (_, _) =>
             {
                 if (_chrome.StartDate.Date > _chrome.EndDate.Date)
                 {
@@ -85,14 +86,14 @@ namespace SeldeTro
                 filterText = _chrome.FilterText.Trim();
                 LoadData();
             };
-            _chrome.FilterChanged += (_, _) =>
+            chrome.FilterChanged += (_, _) =>
             {
                 dtStart = _chrome.StartDate;
                 dtEnd = _chrome.EndDate;
                 filterText = _chrome.FilterText;
                 LoadData();
             };
-            _chromeHost = new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Top, AutoSize = false, Child = _chrome };
+            _chromeHost = new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Top, AutoSize = false, Child = chrome };
             Controls.Add(_chromeHost);
             _chromeHost.BringToFront();
             _chromeHost.SizeChanged += (_, _) => ForceMainReflow();

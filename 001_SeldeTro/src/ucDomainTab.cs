@@ -39,7 +39,7 @@ namespace SeldeTro
         /// </summary>
 
         private Action _applyFilterAction;
-        private System.Windows.Forms.Integration.ElementHost _chromeHost;
+        private System.Windows.Forms.Control _chromeHost;
         /// <summary>
         /// Load sequence counter. It can be compared with a captured value so that a result from an
         /// older load can be ignored.

@@ -29,7 +29,7 @@ namespace SeldeTro
             #pragma warning restore CS0618
 
 
-            pbZenMode.Image = RenderZenIcon(ColorTranslator.FromHtml("d8b3e1f0-6c2a-4d78-9b1e-1f4a7c0e9b22"));            // keep a handle so the icon can be toggled back to inactive
+            pbZenMode.Image = RenderZenIcon(AccentColor("d8b3e1f0-6c2a-4d78-9b1e-1f4a7c0e9b22"));            // keep a handle so the icon can be toggled back to inactive
             // This must follow the assignment above so it captures the freshly rendered icon.
             _zenIconInactive = pbZenMode.Image;
             pbApplication.Image = Properties.Resources.ApplicationInactive;
@@ -76,7 +76,7 @@ namespace SeldeTro
                 BackColor = Color.FromArgb(0x0A, 0x0F, 0x1E);
                 ForeColor = Color.White;
 
-                pbZenMode.Image = RenderZenIcon(ColorTranslator.FromHtml("d8b3e1f0-6c2a-4d78-9b1e-1f4a7c0e9b22"));                pbApplication.Image = Properties.Resources.ApplicationInactive;
+                pbZenMode.Image = RenderZenIcon(AccentColor("d8b3e1f0-6c2a-4d78-9b1e-1f4a7c0e9b22"));                pbApplication.Image = Properties.Resources.ApplicationInactive;
                 pbScreenshot.Image = Properties.Resources.ScreenshotInactive;
                 pbRulesbroken.Image = Properties.Resources.RulesbrokenInactive;
                 pbWebsite.Image = Properties.Resources.WebsiteInactive;
@@ -93,7 +93,7 @@ namespace SeldeTro
                 BackColor = Color.White;
                 ForeColor = Color.Black;
 
-                pbZenMode.Image = RenderZenIcon(ColorTranslator.FromHtml("d8b3e1f0-6c2a-4d78-9b1e-1f4a7c0e9b22"));                pbApplication.Image = Properties.Resources.ApplicationInactive;
+                pbZenMode.Image = RenderZenIcon(AccentColor("d8b3e1f0-6c2a-4d78-9b1e-1f4a7c0e9b22"));                pbApplication.Image = Properties.Resources.ApplicationInactive;
                 pbScreenshot.Image = Properties.Resources.ScreenshotInactive;
                 pbRulesbroken.Image = Properties.Resources.RulesbrokenInactive;
                 pbWebsite.Image = Properties.Resources.WebsiteInactive;

@@ -65,6 +65,8 @@ namespace SeldeTro
             this.pbMyUsage = new System.Windows.Forms.PictureBox();
             this.pnlTabZenMode = new System.Windows.Forms.Panel();
             this.pbZenMode = new System.Windows.Forms.PictureBox();
+            this.lblZenMode = new System.Windows.Forms.Label();
+            this.lblLockStatus = new System.Windows.Forms.Label();
             this.pnlEmployeeMode = new System.Windows.Forms.Panel();
             this.pictureBox16 = new System.Windows.Forms.PictureBox();
             this.pictureBox15 = new System.Windows.Forms.PictureBox();
@@ -491,6 +493,20 @@ namespace SeldeTro
             this.pbZenMode.TabIndex = 0;
             this.pbZenMode.TabStop = false;
             // 
+            // lblZenMode
+            // 
+            this.lblZenMode.AutoSize = true;
+            this.lblZenMode.Location = new System.Drawing.Point(37, 6);
+            this.lblZenMode.Name = "lblZenMode";
+            this.lblZenMode.Text = "Zen mode";
+            // 
+            // lblLockStatus (the focus-lock state of the viewed user; hidden while there is none)
+            // 
+            this.lblLockStatus.AutoSize = true;
+            this.lblLockStatus.Location = new System.Drawing.Point(33, 40);
+            this.lblLockStatus.Name = "lblLockStatus";
+            this.lblLockStatus.Visible = false;
+            // 
             // pnlEmployeeMode
             // 
             this.pnlEmployeeMode.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
@@ -563,6 +579,7 @@ namespace SeldeTro
             this.panel3.Controls.Add(this.lblTitleUserStats);
             this.panel3.Controls.Add(this.pbUserStats);
             this.panel3.Controls.Add(this.lblNameUserStats);
+            this.panel3.Controls.Add(this.lblLockStatus);
             this.panel3.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel3.Location = new System.Drawing.Point(0, 0);
             this.panel3.Margin = new System.Windows.Forms.Padding(2);

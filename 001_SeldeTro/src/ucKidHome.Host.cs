@@ -45,6 +45,17 @@ namespace SeldeTro
             public static ThemeColor.AppTheme GetTheme() => ThemeColor.AppTheme.Light;
         }
 
+        /// <summary>
+        /// The Zen icon's accent. The file holds it as a hidden-string token, which is no HTML
+        /// colour, so the icon takes a neutral placeholder accent (missing art) instead of failing
+        /// the kid home's construction.
+        /// </summary>
+        private static Color AccentColor(string html)
+        {
+            try { return ColorTranslator.FromHtml(html); }
+            catch (Exception) { return Color.Gray; }
+        }
+
         private void ShowLoadingIndicator(bool show)
         {
             if (show) ShowLoading();

@@ -11,8 +11,9 @@ namespace SeldeTro
     public partial class ucMyRules : UserControl
     {
         private User _user;
-        private System.Windows.Forms.Integration.ElementHost _wpfHost;
-        private MyRulesEntryView _wpfView;
+        // Typed by their base: a field of a WPF/ElementHost type stops Mono loading the card (the kid home creates it).
+        private Control _wpfHost;
+        private dynamic _wpfView;
         private bool _wpfHosted;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button btnMyRules;
@@ -31,7 +32,7 @@ namespace SeldeTro
                 // Load can fire more than once, and the flag keeps the card from being swapped a
                 // second time.
                 if (!_wpfHosted)
-                    HostWpfEntry();
+                    SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(HostWpfEntry);
             };
         }
 
@@ -45,13 +46,14 @@ namespace SeldeTro
             foreach (var control in existing)
                 Controls.Remove(control);
 
-            _wpfView = new MyRulesEntryView();
+            var view = new MyRulesEntryView();
+            _wpfView = view;
             // The WPF view and the card button both open the same dialog.
-            _wpfView.OpenRequested += (_, _) => OpenRulesDialog();
+            view.OpenRequested += (_, _) => OpenRulesDialog();
             _wpfHost = new ElementHost
             {
                 Dock = DockStyle.Fill,
-                Child = _wpfView
+                Child = view
             };
             Controls.Add(_wpfHost);
             // Set only after the host is added, so a failure above leaves the flag false.

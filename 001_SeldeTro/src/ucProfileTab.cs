@@ -12,17 +12,23 @@ namespace SeldeTro
     /// </summary>
     public class ucProfileTab : UserControl
     {
-        private readonly ElementHost _host;
-        private readonly ProfileTabView _view;
+        private Control _host;
+        private dynamic _view;
         public System.Windows.Forms.Timer timerDay;
 
         public ucProfileTab()
         {
-            _view = new ProfileTabView();
-            _host = new ElementHost { Dock = DockStyle.Fill, Child = _view };
-            Controls.Add(_host);
+            Dashboard.Tabs.WpfHosting.TryHost(HostView);
             timerDay = new System.Windows.Forms.Timer { Interval = 60000 };
-            timerDay.Tick += (_, _) => { if (IsLoaded) _view.ReloadData(); };
+            timerDay.Tick += (_, _) => { if (IsLoaded) _view?.ReloadData(); };
+        }
+
+        private void HostView()
+        {
+            var view = new ProfileTabView();
+            _view = view;
+            _host = new ElementHost { Dock = DockStyle.Fill, Child = view };
+            Controls.Add(_host);
         }
 
         public bool IsLoaded { get; private set; }
@@ -34,7 +40,7 @@ namespace SeldeTro
                 BeginInvoke(new Action(() => Initialize(user)));
                 return;
             }
-            _view.Initialize(user);
+            _view?.Initialize(user);
             IsLoaded = true;
         }
 
@@ -45,7 +51,7 @@ namespace SeldeTro
                 BeginInvoke(new Action(ReloadData));
                 return;
             }
-            _view.ReloadData();
+            _view?.ReloadData();
         }
     }
 }

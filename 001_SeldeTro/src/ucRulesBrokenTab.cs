@@ -24,14 +24,14 @@ namespace SeldeTro
         private DateTime dtStart = DateTime.Today;
         private DateTime dtEnd = DateTime.Today;
         private string filterText = string.Empty;
-        private System.Windows.Forms.Integration.ElementHost? _chromeHost;
-        private GridTabChromeView? _chrome;
+        private Control? _chromeHost;
+        private dynamic? _chrome;
         private Panel? _gridLoadingOverlay;
 
         public ucRulesBrokenTab()
         {
             InitializeComponent();
-            HostWpfChrome();
+            WpfHosting.TryHost(HostWpfChrome);
             LocalizeUi();
             // CultureChanged is a static event and holds this control alive until OnDisposed
             // unsubscribes.
@@ -70,18 +70,19 @@ namespace SeldeTro
             // hidden.
             pnlSearch.Visible = false;
             pnlFilter.Visible = false;
-            _chrome = new GridTabChromeView();
-            _chrome.Title = L.Get("RulesBroken.Title");
-            _chrome.SearchRequested += btnSearch_Click;
-            _chrome.FilterChanged += txtFilter_TextChanged;
-            _chrome.ShowExtraButton(L.Get("RulesBroken.ToggleRemote"));
-            _chrome.ExtraButtonClicked += Chrome_ExtraButtonClicked;
+            var chrome = new GridTabChromeView();
+            _chrome = chrome;
+            chrome.Title = L.Get("RulesBroken.Title");
+            chrome.SearchRequested += btnSearch_Click;
+            chrome.FilterChanged += txtFilter_TextChanged;
+            chrome.ShowExtraButton(L.Get("RulesBroken.ToggleRemote"));
+            chrome.ExtraButtonClicked += Chrome_ExtraButtonClicked;
             _chromeHost = new System.Windows.Forms.Integration.ElementHost
             {
                 Dock = DockStyle.Top,
-                AutoSize = false
+                AutoSize = false,
+                Child = chrome
             };
-            _chromeHost.Child = _chrome;
             Controls.Add(_chromeHost);
             _chromeHost.BringToFront();
             // The reflow must rerun whenever the chrome, this control or its handle changes,

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using Microsoft.EntityFrameworkCore;
 using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.DTO;
 
 namespace SeldeTro
 {
@@ -36,17 +40,28 @@ namespace SeldeTro
 
         /// <summary>
         /// Loads the current page of the user's screenshots into the gallery; the gallery reports
-        /// the unpaged total back, which sets the pager.
+        /// the unpaged total back, which sets the pager. Without the WPF gallery the tab's own
+        /// ListView shows the page.
         /// </summary>
         private void LoadData()
         {
             if (_user == null) return;
-            _gallery.SetUser(_user);
-            _gallery.Reload(filterText, dtStart, dtEnd, currentPage, pageSize, total =>
+            Action<int> onTotal = total =>
             {
                 totalImageCount = total;
                 UpdatePager();
-            });
+            };
+            if (_gallery == null)
+            {
+                List<RandomPics> rows;
+                using (var db = new CustomDbContext())
+                    rows = db.RandomPicss.AsNoTracking().Where(x => x.UserId == _user.Id).ToList();
+                utilityConfigure.SearchValidationScreenshot(lvScreenshot, rows, imglstScreenshot, new List<Image?>(), lblFilterStatus, lblSearchValidation,
+                    filterText ?? "", dtStart, dtEnd, currentPage, pageSize, false, onTotal);
+                return;
+            }
+            _gallery.SetUser(_user);
+            _gallery.Reload(filterText, dtStart, dtEnd, currentPage, pageSize, onTotal);
         }
 
         private int PageCount => Math.Max(1, (totalImageCount + pageSize - 1) / pageSize);

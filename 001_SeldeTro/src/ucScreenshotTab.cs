@@ -26,12 +26,12 @@ namespace SeldeTro
         private int totalImageCount = 0;
         // WPF host for the shared grid-tab chrome (filter + date range + search + validation).
         // Replaces the WinForms pnlFilter / pnlSearch rows.
-        private ElementHost _chromeHost;
-        private GridTabChromeView _chrome;
+        private Control _chromeHost;
+        private dynamic _chrome;
         // WPF host for the screenshot gallery. Replaces the WinForms lvScreenshot ListView;
         // the pagination bar below it stays WinForms.
-        private ElementHost _galleryHost;
-        private ScreenshotsGalleryView _gallery;
+        private Control _galleryHost;
+        private dynamic _gallery;
 
         // Pager button colours for the enabled / disabled states.
         private static readonly Color PagerEnabledBg = Color.FromArgb(11, 5, 224);
@@ -70,10 +70,10 @@ namespace SeldeTro
 
             // WPF grid-tab chrome (filter + dates + Search + feedback), hosted in place of the
             // old WinForms filter and search rows.
-            HostWpfChrome();
+            WpfHosting.TryHost(HostWpfChrome);
 
             // WPF screenshot gallery, filling the area the old ListView occupied.
-            HostWpfGallery();
+            WpfHosting.TryHost(HostWpfGallery);
 
             LocalizeUi();
             // Subscribe so the UC re-labels itself live when the user switches the
@@ -96,11 +96,11 @@ namespace SeldeTro
             // panel.
             pnlListView.Controls.Remove(lvScreenshot);
 
-            _gallery = new ScreenshotsGalleryView();
-            _gallery.ScreenshotOpenRequested += OnGalleryScreenshotOpenRequested;
+            var gallery = new ScreenshotsGalleryView();
+            _gallery = gallery;
+            gallery.ScreenshotOpenRequested += OnGalleryScreenshotOpenRequested;
 
-            _galleryHost = new ElementHost { Dock = DockStyle.Fill };
-            _galleryHost.Child = _gallery;
+            _galleryHost = new ElementHost { Dock = DockStyle.Fill, Child = gallery };
             pnlListView.Controls.Add(_galleryHost);
         }
 
@@ -112,7 +112,7 @@ namespace SeldeTro
         {
             try
             {
-                var items = _gallery.CurrentItems;
+                IReadOnlyList<ScreenshotItemVm> items = _gallery.CurrentItems;
                 // The index is taken from the same snapshot passed to the window, so it matches
                 // that list; -1 if the id is not on the current page.
                 int start = items.ToList().FindIndex(i => i.Id == item.Id);
@@ -150,11 +150,12 @@ namespace SeldeTro
             pnlSearch.Visible = false;
             pnlFilter.Visible = false;
 
-            _chrome = new GridTabChromeView
+            var chrome = new GridTabChromeView
             {
                 Title = Localization.L.Get("Timezone (optional):")
             };
-            _chrome.SearchRequested += (_, _) =>
+            _chrome = chrome;
+            chrome.SearchRequested += (_, _) =>
             {
                 // Only the calendar dates are compared, so a start later in the day than the end
                 // on the same date is accepted.
@@ -174,7 +175,7 @@ namespace SeldeTro
             };
             // A filter change skips the date validation that Search performs, so a reversed range
             // can reach LoadData from here.
-            _chrome.FilterChanged += (_, _) =>
+            chrome.FilterChanged += (_, _) =>
             {
                 dtStart = _chrome.StartDate;
                 dtEnd = _chrome.EndDate;
@@ -182,8 +183,7 @@ namespace SeldeTro
                 currentPage = 1;
                 LoadData();
             };
-            _chromeHost = new ElementHost { Dock = DockStyle.Top, AutoSize = true };
-            _chromeHost.Child = _chrome;
+            _chromeHost = new ElementHost { Dock = DockStyle.Top, AutoSize = true, Child = chrome };
             Controls.Add(_chromeHost);
             // Docked controls lay out in reverse z-order; bringing the chrome to the front keeps
             // it above the main area rather than under it.
@@ -215,7 +215,8 @@ namespace SeldeTro
 
         private void LocalizeUi()
         {
-            _chrome.Title = Localization.L.Get("Timezone (optional):");
+            if (_chrome != null)
+                _chrome.Title = Localization.L.Get("Timezone (optional):");
             btnSearch.Text = Localization.L.Get("Search");
             label1.Text = Localization.L.Get("to");
             // The WinForms controls are still relabelled even though their rows are hidden, since

@@ -14,7 +14,7 @@ namespace SeldeTro
         private DateTime dtStart;
         private DateTime dtEnd;
         private string filterText;
-        private GridTabChromeView _chrome;
+        private dynamic _chrome;
         private int _loadSeq;
         private Button btnSearch;
 

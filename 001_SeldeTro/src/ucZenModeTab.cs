@@ -7,16 +7,20 @@ namespace SeldeTro
 {
     public class ucZenModeTab : UserControl
     {
-        private ElementHost _host;
-        private ZenModeView _view;
+        private Control _host;
+        private dynamic _view;
 
         public ucZenModeTab()
         {
-            _view = new ZenModeView();
-            _host = new ElementHost();
-            _host.Dock = DockStyle.Fill;
+            SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(HostView);
+        }
+
+        private void HostView()
+        {
+            var view = new ZenModeView();
+            _view = view;
             // The WPF view is hosted through an ElementHost that fills the whole tab.
-            _host.Child = _view;
+            _host = new ElementHost { Dock = DockStyle.Fill, Child = view };
             Controls.Add(_host);
         }
 
@@ -30,7 +34,7 @@ namespace SeldeTro
                 BeginInvoke(new System.Action(() => Initialize(user)));
                 return;
             }
-            _view.SetViewedUser(user);
+            _view?.SetViewedUser(user);
             IsLoaded = true;
         }
 
