@@ -686,6 +686,16 @@ namespace SeldeTro
             this.Margin = new System.Windows.Forms.Padding(2);
             this.Name = "ucKidHome";
             this.Size = new System.Drawing.Size(419, 404);
+            // The side-tab icons of the tab strip (pnlEmployeeMode) open their tabs.
+            this.pictureBox5.Click += new System.EventHandler(this.pictureBox5_Click);
+            this.pictureBox11.Click += new System.EventHandler(this.pictureBox11_Click);
+            this.pictureBox12.Click += new System.EventHandler(this.pictureBox12_Click);
+            this.pictureBox4.Click += new System.EventHandler(this.pictureBox4_Click);
+            this.pictureBox2.Click += new System.EventHandler(this.pictureBox2_Click);
+            this.pictureBox10.Click += new System.EventHandler(this.pictureBox10_Click);
+            this.pictureBox8.Click += new System.EventHandler(this.pictureBox8_Click);
+            this.pictureBox6.Click += new System.EventHandler(this.pictureBox6_Click);
+            this.pictureBox7.Click += new System.EventHandler(this.pictureBox7_Click);
             this.Load += new System.EventHandler(this.ucKidHome_Load);
             this.pnlLoadingOverlay.ResumeLayout(false);
             this.pnlLoading.ResumeLayout(false);

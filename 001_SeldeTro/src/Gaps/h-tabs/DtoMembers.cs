@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace SeldeTro.BusinessLogic.DTO
@@ -75,8 +76,11 @@ namespace SeldeTro.BusinessLogic
     // gap: needed by DTO/ApplicationCombinedViewModel.cs (Kind): the kind of an exe name.
     public static partial class WebsiteUrlMatcher
     {
+        // The seed tables stay empty here (their values are hidden), so they are read null-safe.
         public static AppKind ClassifyAppKind(string exename)
-            => IsTrackerExename(exename) ? AppKind.Tracker : IsBuiltInWebsiteExename(exename) ? AppKind.Website : AppKind.App;
+            => TryGetTrackerInfo(exename).key != null ? AppKind.Tracker
+            : (BuiltInWebsiteSeeds ?? new (string, string)[0]).Any(s => string.Equals(s.Item1, exename, StringComparison.OrdinalIgnoreCase)) ? AppKind.Website
+            : AppKind.App;
     }
 }
 
