@@ -12,6 +12,7 @@ using SeldeTro.Localization;
 using SeldeTro.MyRules.Common;
 using SeldeTro.Utility;
 using MessageBox = System.Windows.MessageBox;
+using OrgPolicy = SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro.MyRules.AppLimits
 {

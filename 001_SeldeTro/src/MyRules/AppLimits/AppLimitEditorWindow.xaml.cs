@@ -9,6 +9,7 @@ using SeldeTro.BusinessLogic;
 using SeldeTro.Localization;
 using SeldeTro.Utility;
 using MessageBox = System.Windows.MessageBox;
+using OrgPolicy = SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro.MyRules.AppLimits
 {

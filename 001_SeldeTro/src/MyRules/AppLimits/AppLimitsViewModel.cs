@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.AccessRequests;
 using SeldeTro.MyRules.Common;
+using OrgPolicy = SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro.MyRules.AppLimits
 {
@@ -136,7 +137,7 @@ namespace SeldeTro.MyRules.AppLimits
         public void Reload()
         {
             // Make sure built-in website/tracker rows exist.
-            WebsiteUrlMatcher.EnsureBuiltInsSeeded();
+            WebsiteUrlMatcher.EnsureBuiltInSiteSeeds();
 
             // -1 stands for "no user"; only limit and usage rows with this id are used below.
             var userId = _user?.Id ?? -1;
