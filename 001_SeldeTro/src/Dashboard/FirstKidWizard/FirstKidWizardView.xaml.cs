@@ -112,7 +112,7 @@ namespace SeldeTro.Dashboard.FirstKidWizard
 
             // A pack counts as ticked when none of its categories is allowed yet.
             var allowedSet = (_kid.AgeGroupCategoryAllowed ?? string.Empty)
-                .Split(',', StringSplitOptions.RemoveEmptyEntries)
+                .Split('|', StringSplitOptions.RemoveEmptyEntries)
                 .ToHashSet();
             // A pack starts ticked only when none of its categories is in the allowed list. With
             // an empty or null list, every pack starts ticked.
@@ -365,7 +365,7 @@ namespace SeldeTro.Dashboard.FirstKidWizard
 
                 // Ticked packs are blocked: their categories leave the allowed list.
                 var allowed = (_kid.AgeGroupCategoryAllowed ?? string.Empty)
-                    .Split(',', StringSplitOptions.RemoveEmptyEntries)
+                    .Split('|', StringSplitOptions.RemoveEmptyEntries)
                     .ToHashSet();
                 // Every pack is written either way. A ticked pack removes its categories from the
                 // allowed list, and an unticked pack adds them back. Allowed entries outside the
@@ -381,8 +381,8 @@ namespace SeldeTro.Dashboard.FirstKidWizard
                 }
 
                 // The old value is logged before the assignment below overwrites it.
-                staticClassApplication.LogCategoryAllowedChange(_kid.Id, _kid.AgeGroupCategoryAllowed, string.Join(',', allowed), "FirstKidWizard");
-                _kid.AgeGroupCategoryAllowed = string.Join(',', allowed);
+                staticClassApplication.LogCategoryAllowedChange(_kid.Id, _kid.AgeGroupCategoryAllowed, string.Join('|', allowed), "FirstKidWizard");
+                _kid.AgeGroupCategoryAllowed = string.Join('|', allowed);
 
                 lock (staticClassApplication.ucCustomDbContextObjLock)
                 {
