@@ -12,7 +12,7 @@ namespace SeldeTro
         /// inside the type initializer. The table is built once per process and keeps the language
         /// active at first use.
         /// </summary>
-        private static readonly Dictionary<string, TimeSpan> DurationPresets =
+        private static readonly Dictionary<string, TimeSpan> DurationMap =
             CreatePresetDurationOptions();
 
         private static Dictionary<string, TimeSpan> CreatePresetDurationOptions()
