@@ -13,7 +13,7 @@ public partial class frmAccessRequest : Form
         await SendSiteAsync();
     }
 
-    private async void UpdateBlockedTodayListAsync()
+    private async void RefreshBlockedLists()
     {
         // Called as async void, so the form may already be closed when this runs.
         if (IsDisposed || Disposing)
@@ -23,7 +23,7 @@ public partial class frmAccessRequest : Form
 
         var blockedTodayItems = new List<BlockedTodayItem>();
         blockedTodayItems = AccessRequestService.BlockedToday(_kid.Id);
-        _lvSite.SetItems(blockedTodayItems.Where(z => z.Type == AccessRequestType.Whitelist));
+        _lvSite.SetItems(blockedTodayItems.Where(z => z.Type == AccessRequestType.Site));
         _lvChannel.SetItems(blockedTodayItems.Where(z => z.Type == AccessRequestType.Channel));
         _lvApp.SetItems(blockedTodayItems.Where(z => z.Type == AccessRequestType.App));
 

@@ -8,7 +8,7 @@ namespace SeldeTro
     {
         // -------------------- Send flows --------------------
 
-        private async Task SendFromAppPanelAsync()
+        private async Task SendAppAsync()
         {
             // Returns without doing anything while a send is running, so a second click can't
             // start a second request.
@@ -19,7 +19,7 @@ namespace SeldeTro
             // Index 1 of the segment selector means today; any other index requests permanent
             // access.
             var scope = _segWhenApp.SelectedIndex == 1 ? AccessRequestScope.Today : AccessRequestScope.Always;
-            await SendAsync(AccessRequestType.Approve, scope, app,
+            await SendAsync(AccessRequestType.App, scope, app,
                 wholeSite: true,
                 targetUrl: "",
                 secondaryUrl: "",

@@ -19,7 +19,7 @@ public partial class frmAccessRequest : Form
         {
             // Close the overlay here so the form returns to a usable state.
             SetBusy(false, sender);
-            ShowStatus(result.Message, RedBg, RedFg, false);
+            ShowStatus(result.Text, RedBg, RedFg, false);
             return;
         }
         // Only the success path clears the wait token; the failure path keeps it.
@@ -28,24 +28,24 @@ public partial class frmAccessRequest : Form
         RefreshBlockedLists();
     }
 
-    private async Task SendChannelRequestAsync()
+    private async Task SendChannelAsync()
     {
         // Ignored while busy, so a second click cannot send a duplicate request.
         if (_busy) return;
         string channel = (_txtChannel.Text ?? "").Trim();
         if (channel.Length == 0) return;
         string resolvedUrl = await AccessRequestService.ResolveChannelUrlAsync(channel);
-        await SendAsync(AccessRequestType.Channel, AccessRequestScope.WholeSite, channel, true, resolvedUrl, channel,
+        await SendAsync(AccessRequestType.Channel, AccessRequestScope.Today, channel, true, resolvedUrl, channel,
             _txtReasonChannel.Text, _btnSendChannel);
     }
 
-    private async Task SendPauseRequestAsync()
+    private async Task SendPauseAsync()
     {
         if (_busy) return;
         int minutes = SelectedPauseMinutes();
         string duration = minutes.ToString();
-        const AccessRequestType Type = AccessRequestType.TemporarilyAllow;
-        const AccessRequestScope Scope = AccessRequestScope.WholeSite;
+        const AccessRequestType Type = AccessRequestType.Pause;
+        const AccessRequestScope Scope = AccessRequestScope.Today;
         // A pause request carries no URL; the duration in minutes travels as the target.
         const string TargetUrl = "";
         const string SecondaryUrl = "";

@@ -7,7 +7,7 @@ namespace SeldeTro
 {
  public partial class frmAccessRequest
  {
-  private async Task SendSiteRequestAsync()
+  private async Task SendSiteAsync()
   {
    // Ignores repeat clicks while a send is in progress.
    if (_busy)
@@ -18,7 +18,7 @@ namespace SeldeTro
     return;
 
    // Domain scope holds unless segment 1 is both enabled and selected.
-   bool wholeDomain = !_segScope.IsEnabled(1) || _segScope.SelectedIndex != 1;
+   bool wholeDomain = !_segScope.IsItemEnabled(1) || _segScope.SelectedIndex != 1;
 
    string target = wholeDomain ? site : _prefillUrl ?? site;
    // When the site was edited to another domain than the prefilled page, the prefilled URL no

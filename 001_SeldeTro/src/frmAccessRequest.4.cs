@@ -43,7 +43,7 @@ namespace SeldeTro
             int _hover;
             public bool Compact;
 
-            public event EventHandler SelectionChanged;
+            public event EventHandler SelectedChanged;
 
             /// <summary>Replace the segment list with a new set of labels. All segments start enabled.</summary>
             public void SetItems(List<string> items)

@@ -46,12 +46,5 @@ namespace SeldeTro
                 Box.Text = _placeholder;
             }
         }
-
-        // State machines of the form's async void steps; they are only started through
-        // AsyncVoidMethodBuilder.Start, which needs nothing beyond the interface.
-        internal struct fy : IAsyncStateMachine { public void MoveNext() { } public void SetStateMachine(IAsyncStateMachine stateMachine) { } }
-        internal struct gh : IAsyncStateMachine { public void MoveNext() { } public void SetStateMachine(IAsyncStateMachine stateMachine) { } }
-        internal struct gi : IAsyncStateMachine { public void MoveNext() { } public void SetStateMachine(IAsyncStateMachine stateMachine) { } }
-        internal struct gj : IAsyncStateMachine { public void MoveNext() { } public void SetStateMachine(IAsyncStateMachine stateMachine) { } }
     }
 }
