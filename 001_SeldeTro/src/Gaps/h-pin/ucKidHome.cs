@@ -4,6 +4,5 @@ namespace SeldeTro
     // member stands in ucKidHome.6.cs, not yet built.
     public partial class ucKidHome
     {
-        public bool reloadPage(SeldeTro.BusinessLogic.User user, bool refresh = false) => true;
     }
 }

@@ -5,6 +5,5 @@ namespace SeldeTro
     // gap: needed by MyRules/**, frmRunningApps.2.cs, Dashboard views (pinForm.IsValid); ValidateAdminPIN.cs (h-pin) holds it once it builds
     public partial class ValidateAdminPIN : Form
     {
-        public bool IsValid { get; private set; }
     }
 }

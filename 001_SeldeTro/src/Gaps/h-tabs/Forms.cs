@@ -6,7 +6,6 @@ namespace SeldeTro
     // gap: needed by ucDomainTab.cs, frmImgShow.cs, Dashboard/Screenshots/ScreenshotDetailWindow.cs, RulesBrokenCleanupWindow (the admin PIN asked before a change); the form stands in ValidateAdminPIN.cs.
     public partial class ValidateAdminPIN : Form
     {
-        public bool IsValid { get; private set; }
     }
 
     // gap: needed by ucMyRules.cs (opens the rules window for its user) and DTO/ApplicationCombinedViewModel.cs,
@@ -15,20 +14,15 @@ namespace SeldeTro
     {
         public frmRunningApps(User usr, bool dontaskpwd = false) { }
 
-        /// <summary>The program file a shown name stands for: a name that already names an .exe is its own file, else none.</summary>
-        internal static string FromDisplayName(string name)
-            => name != null && name.EndsWith(".exe", System.StringComparison.OrdinalIgnoreCase) ? name : null;
     }
 
     // gap: needed by ucDomainTab.cs (change a domain's category); the form stands in frmChangeWebCategory*.cs.
     public partial class frmChangeWebCategory : Form
     {
-        public frmChangeWebCategory(string domain, string category, int id) { }
     }
 
     // gap: needed by Dashboard/Tabs/ProfileTabView.cs (change the profile picture); the form stands in frmEditPicture.cs.
     public partial class frmEditPicture : Form
     {
-        public frmEditPicture(User user) { }
     }
 }

@@ -7,8 +7,5 @@ namespace SeldeTro
     // from ucMyUsageTab*.cs, whose Host part holds these members.
     public partial class ucMyUsageTab : UserControl
     {
-        public bool IsLoaded { get; private set; }
-        public void Initialize(User user) => IsLoaded = true;
-        public void ReloadData() { }
     }
 }

@@ -22,26 +22,5 @@ namespace SeldeTro.BusinessLogic.DTO
             grid.Columns.Add(new GridTextColumn { MappingName = nameof(RulesBrokenViewModel.RuleBreakMessage), HeaderText = "Rule broken" });
         }
 
-        // gap: needed by utilityConfigure.6.cs (SearchValidationScreenshot): one page of the
-        // screenshots into the list, each with its picture (a blank one where the file is gone).
-        private static void LoadSearchPictures(ListView lvScreenshot, List<RandomPics> pics, ImageList imgList, List<Image?> screenshotImage, int totalCount, int page, int pageSize, bool showInfoMessages)
-        {
-            lvScreenshot.BeginUpdate();
-            lvScreenshot.Items.Clear();
-            imgList.Images.Clear();
-            screenshotImage.Clear();
-            lvScreenshot.LargeImageList = imgList;
-            foreach (var pic in pics.Skip(Math.Max(0, page - 1) * pageSize).Take(pageSize))
-            {
-                Image image = File.Exists(pic.FullPicturePath) ? Image.FromFile(pic.FullPicturePath) : null;
-                screenshotImage.Add(image);
-                imgList.Images.Add(image ?? new Bitmap(imgList.ImageSize.Width, imgList.ImageSize.Height));
-                lvScreenshot.Items.Add(new ListViewItem(pic.DtTimestamp.ToString("g"), imgList.Images.Count - 1) { Tag = pic });
-            }
-            lvScreenshot.EndUpdate();
-            lvScreenshot.Visible = true;
-            if (showInfoMessages && totalCount == 0)
-                MessageBox.Show("No screenshots found.", "Screenshots", MessageBoxButtons.OK, MessageBoxIcon.Information);
-        }
     }
 }
