@@ -514,24 +514,32 @@ namespace SeldeTro
         // ── Email report (WPF view in an ElementHost) and the section chrome ──
         private void ActivateEmailReportView()
         {
-            if (_emailReportHost == null)
-            {
-                _emailReportView = new MyActivityReportView();
-                _emailReportHost = new ElementHost { Dock = DockStyle.Fill, Child = _emailReportView };
-                pnlMain.Controls.Add(_emailReportHost);
-            }
+            if (_emailReportHost == null && !Dashboard.Tabs.WpfHosting.TryHost(HostEmailReportView))
+                return;
             _emailReportView?.PrepareForUser(_user);
             ShowOnly(null);
             _emailReportHost.Visible = true;
             _emailReportHost.BringToFront();
         }
 
+        private void HostEmailReportView()
+        {
+            var view = new MyActivityReportView();
+            _emailReportView = view;
+            _emailReportHost = new ElementHost { Dock = DockStyle.Fill, Child = view };
+            pnlMain.Controls.Add(_emailReportHost);
+        }
+
         private void HostWpfChromeStrip()
         {
             if (_chromeHost != null) return;
-            _chrome = new SectionTitleChromeView { Title = T("MYUSAGE.TITLE", "My Usage"), Subtitle = T("MYUSAGE.SUBTITLE", "Your computer use for the chosen dates") };
-            _chromeHost = new ElementHost { Dock = DockStyle.Top, Height = 56, Child = _chrome };
-            Controls.Add(_chromeHost);
+            Dashboard.Tabs.WpfHosting.TryHost(() =>
+            {
+                var chrome = new SectionTitleChromeView { Title = T("MYUSAGE.TITLE", "My Usage"), Subtitle = T("MYUSAGE.SUBTITLE", "Your computer use for the chosen dates") };
+                _chrome = chrome;
+                _chromeHost = new ElementHost { Dock = DockStyle.Top, Height = 56, Child = chrome };
+                Controls.Add(_chromeHost);
+            });
         }
 
         private void ShowBusyOverlay()
