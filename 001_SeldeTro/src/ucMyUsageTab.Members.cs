@@ -27,8 +27,7 @@ namespace SeldeTro
             ShowBusyOverlay();
             try
             {
-                var (stats, rules) = await Task.Run(BuildLocalProfileStats);
-                UpdateProfileUI(stats, rules);
+                await RenderRemoteProfileAndStatsAsync();
                 await LoadTimelineDataAsync();
                 await LoadIpTrackingDataAsync();
                 RefreshInsightsIfActive();
