@@ -13,8 +13,9 @@ namespace SeldeTro
     {
         // WPF login host. The WinForms login is built lazily as a fallback
         // when WPF is unreachable or the lock form is visible.
-        private System.Windows.Forms.Integration.ElementHost? _wpfHost;
-        private LoginView? _wpfView;
+        // Typed by their base: a field of a WPF/ElementHost type stops Mono loading the form.
+        private Control? _wpfHost;
+        private dynamic? _wpfView;
         private bool _wpfHosted;
 
         // Controls of the WinForms fallback, created by BuildWinFormsFallbackUi().
@@ -116,19 +117,26 @@ namespace SeldeTro
                 foreach (Control control in Controls) existing.Add(control);
                 foreach (var control in existing) Controls.Remove(control);
 
-                _wpfView = new LoginView();
-                _wpfView.LoggedIn += OnWpfLoggedIn;
-                _wpfHost = new System.Windows.Forms.Integration.ElementHost
-                {
-                    Dock = DockStyle.Fill,
-                    Child = _wpfView
-                };
-                Controls.Add(_wpfHost);
+                HostLoginView();
             }
             catch (Exception)
             {
                 BuildWinFormsFallbackUi();
             }
+        }
+
+        /// <summary>The WPF lines on their own: where WPF is missing (Mono) this method fails to load and the caller's catch runs.</summary>
+        private void HostLoginView()
+        {
+            var view = new LoginView();
+            _wpfView = view;
+            view.LoggedIn += OnWpfLoggedIn;
+            _wpfHost = new System.Windows.Forms.Integration.ElementHost
+            {
+                Dock = DockStyle.Fill,
+                Child = view
+            };
+            Controls.Add(_wpfHost);
         }
 
         private async Task FallbackForgotPin()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SeldeTro.Tests.AdminPin
 {
-    // ValidateAdminPIN, FrmLogin and frmEditAdminPinOnce hold ElementHost fields: Mono cannot load them
+    // ValidateAdminPIN and frmEditAdminPinOnce hold ElementHost fields: Mono cannot load them
     // (TypeLoadException), so their jobs are WPF and followed through the code. These run under Mono.
     [Collection("DataStore")]
     public class AdminPinTests
