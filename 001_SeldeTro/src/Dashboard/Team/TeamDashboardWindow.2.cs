@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Markup;
 using SeldeTro;
-using SeldeTro.APIHelpers;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
 
@@ -71,7 +70,7 @@ namespace SeldeTro.Dashboard.Team
                             list =
                                 await
                                 Task.Run(() =>
-                                FilterToKnownRoster(KDlpServerClient.QueryDetectionEvents(from, to)));
+                                FilterToKnownRoster(BuildLocalUsageRows(from, to)));
                         }
                     }
                     else if (OrgPolicyState.ViewerIsOfficeAdmin)
@@ -101,7 +100,7 @@ namespace SeldeTro.Dashboard.Team
                         {
                             list =
                                 await
-                                Task.Run(() => KDlpServerClient.QueryAdminScopedDetectionEvents(from, to) ?? new List<OrgUsageRow>());
+                                Task.Run(() => BuildLocalUsageRows(from, to) ?? new List<OrgUsageRow>());
                         }
                     }
                     else
@@ -109,7 +108,7 @@ namespace SeldeTro.Dashboard.Team
                         list =
                             await
                             Task.Run(() =>
-                            KDlpServerClient.QueryDetectionEvents(from,
+                            BuildLocalUsageRows(from,
                             to));
                         list =
                             await

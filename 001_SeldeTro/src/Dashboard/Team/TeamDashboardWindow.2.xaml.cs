@@ -36,34 +36,6 @@ namespace SeldeTro.Dashboard.Team
             }
         }
 
-        private async System.Threading.Tasks.Task LoadAsync()
-        {
-            bool useServer = TeamReportSettings.UseOrgServer;
-            bool includeRoster = IncludeAllUsersCheck?.IsChecked ?? false;
-            ShowLoadingOverlay(useServer
-                ? (includeRoster ? "Loading the organization's recorded usage… (first load can take a minute — results are cached)" : "Loading the organization's report… (first load can take a moment or two)")
-                : "Building the report…");
-            try
-            {
-                var range = ComputeDateRange(ScopeIndex(), PeriodIndex(), _periodOffset);
-                (_rows, _serverFellBack, _serverFailure) = await LoadOrgUsageAsync(range.from, range.to);
-                // The roster filter only applies with "Include everyone". Otherwise this window is
-                // warmed in the background for the next visit.
-                if (includeRoster) _rows = FilterToKnownRoster(_rows);
-                else SeldeTro.BusinessLogic.OrgPolicy.OrgUsagePool.Touch(range.from, range.to);   // background-warm this window
-                ApplyAccessSubjectsAndRecompute();
-            }
-            catch (Exception ex)
-            {
-                StatusText.Text = "Couldn't build the report: " + ex.Message;
-                staticClassApplication.logger?.Error($"TeamDashboard load: {ex}");
-            }
-            finally
-            {
-                HideLoadingOverlay();
-            }
-        }
-
         // Shows the busy overlay with the given message (no-op against older XAML).
         private void ShowLoadingOverlay(string message)
         {
@@ -219,44 +191,6 @@ namespace SeldeTro.Dashboard.Team
                 TeamReportSettings.ExcludedSubjects = string.Join(",", ex);
             }
             catch (Exception ex) { staticClassApplication.logger?.Warn("SaveExcludedSubjects: " + ex.Message); }
-        }
-
-        private async System.Threading.Tasks.Task MergeGrantedUsageAsync(string from, string to)
-        {
-            _rows = await MergeGrantedUsageIntoAsync(_rows, from, to);
-        }
-
-        private async System.Threading.Tasks.Task<List<SeldeTro.BusinessLogic.OrgPolicy.OrgUsageRow>> MergeGrantedUsageIntoAsync(
-            List<SeldeTro.BusinessLogic.OrgPolicy.OrgUsageRow> rows, string from, string to)
-        {
-            try
-            {
-                // Already cached? Use it instantly — no request, no wait.
-                var cached = TryFetchOrgUsageRows(from, to, scope: "all");
-                if (cached != null)
-                {
-                    SeldeTro.BusinessLogic.OrgPolicy.OrgUsagePool.Touch(from, to);   // keep it warm
-                    return cached;
-                }
-
-                // The background prefetcher owns this window — it's already pulling it.
-                if (SeldeTro.BusinessLogic.OrgPolicy.OrgUsagePool.IsFetching(from, to))
-                {
-                    // Waits at most 20 × 500 ms = 10 s for the background fetch. If it still
-                    // hasn't finished, the current rows are returned unchanged.
-                    for (int i = 0; i < 20 && SeldeTro.BusinessLogic.OrgPolicy.OrgUsagePool.IsFetching(from, to); i++)
-                        await Task.Delay(500);
-                    return TryFetchOrgUsageRows(from, to, scope: "all") ?? rows;
-                }
-
-                // Otherwise a short fetch — fast enough for real time, quick to give up on.
-                return await TryFetchOrgUsageRowsAsync(from, to, scope: "all", timeoutSec: 20) ?? rows;
-            }
-            catch (Exception ex)
-            {
-                staticClassApplication.logger?.Warn("MergeGrantedUsage failed: " + ex.Message);
-                return rows;
-            }
         }
 
         private void OnSubjectToggled(object sender, RoutedEventArgs e) { SaveExcludedSubjects(); Recompute(); }

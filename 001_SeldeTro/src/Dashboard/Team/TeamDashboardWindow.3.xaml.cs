@@ -75,9 +75,9 @@ namespace SeldeTro.Dashboard.Team
                     // A null allowed set means no sub-account filter, so every user with a sync id
                     // is included.
                     if (allowed != null && !allowed.Contains(u.SyncId)) continue; // not in a chosen team
-                    foreach (var l in trackingLogs.Where(x => x.UserId == u.SyncId && !string.IsNullOrWhiteSpace(x.IPAddress)))
+                    foreach (var l in trackingLogs.Where(x => x.UserId == u.Id && !string.IsNullOrWhiteSpace(x.IPAddress)))
                     {
-                        var tsLive = l.dtTs ?? DateTime.MinValue;
+                        var tsLive = l.dtTs;
                         var lastLive = l.LastCheckTime ?? DateTime.MinValue;
                         var firstLive = tsLive != DateTime.MinValue ? tsLive : lastLive;
                         var lastLocal = lastLive != DateTime.MinValue ? lastLive : tsLive;

@@ -8,6 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
+using MessageBox = System.Windows.MessageBox;
 
 namespace SeldeTro.Dashboard.Team
 {
@@ -57,7 +58,7 @@ public partial class TeamDashboardWindow
                 else
                 {
                     // Nothing from the master → this PC's own activity plus any granted usage.
-                    _rows = await Task.Run(() => legacyOrgUsageQueryThunk(from, to));
+                    _rows = await Task.Run(() => BuildLocalUsageRows(from, to));
                     await MergeGrantedUsageAsync(from, to);
                     // The offline banner is shown only when the master was unreachable (no
                     // response or HTTP status 0); an empty or refused answer falls back silently.
@@ -73,7 +74,7 @@ public partial class TeamDashboardWindow
                 if (q.HttpStatus == 0 || (!q.ok && q.status != "not_master"))
                 {
                     // Unreachable or failing server → fall back to the local data, and say so.
-                    _rows = await Task.Run(() => legacyOrgUsageQueryThunk(from, to));
+                    _rows = await Task.Run(() => BuildLocalUsageRows(from, to));
                     _serverFellBack = true;
                     _serverFailure = string.IsNullOrEmpty(q.status) ? "network" : q.status;
                 }
@@ -88,7 +89,7 @@ public partial class TeamDashboardWindow
             }
             else
             {
-                _rows = await Task.Run(() => legacyOrgUsageQueryThunk(from, to));
+                _rows = await Task.Run(() => BuildLocalUsageRows(from, to));
                 await MergeGrantedUsageAsync(from, to);
             }
             ApplyAccessSubjectsAndRecompute();

@@ -54,7 +54,7 @@ namespace SeldeTro.Dashboard.Team
         /// <summary>A frozen brush of a "#RRGGBB" colour.</summary>
         private static Brush HexBrush(string hex)
         {
-            var brush = new SolidColorBrush((Color)ColorConverter.ConvertFromString(hex));
+            var brush = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(hex));
             brush.Freeze();
             return brush;
         }

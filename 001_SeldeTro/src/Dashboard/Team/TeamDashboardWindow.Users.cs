@@ -8,8 +8,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.BusinessLogic.Sync;
-using SeldeTro.Model;
 using SeldeTro.Utility;
 
 namespace SeldeTro.Dashboard.Team
@@ -133,82 +131,6 @@ namespace SeldeTro.Dashboard.Team
             // that asked for it, not whatever is selected when it returns.
             var syncId = _selSyncId;
             await HydrateTitlesAsync(syncId);
-        }
-
-        async Task HydrateTitlesAsync(string syncId)
-        {
-            if (SignalROrgClient.Instance == null || string.IsNullOrEmpty(syncId)) return;
-
-            var resp = await SignalROrgClient.Instance.GetAppTitlesAsync(syncId, 3);
-            // A failed or empty response returns early and leaves the plain rows already drawn.
-            if (resp?.ok != true || resp.apps == null || resp.apps.Count == 0) return;   // keep plain rows
-
-            // machine-scope: if a single PC is selected, keep its snapshot; "All my PCs" blends every PC.
-            var wanted = resp.apps.Where(a => string.IsNullOrEmpty(_selMachineId) || a.machineId == _selMachineId).ToList();
-            if (wanted.Count == 0) return;
-
-            // bundle (lowercased) → titles ; display name (lowercased) → titles
-            var byBundle = new Dictionary<string, List<TitleVm>>(StringComparer.OrdinalIgnoreCase);
-            var byName = new Dictionary<string, List<TitleVm>>(StringComparer.OrdinalIgnoreCase);
-            const int perAppCap = 3000;
-            // Apps are visited largest-first and TryAdd keeps the first entry, so when several PCs
-            // report the same bundle or name, the one with the most seconds wins.
-            var sorted = wanted.OrderByDescending(a => a.totalSeconds);
-            foreach (var app in sorted)
-            {
-                var vms = (app.titles ?? new List<OrgAppTitle>())
-                    .Select(t => new TitleVm(t.windowTitle, t.totalSeconds)).ToList();
-                if (!string.IsNullOrWhiteSpace(app.bundleId))
-                {
-                    // bundle ref-dedup is automatic via the dictionary key
-                    byBundle.TryAdd(app.bundleId.ToLowerInvariant(), vms);
-                }
-                // An app with no titles is not indexed by name, so a display-name lookup never
-                // hands back an empty list that would block the later fallbacks.
-                if (!string.IsNullOrWhiteSpace(app.displayName)
-                    && vms.Count > 0
-                    && byName.Count < perAppCap)
-                {
-                    byName.TryAdd(app.displayName.ToLowerInvariant(), vms);
-                }
-            }
-            if (byBundle.Count == 0 && byName.Count == 0) return;
-
-            // Join onto the displayed rows (only when still on the Titles view and
-            // the same selection — guards against a stale response).
-            if (!string.Equals(_selSyncId, syncId, StringComparison.Ordinal)) return;
-            if (_usersMode != "titles") return;
-            foreach (var row in (TopItemsGrid?.ItemsSource as IEnumerable<TopItemVm>) ?? Enumerable.Empty<TopItemVm>())
-            {
-                if (row.IsSite) continue;
-                List<TitleVm> vms = null;
-                // 1) Best: row's Name IS the bundle id (normal app rows).
-                if (!string.IsNullOrWhiteSpace(row.Name) && row.Name.Contains('.'))
-                    byBundle.TryGetValue(row.Name, out vms);
-                // 2) Collapsed categories (Utilities/Browsers/…): look up via
-                //    the original display name captured at collapse-time.
-                if (vms == null && !string.IsNullOrWhiteSpace(row.CollapsedDisplayName))
-                    byName.TryGetValue(row.CollapsedDisplayName, out vms);
-                // 3) Last ditch: pair by any bundle id stored in
-                //    CollapsedBundleIds.
-                if (vms == null && row.CollapsedBundleIds != null)
-                {
-                    foreach (var b in row.CollapsedBundleIds)
-                    {
-                        if (!string.IsNullOrWhiteSpace(b) && byBundle.TryGetValue(b, out vms)) break;
-                    }
-                }
-                // Final fallback: match the row's own name against display names, used when the
-                // bundle steps found nothing or only an empty list.
-                var dispLower = (row.Name ?? "").ToLowerInvariant();
-                if (vms == null || vms.Count == 0) byName.TryGetValue(dispLower, out vms);
-                // At most 6 titles are shown inline; the tooltip below lists every title found for
-                // the row.
-                row.TitlesList = vms?.Take(6).ToList() ?? new List<TitleVm>();
-                row.TitlesTotalTooltip = vms != null && vms.Count > 0
-                    ? string.Join("\n", vms.Select(t => $"  • {(string.IsNullOrWhiteSpace(t.Title) ? "(no title)" : t.Title)}   ({t.Formatted})"))
-                    : null;
-            }
         }
 
         void UpdateServerBanner()
@@ -415,30 +337,6 @@ namespace SeldeTro.Dashboard.Team
                             : "Only meaningful once this PC is in an office (Sync).");
             }
             catch (Exception ex) { staticClassApplication.logger?.Warn("InitAdminViewOtpUi: " + ex.Message); }
-        }
-
-        async void OnAdminViewOtpToggled(object sender, RoutedEventArgs e)
-        {
-            if (_suppressOtpToggle) return;
-            bool on = AdminViewOtpCheck.IsChecked == true;
-            AdminViewOtpCheck.IsEnabled = false;
-            if (AdminViewOtpStatus != null) AdminViewOtpStatus.Text = "Updating for the whole office…";
-            // As with the screenshot toggle, the local policy value changes only once the server
-            // confirms.
-            bool ok = await SignalROrgClient.Instance.SetOfficeAdminViewOtpEnforcedAsync(on);
-            AdminViewOtpCheck.IsEnabled = ViewerIsAdmin() && !OrgPolicyService.IsManaged;
-            if (ok)
-            {
-                OrgPolicyState.AdminViewOtpEnforced = on;
-                if (AdminViewOtpStatus != null) AdminViewOtpStatus.Text = "Applied · each PC follows at its next policy check.";
-            }
-            else
-            {
-                _suppressOtpToggle = true;
-                AdminViewOtpCheck.IsChecked = OrgPolicyState.AdminViewOtpEnforced;
-                _suppressOtpToggle = false;
-                if (AdminViewOtpStatus != null) AdminViewOtpStatus.Text = "Couldn't update — check this PC is in your office (Sync) and you’re an admin.";
-            }
         }
 
         /// <summary>Push the merged whole-company override map to ALL the

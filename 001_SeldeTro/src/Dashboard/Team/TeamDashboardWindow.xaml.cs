@@ -15,7 +15,6 @@ using System.Windows.Threading;
 using SeldeTro.BusinessLogic;
 
 using SeldeTro.BusinessLogic.OrgPolicy;
-using SeldeTro.BusinessLogic.Reporting;
 
 namespace SeldeTro.Dashboard.Team
 {

@@ -48,11 +48,6 @@ public static partial class TeamReportBuilder
 
     static void AddAttendanceVm(List<AttendanceVm> list, AttendanceVm item) => list.Add(item);
 
-    /// <summary>
-    /// True for null, empty and whitespace-only text, so "  " counts as blank.
-    /// </summary>
-    static bool IsBlank(string text) => string.IsNullOrWhiteSpace(text);
-
     static void SetTopApps(ProductivityVm vm, string topApps) => vm.TopApps = topApps;
 
     static void SetDayCount(TeamReportResult result, int dayCount) => result.DayCount = dayCount;
@@ -60,8 +55,6 @@ public static partial class TeamReportBuilder
     static List<OrgUsageRow> ToRowList(IEnumerable<OrgUsageRow> rows) => rows.ToList();
 
     static void SetProductivityPerson(ProductivityVm vm, string person) => vm.Person = person;
-
-    static bool AccountHasSchedule(AttendanceAccount account) => account.HasSchedule;
 
     static bool UserAssessByActiveHours(User user) => user.AssessByActiveHours;
 
@@ -123,12 +116,6 @@ public static partial class TeamReportBuilder
 
     static int StatsHolidayWork(AttendanceStats stats) => stats.HolidayWork;
 
-    /// <summary>
-    /// GroupBy keeps groups in the order each key first appears, and rows inside a group keep their
-    /// input order. A null key from the selector forms its own group.
-    /// </summary>
-    static IEnumerable<IGrouping<string, OrgUsageRow>> GroupRows(IEnumerable<OrgUsageRow> rows, Func<OrgUsageRow, string> key) => rows.GroupBy(key);
-
     static void SetRowSyncId(AttendanceRow row, string syncId) => row.SyncId = syncId;
 
     static void SetAvgLogout(AttendanceVm vm, string avgLogout) => vm.AvgLogout = avgLogout;
@@ -170,8 +157,6 @@ public static partial class TeamReportBuilder
 
     static string FormatDate(DateTime date) => Fmt(date);
 
-    static bool MoveNext(IEnumerator enumerator) => enumerator.MoveNext();
-
     static void SetSubjectCount(TeamReportResult result, int count) => result.SubjectCount = count;
 
     /// <summary>
@@ -194,12 +179,6 @@ public static partial class TeamReportBuilder
     static List<OrgUsageRow> PairRows(ref KeyValuePair<string, List<OrgUsageRow>> pair) => pair.Value;
 
     static void SetRowIsAverage(AttendanceRow row, bool isAverage) => row.IsAverage = isAverage;
-
-    /// <summary>
-    /// Forces the whole sequence to be enumerated. A deferred Where or Select chain runs its
-    /// delegates again on each call.
-    /// </summary>
-    static int CountStrings(IEnumerable<string> values) => values.Count();
 
     static void SetRowDate(AttendanceRow row, string date) => row.Date = date;
 
@@ -246,12 +225,6 @@ public static partial class TeamReportBuilder
     static string TrimText(string text) => text.Trim();
 
     static IEnumerable<string> WhereStrings(IEnumerable<string> values, Func<string, bool> predicate) => values.Where(predicate);
-
-    /// <summary>
-    /// First throws InvalidOperationException on an empty sequence. Callers must pass a non-empty
-    /// group, which GroupBy always yields.
-    /// </summary>
-    static OrgUsageRow FirstRow(IEnumerable<OrgUsageRow> rows) => rows.First();
 
     static void SetAttendance(TeamReportResult result, List<AttendanceVm> attendance) => result.Attendance = attendance;
 
@@ -300,8 +273,6 @@ public static partial class TeamReportBuilder
     /// Same rule as FirstRow: an empty input throws.
     /// </summary>
     static OrgUsageRow FirstOf(IEnumerable<OrgUsageRow> rows) => rows.First();
-
-    static bool SetContains(HashSet<string> set, string value) => set.Contains(value);
 
     static void SetDayRecordCount(TeamReportResult result, int count) => result.DayRecordCount = count;
 

@@ -26,8 +26,6 @@ public static partial class TeamReportBuilder
     /// </summary>
     private static void DisposeEnumerator(ref List<string>.Enumerator e) => e.Dispose();
 
-    private static void SetMultimedia(AttendanceRow r, string v) => r.Multimedia = v;
-
     private static string FmtDate(DateTime d) => Fmt(d);
 
     /// <summary>
@@ -66,12 +64,6 @@ public static partial class TeamReportBuilder
     private static bool MoveNextString(ref List<string>.Enumerator e) => e.MoveNext();
 
     /// <summary>
-    /// This uses the current culture. On failure it returns false and ts is set to
-    /// DateTime.MinValue, so callers must check the result before using ts.
-    /// </summary>
-    private static bool TryParseDate(string s, ref DateTime ts) => DateTime.TryParse(s, out ts);
-
-    /// <summary>
     /// This returns a reference to the Late field, so incrementing the result updates the stats
     /// object itself, not a copy.
     /// </summary>
@@ -100,8 +92,6 @@ public static partial class TeamReportBuilder
 
     private static string Concat4(string p1, string p2, string p3, string p4) => p1 + p2 + p3 + p4;
 
-    private static void SetActiveHrs(AttendanceRow r, string v) => r.ActiveHrs = v;
-
     private static int CountLongs(List<long> list) => list.Count;
 
     private static int PctOf(int num, int den) => Pct(num, den);
@@ -112,8 +102,6 @@ public static partial class TeamReportBuilder
     /// This throws on an empty sequence, so callers must pass at least one row.
     /// </summary>
     private static OrgUsageRow FirstUsage(IEnumerable<OrgUsageRow> rows) => rows.First();
-
-    private static bool AccountHasSchedule(AttendanceAccount account) => account.HasSchedule;
 
     private static void SetVsTeam(TrendVm r, string v) => r.VsTeam = v;
 
@@ -146,12 +134,6 @@ public static partial class TeamReportBuilder
     private static AttendanceRow NewAttendanceRow() => new AttendanceRow();
 
     private static void SetStatusTip(AttendanceRow r, string v) => r.StatusTip = v;
-
-    /// <summary>
-    /// Ordinal comparison is case-sensitive and culture-independent, so "a" and "A" are distinct
-    /// keys.
-    /// </summary>
-    private static StringComparer OrdinalComparer() => StringComparer.Ordinal;
 
     private static string CurrentString(IEnumerator<string> en) => en.Current;
 
@@ -190,8 +172,6 @@ public static partial class TeamReportBuilder
 
     private static IEnumerable<OrgUsageRow> FilterUsages(IEnumerable<OrgUsageRow> rows, Func<OrgUsageRow, bool> predicate) => rows.Where(predicate);
 
-    private static IEnumerator<IGrouping<string, OrgUsageRow>> GetGroupEnumerator(IEnumerable<IGrouping<string, OrgUsageRow>> groups) => groups.GetEnumerator();
-
     private static IEnumerable<DateTime?> SelectDates(IEnumerable<OrgUsageRow> rows, Func<OrgUsageRow, DateTime?> selector) => rows.Select(selector);
 
     private static AttendanceRow ZeroRowFor(AttendanceAccount a) => MakeZeroRow(a);
@@ -202,24 +182,16 @@ public static partial class TeamReportBuilder
 
     private static void SetDate(AttendanceRow r, string v) => r.Date = v;
 
-    private static string GroupKey(IGrouping<string, OrgUsageRow> g) => g.Key;
-
     private static int GetOvertimeSec(AttendanceStats s) => s.OvertimeSec;
 
     private static void SetLastSeen(SnapshotVm s, string v) => s.LastSeen = v;
-
-    private static void SetOvertime(AttendanceRow r, string v) => r.Overtime = v;
 
     /// <summary>
     /// Min throws on an empty sequence; guard before calling it.
     /// </summary>
     private static TimeSpan MinTime(IEnumerable<TimeSpan> e) => e.Min();
 
-    private static void SetMultimediaPct(AttendanceRow r, string v) => r.MultimediaPct = v;
-
     private static string AccountEmail(AttendanceAccount a) => a.Email;
-
-    private static void SetTotalHrs(AttendanceRow r, string v) => r.TotalHrs = v;
 
     private static IEnumerable<string> FilterStrings(IEnumerable<string> e, Func<string, bool> p) => e.Where(p);
 
@@ -228,5 +200,4 @@ public static partial class TeamReportBuilder
     /// </summary>
     private static string ItemAt(List<string> l, int i) => l[i];
 
-    private static void SetUserName(AttendanceRow r, string v) => r.UserName = v;
 }

@@ -12,8 +12,6 @@ namespace SeldeTro.Dashboard.Team
 
         private static Func<OrgUsageRow, string> PersonSelector() => afv.hsu;
 
-        private static IGrouping<string, OrgUsageRow> CurrentGroup(IEnumerator<IGrouping<string, OrgUsageRow>> groups) => groups.Current;
-
         /// <summary>
         /// The many ref parameters share one set of locals across all step methods. Each step reads
         /// and writes them in place, so a value set in one step is seen by the next.
@@ -35,12 +33,6 @@ namespace SeldeTro.Dashboard.Team
 
         private static int PercentOf(int part, int whole) => Pct(part, whole);
 
-        /// <summary>
-        /// Groups come out in the order their keys first appear in rows, not sorted. OrderGroups
-        /// supplies the ordering.
-        /// </summary>
-        private static IEnumerable<IGrouping<string, OrgUsageRow>> GroupRows(IEnumerable<OrgUsageRow> rows, Func<OrgUsageRow, string> keySelector) => rows.GroupBy(keySelector);
-
         private static int MultimediaSecOf(OrgUsageRow row) => row.multimediaSec;
 
         private static void SetProductivity(TeamReportResult result, List<ProductivityVm> productivity) => result.Productivity = productivity;
@@ -48,14 +40,6 @@ namespace SeldeTro.Dashboard.Team
         private static string PersonOf(OrgUsageRow row) => Person(row);
 
         private static int? MinOneDayHourOf(User user) => user.MinOneDayHour;
-
-        private static string DurationText(int seconds) => Dur(seconds);
-
-        /// <summary>
-        /// Uses the default string comparer, so values differing only in case stay separate. The
-        /// first occurrence of each value keeps its position.
-        /// </summary>
-        private static IEnumerable<string> DistinctStrings(IEnumerable<string> values) => values.Distinct();
 
         private static void SetSnapshotPerson(SnapshotVm snapshot, string person) => snapshot.Person = person;
 
@@ -79,14 +63,10 @@ namespace SeldeTro.Dashboard.Team
 
         private static List<double> ToDoubleList(IEnumerable<double> values) => values.ToList();
 
-        private static void SetStatusTip(AttendanceRow row, string tip) => row.StatusTip = tip;
-
         /// <summary>
         /// Returns fractional minutes: 90 seconds gives 1.5.
         /// </summary>
         private static double TotalMinutesOf(ref TimeSpan span) => span.TotalMinutes;
-
-        private static IEnumerable<DateTime?> SelectDates(IEnumerable<OrgUsageRow> rows, Func<OrgUsageRow, DateTime?> selector) => rows.Select(selector);
 
         private static void SetActiveStr(SnapshotVm snapshot, string text) => snapshot.ActiveStr = text;
 
@@ -102,8 +82,6 @@ namespace SeldeTro.Dashboard.Team
         /// daylight-saving changes.
         /// </summary>
         private static DateTime Now() => DateTime.Now;
-
-        private static string GroupKey(IGrouping<string, OrgUsageRow> group) => group.Key;
 
         private static AttendanceRow StepCheckPair(ref int state, ref int index, ref int limit, ref afw report, ref int position, ref int offset, ref int step, ref int innerStep, ref int lastIndex, ref int maxIndex, ref int dayIndex, ref int gapCount, ref int runLength, ref List<DateTime> checkIns, ref List<DateTime> gaps, ref long firstTicks, ref long totalTicks, ref DateTime firstCheckIn, ref TimeSpan firstTimeOfDay, ref int minutes, ref bool found, ref object result, ref int count, ref string text, ref int seconds, ref int total, ref bool hasCheckIn, ref bool hasCheckOut, ref bool hasBreak, ref string label, ref string dayKey, ref int width, ref int height, ref DateTime day, ref string format, ref bool isToday, ref TimeSpan span, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler builder, ref int pct, int totalMs, List<OrgUsageRow> rows, bool singleDay, AttendanceAccount account, string email, string name, string start, string end, string section, string suffix)
         {
@@ -237,12 +215,6 @@ namespace SeldeTro.Dashboard.Team
         }
 
         private static List<string> NewStringList() => new List<string>();
-
-        /// <summary>
-        /// Parses with the current culture. On failure date is overwritten with DateTime.MinValue
-        /// and false is returned, so the caller's earlier value is lost.
-        /// </summary>
-        private static bool TryParseDate(string text, ref DateTime date) => DateTime.TryParse(text, out date);
 
         /// <summary>
         /// Drops the time but keeps the Kind, so 14:30 on a day becomes 00:00 on that same day.
