@@ -119,20 +119,20 @@ namespace SeldeTro.Dashboard.Team
                 var merged = new List<(PcState state, DateTime s, DateTime e, bool future)>();
                 for (int i = 0; i < buckets.Count; i++)
                 {
-                    bool future = buckets[i].Start > now;
+                    bool future = buckets[i].WindowStart > now;
                     // A bucket joins the previous run only when both its state and its past/future
                     // side match; otherwise it opens a new run. Splitting at the clock keeps a run
                     // of the current state from reaching into hours that have not happened yet.
                     if (merged.Count > 0 && merged[merged.Count - 1].future == future
-                        && merged[merged.Count - 1].state == buckets[i].State)
+                        && merged[merged.Count - 1].state == buckets[i].PcState)
                     {
                         var last = merged[merged.Count - 1];
                         // Only the run's end moves forward; its start stays at the first bucket of
                         // the run. Three adjacent On buckets from 09:00 give one run 09:00 →
                         // 09:15.
-                        merged[merged.Count - 1] = (last.state, last.s, buckets[i].End, future);
+                        merged[merged.Count - 1] = (last.state, last.s, buckets[i].WindowEnd, future);
                     }
-                    else merged.Add((buckets[i].State, buckets[i].Start, buckets[i].End, future));
+                    else merged.Add((buckets[i].PcState, buckets[i].WindowStart, buckets[i].WindowEnd, future));
                     bandOf[i] = merged.Count - 1;
                 }
 
@@ -154,7 +154,7 @@ namespace SeldeTro.Dashboard.Team
                     // Totals count only past buckets, because future buckets skip this line. Each
                     // count is a number of buckets, not minutes, so Hm and the coverage note
                     // multiply by bucketMinutes: 18 On buckets make 90 minutes, shown as "1h 30m".
-                    totals[buckets[i].State] = totals.TryGetValue(buckets[i].State, out var c) ? c + 1 : 1;
+                    totals[buckets[i].PcState] = totals.TryGetValue(buckets[i].PcState, out var c) ? c + 1 : 1;
                 }
 
                 vm.OnText = Hm(totals, PcState.On, bucketMinutes);

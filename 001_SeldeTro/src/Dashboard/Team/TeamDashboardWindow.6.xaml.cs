@@ -107,7 +107,7 @@ namespace SeldeTro.Dashboard.Team
                 lock (staticClassApplication.liUsersLock)
                 {
                     var wUser = staticClassApplication.liUsers?.FirstOrDefault(x =>
-                        string.Equals(x.OrgSyncId, syncId, StringComparison.Ordinal));
+                        string.Equals(x.SyncId, syncId, StringComparison.Ordinal));
                     if (wUser != null) { wUid = wUser.Id; wName = wUser.Name ?? who; }
                 }
                 // Without a local user id there is nothing to wipe, so this returns before the
