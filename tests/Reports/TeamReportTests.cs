@@ -9,6 +9,7 @@ using Xunit;
 
 namespace SeldeTro.Tests.Reports
 {
+    [Collection("DataStore")]
     public class TeamReportTests
     {
         static readonly List<OrgUsageRow> Rows = new List<OrgUsageRow>
@@ -41,6 +42,33 @@ namespace SeldeTro.Tests.Reports
             Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
         }
     
+        // The team window's attendance grid: one row a person and day, late after the work start plus the grace
+        // minutes, the daily goal met or not; the whole period in one row when cumulative; a local user with no
+        // row in the period is listed absent when the roster is included.
+        [Fact]
+        public void Attendance_MarksLateMissedGoalAndAbsentRoster()
+        {
+            string At(int d, int h, int m) => new DateTime(2026, 12, d, h, m, 0, DateTimeKind.Local).ToUniversalTime().ToString("o");
+            var rows = new List<OrgUsageRow>
+            {
+                new OrgUsageRow { syncId = "s1", userName = "Asha", usageDate = "2026-12-07", activeSec = 3 * 3600, firstActivityUtc = At(7, 9, 10), lastActivityUtc = At(7, 17, 0) },
+                new OrgUsageRow { syncId = "s1", userName = "Asha", usageDate = "2026-12-08", activeSec = 3600, firstActivityUtc = At(8, 9, 30), lastActivityUtc = At(8, 12, 0) },
+            };
+            var accounts = TeamReportBuilder.BuildLocalAccounts(new List<User> { new User { FullName = "Asha", TrackingStartTime = new TimeSpan(9, 0, 0), MinOneDayHour = 2, MinOneWeekHour = 5, AssessByActiveHours = true } });
+            var saved = staticClassApplication.liUsers;
+            staticClassApplication.liUsers = new List<User> { new User { FullName = "Ravi", SyncId = "s9" } };
+            try
+            {
+                var days = TeamReportBuilder.BuildAttendanceReport(rows, false, accounts, true, new HashSet<string> { "s1" }, "2026-12-07", "2026-12-13", "week");
+                Assert.Equal(new[] { ("Asha", "Present", "Yes"), ("Asha", "Late", "No"), ("Ravi", "Absent", "") },
+                    days.Select(r => (r.UserName, r.Status, r.DailyHrsMet)).ToArray());
+                Assert.Equal("09:30", days[1].Login);
+                var week = TeamReportBuilder.BuildAttendanceReport(rows, true, accounts, false, new HashSet<string> { "s1" }, "2026-12-07", "2026-12-13", "week").Single();
+                Assert.Equal(("4h 00m", "No"), (week.ActiveHrs, week.DailyHrsMet));   // 4 h against the 5 h weekly goal
+            }
+            finally { staticClassApplication.liUsers = saved; }
+        }
+
         // The scheduled team report is due for the period that just closed: last Monday to
         // Sunday, or last month when the cadence is monthly; the key is the period's first day.
         [Fact]
