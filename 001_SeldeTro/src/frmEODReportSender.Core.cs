@@ -18,7 +18,7 @@ namespace SeldeTro
     public partial class frmEODReportSender : Form
     {
         /// <summary>Report files of one run (PDF summary, Excel/CSV rows) and the activity summary.</summary>
-        private sealed class PcActivityAssets
+        private sealed partial class PcActivityAssets
         {
             public string Summary { get; set; } = string.Empty;
             public string Base64Image { get; set; } = string.Empty;
@@ -57,6 +57,18 @@ namespace SeldeTro
 
         /// <summary>The calendar panel takes the focus on a click so the calendar's keys work.</summary>
         private void panelCalendar_MouseDown(object sender, MouseEventArgs e) => monthCalendar1.Focus();
+
+        /// <summary>The status line; errors in red.</summary>
+        private void UpdateStatus(string msg, bool isError)
+        {
+            UpdateStatus(msg);
+            lblStatus.ForeColor = isError ? Color.Firebrick : PolishTextSecondary;
+        }
+
+        /// <summary>Send is offered only when a user is chosen and a PDF or at least one receiver is set.</summary>
+        private void ValidateFormState() => btnSend.Enabled = !_isSending && _selectedUser != null && (rbCreatePdf.Checked || GetReceivers().Length > 0);
+
+        private static void StyleEmailLabel(Label label) => label.ForeColor = PolishTextSecondary;
 
         private void ApplyPolishDarkTheme()
         {

@@ -3,7 +3,7 @@ using SeldeTro.Utility;
 
 namespace SeldeTro.BusinessLogic.DTO
 {
-	public class WebsiteViewModel
+	public partial class WebsiteViewModel
 	{
 			public int Id { get; set; }
 			public DateTime DtTimestamp { get; set; }
