@@ -12,7 +12,7 @@ namespace SeldeTro
         {
             this._isSending = true;
 
-            await this.PrefetchRemoteRowsAsync(startDate, endDate);
+            await this.LoadRemoteReportRowsAsync(startDate, endDate);
 
             var reportFiles = new List<string>();
             // A new GUID folder per run keeps concurrent runs from sharing attachments.
@@ -82,7 +82,7 @@ namespace SeldeTro
 
                 this._isSending = false;
 
-                if (!this._progressForm.IsDisposed)
+                if (this._progressForm != null && !this._progressForm.IsDisposed)
                     this._progressForm.Close();
             }
         }
