@@ -24,7 +24,7 @@ namespace SeldeTro
             var kid = db.Users.FirstOrDefault(u => u.Id == kidId);
             var viewer = db.Users.FirstOrDefault(u => u.Id == viewerId);
             if (kid == null || viewer == null) return false;
-            return ViewGrantStore.GetSubjectsForViewer(viewer.SyncId).Contains(kid.SyncId);
+            return ViewGrantStore.GetSubjectsFor(viewer.SyncId).Contains(kid.SyncId);
         }
 
         public static string GetDBSettingValue(string key)

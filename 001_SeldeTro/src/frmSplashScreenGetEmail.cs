@@ -159,6 +159,21 @@ namespace SeldeTro
             pictureBox1.Visible = false;
         }
 
+        /// <summary>Asks for a code mailed to the typed address; the first request gives this install its client id.</summary>
+        private async Task<string> RequestEmailOtpAsync()
+        {
+            if (string.IsNullOrEmpty(staticClassApplication.loggedUserObj.ClientID))
+                staticClassApplication.loggedUserObj.ClientID = Guid.NewGuid().ToString("N");
+            return await AzureOtpClient.RequestEmailOtpAsync(staticClassApplication.loggedUserObj.ClientID, txtbxEmail.Text.Trim());
+        }
+
+        /// <summary>Hands the verified address to the mailing campaign.</summary>
+        private async Task SendEmailDetailsAsync()
+        {
+            await new SeldeTro.Email.EmailCampaignService().AddContactToCampaignAsync(txtbxEmail.Text.Trim(),
+                machineId: KaizenLicenseUtility.LicUtilityCl.UniqueId, appVersion: KaizenLicenseUtility.LicUtilityCl.ProductInstalledVersion);
+        }
+
         private static bool IsValidEmail(string email)
         {
             if (string.IsNullOrWhiteSpace(email)) return false;

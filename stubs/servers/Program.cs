@@ -19,9 +19,10 @@ var requests = new List<JsonObject>();               // access requests and paus
 var offices = new Dictionary<string, JsonObject>();  // office envelope by normalised office code
 var myCodes = new ConcurrentDictionary<string, string>();
 var otps = new Dictionary<string, JsonObject>();     // office OTP by otpGuid
+var emailOtps = new Dictionary<string, string>();    // e-mail OTP by client|address
 var categories = new ConcurrentDictionary<string, string>();
 var contacts = new List<JsonNode>();
-var licence = new HashSet<string> { "azFnLicCheckV2", "azFnProductActivation", "azFnRevokeLicenseV2", "azFnGetProdVer", "azFnTrackUninstall", "azFnInsertOtp", "azFnVerifyOtp" };
+var licence = new HashSet<string> { "azFnLicCheckV2", "azFnProductActivation", "azFnRevokeLicenseV2", "azFnGetProdVer", "azFnTrackUninstall" };
 string Now() => DateTime.UtcNow.ToString("o");
 
 app.MapHub<ApprovalHub>("/hubs/approval");
@@ -67,6 +68,14 @@ app.MapMethods("/api/{fn}", new[] { "GET", "POST" }, async (string fn, HttpReque
             Smtp.Save(Mail("approvals@localhost", S(b, "adminEmail"), "Pause request from " + S(b, "kidEmail"),
                 $"{S(b, "kidEmail")} asks for {S(b, "accessDuration")} (until {S(b, "approvalUptoTs")}). Request {S(b, "requestId")}.", "", fn));
             return Results.Json(new { ok = true });
+        // E-mail one-time code: mailed to Email for ClientGuid, checked once (not a licence call).
+        case "azFnInsertOtp": { var otp = Random.Shared.Next(100000, 1000000).ToString();
+            lock (gate) emailOtps[S(b, "ClientGuid") + "|" + S(b, "Email").ToLowerInvariant()] = otp;
+            Smtp.Save(Mail("noreply@localhost", S(b, "Email"), "Your verification code", $"Your verification code for {S(b, "ProductName")}: {otp}", "", fn));
+            return Results.Json(new { Success = true, ResponseResult = "Success", ReturnMessage = "Code mailed" }); }
+        case "azFnVerifyOtp": { var key = S(b, "ClientGuid") + "|" + S(b, "Email").ToLowerInvariant(); bool ok;
+            lock (gate) ok = emailOtps.TryGetValue(key, out var otp) && otp == S(b, "Otp") && emailOtps.Remove(key);
+            return Results.Json(new { Success = ok, ResponseResult = ok ? "Success" : "Failure", ReturnMessage = ok ? "Verified" : "Wrong code" }); }
         case "azFnAccessRequestCreate": lock (gate) {
             var dup = requests.FirstOrDefault(x => S(x, "kind") == "access" && S(x, "status") == "Pending" && S(x, "machineId") == S(b, "machineId")
                 && S(x, "requestType") == S(b, "requestType") && S(x, "target") == S(b, "target"));

@@ -5,7 +5,7 @@ namespace SeldeTro.BusinessLogic
     /// <summary>
     /// 時刻改ざん検知の共通ガード。
     /// </summary>
-    public static class ClockTamperGuard
+    public static partial class ClockTamperGuard
     {
         // レジストリキー(HKCU)へ最終観測UTC・ラッチ・恒久ブロックを保持する。
         private static string RegPath = $@"Software\EVVONIX\{"wp_r"+"_d"+"oc"}\{"wp_r"+"_t"+"ext"}";

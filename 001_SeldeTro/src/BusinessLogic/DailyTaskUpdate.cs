@@ -4,7 +4,12 @@ namespace SeldeTro.BusinessLogic
 {
 public class DailyTaskUpdate
     {
-        int Id;
+        public int Id { get; set; }
+        // gap: the columns Utility/DailyUpdateHelper reads (owner, day span, soft delete)
+        public int UserId { get; set; }
+        public DateTime StartTime { get; set; }
+        public DateTime? EndTime { get; set; }
+        public bool IsDeleted { get; set; }
         int DailyTaskId;
         string Status;
         string Reason;
