@@ -103,7 +103,7 @@ namespace SeldeTro
             Application.UseWaitCursor = true;
             btnSave.Enabled = false;
 
-            using (var frmEmailOtp = new frmVerifyEmailOtp(Email, true))
+            using (var frmEmailOtp = new frmVerifyEmailOtp(Email, ClientGuid, true))
             {
                 var dialogResult = frmEmailOtp.ShowDialog(this);
 
@@ -117,7 +117,7 @@ namespace SeldeTro
                         {
                             Name = _name,
                             Email = _email,
-                            Password = txtbxPin.Text.Trim(),
+                            Pin = txtbxPin.Text.Trim(),
                         };
 
                         lock (staticClassApplication.dbLock)

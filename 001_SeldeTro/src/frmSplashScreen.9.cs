@@ -166,7 +166,7 @@ namespace SeldeTro
                     return;
 
                 // Create and show OTP verification form
-                using (frmVerifyEmailOtp otpForm = new frmVerifyEmailOtp(strEmail, false))
+                using (frmVerifyEmailOtp otpForm = new frmVerifyEmailOtp(strEmail, ClientGuid, false))
                 {
                     var result = otpForm.ShowDialog(this);
                     if (result != DialogResult.OK)
