@@ -15,8 +15,10 @@ namespace SeldeTro.Tests.FirstRun
     {
         static readonly string MailDir = Environment.GetEnvironmentVariable("SMTP_STUB_DIR") is { Length: > 0 } d ? d : Path.Combine(Path.GetTempPath(), "smtp-stub");
 
+        // The forms' awaits resume on this thread (as under Application.Run), which Pump drives.
         static void NewStore()
         {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-firstrun-" + Guid.NewGuid().ToString("N"));
             staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
             var lu = new loggedUser { name = "", pin = "" };
@@ -39,13 +41,16 @@ namespace SeldeTro.Tests.FirstRun
             for (var end = DateTime.Now.AddMilliseconds(ms); !until() && DateTime.Now < end;) { Application.DoEvents(); Thread.Sleep(20); }
         }
 
-        // The code dialog the wizard opens modally: once the code is in the mail, type it and verify.
+        // The code dialog the wizard opens modally: once the code is in the mail, type it and verify;
+        // a dialog still open after 15 s (no code came) is closed, so the test fails instead of hanging.
         static Timer AnswerCodeDialogs()
         {
             var t = new Timer { Interval = 100 };
+            var end = DateTime.Now.AddSeconds(15);
             t.Tick += (s, e) =>
             {
                 var dlg = Application.OpenForms.OfType<frmVerifyEmailOtp>().FirstOrDefault(f => f.Visible);
+                if (dlg != null && DateTime.Now > end) { dlg.Close(); return; }
                 string code = dlg == null ? null : CodeMailedTo(dlg.Email);
                 var box = dlg == null ? null : Field<TextBox>(dlg, "_txtOtp");
                 if (string.IsNullOrEmpty(code) || box.Text == code) return;
@@ -73,6 +78,7 @@ namespace SeldeTro.Tests.FirstRun
             using var answer = AnswerCodeDialogs();
             ((Button)c.Find("btnSave", true).Single()).PerformClick();
             Pump(() => c.Find("flpStep2", true).Single().Visible);
+            Assert.True(c.Find("flpStep2", true).Single().Visible, "the admin step did not finish: no mailed code?");
             Box("txtbxNameUser").Text = "Kid"; Box("txtbxEmailUser").Text = $"kid{tag}@example.com";
             Box("txtbxPinUser").Text = "1357"; Box("txtbxConfirmPinUser").Text = "1357";
             ((Button)c.Find("btnSaveUser", true).Single()).PerformClick();
