@@ -34,6 +34,8 @@ namespace SeldeTro.Tests.KidHome
                 db.SaveChanges();
             }
             staticClassApplication.CurrentLoggedInUser = kid;
+            // The kid home's awaits come back to this (UI) thread, as in the program.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var home = new ucKidHome();
             var form = new Form { Size = new Size(900, 700) };
             form.Controls.Add(home);
