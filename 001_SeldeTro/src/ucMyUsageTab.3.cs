@@ -27,7 +27,7 @@ namespace SeldeTro
         /// the time part becomes midnight.
         /// </summary>
 
-        private static ElementHost GetEmailReportHost(ucMyUsageTab tab) => tab._emailReportHost;
+        private static ElementHost GetEmailReportHost(ucMyUsageTab tab) => (ElementHost)tab._emailReportHost;
 
 
         private static MemberExpression MakeFieldAccess(Expression instance, FieldInfo field) => Expression.Field(instance, field);

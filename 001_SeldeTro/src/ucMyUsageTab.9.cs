@@ -163,7 +163,7 @@ namespace SeldeTro
         private static User GetOwnerUser(ucMyUsageTab tab) => tab._user;
 
 
-        private static System.Windows.Forms.Integration.ElementHost GetChromeHost(ucMyUsageTab tab) => tab._chromeHost;
+        private static System.Windows.Forms.Integration.ElementHost GetChromeHost(ucMyUsageTab tab) => (System.Windows.Forms.Integration.ElementHost)tab._chromeHost;
 
 
         private static bool IsPcResizeHooked(ucMyUsageTab tab) => tab._pcResizeHooked;

@@ -47,8 +47,8 @@ namespace SeldeTro
             public Color HoverBg;
         }
 
-        private ElementHost? _chromeHost;
-        private SectionTitleChromeView? _chrome;
+        private Control? _chromeHost; // typed by their base: an ElementHost/WPF-typed field stops Mono loading the tab (and the kid home that creates it)
+        private dynamic? _chrome;
         private TaskCompletionSource<bool>? _renderCompleteTcs;
         private SeldeTro.BusinessLogic.User? _user;
         private DateTime dtStart;
@@ -163,8 +163,8 @@ namespace SeldeTro
         /// </summary>
         private int _hoverTabIndex = -1;
         private bool _suppressTabReentry;
-        private ElementHost? _emailReportHost;
-        private MyActivityReportView? _emailReportView;
+        private Control? _emailReportHost;
+        private dynamic? _emailReportView;
         private Panel? _busyOverlay;
 
         // ── PC Activity tab ───────────────────────────────────────────────
