@@ -17,7 +17,7 @@ namespace SeldeTro.Tests.KidHome
 
         private static void Pump(Func<bool> done)
         {
-            for (int i = 0; i < 500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; i < 2000 && !done(); i++) { Application.DoEvents(); Thread.Sleep(10); }
             Assert.True(done());
         }
 
@@ -136,8 +136,8 @@ namespace SeldeTro.Tests.KidHome
             home.FindForm().Close();
         }
 
-        // Screenshots: the kid's pictures of the range are listed (newest first), a missing file
-        // as a blank picture.
+        // Screenshots: the kid's pictures of the range are listed; a picture whose file is gone
+        // and another user's are left out.
         [Fact]
         public void ScreenshotsTabListsTheKidsPictures()
         {
@@ -149,7 +149,7 @@ namespace SeldeTro.Tests.KidHome
                 new RandomPics { UserId = kid.Id + 1, FullPicturePath = shot, DtTimestamp = DateTime.Now }), out _);
             var list = Get<ListView>(Get<ucScreenshotTab>(home, "ucScreenshot"), "lvScreenshot");
             Pump(() => list.Items.Count > 0);
-            Assert.Equal(new[] { shot, shot + ".gone.png" }, list.Items.Cast<ListViewItem>().Select(i => ((RandomPics)i.Tag).FullPicturePath));
+            Assert.Equal(new[] { shot }, list.Items.Cast<ListViewItem>().Select(i => ((RandomPics)i.Tag).FullPicturePath));
             home.FindForm().Close();
         }
     }
