@@ -47,7 +47,7 @@ namespace SeldeTro
             public Color HoverBg;
         }
 
-        private Control? _chromeHost;
+        private Control? _chromeHost; // typed by their base: an ElementHost/WPF-typed field stops Mono loading the tab (and the kid home that creates it)
         private dynamic? _chrome;
         private TaskCompletionSource<bool>? _renderCompleteTcs;
         private SeldeTro.BusinessLogic.User? _user;
