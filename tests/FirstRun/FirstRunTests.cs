@@ -15,10 +15,12 @@ namespace SeldeTro.Tests.FirstRun
     {
         static readonly string MailDir = Environment.GetEnvironmentVariable("SMTP_STUB_DIR") is { Length: > 0 } d ? d : Path.Combine(Path.GetTempPath(), "smtp-stub");
 
-        // The forms' awaits resume on this thread (as under Application.Run), which Pump drives.
+        // The forms' awaits resume on this thread (as under Application.Run), which Pump drives; the
+        // mail cap is the process's rolling count, which earlier tests' mails may have used up.
         static void NewStore()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            ((Queue<DateTime>)typeof(EmailRateLimiter).GetField("_sendTimes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-firstrun-" + Guid.NewGuid().ToString("N"));
             staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
             var lu = new loggedUser { name = "", pin = "" };
