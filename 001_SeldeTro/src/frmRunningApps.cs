@@ -41,8 +41,8 @@ namespace SeldeTro
 
         // App Groups tab body is a WPF view hosted in an ElementHost.
         private const bool UseWpfAppGroups = true;
-        private System.Windows.Forms.Integration.ElementHost _appGroupsWpfHost;
-        private MyRules.AppGroups.AppGroupsView _appGroupsWpfView;
+        private Control _appGroupsWpfHost;
+        private dynamic _appGroupsWpfView;
 
         public void EnsureAppGroupsCardView()
         {
@@ -237,8 +237,8 @@ namespace SeldeTro
 
         // App Limits tab body is a WPF view hosted in an ElementHost.
         private const bool UseWpfAppLimits = true;
-        private System.Windows.Forms.Integration.ElementHost _appLimitsWpfHost;
-        private MyRules.AppLimits.AppLimitsView _appLimitsWpfView;
+        private Control _appLimitsWpfHost;
+        private dynamic _appLimitsWpfView;
 
         /// <summary>
         /// Local data carrier used when sorting app-limit rows.
@@ -434,13 +434,13 @@ namespace SeldeTro
         private static readonly Color CatGrayDisabledText = Color.FromArgb(160, 160, 160);
 
         private const bool UseWpfCategories = true;
-        private System.Windows.Forms.Integration.ElementHost _categoriesWpfHost;
-        private MyRules.Categories.CategoriesView _categoriesWpfView;
+        private Control _categoriesWpfHost;
+        private dynamic _categoriesWpfView;
 
         // ----- Main dashboard chrome -----
         private const bool UseWpfChrome = true;
-        private System.Windows.Forms.Integration.ElementHost _chromeWpfHost;
-        private Dashboard.MainDashboardView _chromeWpfView;
+        private Control _chromeWpfHost;
+        private dynamic _chromeWpfView;
 
         private Panel _busyOverlay;
 
@@ -808,10 +808,10 @@ namespace SeldeTro
         // ----- Schedules WPF panes -----
         // The downtime and free-time tabs each host a SchedulesView (WPF).
         private const bool UseWpfSchedules = true;
-        private System.Windows.Forms.Integration.ElementHost _downtimeWpfHost;
-        private Dashboard.Schedules.SchedulesView _downtimeWpfView;
-        private System.Windows.Forms.Integration.ElementHost _freeTimeWpfHost;
-        private Dashboard.Schedules.SchedulesView _freeTimeWpfView;
+        private Control _downtimeWpfHost;
+        private dynamic _downtimeWpfView;
+        private Control _freeTimeWpfHost;
+        private dynamic _freeTimeWpfView;
 
         /// <summary>
         /// Creates both Schedules WPF views on first call and reloads them afterwards.
@@ -862,8 +862,8 @@ namespace SeldeTro
         private static readonly Color SettingsAccentBar;
 
         private const bool UseWpfSettings = true;
-        private System.Windows.Forms.Integration.ElementHost _settingsWpfHost;
-        private Dashboard.Settings.SettingsView _settingsWpfView;
+        private Control _settingsWpfHost;
+        private dynamic _settingsWpfView;
 
         /// <summary>
         /// Hooks every settings control to the dirty tracker.
@@ -959,10 +959,10 @@ namespace SeldeTro
         // ----- Allowed Sites + Blocked Sites -----
         // Both tabs host a SitesView (WPF) in an ElementHost, discriminated by SiteListMode.
         private const bool UseWpfSites = true;
-        private System.Windows.Forms.Integration.ElementHost _blockSitesWpfHost;
-        private MyRules.Sites.SitesView _blockSitesWpfView;
-        private System.Windows.Forms.Integration.ElementHost _allowSitesWpfHost;
-        private MyRules.Sites.SitesView _allowSitesWpfView;
+        private Control _blockSitesWpfHost;
+        private dynamic _blockSitesWpfView;
+        private Control _allowSitesWpfHost;
+        private dynamic _allowSitesWpfView;
 
         private static readonly Color SitesSurfaceBg = Color.White;
         private static readonly Color SitesTitleColor = Color.Black;

@@ -307,13 +307,13 @@ namespace SeldeTro.Dashboard.Rules
             if (pick.ShowDialog() != true && pick.PickedGroupLabels.Count == 0) { return; }
 
             var added = RuleTemplateService.Capture(_currentUser, liveRules, liveExtra, pick.PickedGroupLabels);
-            // Schedule keeps the template's own value when present, while limits and security
-            // prefer the freshly captured values; sections become exactly the picked labels.
+            // The category filter keeps the template's own value when present, while the rules and
+            // settings prefer the freshly captured values; sections become exactly the picked labels.
             var superset = new RuleTemplatePayload
             {
-                schedule = cur.Value.Payload.schedule ?? added.schedule,
-                limits = added.limits ?? cur.Value.Payload.limits,
-                security = added.security ?? cur.Value.Payload.security,
+                categoryAllowed = cur.Value.Payload.categoryAllowed ?? added.categoryAllowed,
+                rules = added.rules ?? cur.Value.Payload.rules,
+                settings = added.settings ?? cur.Value.Payload.settings,
                 sections = pick.PickedGroupLabels
             };
             RuleTemplateStore.OverwritePayload(cur.Value.Row.Id, RuleTemplateService.Serialize(superset));

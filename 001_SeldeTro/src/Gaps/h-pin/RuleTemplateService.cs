@@ -21,6 +21,57 @@ namespace SeldeTro.BusinessLogic
             catch (Exception ex) { staticClassApplication.logger?.Warn("Rule template unreadable: " + ex.Message); return null; }
         }
 
+        public static string Serialize(RuleTemplatePayload payload) => JsonConvert.SerializeObject(payload);
+
+        /// <summary>The user's rules as they stand in the store (the office export's copy of them) and the user's category filter.</summary>
+        public static (OrgUserRulesDto, string) CurrentRulesOf(User user)
+        {
+            var dto = string.IsNullOrEmpty(user?.SyncId) ? null : OrgPolicyExporter.Build().users.FirstOrDefault(u => u.syncId == user.SyncId);
+            return dto == null ? (new OrgUserRulesDto(), user?.AgeGroupCategoryAllowed ?? "") : (OrgUserRulesDto.FromUser(dto), dto.ageGroupCategoryAllowed);
+        }
+
+        /// <summary>
+        /// A payload of the given policy groups (RuleTemplateSections) of the user's rules: a rule kind outside them stays empty,
+        /// rules / settings / categoryAllowed stay null when no group of theirs is chosen.
+        /// </summary>
+        public static RuleTemplatePayload Capture(User user, OrgUserRulesDto rules, string categoryAllowed, List<string> sections)
+        {
+            var on = new HashSet<string>(sections ?? new List<string>());
+            rules ??= new OrgUserRulesDto();
+            List<T> Take<T>(string section, List<T> list) => on.Contains(section) ? list ?? new List<T>() : new List<T>();
+            var downtime = new OrgDowntimeDto();
+            if (on.Contains(RuleTemplateSections.Downtime) && rules.downtime?.deny != null) downtime.deny = rules.downtime.deny;
+            if (on.Contains(RuleTemplateSections.FreeTime) && rules.downtime?.allow != null) downtime.allow = rules.downtime.allow;
+            var payload = new RuleTemplatePayload { sourceUserName = user?.Name ?? "", sections = on.ToList(), rules = null, settings = null, categoryAllowed = null };
+            if (RuleTemplateSections.All.Any(s => s != RuleTemplateSections.Settings && on.Contains(s)))
+                payload.rules = new OrgUserRulesDto
+                {
+                    appLimits = Take(RuleTemplateSections.AppLimits, rules.appLimits),
+                    appAllowances = Take(RuleTemplateSections.AppLimits, rules.appAllowances),
+                    categoryLimits = Take(RuleTemplateSections.CategoryLimits, rules.categoryLimits),
+                    appGroups = Take(RuleTemplateSections.AppGroups, rules.appGroups),
+                    siteBlacklist = Take(RuleTemplateSections.SiteBlacklist, rules.siteBlacklist),
+                    siteWhitelist = Take(RuleTemplateSections.SiteWhitelist, rules.siteWhitelist),
+                    appCategories = Take(RuleTemplateSections.CategoryFilter, rules.appCategories),
+                    webCategories = Take(RuleTemplateSections.CategoryFilter, rules.webCategories),
+                    downtime = downtime
+                };
+            if (on.Contains(RuleTemplateSections.CategoryFilter)) payload.categoryAllowed = categoryAllowed ?? "";
+            if (on.Contains(RuleTemplateSections.Settings) && user != null)
+            {
+                // Each settings field is read from the user's property of the same name (the reverse of ApplySettings).
+                payload.settings = new RuleTemplateSettingsDto();
+                foreach (var p in typeof(RuleTemplateSettingsDto).GetProperties())
+                {
+                    var source = typeof(User).GetProperty(char.ToUpperInvariant(p.Name[0]) + p.Name.Substring(1));
+                    if (source == null) continue;
+                    Type have = Nullable.GetUnderlyingType(source.PropertyType) ?? source.PropertyType;
+                    if (have == (Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType)) p.SetValue(payload.settings, source.GetValue(user));
+                }
+            }
+            return payload;
+        }
+
         private static bool IsPro => staticClassApplication.isUserPro && !staticClassApplication.isTrialPeriodExpired;
 
         /// <summary>Without Pro, the message of the first Pro-only rule kind the template carries (apps, groups, sites/categories); else null.</summary>

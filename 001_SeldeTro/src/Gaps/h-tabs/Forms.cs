@@ -8,14 +8,6 @@ namespace SeldeTro
     {
     }
 
-    // gap: needed by ucMyRules.cs (opens the rules window for its user) and DTO/ApplicationCombinedViewModel.cs,
-    // OrgPolicy/RemoteActivityData.cs (FromDisplayName); the form stands in frmRunningApps.cs.
-    public partial class frmRunningApps
-    {
-        public frmRunningApps(User usr, bool dontaskpwd = false) { }
-
-    }
-
     // gap: needed by ucDomainTab.cs (change a domain's category); the form stands in frmChangeWebCategory*.cs.
     public partial class frmChangeWebCategory : Form
     {
