@@ -17,7 +17,8 @@ namespace SeldeTro.BusinessLogic
         public static RuleTemplatePayload Deserialize(string payloadJson)
         {
             if (string.IsNullOrWhiteSpace(payloadJson)) return null;
-            try { return JsonConvert.DeserializeObject<RuleTemplatePayload>(payloadJson); }
+            // Replace: the downtime lists start as four empty slots, which the stored slots must replace, not follow.
+            try { return JsonConvert.DeserializeObject<RuleTemplatePayload>(payloadJson, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace }); }
             catch (Exception ex) { staticClassApplication.logger?.Warn("Rule template unreadable: " + ex.Message); return null; }
         }
 
