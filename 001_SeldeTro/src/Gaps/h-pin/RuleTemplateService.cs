@@ -43,7 +43,7 @@ namespace SeldeTro.BusinessLogic
             var downtime = new OrgDowntimeDto();
             if (on.Contains(RuleTemplateSections.Downtime) && rules.downtime?.deny != null) downtime.deny = rules.downtime.deny;
             if (on.Contains(RuleTemplateSections.FreeTime) && rules.downtime?.allow != null) downtime.allow = rules.downtime.allow;
-            var payload = new RuleTemplatePayload { sourceUserName = user?.Name ?? "", sections = on.ToList(), rules = null, settings = null, categoryAllowed = null };
+            var payload = new RuleTemplatePayload { sourceUserName = user?.Name ?? "", sections = (sections ?? new List<string>()).Distinct().ToList(), rules = null, settings = null, categoryAllowed = null };
             if (RuleTemplateSections.All.Any(s => s != RuleTemplateSections.Settings && on.Contains(s)))
                 payload.rules = new OrgUserRulesDto
                 {
