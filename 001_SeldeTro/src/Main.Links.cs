@@ -65,7 +65,7 @@ namespace SeldeTro
 
         private void lnklblPauseRestriction_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            using (frmRelaxRestriction frm = new frmRelaxRestriction(true))
+            using (frmRelaxRestriction frm = new frmRelaxRestriction())
                 frm.ShowDialog(this);
         }
 
