@@ -25,6 +25,14 @@ namespace SeldeTro
             try
             {
                 await InitializeApplicationAsync();
+                // First run: with no parent account in the store, the setup wizard makes one first.
+                if (staticClassApplication.liUsers?.Any(u => !u.IsKid) != true)
+                {
+                    using (frmSplashScreen wizard = new frmSplashScreen())
+                        wizard.ShowDialog(this);
+                    lock (staticClassApplication.ucCustomDbContextObjLock)
+                        Utility.UtilityCl.LoadListOfUsersFromDb();
+                }
                 RestoreSessionOnStartup();
             }
             catch (Exception ex)

@@ -130,6 +130,38 @@ namespace SeldeTro.Tests.FirstRun
 
         // Today's task updates: a user's rows inside the window come back newest end first, without
         // deleted rows, other users' rows or rows outside the window; UpdateDayUpdated removes one.
+        // First run: the main window's start opens the wizard while the store has no parent account.
+        [Fact]
+        public void StartOpensTheWizardWhileNoParentAccountExists()
+        {
+            NewStore();
+            staticClassApplication.CurrentLoggedInUser = null;
+            bool seen = false;
+            using var closer = new Timer { Interval = 100 };
+            closer.Tick += (_, _) =>
+            {
+                if (Application.OpenForms.OfType<frmSplashScreen>().FirstOrDefault() is not { } wizard) return;
+                seen = true;
+                staticClassApplication.ClosingAllowed = true;
+                wizard.Close();
+            };
+            closer.Start();
+            using Main main = new Main();
+            try
+            {
+                main.Show();
+                Pump(() => seen, 30000);
+                Assert.True(seen);
+            }
+            finally
+            {
+                closer.Stop();
+                staticClassApplication.ClosingAllowed = false;
+                main.Close();
+                Start.StartTests.StopWatchdogsStartedByTests();
+            }
+        }
+
         [Fact]
         public void DailyTaskUpdatesAreReadBackAndRemoved()
         {

@@ -15,7 +15,7 @@ namespace SeldeTro.Tests.Start
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-limit-" + Guid.NewGuid().ToString("N"));
             var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
             var kid = new User { Name = "kid", IsKid = true };
-            db.Users.Add(kid);
+            db.Users.AddRange(new User { Name = "parent" }, kid);
             db.RunningApps.Add(new NewRunningApp { Id = 700, exename = "game.exe" });
             db.SaveChanges();
             foreach (var (day, seconds, text) in limits)

@@ -17,6 +17,8 @@ namespace SeldeTro.Tests.Start
         {
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-start-" + Guid.NewGuid().ToString("N"));
             staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            staticClassApplication.ucCustomDbContextObj.Users.Add(new User { Name = "parent" });
+            staticClassApplication.ucCustomDbContextObj.SaveChanges();
             staticClassApplication.loggedUserObj = null;
             staticClassApplication.CurrentLoggedInUser = null;
             staticClassApplication.isUserPro = false;
@@ -46,12 +48,17 @@ namespace SeldeTro.Tests.Start
             finally
             {
                 main.Close();
-                // A watchdog check that fired meanwhile started LABWtchr beside the tests, which
-                // starts BrimeRex.exe: both are stopped here.
-                foreach (string exe in new[] { "LABWtchr.exe", "BrimeRex.exe" })
-                    foreach (int pid in MonoProcessesRunning(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe)))
-                        Process.GetProcessById(pid).Kill();
+                StopWatchdogsStartedByTests();
             }
+        }
+
+        // A watchdog check that fired meanwhile started LABWtchr beside the tests, which starts
+        // BrimeRex.exe: both are stopped here.
+        internal static void StopWatchdogsStartedByTests()
+        {
+            foreach (string exe in new[] { "LABWtchr.exe", "BrimeRex.exe" })
+                foreach (int pid in MonoProcessesRunning(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe)))
+                    Process.GetProcessById(pid).Kill();
         }
 
         // BrimeRex.exe --UNINSTALL only reports (when the uninstaller is there) and quits: no
