@@ -15,9 +15,21 @@ namespace SeldeTro.Tests.KidHome
     {
         private static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
+        // Mono's WindowsFormsSynchronizationContext posts through one static control, owned by the
+        // thread that first made one (maybe another test's); the kid home's awaits come back here instead
+        // (new controls would install that context again, so that is off while a test runs).
+        private sealed class TestThreadContext : SynchronizationContext
+        {
+            private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)> _posted = new();
+            public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
+            public void RunPosted() { while (_posted.TryDequeue(out var w)) w.Item1(w.Item2); }
+        }
+
+        private static readonly TestThreadContext Context = new TestThreadContext();
+
         private static void Pump(Func<bool> done)
         {
-            for (int i = 0; i < 2000 && !done(); i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; i < 2000 && !done(); i++) { Context.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
             Assert.True(done());
         }
 
@@ -35,15 +47,22 @@ namespace SeldeTro.Tests.KidHome
             }
             staticClassApplication.CurrentLoggedInUser = kid;
             // The kid home's awaits come back to this (UI) thread, as in the program.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(Context);
             var home = new ucKidHome();
             var form = new Form { Size = new Size(900, 700) };
             form.Controls.Add(home);
             form.Show();
             Task load = home.ReloadData(3);
             Pump(() => load.IsCompleted);
-            for (int i = 0; i < 30; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; i < 30; i++) { Context.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
             return home;
+        }
+
+        private static void Close(ucKidHome home)
+        {
+            home.FindForm().Close();
+            WindowsFormsSynchronizationContext.AutoInstall = true;
         }
 
         private static List<T> Rows<T>(SfDataGrid grid) => ((IEnumerable<T>)grid.DataSource ?? new List<T>()).ToList();
@@ -61,7 +80,7 @@ namespace SeldeTro.Tests.KidHome
             Assert.Equal("WEBSITES", Get<Label>(home, "lblTitle").Text);
             Assert.True(Get<Panel>(home, "pnlTabWebsite").Visible);
             Assert.False(Get<Panel>(home, "pnlTabApplication").Visible);
-            home.FindForm().Close();
+            Close(home);
         }
 
         // Programs with a time limit are the not-allowed list (with today's time left), the
@@ -92,7 +111,7 @@ namespace SeldeTro.Tests.KidHome
             utilityConfigure.ApplyFilterTpApplication(allowed, limited, "GAME", new Label(), kid, DateTime.Today, DateTime.Today);
             Assert.Empty(Rows<ApplicationViewModel>(allowed));
             Assert.Single(Rows<ApplicationViewModel>(limited));
-            home.FindForm().Close();
+            Close(home);
         }
 
         // Websites: one row per visited URL of the kid in the range; Domains: the latest visit per
@@ -118,7 +137,7 @@ namespace SeldeTro.Tests.KidHome
             var site = Rows<WebsiteViewModel>(sites).Single();
             Assert.Equal(("https://learn.example.org/a", 3), (site.Url, site.DurationInSec));
             Assert.Equal("learn.example.org", Rows<DomainViewModel>(domains).Single().Domain);
-            home.FindForm().Close();
+            Close(home);
         }
 
         // Rules broken: the kid's latest break per program in the range, newest first.
@@ -133,7 +152,7 @@ namespace SeldeTro.Tests.KidHome
             Pump(() => Rows<RulesBrokenViewModel>(grid).Count > 0);
             Assert.Equal(new[] { "game.exe: Blocked at night", "chat.exe: Blocked app" },
                 Rows<RulesBrokenViewModel>(grid).Select(r => r.exename + ": " + r.RuleBreakMessage));
-            home.FindForm().Close();
+            Close(home);
         }
 
         // Screenshots: the kid's pictures of the range are listed; a picture whose file is gone
@@ -150,7 +169,7 @@ namespace SeldeTro.Tests.KidHome
             var list = Get<ListView>(Get<ucScreenshotTab>(home, "ucScreenshot"), "lvScreenshot");
             Pump(() => list.Items.Count > 0);
             Assert.Equal(new[] { shot }, list.Items.Cast<ListViewItem>().Select(i => ((RandomPics)i.Tag).FullPicturePath));
-            home.FindForm().Close();
+            Close(home);
         }
     }
 }
