@@ -39,6 +39,8 @@ namespace SeldeTro.Tests.Lock
         [Fact]
         public void LimitReachedShowsTheLockWhichCountsDownToItsCloseButton()
         {
+            // The countdown's awaits come back through this thread's message loop (pumped below).
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             using Main main = Setup();
             try
             {
