@@ -18,14 +18,8 @@ namespace SeldeTro
         private int _loadSeq;
         private Button btnSearch;
 
-        /// <summary>The kid home creates the tab for the user on show (ucKidHome.Designer.cs); the range starts at today.</summary>
-        public ucWebsiteTab(User user)
-        {
-            _user = user;
-            InitializeComponent();
-            dtStart = DateTime.Now;
-            dtEnd = DateTime.Now;
-        }
+        // The kid home creates the tab for the user on show (ucKidHome.Designer.cs); its constructor
+        // is in ucWebsiteTab.cs.
 
         public bool IsLoaded { get; private set; }
 

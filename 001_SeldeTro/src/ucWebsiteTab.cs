@@ -29,20 +29,13 @@ namespace SeldeTro
     using Dashboard.Tabs;
     public partial class ucWebsiteTab : UserControl
     {
-        private User _user;
-        DateTime dtStart;
-        DateTime dtEnd;
-        string filterText;
         /// <summary>
         /// Default no-op action so it can always be called without a null check.
         /// </summary>
         Action _afterLoadAction = () => { };
 
-        System.Windows.Forms.Integration.ElementHost _chromeHost = null;
-        GridTabChromeView _chrome = null;
-        int _loadSeq = 0;
-
-        private System.Windows.Forms.Button btnSearch;
+        // A Control, not an ElementHost: a WPF-typed field stops the tab loading under Mono.
+        System.Windows.Forms.Control _chromeHost = null;
 
         public ucWebsiteTab(User user)
         {
@@ -339,7 +332,7 @@ namespace SeldeTro
                     if (rd == null || rd.CategoryId == null || rd.CategoryId == 0)
                         return false;
 
-                    using var db = new SeldeTro.BusinessLogic.Services.CustomDbContext();
+                    using var db = new CustomDbContext();
                     var entry = db.WebsiteCategories.FirstOrDefault(f => f.Id == rd.CategoryId);
                     if (entry != null)
                     {

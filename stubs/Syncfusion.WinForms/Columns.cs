@@ -8,7 +8,7 @@ using Syncfusion.WinForms.DataGrid.Styles;
 
 namespace Syncfusion.WinForms.DataGrid
 {
-    public abstract class GridColumnBase
+    public abstract partial class GridColumnBase
     {
         string _mappingName, _headerText;
         double _width = double.NaN;

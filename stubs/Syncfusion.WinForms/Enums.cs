@@ -5,7 +5,7 @@ namespace Syncfusion.WinForms.DataGrid.Enums
     public enum GridSelectionMode { None, Single, Extended }
     public enum NavigationMode { Cell }
     public enum PasteOptions { None, Values }
-    public enum CopyOptions { None, CopyData }
+    public enum CopyOptions { None, CopyData, CopyDataOnly }
     public enum EditMode { SingleClick }
     public enum ColumnSizer { None, Star }
     public enum RowType { DefaultRow, HeaderRow }

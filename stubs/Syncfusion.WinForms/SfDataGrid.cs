@@ -18,7 +18,7 @@ using Syncfusion.WinForms.DataGrid.Styles;
 
 namespace Syncfusion.WinForms.DataGrid
 {
-    public class SfDataGrid : Control, ISupportInitialize
+    public partial class SfDataGrid : Control, ISupportInitialize
     {
         readonly DataGridView _dgv;
         object _dataSource;

@@ -56,13 +56,17 @@ namespace SeldeTro.BusinessLogic.DTO
                     var last = g.OrderByDescending(x => x.DtTimestamp).First();
                     string domain = SeldeTro.Utility.UtilityCl.ExtractDomainInfo(last.Url, false);
                     int seconds = g.Sum(x => x.DurationInSec);
+                    var category = categories.FirstOrDefault(c => c.Domain == domain);
                     return new WebsiteViewModel
                     {
                         Url = last.Url,
                         DtTimestamp = last.DtTimestamp,
                         RecordId = last.Id,
                         UserId = last.UserId,
-                        CategoryWebsite = categories.FirstOrDefault(c => c.Domain == domain)?.Category,
+                        CategoryWebsite = category?.Category,
+                        // ucWebsiteTab.cs's important/change-category buttons find the row by these.
+                        CategoryId = category?.Id,
+                        Important = category?.Important,
                         DurationInSec = seconds / 60 == 0 ? 1 : seconds / 60
                     };
                 }).OrderByDescending(x => x.DtTimestamp).ToList();

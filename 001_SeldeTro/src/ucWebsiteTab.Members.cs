@@ -1,0 +1,53 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using SeldeTro.BusinessLogic.DTO;
+using SeldeTro.Dashboard.Tabs;
+using SeldeTro.Localization;
+
+namespace SeldeTro
+{
+    // The members ucWebsiteTab.cs calls and does not hold, in the WPF-chrome form of ucDomainTab.Host.cs.
+    public partial class ucWebsiteTab
+    {
+        /// <summary>LoadDataGridFilter's reload: the search chrome over the grid is made once (where WPF
+        /// runs), then the grid loads.</summary>
+        private void HostWpfChrome()
+        {
+            if (_chromeHost == null) WpfHosting.TryHost(MakeChrome);
+            LoadData();
+        }
+
+        private void MakeChrome()
+        {
+            var chrome = new GridTabChromeView { Title = L.Get("Websites") };
+            _chrome = chrome;
+            chrome.SearchRequested += (_, _) => ValidateDateRange(chrome.StartDate, chrome.EndDate, lblSearchValidation);
+            chrome.FilterChanged += (_, _) => { filterText = chrome.FilterText.Trim(); LoadData(); };
+            _chromeHost = new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Top, Child = chrome };
+            pnlSearch.Visible = false;
+            pnlFilter.Visible = false;
+            Controls.Add(_chromeHost);
+            _chromeHost.BringToFront();
+        }
+
+        /// <summary>Before a new data source: the sort is cleared (the new rows come newest first).</summary>
+        private void ResetSortThenGroupRestore() => sfdgvWebsite.SortColumnDescriptions.Clear();
+
+        /// <summary>On leaving the search: the selected rows go to the clipboard (URL, title, category).</summary>
+        private void SelectAndCopyRecords()
+        {
+            var rows = sfdgvWebsite.SelectedItems.OfType<WebsiteViewModel>().ToList();
+            if (rows.Count == 0) return;
+            Clipboard.SetText(string.Join(Environment.NewLine, rows.Select(r => $"{r.Url}\t{r.Title}\t{r.Category}")));
+        }
+
+        /// <summary>A retried filter ends the loading state it left.</summary>
+        private void catchTrimProgressBar(string stage)
+        {
+            TraceLogger.Info("[Website." + stage + "]", "loading cleared");
+            _chrome?.SetLoading(false);
+            ShowGridLoading(false);
+        }
+    }
+}
