@@ -31,6 +31,20 @@ namespace SeldeTro
             _chromeHost.BringToFront();
         }
 
+        /// <summary>The row menu: the selected URL's details (its visits per day in the range, the
+        /// details flow of ucWebsiteTab.3.cs) and allowing its keyword for its category.</summary>
+        private void SetupRowMenu()
+        {
+            var menu = new ContextMenuStrip();
+            menu.Items.Add(L.Get("URL details"), null, (_, _) =>
+            {
+                if (sfdgvWebsite.SelectedItem is WebsiteViewModel w && !string.IsNullOrWhiteSpace(w.Url))
+                    ActivityDetailsWindow.ShowForUrl(this, _user, w.Url, dtStart, dtEnd);
+            });
+            menu.Items.Add(L.Get("Allow keyword"), null, (_, _) => ProcessRowCategoryAndSourceAllo(true, true, true));
+            sfdgvWebsite.ContextMenuStrip = menu;
+        }
+
         /// <summary>Before a new data source: the sort is cleared (the new rows come newest first).</summary>
         private void ResetSortThenGroupRestore() => sfdgvWebsite.SortColumnDescriptions.Clear();
 

@@ -42,6 +42,7 @@ namespace SeldeTro
             _user = user;
             InitializeComponent();
             ConfigureGrid(); // تنظیمات SyncFusion
+            SetupRowMenu();
 
             dtStart = DateTime.Now;
             dtEnd = DateTime.Now;

@@ -1,0 +1,159 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.DTO;
+using SeldeTro.Dashboard.Tabs;
+using Syncfusion.WinForms.DataGrid;
+using Xunit;
+
+namespace SeldeTro.Tests.KidHome
+{
+    // The Websites side tab of the kid home (as KidHomeTests opens it): its row buttons (delete,
+    // important), the row menu (URL details, allow a keyword) and the category the categorizer stores.
+    [Collection("DataStore")]
+    public class WebsiteTabTests
+    {
+        private sealed class TestThreadContext : SynchronizationContext
+        {
+            private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)> _posted = new();
+            public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
+            public void RunPosted() { while (_posted.TryDequeue(out var w)) w.Item1(w.Item2); }
+        }
+
+        private static readonly TestThreadContext Context = new TestThreadContext();
+        private const string Learn = "https://learn.example.org/a", Games = "https://games.example.net/b";
+
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 1500 && !done(); i++) { Context.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
+            Assert.True(done());
+        }
+
+        private static List<WebsiteViewModel> Rows(SfDataGrid g) => ((IEnumerable<WebsiteViewModel>)g.DataSource ?? new List<WebsiteViewModel>()).ToList();
+
+        // Two visits of Learn (category "Flow homework") and one of Games; the tab shows both URLs.
+        private static (ucKidHome, ucWebsiteTab, SfDataGrid, User) Open()
+        {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-web-" + Guid.NewGuid().ToString("N"));
+            staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            var kid = new User { Name = "Mia", IsKid = true };
+            using (var db = new CustomDbContext())
+            {
+                db.Users.Add(kid);
+                db.SaveChanges();
+                db.UrlVisitedLists.AddRange(
+                    new UrlVisitedList { UserId = kid.Id, Url = Learn, DtTimestamp = DateTime.Now.AddMinutes(-5), DurationInSec = 120 },
+                    new UrlVisitedList { UserId = kid.Id, Url = Learn, DtTimestamp = DateTime.Now, DurationInSec = 60 },
+                    new UrlVisitedList { UserId = kid.Id, Url = Games, DtTimestamp = DateTime.Now.AddMinutes(-1), DurationInSec = 60 });
+                db.WebsiteCategories.Add(new WebsiteCategory { UserId = kid.Id, Domain = SeldeTro.Utility.UtilityCl.ExtractDomainInfo(Learn, false), Url = Learn, Category = "Flow homework", DtTimestamp = DateTime.Now });
+                db.SaveChanges();
+            }
+            staticClassApplication.CurrentLoggedInUser = kid;
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(Context);
+            var home = new ucKidHome();
+            var form = new Form { Size = new Size(900, 700) };
+            form.Controls.Add(home);
+            form.Show();
+            Task load = home.ReloadData(3);
+            Pump(() => load.IsCompleted);
+            var tab = (ucWebsiteTab)typeof(ucKidHome).GetField("ucWebsite", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(home);
+            var grid = (SfDataGrid)typeof(ucWebsiteTab).GetField("sfdgvWebsite", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+            Pump(() => Rows(grid).Count == 2);
+            return (home, tab, grid, kid);
+        }
+
+        private static void Close(ucKidHome home)
+        {
+            home.FindForm().Close();
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+        }
+
+        // Answers the program's modal dialogs while the test waits on them: yes to a question; a
+        // details window is read, then closed.
+        private static System.Windows.Forms.Timer Answer(Action<Form> read = null)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                {
+                    if (f.Name == "frmAskYesNo") ((Button)f.Controls["btnYes"]).PerformClick();
+                    else if (f is ActivityDetailsWindow) { read?.Invoke(f); f.Close(); }
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        private static bool Press(SfDataGrid grid, User kid, string column, WebsiteViewModel row) =>
+            new SfTemplateGridManager(grid, kid).TemplateColumnMaps[column].OnButtonPressed(new TemplateButtonControl { DataContext = row });
+
+        [Fact]
+        public void DeleteButtonRemovesTheUrlsVisitsFromTheStore()
+        {
+            var (home, _, grid, kid) = Open();
+            using (Answer()) Assert.True(Press(grid, kid, TemplateGridUtils.Delete, Rows(grid).Single(r => r.Url == Learn)));
+            using (var db = new CustomDbContext())
+                Assert.Equal(new[] { Games }, db.UrlVisitedLists.Select(v => v.Url).ToArray());
+            Pump(() => Rows(grid).Count == 1);
+            Close(home);
+        }
+
+        // Important toggles the row's stored category flag; the reloaded row reads it back.
+        [Fact]
+        public void ImportantButtonFlagsTheStoredCategory()
+        {
+            var (home, tab, grid, kid) = Open();
+            Assert.False(Press(grid, kid, TemplateGridUtils.ImportantWebsite, Rows(grid).Single(r => r.Url == Games)));
+            Assert.True(Press(grid, kid, TemplateGridUtils.ImportantWebsite, Rows(grid).Single(r => r.Url == Learn)));
+            using (var db = new CustomDbContext())
+                Assert.True(db.WebsiteCategories.Single().Important);
+            tab.ReloadData();
+            Pump(() => Rows(grid).Count == 2 && Rows(grid).Single(r => r.Url == Learn).Important == true);
+            Close(home);
+        }
+
+        // Change category (after the picker): the URL's domain gets the category, the reload shows it.
+        [Fact]
+        public void ChangedCategoryIsStoredForTheDomainAndShown()
+        {
+            var (home, tab, grid, kid) = Open();
+            Assert.True(staticClassApplication.categorizer.AssignUrlToCategory(new WebsiteCategory { UserId = kid.Id, Url = Games, Category = "Games", DtTimestamp = DateTime.Now }));
+            tab.ReloadData();
+            Pump(() => Rows(grid).Count == 2 && Rows(grid).Single(r => r.Url == Games).Category == "Games");
+            using (var db = new CustomDbContext())
+                Assert.Equal(2, db.WebsiteCategories.Count());
+            Close(home);
+        }
+
+        // Allow keyword: the row's second-level domain is stored as an Include keyword of its flow
+        // category (asked once: the stored rule is what the next ask checks).
+        [Fact]
+        public void AllowKeywordStoresTheDomainForTheFlowCategoryOnce()
+        {
+            var (home, _, grid, kid) = Open();
+            grid.SelectedItem = Rows(grid).Single(r => r.Url == Learn);
+            var allow = grid.ContextMenuStrip.Items[1];
+            using (Answer()) { allow.PerformClick(); allow.PerformClick(); }
+            Assert.True(staticClassAllowedKeyword.ExistsIncludeEntryKeywords(kid.Id, "example", "Flow homework"));
+            using (var db = new CustomDbContext())
+                Assert.Equal(1, db.AllowedKeywords.Count());
+            Close(home);
+        }
+
+        // URL details: the selected URL's visits per day in the range (both visits today, 3 minutes).
+        [Fact]
+        public void UrlDetailsShowTheUrlsVisitsPerDay()
+        {
+            var (home, _, grid, _) = Open();
+            grid.SelectedItem = Rows(grid).Single(r => r.Url == Learn);
+            string[] shown = null;
+            using (Answer(f => shown = f.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + " " + i.SubItems[1].Text).ToArray()))
+                grid.ContextMenuStrip.Items[0].PerformClick();
+            Assert.Equal(new[] { DateTime.Today.ToString("yyyy-MM-dd") + " 3" }, shown);
+            Close(home);
+        }
+    }
+}
