@@ -60,48 +60,64 @@ namespace Syncfusion.WinForms.DataGrid
     {
         // One set of template columns per grid: every manager made for the grid shares it, so the
         // delegates set by ConfigureGrid stay when the load makes a new manager.
-        private static readonly ConditionalWeakTable<SfDataGrid, Dictionary<string, TemplateColumnMap>> Maps = new();
-        private readonly SfDataGrid _grid;
+        private sealed class GridTemplates
+        {
+            public Dictionary<string, TemplateColumnMap> Maps;
+            public bool Stick;
+        }
+
+        private static readonly ConditionalWeakTable<SfDataGrid, GridTemplates> Grids = new();
+        private readonly GridTemplates _templates;
 
         public SfTemplateGridManager(SfDataGrid grid, User user)
         {
-            _grid = grid;
-            TemplateColumnMaps = Maps.GetValue(grid, Attach);
+            _templates = Grids.GetValue(grid, Attach);
+            TemplateColumnMaps = _templates.Maps;
+            if (_templates.Stick) StickToRight(grid, _templates);
         }
 
         public Dictionary<string, TemplateColumnMap> TemplateColumnMaps { get; }
 
-        /// <summary>Keeps the template columns after the data columns (at the right edge).</summary>
+        /// <summary>Keeps the template columns after the data columns (at the right edge), also after
+        /// each new data source.</summary>
         public bool StickTemplateColumnsToRight
         {
-            get => _stick;
-            set
+            get => _templates.Stick;
+            set => _templates.Stick = value;
+        }
+
+        private static void StickToRight(SfDataGrid grid, GridTemplates t)
+        {
+            var cols = grid.Columns.Where(c => t.Maps.ContainsKey(c.MappingName)).ToList();
+            if (grid.Columns.Skip(grid.Columns.Count - cols.Count).SequenceEqual(cols)) return;
+            foreach (var c in cols)
             {
-                _stick = value;
-                if (!value) return;
-                foreach (var c in _grid.Columns.Where(c => TemplateColumnMaps.ContainsKey(c.MappingName)).ToList())
-                {
-                    _grid.Columns.Remove(c);
-                    _grid.Columns.Add(c);
-                }
+                grid.Columns.Remove(c);
+                grid.Columns.Add(c);
             }
         }
-        private bool _stick;
 
-        private static Dictionary<string, TemplateColumnMap> Attach(SfDataGrid grid)
+        private static GridTemplates Attach(SfDataGrid grid)
         {
-            var maps = new[] { TemplateGridUtils.ChangeCategory, TemplateGridUtils.ImportantWebsite, TemplateGridUtils.Delete }
-                .ToDictionary(k => k, _ => new TemplateColumnMap());
-            foreach (var key in maps.Keys)
+            var t = new GridTemplates
+            {
+                Maps = new[] { TemplateGridUtils.ChangeCategory, TemplateGridUtils.ImportantWebsite, TemplateGridUtils.Delete }
+                    .ToDictionary(k => k, _ => new TemplateColumnMap())
+            };
+            foreach (var key in t.Maps.Keys)
                 grid.Columns.Add(new GridButtonColumn { MappingName = key, HeaderText = key, AllowSorting = false });
             // A click on a template cell is its button's press, with the row's item.
             grid.CellClick += (s, e) =>
             {
-                if (e.Column != null && maps.TryGetValue(e.Column.MappingName, out var map) && e.DataRow?.RowData != null)
+                if (e.Column != null && t.Maps.TryGetValue(e.Column.MappingName, out var map) && e.DataRow?.RowData != null)
                     map.OnButtonPressed?.Invoke(new TemplateButtonControl { DataContext = e.DataRow.RowData });
             };
-            grid.GridLoaded += (s, e) => { foreach (var m in maps.Values) grid.HeaderRowHeight = m.RowHeight(0, grid.HeaderRowHeight); };
-            return maps;
+            grid.GridLoaded += (s, e) =>
+            {
+                if (t.Stick) StickToRight(grid, t);
+                foreach (var m in t.Maps.Values) grid.HeaderRowHeight = m.RowHeight(0, grid.HeaderRowHeight);
+            };
+            return t;
         }
     }
 }
