@@ -38,12 +38,13 @@ namespace SeldeTro.BusinessLogic
         private static PcState MapEventToState(SystemStateEvent evt)
         {
             // Defensive: an unknown event type maps to the default state.
-            if (string.Equals(evt.EventType, "PC-Startup", StringComparison.OrdinalIgnoreCase))
+            // The event-log backfill stores starts and shutdowns as STARTUP and SHUTDOWN.
+            if (string.Equals(evt.EventType, "PC-Startup", StringComparison.OrdinalIgnoreCase) || string.Equals(evt.EventType, "STARTUP", StringComparison.OrdinalIgnoreCase))
             {
                 return PcState.On;
             }
 
-            if (string.Equals(evt.EventType, "PC-Shutdown", StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(evt.EventType, "PC-Shutdown", StringComparison.OrdinalIgnoreCase) || string.Equals(evt.EventType, "SHUTDOWN", StringComparison.OrdinalIgnoreCase))
             {
                 return PcState.Off;
             }
