@@ -8,7 +8,7 @@ namespace SeldeTro
     /// Context for the local store: the SQLite file baseuser.sqlite at the program's data path
     /// (staticClassApplication.appPath), unless the caller passes its own options.
     /// </summary>
-    public class CustomDbContext : DbContext
+    public partial class CustomDbContext : DbContext
     {
         public DbSet<loggedUser> loggedUsers { get; set; }
         public DbSet<EmailSendRecord> EmailSendRecords { get; set; }

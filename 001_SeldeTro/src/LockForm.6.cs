@@ -1,3 +1,4 @@
+using System.IO;
 using NLog;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Utility;
@@ -19,7 +20,7 @@ namespace SeldeTro
                     System.Diagnostics.Debug.WriteLine("✓ Screen watchdog started");
                 }
 
-                if (staticClassApplication.ucCustomDbContextObjLock != null)
+                if (ucCustomDbContextObjLock != null)
                 {
                     User user = staticClassApplication.CurrentLoggedInUser;
                     if (user != null)
@@ -75,7 +76,7 @@ namespace SeldeTro
                         // decides again whether screens stay covered.
                         RestoreTaskbarsOnAllScreens();
 
-                        CommonService commonService = new CommonService(staticClassApplication.ucCustomDbContextObjLock);
+                        CommonService commonService = new CommonService(ucCustomDbContextObjLock);
                         ValidateCurrentUserTypeResponse validateCurrentUserTypeResponse = await commonService.ValidateCurrentUserTypeAsync();
                         if (validateCurrentUserTypeResponse.isValid)
                         {
@@ -85,7 +86,7 @@ namespace SeldeTro
                             {
                                 // Latest setting means the highest Id. An empty table yields 0, so
                                 // total is zero and only the stored extension remains.
-                                TimeSpan total = TimeSpan.FromSeconds(staticClassApplication.ucCustomDbContextObjLock.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
+                                TimeSpan total = TimeSpan.FromSeconds(ucCustomDbContextObjLock.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
                                 UtilityCl.BreakPointLog("Total = " + total);
                                 UtilityCl.BreakPointLog("user.TodayExtendedSeconds = " + user.TodayExtendedSeconds);
                                 // Runs when TodayExtendedSeconds is null as well as non-zero,
@@ -262,7 +263,7 @@ namespace SeldeTro
                         RestoreTaskbarsOnAllScreens();
 
                         // The context here is null in this branch, so CommonService receives null.
-                        CommonService commonService = new CommonService(staticClassApplication.ucCustomDbContextObjLock);
+                        CommonService commonService = new CommonService(ucCustomDbContextObjLock);
                         ValidateCurrentUserTypeResponse validateCurrentUserTypeResponse = await commonService.ValidateCurrentUserTypeAsync();
                         if (validateCurrentUserTypeResponse.isValid)
                         {
@@ -271,7 +272,7 @@ namespace SeldeTro
                             if (user.TodayExtendedSeconds != 0)
                             {
 
-                                TimeSpan total = TimeSpan.FromSeconds(staticClassApplication.ucCustomDbContextObjLock.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
+                                TimeSpan total = TimeSpan.FromSeconds(ucCustomDbContextObjLock.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
                                 UtilityCl.BreakPointLog("Total = " + total);
                                 UtilityCl.BreakPointLog("user.TodayExtendedSeconds = " + user.TodayExtendedSeconds);
                                 user.TodayExtendedSeconds = (int)(total.TotalSeconds+(user.TodayExtendedSeconds ?? 0));
@@ -388,9 +389,9 @@ namespace SeldeTro
 
                 // The lock context is disposed once the shown logic finishes. Later handlers only
                 // test it for null, not for disposal.
-                if (staticClassApplication.ucCustomDbContextObjLock != null)
+                if (ucCustomDbContextObjLock != null)
                 {
-                    await staticClassApplication.ucCustomDbContextObjLock.DisposeAsync();
+                    await ucCustomDbContextObjLock.DisposeAsync();
                 }
 
             }
@@ -466,7 +467,7 @@ namespace SeldeTro
         /// </summary>
         private void OnFormResize(object sender, EventArgs e)
         {
-            if (WindowState != FormWindowState.Minimized && staticClassApplication.ucCustomDbContextObjLock != null)
+            if (WindowState != FormWindowState.Minimized && ucCustomDbContextObjLock != null)
             {
                 if (!taskbarvisible)
                 {
@@ -481,7 +482,7 @@ namespace SeldeTro
 
         private void OnFocusGained(object sender, EventArgs e)
         {
-            if (staticClassApplication.ucCustomDbContextObjLock != null)
+            if (ucCustomDbContextObjLock != null)
             {
                 if (!taskbarvisible)
                 {
@@ -503,7 +504,7 @@ namespace SeldeTro
             // Without a lock context, only the cached current user is used. Otherwise the lookup
             // falls back to the Windows account name.
             User user = ucCustomDbContextObjLock == null ? staticClassApplication.CurrentLoggedInUser
-                : staticClassApplication.CurrentLoggedInUser ?? ucCustomDbContextObjLock.UserTable.FirstOrDefault(u => u.UserName == Environment.UserName);
+                : staticClassApplication.CurrentLoggedInUser ?? ucCustomDbContextObjLock.Users.FirstOrDefault(u => u.Name == Environment.UserName);
             // No user means the button does nothing and the SOS flag is not set.
             if (user == null) return;
             // Mark this form so other screens can remain visible while this one is open
@@ -518,7 +519,7 @@ namespace SeldeTro
                 this.timer1.Stop(); this.timer1.Enabled = false;
                 this.countDonwn.Stop(); this.countDonwn.Enabled = false;
                 this.KeepPortCounterInvoke.Stop(); this.KeepPortCounterInvoke.Enabled = false;
-                await staticClassApplication.ucCustomDbContextObjLock.DisposeAsync();
+                await ucCustomDbContextObjLock.DisposeAsync();
                 return;
             }
             frmSosRequest_formClosedEvent(user);
@@ -740,7 +741,7 @@ namespace SeldeTro
                 staticClassApplication.logger.Debug($"timer1_Tick, Context State = {ucCustomDbContextObjLock.ContextState}");
                 // The context is disposed only when its connection reports Open.
                 if (ucCustomDbContextObjLock.ContextState == System.Data.ConnectionState.Open)
-                    await staticClassApplication.ucCustomDbContextObjLock.DisposeAsync();
+                    await ucCustomDbContextObjLock.DisposeAsync();
             }
             
             // These resets mark the lock time, clear the previous wait so the next shown runs the

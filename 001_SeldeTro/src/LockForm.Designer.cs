@@ -12,6 +12,10 @@ namespace SeldeTro
         private System.ComponentModel.IContainer components;
         private Label lblUnlockTimer;
         private Button btnCloseLock;
+        private Button btnSaveOurSoul;
+        private Button btnRequestMore;
+        private Label lblRemaining;
+        private System.Windows.Forms.Timer timer1, countDonwn, KeepPortCounterInvoke, screenWatchdogTimer;
 
         public LockForm()
         {
@@ -30,6 +34,18 @@ namespace SeldeTro
             components = new System.ComponentModel.Container();
             lblUnlockTimer = new Label { Name = "lblUnlockTimer", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White, Font = new Font("Segoe UI", 28F, FontStyle.Bold) };
             btnCloseLock = new Button { Name = "btnCloseLock", Dock = DockStyle.Bottom, Height = 48, Text = "Close", FlatStyle = FlatStyle.Flat, ForeColor = Color.White, Cursor = Cursors.Hand };
+            btnSaveOurSoul = new Button { Name = "btnSaveOurSoul", Dock = DockStyle.Bottom, Height = 48, Text = "SOS", FlatStyle = FlatStyle.Flat, ForeColor = Color.White, Cursor = Cursors.Hand };
+            btnRequestMore = new Button { Name = "btnRequestMore", Dock = DockStyle.Bottom, Height = 48, Text = "Request more time", FlatStyle = FlatStyle.Flat, ForeColor = Color.White, Cursor = Cursors.Hand };
+            lblRemaining = new Label { Name = "lblRemaining", Dock = DockStyle.Top, Height = 40, TextAlign = ContentAlignment.MiddleCenter, ForeColor = Color.White };
+            timer1 = new System.Windows.Forms.Timer(components);
+            countDonwn = new System.Windows.Forms.Timer(components);
+            KeepPortCounterInvoke = new System.Windows.Forms.Timer(components);
+            screenWatchdogTimer = new System.Windows.Forms.Timer(components);
+            btnSaveOurSoul.Click += btnSaveOurSoul_Click;
+            btnRequestMore.Click += btnRequestMore_Click;
+            timer1.Tick += timer1_Tick;
+            countDonwn.Tick += countDonwn_Tick;
+            FormClosing += frmLock_FormClosing;
             SuspendLayout();
             Name = "LockForm";
             Text = "BrimeRex";
@@ -42,6 +58,9 @@ namespace SeldeTro
             ClientSize = new Size(800, 600);
             Controls.Add(lblUnlockTimer);
             Controls.Add(btnCloseLock);
+            Controls.Add(btnRequestMore);
+            Controls.Add(btnSaveOurSoul);
+            Controls.Add(lblRemaining);
             ResumeLayout(false);
         }
     }

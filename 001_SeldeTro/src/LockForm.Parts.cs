@@ -1,5 +1,6 @@
 using System;
 using NLog;
+using SeldeTro.BusinessLogic;
 using SeldeTro.Utility;
 
 namespace SeldeTro
@@ -17,5 +18,33 @@ namespace SeldeTro
 
         /// <summary>Shows the taskbar again (the countdown ends with no limit left broken).</summary>
         private void RestoreTaskbarsOnAllScreens() => _ = UtilityCl.ShowTaskbarForeverWithRetries();
+
+        // The members LockForm.6.cs (SOS, request more time) uses: the lock's own store context,
+        // the SOS state of this form and the screens it was opened for.
+        private CustomDbContext ucCustomDbContextObjLock = new CustomDbContext();
+        private bool taskbarvisible;
+        private bool isSOSBtndblClick;
+        private int sosExpirySecondsLeft;
+        private readonly int screensCount = Screen.AllScreens.Length;
+        private readonly List<Form> OpenedScreenPageKept = new();
+
+        private void InvalidateLockForm() => Invalidate();
+
+        /// <summary>The seconds left of the running SOS window.</summary>
+        private void UpdateSosUi(int secondsLeft) => lblRemaining.Text = TimeSpan.FromSeconds(secondsLeft).ToString(@"mm\:ss");
+
+        private void ForceExitApplication() => Application.Exit();
+
+        /// <summary>Usage reached the lock time: the day's totals are kept and the lock covers every screen again.</summary>
+        private Task LockMachine(User user, int? totalUsageToday, int? todayExtendedSeconds = null)
+        {
+            staticClassApplication.TotalUsageToday = totalUsageToday;
+            staticClassApplication.TodayExtendedSeconds = todayExtendedSeconds;
+            staticClassApplication.frmMain?.ShowFormOnAllScreensSafe();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>Writes the usage tracked so far to the store before it is read back.</summary>
+        private void PreExecuteSyncUsageDataForUser(User user, int remindAtSeconds) => UsageTrackingHelper.FlushPendingEntries(null, null);
     }
 }

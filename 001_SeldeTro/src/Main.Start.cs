@@ -265,7 +265,7 @@ namespace SeldeTro
         }
 
         /// <summary>Puts a lock form on every screen (each registered in liLockForms).</summary>
-        private void ShowFormOnAllScreensSafe()
+        internal void ShowFormOnAllScreensSafe()
         {
             if (InvokeRequired)
             {

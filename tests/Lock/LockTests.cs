@@ -15,7 +15,7 @@ namespace SeldeTro.Tests.Lock
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-lock-" + Guid.NewGuid().ToString("N"));
             var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
             var kid = new User { Name = "kid", IsKid = true };
-            db.Users.Add(kid);
+            db.Users.AddRange(kid, new User { Name = "parent" });
             db.RunningApps.Add(new NewRunningApp { Id = 700, exename = "game.exe" });
             db.SaveChanges();
             db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 700, Weekday = DateTime.Today.DayOfWeek.ToString().ToUpper(), DurationInSecAllowed = 20, DurationSelectedText = "20 secs" });
@@ -59,6 +59,36 @@ namespace SeldeTro.Tests.Lock
                 Assert.True(close.Enabled);
                 Assert.Equal("", Field<Label>(form, "lblUnlockTimer").Text);
                 Assert.Equal(1, staticClassApplication.previousWait);
+            }
+            finally { UtilityCl.CloseAllLockForms(); staticClassApplication.CurrentLoggedInUser = null; }
+        }
+
+        // SOS on the lock of a kid under today's lock time (1 h, none used): the day's record is kept
+        // in the cache, the SOS is recorded as used, every SOS window ends and the lock is released.
+        [Fact]
+        public void SosOfAKidUnderTheLockTimeReleasesTheLock()
+        {
+            using Main main = Setup();
+            try
+            {
+                var db = staticClassApplication.ucCustomDbContextObj;
+                db.AppTotalDayWiseForceLockSettings.Add(new AppTotalDayWiseForceLockSetting { LockTimeInSeconds = 3600 });
+                db.SaveChanges();
+                User kid = staticClassApplication.CurrentLoggedInUser;
+                kid.LockTime = 3600;
+                staticClassApplication.TotalUsageToday = 0;
+                staticClassApplication.btnSaveOurSoulDataCount = 0;
+                Call(main, "ShowFormOnAllScreensSafe");
+                LockForm form = staticClassApplication.liLockForms[0];
+                Assert.True(DowntimeSosStore.TryConsume(kid.Id, out _));
+                Field<Button>(form, "btnSaveOurSoul").PerformClick();
+                Assert.False(staticClassApplication.LockFormVisible);
+                Assert.Empty(staticClassApplication.liLockForms);
+                Assert.False(DowntimeSosStore.IsActiveForUser(kid.Id, out _));
+                using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\BrimeRex\Sos\Downtime"))
+                    Assert.NotNull(key?.GetValue("U" + kid.Id + "_LastUsed"));
+                Assert.Equal(1, staticClassApplication.btnSaveOurSoulDataCount);
+                Assert.True(File.Exists(CacheFile.CachedPath));
             }
             finally { UtilityCl.CloseAllLockForms(); staticClassApplication.CurrentLoggedInUser = null; }
         }
