@@ -428,7 +428,7 @@ namespace SeldeTro.Dashboard.Home
 
         // ---------- grant helpers ----------
 
-        private static bool ViewerIsAdmin()
+        internal static bool ViewerIsAdmin()
         {
             try
             {
@@ -439,7 +439,7 @@ namespace SeldeTro.Dashboard.Home
             catch { return false; }
         }
 
-        private static string ViewerSyncId()
+        internal static string ViewerSyncId()
         {
             try
             {
@@ -454,7 +454,7 @@ namespace SeldeTro.Dashboard.Home
         }
 
         /// <summary>Child viewer: granted subjects ∪ own syncId. Null = admin/unconstrained.</summary>
-        private static HashSet<string>? AllowedSubjectsOrNull()
+        internal static HashSet<string>? AllowedSubjectsOrNull()
         {
             if (ViewerIsAdmin()) return null;
             string mine = ViewerSyncId() ?? "";

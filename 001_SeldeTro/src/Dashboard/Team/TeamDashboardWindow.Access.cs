@@ -15,38 +15,12 @@ namespace SeldeTro.Dashboard.Team
     // Who is viewing, what they may see, and small view helpers of the dashboard.
     public partial class TeamDashboardWindow : Window
     {
-        /// <summary>An admin (a signed-in user who is not a child) sees everyone; others see what is granted to them.</summary>
-        private static bool ViewerIsAdmin()
-        {
-            try
-            {
-                var cu = staticClassApplication.CurrentLoggedInUser;
-                return cu != null && !cu.IsKid;
-            }
-            catch { return false; }
-        }
+        // Who views and what is granted to them: the user-management view's rules.
+        private static bool ViewerIsAdmin() => Home.UserManagementViewModel.ViewerIsAdmin();
 
-        /// <summary>The signed-in user's SyncId, read from the user list by Id; "" when unknown.</summary>
-        private static string ViewerSyncId()
-        {
-            try
-            {
-                var cu = staticClassApplication.CurrentLoggedInUser;
-                if (cu == null) return "";
-                return (staticClassApplication.liUsers ?? new List<User>()).FirstOrDefault(u => u.Id == cu.Id)?.SyncId ?? "";
-            }
-            catch { return ""; }
-        }
+        private static string ViewerSyncId() => Home.UserManagementViewModel.ViewerSyncId();
 
-        /// <summary>A non-admin viewer's granted subjects plus their own SyncId when self-view is allowed; null for an admin (everyone).</summary>
-        private static HashSet<string>? AllowedSubjectsOrNull()
-        {
-            if (ViewerIsAdmin()) return null;
-            string mine = ViewerSyncId();
-            var allowed = new HashSet<string>(ViewGrantStore.GetSubjectsFor(mine), StringComparer.Ordinal);
-            if (!string.IsNullOrEmpty(mine) && ViewGrantStore.SelfViewAllowed(mine)) allowed.Add(mine);
-            return allowed;
-        }
+        private static HashSet<string>? AllowedSubjectsOrNull() => Home.UserManagementViewModel.AllowedSubjectsOrNull();
 
         /// <summary>The personal view: outside an office, or a viewer who is not an admin, sees this PC's own activity.</summary>
         private static bool IsMyActivity() => !OrgPolicyState.IsInOffice || !ViewerIsAdmin();
