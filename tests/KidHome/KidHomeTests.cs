@@ -13,7 +13,7 @@ namespace SeldeTro.Tests.KidHome
     [Collection("DataStore")]
     public class KidHomeTests
     {
-        private static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        internal static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         // Mono's WindowsFormsSynchronizationContext posts through one static control, owned by the
         // thread that first made one (maybe another test's); the kid home's awaits come back here instead
@@ -27,13 +27,13 @@ namespace SeldeTro.Tests.KidHome
 
         private static readonly TestThreadContext Context = new TestThreadContext();
 
-        private static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done, int tries = 2000)
         {
-            for (int i = 0; i < 2000 && !done(); i++) { Context.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; i < tries && !done(); i++) { Context.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
             Assert.True(done());
         }
 
-        private static ucKidHome Open(Action<CustomDbContext, User> seed, out User kid)
+        internal static ucKidHome Open(Action<CustomDbContext, User> seed, out User kid)
         {
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-kidhome-" + Guid.NewGuid().ToString("N"));
             staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
@@ -59,13 +59,13 @@ namespace SeldeTro.Tests.KidHome
             return home;
         }
 
-        private static void Close(ucKidHome home)
+        internal static void Close(ucKidHome home)
         {
             home.FindForm().Close();
             WindowsFormsSynchronizationContext.AutoInstall = true;
         }
 
-        private static List<T> Rows<T>(SfDataGrid grid) => ((IEnumerable<T>)grid.DataSource ?? new List<T>()).ToList();
+        internal static List<T> Rows<T>(SfDataGrid grid) => ((IEnumerable<T>)grid.DataSource ?? new List<T>()).ToList();
 
         [Fact]
         public void SideTabIconsSwitchTheShownTab()

@@ -14,60 +14,29 @@ namespace SeldeTro.Tests.KidHome
     [Collection("DataStore")]
     public class WebsiteTabTests
     {
-        private sealed class TestThreadContext : SynchronizationContext
-        {
-            private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)> _posted = new();
-            public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
-            public void RunPosted() { while (_posted.TryDequeue(out var w)) w.Item1(w.Item2); }
-        }
-
-        private static readonly TestThreadContext Context = new TestThreadContext();
         private const string Learn = "https://learn.example.org/a", Games = "https://games.example.net/b";
 
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 1500 && !done(); i++) { Context.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
-            Assert.True(done());
-        }
+        private static void Pump(Func<bool> done) => KidHomeTests.Pump(done, 1500);
 
-        private static List<WebsiteViewModel> Rows(SfDataGrid g) => ((IEnumerable<WebsiteViewModel>)g.DataSource ?? new List<WebsiteViewModel>()).ToList();
+        private static List<WebsiteViewModel> Rows(SfDataGrid g) => KidHomeTests.Rows<WebsiteViewModel>(g);
+
+        private static void Close(ucKidHome home) => KidHomeTests.Close(home);
 
         // Two visits of Learn (category "Flow homework") and one of Games; the tab shows both URLs.
         private static (ucKidHome, ucWebsiteTab, SfDataGrid, User) Open()
         {
-            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-web-" + Guid.NewGuid().ToString("N"));
-            staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
-            var kid = new User { Name = "Mia", IsKid = true };
-            using (var db = new CustomDbContext())
+            var home = KidHomeTests.Open((db, k) =>
             {
-                db.Users.Add(kid);
-                db.SaveChanges();
                 db.UrlVisitedLists.AddRange(
-                    new UrlVisitedList { UserId = kid.Id, Url = Learn, DtTimestamp = DateTime.Now.AddMinutes(-5), DurationInSec = 120 },
-                    new UrlVisitedList { UserId = kid.Id, Url = Learn, DtTimestamp = DateTime.Now, DurationInSec = 60 },
-                    new UrlVisitedList { UserId = kid.Id, Url = Games, DtTimestamp = DateTime.Now.AddMinutes(-1), DurationInSec = 60 });
-                db.WebsiteCategories.Add(new WebsiteCategory { UserId = kid.Id, Domain = SeldeTro.Utility.UtilityCl.ExtractDomainInfo(Learn, false), Url = Learn, Category = "Flow homework", DtTimestamp = DateTime.Now });
-                db.SaveChanges();
-            }
-            staticClassApplication.CurrentLoggedInUser = kid;
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            SynchronizationContext.SetSynchronizationContext(Context);
-            var home = new ucKidHome();
-            var form = new Form { Size = new Size(900, 700) };
-            form.Controls.Add(home);
-            form.Show();
-            Task load = home.ReloadData(3);
-            Pump(() => load.IsCompleted);
-            var tab = (ucWebsiteTab)typeof(ucKidHome).GetField("ucWebsite", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(home);
-            var grid = (SfDataGrid)typeof(ucWebsiteTab).GetField("sfdgvWebsite", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+                    new UrlVisitedList { UserId = k.Id, Url = Learn, DtTimestamp = DateTime.Now.AddMinutes(-5), DurationInSec = 120 },
+                    new UrlVisitedList { UserId = k.Id, Url = Learn, DtTimestamp = DateTime.Now, DurationInSec = 60 },
+                    new UrlVisitedList { UserId = k.Id, Url = Games, DtTimestamp = DateTime.Now.AddMinutes(-1), DurationInSec = 60 });
+                db.WebsiteCategories.Add(new WebsiteCategory { UserId = k.Id, Domain = SeldeTro.Utility.UtilityCl.ExtractDomainInfo(Learn, false), Url = Learn, Category = "Flow homework", DtTimestamp = DateTime.Now });
+            }, out User kid);
+            var tab = KidHomeTests.Get<ucWebsiteTab>(home, "ucWebsite");
+            var grid = KidHomeTests.Get<SfDataGrid>(tab, "sfdgvWebsite");
             Pump(() => Rows(grid).Count == 2);
             return (home, tab, grid, kid);
-        }
-
-        private static void Close(ucKidHome home)
-        {
-            home.FindForm().Close();
-            WindowsFormsSynchronizationContext.AutoInstall = true;
         }
 
         // Answers the program's modal dialogs while the test waits on them: yes to a question; a
