@@ -12,22 +12,10 @@ namespace SeldeTro.Tests.Lock
         // A kid logged in, game.exe in the app list with today's limit of 20 s, and the main window.
         static Main Setup()
         {
-            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-lock-" + Guid.NewGuid().ToString("N"));
-            var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
-            var kid = new User { Name = "kid", IsKid = true };
-            db.Users.AddRange(kid, new User { Name = "parent" });
-            db.RunningApps.Add(new NewRunningApp { Id = 700, exename = "game.exe" });
-            db.SaveChanges();
-            db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 700, Weekday = DateTime.Today.DayOfWeek.ToString().ToUpper(), DurationInSecAllowed = 20, DurationSelectedText = "20 secs" });
-            db.SaveChanges();
-            db.ChangeTracker.Clear();
-            UtilityCl.LoadAllSqliteData();
-            staticClassApplication.CurrentLoggedInUser = kid;
-            staticClassApplication.LockFormVisible = false;
-            staticClassApplication.liLockForms = null;
+            Main main = Start.LimitTests.Setup((Start.LimitTests.Day(0), 20, "20 secs"));
             staticClassApplication.previousWait = 0;
             staticClassApplication.currentActiveExe = "game.exe";
-            return staticClassApplication.frmMain = new Main();
+            return staticClassApplication.frmMain = main;
         }
 
         static object Call(Main main, string name, params object[] args) => typeof(Main).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, args);

@@ -10,7 +10,7 @@ namespace SeldeTro.Tests.Start
     public class LimitTests
     {
         // A store with a kid logged in, game.exe in the app list and the given My Rules limits of game.exe.
-        static Main Setup(params (string day, int seconds, string text)[] limits)
+        internal static Main Setup(params (string day, int seconds, string text)[] limits)
         {
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-limit-" + Guid.NewGuid().ToString("N"));
             var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
@@ -45,7 +45,7 @@ namespace SeldeTro.Tests.Start
             staticClassApplication.CurrentLoggedInUser = null;
         }
 
-        static string Day(int offset) => DateTime.Today.AddDays(offset).DayOfWeek.ToString().ToUpper();
+        internal static string Day(int offset) => DateTime.Today.AddDays(offset).DayOfWeek.ToString().ToUpper();
 
         // Today's limit (20 s): under it nothing happens, at it the rule break is recorded once and
         // the lock covers the screens.
