@@ -155,6 +155,42 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
+        // The home's 10-second refresh: the tick reloads the shown kid's tabs, so a row stored
+        // after the home opened shows up.
+        [Fact]
+        public void RefreshTickReloadsTheTabsFromTheStore()
+        {
+            ucKidHome home = Open((_, _) => { }, out User kid);
+            var grid = Get<SfDataGrid>(Get<ucRulesBrokenTab>(home, "ucRulesBroken"), "sfdgvRulebroken");
+            using (var db = new CustomDbContext())
+            {
+                db.RulesBrokens.Add(new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Blocked app", DtTimestamp = DateTime.Now });
+                db.SaveChanges();
+            }
+            Assert.Empty(Rows<RulesBrokenViewModel>(grid));
+            ucKidHome.tmr10Sec.Interval = 10; // the tick now instead of in 10 s
+            Pump(() => Rows<RulesBrokenViewModel>(grid).Count == 1);
+            Close(home);
+        }
+
+        // The parent's list (Main's ucHome) holds a card per kid: the parent's remove takes the kid
+        // out of the store and its card off the list.
+        [Fact]
+        public void ParentRemovesAKidCard()
+        {
+            ucKidHome home = Open((_, _) => { }, out User kid);
+            staticClassApplication.CurrentLoggedInUser = new User { Name = "Dad" };
+            var parentHome = new ucHome();
+            var card = new ucKidCompact(kid);
+            staticClassApplication.ParentHomeflpKids.Controls.Add(card);
+            home.FindForm().Controls.Add(parentHome);
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<PictureBox>(card, "pbRemoveUser"), new object[] { EventArgs.Empty });
+            Pump(() => card.IsDisposed);
+            Assert.Empty(staticClassApplication.ParentHomeflpKids.Controls);
+            using (var db = new CustomDbContext()) Assert.False(db.Users.Any(u => u.Id == kid.Id));
+            Close(home);
+        }
+
         // Screenshots: the kid's pictures of the range are listed; a picture whose file is gone
         // and another user's are left out.
         [Fact]
