@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.AccessRequests;
 using SeldeTro.Utility;
 
 namespace SeldeTro
@@ -68,7 +69,7 @@ namespace SeldeTro
 
         /// <summary>
         /// Whether the logged-in user's limit of today for the program is reached ("Blocked", or
-        /// today's usage at or past the allowed seconds); objAct becomes today's usage record of
+        /// today's usage at or past the allowed seconds) and no request's allowance is in force; objAct becomes today's usage record of
         /// the program when there is one.
         /// </summary>
         private static bool TodaysLimitReached(ref AppUserCurrentUsageDayWise objAct, string processName, out User user, out AppUserDurationLimit durationLimit, out bool blocked, out int usedSeconds)
@@ -92,7 +93,9 @@ namespace SeldeTro
                 return false;
             blocked = string.Equals(durationLimit.DurationSelectedText, "Blocked", StringComparison.OrdinalIgnoreCase);
             usedSeconds = usages.Sum(u => u.DurationInSecUsage);
-            return blocked || usedSeconds >= durationLimit.DurationInSecAllowed;
+            // An allowance won by a request (shown on the My Rules card until revoked) lifts the limit.
+            return (blocked || usedSeconds >= durationLimit.DurationInSecAllowed)
+                && AccessRequestService.AllowanceLabel(processName, userId).Length == 0;
         }
 
         /// <summary>

@@ -31,13 +31,13 @@ namespace SeldeTro.Tests.Start
 
         // The tracking tick's two steps (under Mono it has no foreground window, so they are called
         // as the tick calls them): 10 seconds of the program go into today's usage, then today's limit is checked.
-        static void Tick(Main main)
+        internal static void Tick(Main main)
         {
             typeof(Main).GetMethod("RecordForegroundUsage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { "game.exe", "" });
             typeof(Main).GetMethod("CheckProcessVoilation", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, "game.exe" });
         }
 
-        static void Unlock()
+        internal static void Unlock()
         {
             staticClassApplication.liLockForms?.ForEach(f => f.Close());
             staticClassApplication.liLockForms = null;
