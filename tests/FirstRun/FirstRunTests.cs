@@ -13,7 +13,7 @@ namespace SeldeTro.Tests.FirstRun
     [Collection("DataStore")]
     public class FirstRunTests
     {
-        static readonly string MailDir = Environment.GetEnvironmentVariable("SMTP_STUB_DIR") is { Length: > 0 } d ? d : Path.Combine(Path.GetTempPath(), "smtp-stub");
+        internal static readonly string MailDir = Environment.GetEnvironmentVariable("SMTP_STUB_DIR") is { Length: > 0 } d ? d : Path.Combine(Path.GetTempPath(), "smtp-stub");
 
         // The forms' awaits resume on this thread (as under Application.Run), which Pump drives; the
         // mail cap is the process's rolling count, which earlier tests' mails may have used up.
@@ -30,7 +30,7 @@ namespace SeldeTro.Tests.FirstRun
             staticClassApplication.loggedUserObj = lu;
         }
 
-        static string CodeMailedTo(string email)
+        internal static string CodeMailedTo(string email)
         {
             var mail = Directory.GetFiles(MailDir, "*.eml").Select(File.ReadAllText).LastOrDefault(t => t.Contains("To: " + email));
             return mail == null ? null : Regex.Match(mail, @": (\d{6})\s*$").Groups[1].Value;
