@@ -36,6 +36,7 @@ namespace SeldeTro.Tests.Dashboard
             Assert.Equal(("", ""), FocusLockEngine.GetLiveStatus(staticClassApplication.liUsers.Single()));
 
             (kid.FocusLockEnabled, kid.FocusLockWindowMin, kid.FocusLockUnprodPct, kid.SosMaxPerDay, kid.MinOneDayHour) = (true, 60, 70, 2, 3);
+            (kid.SosMaxPerWindow, kid.SosWindowHours) = (4, 5);
             lock (staticClassApplication.ucCustomDbContextObjLock)
             {
                 db.Update(kid);
@@ -48,6 +49,7 @@ namespace SeldeTro.Tests.Dashboard
             {
                 Assert.Contains("measuring", FocusLockEngine.GetLiveStatus(read).Item2);
                 Assert.Equal(2, SosDailyLimitStore.Remaining(read));
+                Assert.Equal((4, 5), (staticClassApplication.SosAllowedPerWindow(read), staticClassApplication.SosWindowHoursFor(read)));   // the SOS confirm's allowance line
                 Assert.Equal(3 * 3600, TeamReportBuilder.BuildLocalAccounts(staticClassApplication.liUsers)["Kid"].DailyGoalSec);
             }
             finally { staticClassApplication.CurrentLoggedInUser = null; }
