@@ -11,15 +11,17 @@ namespace SeldeTro.Tests.Reports
     [Collection("DataStore")]
     public class AutomaticReportTests
     {
-        // The mail whose headers hold text, with a single base64 body decoded.
-        static string MailWith(string text)
+        // The mail holding every text, with a single base64 body decoded.
+        internal static string MailWith(params string[] texts) =>
+            Directory.GetFiles(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub", "*.eml")
+                .Select(f => Decoded(File.ReadAllText(f))).FirstOrDefault(t => texts.All(t.Contains));
+
+        static string Decoded(string eml)
         {
-            var eml = Directory.GetFiles(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub", "*.eml")
-                .Select(File.ReadAllText).FirstOrDefault(t => t.Contains(text));
-            if (eml == null) return null;
             var parts = eml.Replace("\r\n", "\n").Split(new[] { "\n\n" }, 2, StringSplitOptions.None);
             if (!parts[0].Contains("base64")) return eml;   // multipart (attachments): part headers are plain text
-            return parts[0] + "\n" + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(parts[1].Replace("\n", "").Trim()));
+            try { return parts[0] + "\n" + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(parts[1].Replace("\n", "").Trim())); }
+            catch (FormatException) { return eml; }   // another sender's mail
         }
 
         static User Seed(DateTime day, int activeMinutes, string email)

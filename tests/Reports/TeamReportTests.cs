@@ -5,6 +5,7 @@ using System.Linq;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
 using SeldeTro.Dashboard.Team;
+using SeldeTro.Tests.DataStore;
 using Xunit;
 
 namespace SeldeTro.Tests.Reports
@@ -89,6 +90,52 @@ namespace SeldeTro.Tests.Reports
             var lastMonth = new DateTime(today.Year, today.Month, 1).AddMonths(-1);
             Assert.Equal(lastMonth.ToString("yyyy-MM-dd"), from);
             Assert.Equal(lastMonth.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd"), to);
+        }
+
+        // The master PC's office poll (Main's timer) pushes the store's usage and runs the team reports with the
+        // saved auto-mail settings: the closed week's report to the recipients, and yesterday's digest without the
+        // member who opted out of it. Each goes out only after its hour (8:00, 10:00).
+        [Fact]
+        public async System.Threading.Tasks.Task OfficePoll_MailsTheWeeklyReportAndDigestFromStoreRows()
+        {
+            StoreTests.NewDataPath();
+            staticClassApplication.loggedUserObj = new loggedUser();
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8), asha = "Asha" + tag, ravi = "Ravi" + tag;
+            var today = DateTime.Today;
+            var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();   // the program's context, kept open
+            db.Users.Add(new User { Name = asha, SyncId = "a" + tag });
+            db.Users.Add(new User { Name = ravi, SyncId = "r" + tag, OfficeSummaryReportEnabled = false });
+            db.SaveChanges();
+            foreach (var u in db.Users.ToList())
+                foreach (var day in new[] { today.AddDays(-1), today.AddDays(-((int)today.DayOfWeek + 6) % 7 - 1) })   // yesterday, last Sunday
+                    db.AppUserCurrentUsageDayWiseFullDetails.Add(new AppUserCurrentUsageDayWiseFullDetails { UserId = u.Id, AppId = 100, DtTimestamp = day.AddHours(10), DurationInSecUsage = 3600 });
+            db.SaveChanges();
+            SeldeTro.Utility.UtilityCl.LoadListOfUsersFromDb();
+            TeamReportSettings.Recipients = "lead@x.test";
+            (TeamReportSettings.Enabled, TeamReportSettings.DailyDigestEnabled, TeamReportSettings.Monthly) = (true, true, false);
+            (TeamReportSettings.LastSent, TeamReportSettings.DailyLastSent) = ("", "");
+            OrgPolicyState.Clear();
+            try
+            {
+                Assert.Equal(OrgPolicyService.CreateOutcome.Success, await OrgPolicyService.CreateOfficeAsync(tag + "X", "PC-A"));
+                await OrgPolicyService.PollAndApplyOrPushAsync();
+                string week = TeamReportScheduler.CurrentDuePeriod().curr, yesterday = today.AddDays(-1).ToString("yyyy-MM-dd");
+                bool weekly = DateTime.Now.Hour >= 8, daily = DateTime.Now.Hour >= 10;
+                for (int i = 0; i < 300 && ((weekly && TeamReportSettings.LastSent != week) || (daily && TeamReportSettings.DailyLastSent != yesterday)); i++)
+                    await System.Threading.Tasks.Task.Delay(100);
+                Assert.Equal(weekly ? week : "", TeamReportSettings.LastSent);
+                Assert.Equal(daily ? yesterday : "", TeamReportSettings.DailyLastSent);
+                // The poll pushes the last 7 days, today included: on a Sunday the closed week's days went out with earlier polls.
+                bool pushed = today.DayOfWeek != DayOfWeek.Sunday;
+                if (weekly) Assert.Contains(pushed ? asha : "", AutomaticReportTests.MailWith("To: lead@x.test", $"({week} &#8211;", pushed ? ravi : ""));
+                if (daily) Assert.DoesNotContain(ravi, Assert.IsType<string>(AutomaticReportTests.MailWith(asha, "Daily digest " + yesterday)));
+            }
+            finally
+            {
+                OrgPolicyState.Clear();
+                (TeamReportSettings.Enabled, TeamReportSettings.DailyDigestEnabled) = (false, false);
+                staticClassApplication.liUsers = null;
+            }
         }
     }
 }

@@ -108,14 +108,8 @@ public static partial class OrgPolicyService
         finally { _gate.Release(); }
     }
 
-    /// <summary>The timer's turn (Main): the same sync, skipped when one is already running.</summary>
-    public static async Task PollAndApplyOrPushAsync()
-    {
-        if (!OrgPolicyState.IsInOffice || !await _gate.WaitAsync(0)) return;
-        try { if (OrgPolicyState.IsMaster) await MasterSyncAsync(false); else await MemberSyncAsync(); }
-        catch (Exception ex) { staticClassApplication.logger?.Warn("Office poll: " + ex.Message); }
-        finally { _gate.Release(); }
-    }
+    /// <summary>The timer's turn (Main): the same sync, skipped when one is already running; the master's also runs the team reports (OrgPolicyService.9).</summary>
+    public static Task PollAndApplyOrPushAsync() => ReconcileAndApplyAsync();
 
     /// <summary>After a policy or profile edit on the master, the change goes out without waiting for the timer.</summary>
     public static void NudgeAfterPolicyEdit() { if (OrgPolicyState.IsMaster) _ = PollAndApplyOrPushAsync(); }
