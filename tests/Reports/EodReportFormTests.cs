@@ -26,8 +26,8 @@ namespace SeldeTro.Tests.Reports
 
         // The Reports link's form: the store's user is picked, the day chosen in the calendar, Send mails the
         // day's report (built from the store's rows) to the parent address and records the day as sent.
-        [Fact]
-        public void ReportsForm_SendsTheDayReportFromStoreRows()
+        // A new store with a kid and yesterday's application and website rows.
+        static (string name, DateTime day) Seed()
         {
             StoreTests.NewDataPath();
             staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
@@ -35,11 +35,18 @@ namespace SeldeTro.Tests.Reports
             var name = "Kid " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var db = new CustomDbContext())
             {
-                db.Users.Add(new User { Username = "kid", FullName = name, ParentaleEmail = "parent@x.test" });
+                db.Users.Add(new User { Username = "kid", FullName = name, ParentaleEmail = "parent@x.test", Email = "kid@x.test" });
                 db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(10) });
                 db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10) });
                 db.SaveChanges();
             }
+            return (name, day);
+        }
+
+        [Fact]
+        public void ReportsForm_SendsTheDayReportFromStoreRows()
+        {
+            var (name, day) = Seed();
             var dir = Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub";
             var since = DateTime.UtcNow.AddSeconds(-2);
             string Mail() => Directory.GetFiles(dir, "*.eml").Where(f => File.GetLastWriteTimeUtc(f) >= since)
@@ -67,6 +74,25 @@ namespace SeldeTro.Tests.Reports
                 SynchronizationContext.SetSynchronizationContext(oldContext);
                 WindowsFormsSynchronizationContext.AutoInstall = true;
             }
+        }
+
+        // My Activity Report (MyActivityReportView, behind its sign-in and Pro checks): the view's engine, this form,
+        // re-targeted at the user, mails the period's report from the store's rows to the user, or writes it as a PDF.
+        [Fact]
+        public async System.Threading.Tasks.Task MyActivityReport_MailsAndWritesPdfFromStoreRows()
+        {
+            var (name, day) = Seed();
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            try
+            {
+                using var engine = new frmEODReportSender();
+                using (var db = new CustomDbContext()) engine.PrepareForUser(db.Users.Single());
+                await engine.RunEmailReportAsync(day, day, "all", false, true);
+                Assert.NotNull(AutomaticReportTests.MailWith("To: kid@x.test", name, "Homework.docx - Word", "wikipedia.org"));
+                var pdf = await engine.RunPdfReportAsync(day.AddDays(-6), day, "apps");
+                Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
+            }
+            finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
         }
     }
 }
