@@ -599,8 +599,10 @@ namespace SeldeTro
                 ConfirmExitPin(ref allowed);
             if (!allowed)
                 return;
-            var confirm = new SeldeTro.Dashboard.Auth.ExitConfirmWindow();
-            if (confirm.ShowDialog() != true)
+            // The confirm window is WPF: where WPF is missing (Mono) it cannot open and the exit stays unconfirmed.
+            bool confirmed = false;
+            SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(() => confirmed = new SeldeTro.Dashboard.Auth.ExitConfirmWindow().ShowDialog() == true);
+            if (!confirmed)
                 return;
             ExitApplication();
         }

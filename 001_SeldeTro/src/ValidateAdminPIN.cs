@@ -12,15 +12,15 @@ namespace SeldeTro
         /// Replaces the designer controls as the visible content; they stay in Controls, hidden, so
         /// LocalizeUi can keep setting their texts.
         /// </summary>
-        private ElementHost _host;
-        private AdminPinValidationView _view;
+        private Control _host;
+        private dynamic _view;
 
         public ValidateAdminPIN()
         {
             InitializeComponent();
             ShowInTaskbar = false;
 
-            HostWpfView();
+            SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(HostWpfView);
 
             // Localize static UI when the form opens and on culture change.
             LocalizeUi();
@@ -37,20 +37,21 @@ namespace SeldeTro
             foreach (Control control in Controls)
                 control.Visible = false;
 
-            _view = new AdminPinValidationView();
-            _view.Validated += HandlePinValidated;
+            var view = new AdminPinValidationView();
+            _view = view;
+            view.Validated += HandlePinValidated;
 
             _host = new ElementHost
             {
                 Dock = DockStyle.Fill,
                 AutoSize = false,
-                Child = _view
+                Child = view
             };
 
             Controls.Add(_host);
             _host.BringToFront();
 
-            _view.Measure(new System.Windows.Size(double.PositiveInfinity, double.PositiveInfinity));
+            view.Measure(new System.Windows.Size(double.PositiveInfinity, double.PositiveInfinity));
         }
 
         private void HandlePinValidated(object? sender, bool isValid)

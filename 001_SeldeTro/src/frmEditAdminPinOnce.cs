@@ -12,8 +12,8 @@ namespace SeldeTro
     public partial class frmEditAdminPinOnce : Form
     {
         public User? usr;
-        private ElementHost? _host;
-        private AdminSettingsView? _view;
+        private Control? _host;
+        private dynamic? _view;
 
         // Visual language
         private static readonly Color _borderSoft = Color.FromArgb(0xDC, 0xE6, 0xEF);
@@ -30,7 +30,7 @@ namespace SeldeTro
         {
             InitializeComponent();
             ShowInTaskbar = false;
-            HostWpfView();
+            SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(HostWpfView);
             LocalizeUi();
             LocalizationManager.CultureChanged += OnCultureChanged;
             // CultureChanged is static, so unsubscribe on close, or it would keep this form alive
@@ -46,14 +46,16 @@ namespace SeldeTro
             foreach (Control c in Controls)
                 c.Visible = false;
 
-            _view = new AdminSettingsView(usr);
-            _view.Completed += OnContactsCompleted;
+            var view = new AdminSettingsView(usr);
+            _view = view;
+            view.Completed += OnContactsCompleted;
 
-            _host = new ElementHost
+            var host = new ElementHost
             {
                 Dock = DockStyle.Fill,
             };
-            _host.Child = _view;
+            host.Child = view;
+            _host = host;
             Controls.Add(_host);
             // Puts the host on top of the designer controls in z-order so it receives input.
             _host.BringToFront();

@@ -6,8 +6,6 @@ using Xunit;
 
 namespace SeldeTro.Tests.AdminPin
 {
-    // ValidateAdminPIN and frmEditAdminPinOnce hold ElementHost fields: Mono cannot load them
-    // (TypeLoadException), so their jobs are WPF and followed through the code. These run under Mono.
     [Collection("DataStore")]
     public class AdminPinTests
     {

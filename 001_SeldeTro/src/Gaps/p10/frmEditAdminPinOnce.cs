@@ -21,7 +21,7 @@ namespace SeldeTro
             usr = user;
             InitializeComponent();
             ShowInTaskbar = false;
-            HostWpfView();
+            SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(HostWpfView);
             LocalizeUi();
             LocalizationManager.CultureChanged += OnCultureChanged;
             FormClosed += (_, _) => LocalizationManager.CultureChanged -= OnCultureChanged;
