@@ -97,5 +97,30 @@ namespace SeldeTro.Tests.Lock
             }
             finally { staticClassApplication.CurrentLoggedInUser = null; }
         }
+
+        // Request more time on the lock of an adult asks for the admin PIN (ValidateAdminPIN). Its PIN box
+        // is the WPF AdminPinValidationView, absent under Mono, so the view's answer is given as the
+        // view gives it: a wrong PIN keeps the dialog, closing it keeps the lock, the right PIN lifts it.
+        [Fact]
+        public void RequestMoreTimeOfAnAdultLiftsTheLockOnlyWithTheAdminPin()
+        {
+            using Main main = Setup();
+            try
+            {
+                staticClassApplication.CurrentLoggedInUser = staticClassApplication.liUsers.First(u => !u.IsKid);
+                Call(main, "ShowFormOnAllScreensSafe");
+                LockForm form = staticClassApplication.liLockForms[0];
+                bool kept = false;
+                AdminPin.ExitPinTests.WhenOpen<ValidateAdminPIN>(pin => { AdminPin.ExitPinTests.Answer(pin, false); kept = pin.Visible; pin.Close(); });
+                Field<Button>(form, "btnRequestMore").PerformClick();
+                Assert.True(kept);
+                Assert.True(staticClassApplication.LockFormVisible);
+                AdminPin.ExitPinTests.WhenOpen<ValidateAdminPIN>(pin => AdminPin.ExitPinTests.Answer(pin, true));
+                Field<Button>(form, "btnRequestMore").PerformClick();
+                Assert.False(staticClassApplication.LockFormVisible);
+                Assert.Empty(staticClassApplication.liLockForms);
+            }
+            finally { UtilityCl.CloseAllLockForms(); staticClassApplication.CurrentLoggedInUser = null; }
+        }
     }
 }
