@@ -46,6 +46,10 @@ namespace SeldeTro
             timer1.Tick += timer1_Tick;
             countDonwn.Tick += countDonwn_Tick;
             FormClosing += frmLock_FormClosing;
+            Resize += OnFormResize;
+            GotFocus += OnFocusGained;
+            // frmLock_Shown (LockForm.6) stays unwired: for a kid it opens a main window per screen and ends the
+            // program (ForceExitApplication), which closes the very limit lock it was shown for.
             SuspendLayout();
             Name = "LockForm";
             Text = "BrimeRex";
