@@ -7,7 +7,8 @@ using Xunit;
 namespace SeldeTro.Tests.AdminPin
 {
     // ValidateAdminPIN and frmEditAdminPinOnce host WPF views (AdminPinValidationView, AdminSettingsView)
-    // that Mono lacks: the forms open without them, and the views' answers are given as the views give them.
+    // that Mono lacks: the forms open without them, and the views' answers are given as the views give them
+    // (the PIN comparison and the PIN change's store write live in those views and do not run here).
     [Collection("DataStore")]
     public class ExitPinTests
     {
