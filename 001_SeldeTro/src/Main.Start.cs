@@ -176,6 +176,8 @@ namespace SeldeTro
                 home.Dock = DockStyle.Fill;
                 home.Visible = false;
                 flpMain.Controls.Add(home);
+                if (home == staticClassApplication.ucHomeObj)
+                    SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(staticClassApplication.ucHomeObj.HostUserManagement);
             }
             flowLayoutPanel4.Visible = false;
             UpdateLoggedUserMessageOnTop();
@@ -599,8 +601,10 @@ namespace SeldeTro
                 ConfirmExitPin(ref allowed);
             if (!allowed)
                 return;
-            var confirm = new SeldeTro.Dashboard.Auth.ExitConfirmWindow();
-            if (confirm.ShowDialog() != true)
+            // The confirm window is WPF: where WPF is missing (Mono) it cannot open and the exit stays unconfirmed.
+            bool confirmed = false;
+            SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(() => confirmed = new SeldeTro.Dashboard.Auth.ExitConfirmWindow().ShowDialog() == true);
+            if (!confirmed)
                 return;
             ExitApplication();
         }
