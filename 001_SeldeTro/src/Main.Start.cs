@@ -176,8 +176,6 @@ namespace SeldeTro
                 home.Dock = DockStyle.Fill;
                 home.Visible = false;
                 flpMain.Controls.Add(home);
-                if (home == staticClassApplication.ucHomeObj)
-                    SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(staticClassApplication.ucHomeObj.HostUserManagement);
             }
             flowLayoutPanel4.Visible = false;
             UpdateLoggedUserMessageOnTop();
