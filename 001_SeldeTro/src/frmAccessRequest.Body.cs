@@ -28,7 +28,9 @@ namespace SeldeTro
         private static Font ItemFont => new Font("Segoe UI", 9F);
 
         private static void Smooth(Graphics g) { g.SmoothingMode = SmoothingMode.AntiAlias; g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit; }
-        private static float DpiOf(Control c) => c.DeviceDpi / 96f;
+        // Mono's WinForms has no Control.DeviceDpi (the call fails when DeviceDpiOf is compiled): there it paints at 100%.
+        private static float DpiOf(Control c) { try { return DeviceDpiOf(c) / 96f; } catch (MissingMethodException) { return 1f; } }
+        private static int DeviceDpiOf(Control c) => c.DeviceDpi;
 
         private static GraphicsPath Rounded(RectangleF r, float radius)
         {
@@ -68,10 +70,13 @@ namespace SeldeTro
             FormClosed += (s, e) => AccessRequestService.DecisionApplied -= OnDecisionApplied;
         }
 
-        /// <summary>A request of this kid answered "allow" while the form is open grants the access.</summary>
+        /// <summary>A request of this kid answered "allow" while the form is open grants the access: the dialog
+        /// answers OK and closes (the lock screen lifts on OK with AccessGranted).</summary>
         private void OnDecisionApplied(AccessRequestRecord r)
         {
-            if (r.UserId == _kid.Id && (r.Status == AccessRequestStatus.AllowedToday || r.Status == AccessRequestStatus.AllowedAlways)) AccessGranted = true;
+            if (r.UserId != _kid.Id || (r.Status != AccessRequestStatus.AllowedToday && r.Status != AccessRequestStatus.AllowedAlways)) return;
+            AccessGranted = true;
+            if (IsHandleCreated) BeginInvoke(new Action(() => { DialogResult = DialogResult.OK; if (!Modal) Close(); }));   // OK ends a modal dialog (Mono's Close would turn it into Cancel)
         }
 
         private void InitializeComponent()

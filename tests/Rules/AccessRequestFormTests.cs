@@ -12,7 +12,8 @@ namespace SeldeTro.Tests.Rules
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // Ask for a site from the lock screen's "request more" (frmAccessRequest(user, true, true)):
-        // the request reaches the access-request service and is kept for the kid as pending.
+        // the request reaches the access-request service and is kept for the kid as pending; once the
+        // parent allows it, the dialog grants the access.
         [Fact]
         public void SiteAskedForReachesTheServiceAndIsStored()
         {
@@ -30,6 +31,19 @@ namespace SeldeTro.Tests.Rules
 
             var record = Assert.Single(AccessRequestStore.Load(kid.Id));
             Assert.Equal((AccessRequestType.Site, site, AccessRequestStatus.Pending, AccessRequestScope.Today), (record.Type, record.Target, record.Status, record.Scope));
+
+            // The parent allows it; the kid's next "request more" applies the answer and the dialog
+            // answers OK with AccessGranted, which is what lifts the lock.
+            frm.Close();
+            string body = "{\"requestId\":\"" + record.RequestId + "\",\"status\":\"AllowedToday\"}";
+            using (var http = new System.Net.Http.HttpClient())
+                http.PostAsync("http://127.0.0.1:5080/stub/decide", new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+            using var again = new frmAccessRequest(kid, true, true);
+            using var guard = new System.Windows.Forms.Timer { Interval = 10000 };   // no answer: closed, the test fails
+            guard.Tick += (_, _) => again.Close();
+            guard.Start();
+            Assert.Equal(DialogResult.OK, again.ShowDialog());
+            Assert.True(again.AccessGranted);
         }
     }
 }
