@@ -92,6 +92,7 @@ namespace SeldeTro
 
             foreach (var monthRange in monthRanges)
             {
+                await SendOneReportAsync(monthRange.Item1, monthRange.Item2, "Monthly Snapshot", token);
                 processedMonths++;
                 this.progressBar1.Value = processedMonths;
                 this.progressBar1.Style = ProgressBarStyle.Continuous;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -35,13 +36,43 @@ namespace SeldeTro.Tests.Reports
             var name = "Kid " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var db = new CustomDbContext())
             {
-                db.Users.Add(new User { Username = "kid", FullName = name, ParentaleEmail = "parent@x.test", Email = "kid@x.test" });
+                db.Users.Add(new User { Username = "kid", FullName = name, ParentaleEmail = "parent@x.test", Email = "kid@x.test", PersonnelleEmail = "own@x.test" });
                 db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(10) });
                 db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10) });
                 db.SaveChanges();
             }
             return (name, day);
         }
+
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        static T Ctl<T>(Control form, string text) where T : Control => All(form).OfType<T>().Single(c => c.Text == text);
+
+        // The form made as Main's Reports link makes it, shown and driven on its own thread; send presses Send
+        // and pumps until done and the run is over (Send enabled again), at most a minute.
+        static void WithForm(Action<frmEODReportSender, Action<Func<bool>>> run)
+        {
+            var oldContext = SynchronizationContext.Current;
+            using var form = new frmEODReportSender();
+            try
+            {
+                form.Show();
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(new FormThreadContext(form));
+                run(form, done =>
+                {
+                    var button = Ctl<Button>(form, "Send");
+                    button.PerformClick();
+                    for (var until = DateTime.Now.AddMinutes(1); DateTime.Now < until && !(button.Enabled && done());) { Application.DoEvents(); Thread.Sleep(20); }
+                });
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(oldContext);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+            }
+        }
+
+        static void Select(Form form, DateTime from, DateTime to) => ((MonthCalendar)form.Controls.Find("monthCalendar1", true).Single()).SetSelectionRange(from, to);
 
         [Fact]
         public void ReportsForm_SendsTheDayReportFromStoreRows()
@@ -52,28 +83,66 @@ namespace SeldeTro.Tests.Reports
             string Mail() => Directory.GetFiles(dir, "*.eml").Where(f => File.GetLastWriteTimeUtc(f) >= since)
                 .Select(File.ReadAllText).FirstOrDefault(t => t.Contains(name) && t.TrimEnd().EndsWith("</html>"));
             bool Recorded() { using var db = new CustomDbContext(); return db.EmailSendRecords.Any(r => r.IsSent && r.DtTimestamp == day); }
-            var oldContext = SynchronizationContext.Current;
-            using var form = new frmEODReportSender();
-            try
+            WithForm((form, send) =>
             {
-                form.Show();
-                WindowsFormsSynchronizationContext.AutoInstall = false;
-                SynchronizationContext.SetSynchronizationContext(new FormThreadContext(form));
-                ((MonthCalendar)form.Controls.Find("monthCalendar1", true).Single()).SetSelectionRange(day, day);
-                ((Button)form.Controls.Cast<Control>().Single(c => c is Button b && b.Text == "Send")).PerformClick();
+                Select(form, day, day);
                 string eml = null;
-                for (int i = 0; i < 3000 && ((eml ??= Mail()) == null || !Recorded()); i++) { Application.DoEvents(); Thread.Sleep(20); }
+                send(() => (eml ??= Mail()) != null && Recorded());
                 Assert.NotNull(eml);
                 Assert.Contains("To: parent@x.test", eml);
                 Assert.Contains("Homework.docx - Word", eml);
                 Assert.Contains("wikipedia.org", eml);
                 Assert.True(Recorded());   // the calendar marks the day as sent
-            }
-            finally
+            });
+        }
+
+        // Monthly snapshot: one mail per calendar month of the chosen days, each with that month's numbers from the
+        // store's rows; weekly snapshot: one mail over all the chosen days, here to the user's own saved address.
+        [Fact]
+        public void ReportsForm_MailsMonthlyAndWeeklySnapshotsWithThePeriodsNumbers()
+        {
+            var (name, _) = Seed();
+            var first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
+            using (var db = new CustomDbContext())
             {
-                SynchronizationContext.SetSynchronizationContext(oldContext);
-                WindowsFormsSynchronizationContext.AutoInstall = true;
+                db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Essay.docx - Word", DateandTime = first.AddDays(-2).AddHours(9), DateandTimeUpdated = first.AddDays(-2).AddHours(10) });
+                db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Chess", DateandTime = first.AddDays(1).AddHours(9), DateandTimeUpdated = first.AddDays(1).AddHours(11) });
+                db.SaveChanges();
             }
+            string Mail(string to, DateTime from, DateTime till, string total) =>
+                AutomaticReportTests.MailWith("To: " + to, name, $"<p>{from:dd MMM yyyy} - {till:dd MMM yyyy}</p><p>Total active time: {total}</p>", "</html>");
+            WithForm((form, send) =>
+            {
+                Select(form, first.AddDays(-3), first.AddDays(2));
+                Ctl<RadioButton>(form, "Monthly snapshot").Checked = true;
+                send(() => Mail("parent@x.test", first, first.AddDays(2), "02:00:00") != null);
+                Assert.NotNull(Mail("parent@x.test", first.AddDays(-3), first.AddDays(-1), "01:00:00"));
+                Assert.NotNull(Mail("parent@x.test", first, first.AddDays(2), "02:00:00"));
+                using (var db = new CustomDbContext()) Assert.Equal(2, db.EmailSendRecords.Count(r => r.IsMonthlySent));
+
+                Ctl<RadioButton>(form, "Weekly snapshot").Checked = true;
+                Ctl<CheckBox>(form, "Send to parent").Checked = false;
+                Ctl<CheckBox>(form, "Send to user").Checked = true;
+                send(() => Mail("own@x.test", first.AddDays(-3), first.AddDays(2), "03:00:00") != null);
+                Assert.DoesNotContain("parent@x.test", Mail("own@x.test", first.AddDays(-3), first.AddDays(2), "03:00:00"));
+            });
+        }
+
+        // "Create PDF": the chosen day's report is written as a PDF (no mail, no recipient needed).
+        [Fact]
+        public void ReportsForm_CreatePdf_WritesTheDayReport()
+        {
+            var (_, day) = Seed();
+            WithForm((form, send) =>
+            {
+                Select(form, day, day);
+                Ctl<RadioButton>(form, "Create PDF").Checked = true;
+                Ctl<CheckBox>(form, "Send to parent").Checked = false;
+                Label Status() => All(form).OfType<Label>().FirstOrDefault(l => l.Text.StartsWith("PDF written: "));
+                send(() => Status() != null);
+                var pdf = Status().Text.Substring("PDF written: ".Length);
+                Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
+            });
         }
 
         // My Activity Report (MyActivityReportView, behind its sign-in and Pro checks): the view's engine, this form,
