@@ -5,15 +5,6 @@ using SeldeTro.BusinessLogic;
 
 namespace SeldeTro
 {
-    /// <summary>The per-user mail settings of the report form (recipient, PDF attachment, automatic sends).</summary>
-    public class EmailSettingsDto
-    {
-        public string RecipientEmail { get; set; }
-        public bool AttachPDF { get; set; }
-        public bool AutoSendWeekly { get; set; }
-        public bool AutoSendMonthly { get; set; }
-    }
-
     /// <summary>Thrown when a report is to be mailed but no SMTP password is stored on this computer.</summary>
     public class CredentialForSmtpNotSet : Exception
     {
