@@ -25,9 +25,7 @@ namespace SeldeTro.Tests.Reports
             public override void Send(SendOrPostCallback d, object state) => form.Invoke(d, state);
         }
 
-        // The Reports link's form: the store's user is picked, the day chosen in the calendar, Send mails the
-        // day's report (built from the store's rows) to the parent address and records the day as sent.
-        // A new store with a kid and yesterday's application and website rows.
+        // A new store with a kid (parent and own address saved) and yesterday's application and website rows.
         static (string name, DateTime day) Seed()
         {
             StoreTests.NewDataPath();
@@ -74,6 +72,8 @@ namespace SeldeTro.Tests.Reports
 
         static void Select(Form form, DateTime from, DateTime to) => ((MonthCalendar)form.Controls.Find("monthCalendar1", true).Single()).SetSelectionRange(from, to);
 
+        // The Reports link's form: the store's user is picked, the day chosen in the calendar, Send mails the
+        // day's report (built from the store's rows) to the parent address and records the day as sent.
         [Fact]
         public void ReportsForm_SendsTheDayReportFromStoreRows()
         {
@@ -97,7 +97,8 @@ namespace SeldeTro.Tests.Reports
         }
 
         // Monthly snapshot: one mail per calendar month of the chosen days, each with that month's numbers from the
-        // store's rows; weekly snapshot: one mail over all the chosen days, here to the user's own saved address.
+        // store's rows; weekly snapshot: one mail over all the chosen days, here to the user's own saved address,
+        // sent with the saved mail settings.
         [Fact]
         public void ReportsForm_MailsMonthlyAndWeeklySnapshotsWithThePeriodsNumbers()
         {
@@ -124,7 +125,9 @@ namespace SeldeTro.Tests.Reports
                 Ctl<CheckBox>(form, "Send to parent").Checked = false;
                 Ctl<CheckBox>(form, "Send to user").Checked = true;
                 send(() => Mail("own@x.test", first.AddDays(-3), first.AddDays(2), "03:00:00") != null);
-                Assert.DoesNotContain("parent@x.test", Mail("own@x.test", first.AddDays(-3), first.AddDays(2), "03:00:00"));
+                var weekly = Mail("own@x.test", first.AddDays(-3), first.AddDays(2), "03:00:00");
+                Assert.DoesNotContain("parent@x.test", weekly);
+                Assert.Contains("From: " + Config.Read("username"), weekly);   // sent as the mail settings' account
             });
         }
 
