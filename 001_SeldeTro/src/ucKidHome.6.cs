@@ -227,7 +227,7 @@ namespace SeldeTro
                 c.SizeMode = PictureBoxSizeMode.Normal;
 
 
-            // Show correct tab
+            // Show correct tab (with its view, which the constructor hid)
             pnlTabTitle.Visible = true;
 
             switch (tabName)
@@ -237,6 +237,8 @@ namespace SeldeTro
                         // Only this case sends the loading panel back before showing the tab.
                         pnlLoading.SendToBack();
                         pnlTabApplication.Visible = true;
+                        ucAppTitle.Visible = false;
+                        ucApplication.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "APPLICATIONS";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -256,6 +258,7 @@ namespace SeldeTro
                 case "pnlTabWebsite":
                     {
                         pnlTabWebsite.Visible = true;
+                        ucWebsite.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "WEBSITES";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -272,6 +275,7 @@ namespace SeldeTro
                 case "pnlTabScreenshot":
                     {
                         pnlTabScreenshot.Visible = true;
+                        ucScreenshot.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "SCREENSHOTS";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -288,6 +292,7 @@ namespace SeldeTro
                 case "pnlTabRulesbroken":
                     {
                         pnlTabRulesbroken.Visible = true;
+                        ucRulesBroken.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "RULE BROKEN";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -304,6 +309,7 @@ namespace SeldeTro
                 case "pnlTabDomain":
                     {
                         pnlTabDomain.Visible = true;
+                        ucDomain.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "DOMAIN BLOCK";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -320,6 +326,7 @@ namespace SeldeTro
                 case "pnlTabProfile":
                     {
                         pnlTabProfile.Visible = true;
+                        ucProfile.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "RULE SETUP";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -337,6 +344,7 @@ namespace SeldeTro
                 case "pnlTabRestriction":
                     {
                         pnlTabRestriction.Visible = true;
+                        ucMyRules.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "TIME LIMIT";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -352,6 +360,7 @@ namespace SeldeTro
                 case "pnlTabMyUsage":
                     {
                         pnlTabMyUsage.Visible = true;
+                        ucMyUsage.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "MY USAGE";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -386,6 +395,8 @@ namespace SeldeTro
                 case "pnlTabAppTitle":
                     {
                         pnlTabApplication.Visible = true;
+                        ucApplication.Visible = false;
+                        ucAppTitle.Visible = true;
                         lblTitle.ForeColor = Color.Black;
                         lblTitle.Text = "TITLE";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -402,6 +413,7 @@ namespace SeldeTro
                 case "pnlTabZenMode":
                     {
                         pnlTabZenMode.Visible = true;
+                        ucZenMode.Visible = true;
                         lblTitle.ForeColor = Color.FromArgb(224, 98, 0);
                         lblTitle.Text = "ZEN MODE";
                         pbTitle.SizeMode = PictureBoxSizeMode.StretchImage;

@@ -18,14 +18,14 @@ namespace SeldeTro.Tests.KidHome
         // Mono's WindowsFormsSynchronizationContext posts through one static control, owned by the
         // thread that first made one (maybe another test's); the kid home's awaits come back here instead
         // (new controls would install that context again, so that is off while a test runs).
-        private sealed class TestThreadContext : SynchronizationContext
+        internal sealed class TestThreadContext : SynchronizationContext
         {
             private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback, object)> _posted = new();
             public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
             public void RunPosted() { while (_posted.TryDequeue(out var w)) w.Item1(w.Item2); }
         }
 
-        private static readonly TestThreadContext Context = new TestThreadContext();
+        internal static readonly TestThreadContext Context = new TestThreadContext();
 
         internal static void Pump(Func<bool> done, int tries = 2000)
         {
@@ -75,6 +75,7 @@ namespace SeldeTro.Tests.KidHome
             click.Invoke(Get<PictureBox>(home, "pictureBox5"), new object[] { EventArgs.Empty });
             Assert.Equal("APPLICATIONS", Get<Label>(home, "lblTitle").Text);
             Assert.True(Get<Panel>(home, "pnlTabApplication").Visible);
+            Assert.True(Get<ucApplicationTab>(home, "ucApplication").Visible);
 
             click.Invoke(Get<PictureBox>(home, "pictureBox11"), new object[] { EventArgs.Empty });
             Assert.Equal("WEBSITES", Get<Label>(home, "lblTitle").Text);
