@@ -27,7 +27,7 @@ namespace SeldeTro
                     new ucOffer().ShowDialog(this);
                     string response = await LicUtilityCl.CheckLicense(LicUtilityCl.azFnLicCheckV2);
 
-                    staticClassApplication.isUserPro = true;
+                    staticClassApplication.isUserPro = response == MagicString.Valid.ToString();
                     staticClassApplication.CurrentFeatures = LicenseFeatures.GetFeatures(LicUtilityCl.ProductName, LicUtilityCl.LicenseTypeFromServer, LicUtilityCl.LicenseValidUptoFromServer);
 
                     this.Invoke(() =>

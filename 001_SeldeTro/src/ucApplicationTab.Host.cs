@@ -60,6 +60,19 @@ namespace SeldeTro
             ApplyFilterChromeOptions(_chrome);
         }
 
+        /// <summary>The grid's rows as one table of its shown columns (the export writes it).</summary>
+        private static System.Data.DataSet GridRowsAsDataSet(Syncfusion.WinForms.DataGrid.SfDataGrid grid)
+        {
+            var columns = grid.Columns.Where(c => c.Visible).ToList();
+            var table = new System.Data.DataTable();
+            foreach (var c in columns) table.Columns.Add(c.HeaderText ?? c.MappingName);
+            foreach (object row in grid.DataSource as System.Collections.IEnumerable ?? new object[0])
+                table.Rows.Add(columns.Select(c => (object)(grid.View.GetPropertyAccessProvider().GetValue(row, c.MappingName)?.ToString() ?? "")).ToArray());
+            var ds = new System.Data.DataSet();
+            ds.Tables.Add(table);
+            return ds;
+        }
+
         /// <summary>The button of the list on show gets the accent colour.</summary>
         private void UpdatePanelColor()
         {

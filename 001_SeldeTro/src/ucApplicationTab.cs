@@ -93,20 +93,7 @@ namespace SeldeTro
                 SetChromeValidation(_chrome, "exporting", false);
                 try
                 {
-                    // Exactly one grid is assumed visible; if the unrestricted grid is hidden, the
-                    // restricted one is exported even when it is hidden too.
-                    var active = sfdgApplicationWithoutRestriction.Visible ? sfdgApplicationWithoutRestriction : sfdgApplicationWithRestriction;
-                    // A grid bound to anything other than a DataSet yields null here, and the
-                    // export is then skipped without any message, leaving the "exporting" status
-                    // on screen.
-                    var dt = active.DataSource as DataSet;
-                    // The file-name tag is chosen from the restricted grid's visibility while the
-                    // exported data comes from whichever grid is visible, so the two tests must
-                    // stay mutually consistent; with the restricted grid shown the name reads
-                    // "nonWhitelist", otherwise "whitelist".
-                    string title = "admin_" + (sfdgApplicationWithRestriction.Visible ? "nonWhitelist_" : "whitelist_") + dtStart.ToString("yyyyMMdd") + "_to_" + dtEnd.ToString("yyyyMMdd");
-
-                    if (dt != null) UtilityCl.ExportDataSetToExcel(dt, title);
+                    ExportActiveGrid();
                     _chrome.SetFilterStatus("");
                     _chrome.SetValidation("", false);
                 }
@@ -129,7 +116,23 @@ namespace SeldeTro
             dtEnd = _chrome.EndDate;
         }
 
-      
+        private string ExportActiveGrid()
+        {
+            // Exactly one grid is assumed visible; if the unrestricted grid is hidden, the
+            // restricted one is exported even when it is hidden too.
+            var active = sfdgApplicationWithoutRestriction.Visible ? sfdgApplicationWithoutRestriction : sfdgApplicationWithRestriction;
+            // The grids are bound to lists of rows (the loads and MergeOtherPcsAsync), which are
+            // written through their shown columns.
+            var dt = active.DataSource as DataSet ?? GridRowsAsDataSet(active);
+            // The file-name tag is chosen from the restricted grid's visibility while the
+            // exported data comes from whichever grid is visible, so the two tests must
+            // stay mutually consistent; with the restricted grid shown the name reads
+            // "nonWhitelist", otherwise "whitelist".
+            string title = "admin_" + (sfdgApplicationWithRestriction.Visible ? "nonWhitelist_" : "whitelist_") + dtStart.ToString("yyyyMMdd") + "_to_" + dtEnd.ToString("yyyyMMdd");
+
+            return dt != null ? UtilityCl.ExportDataSetToExcel(dt, title) : null;
+        }
+
         private void CopySelectedRowToClipboard(SfDataGrid grid)
         {
             if (grid?.SelectedItems is null) return;

@@ -8,13 +8,13 @@ namespace SeldeTro
     public partial class ucOffer : Form
     {
         // WPF Views
-        private ElementHost _wpfHost;
-        private PremiumActivationView _wpfView;
+        private Control _wpfHost;
+        private dynamic _wpfView;
 
         public ucOffer()
         {
             InitializeComponent();
-            HostWpfPremium();
+            SeldeTro.Dashboard.Tabs.WpfHosting.TryHost(HostWpfPremium);
         }
 
         private void HostWpfPremium()
@@ -34,12 +34,13 @@ namespace SeldeTro
                 this.Controls.Remove(control);
             }
 
-            _wpfView = new PremiumActivationView();
+            var view = new PremiumActivationView();
+            _wpfView = view;
             
             _wpfHost = new ElementHost
             {
                 Dock = DockStyle.Fill,
-                Child = _wpfView
+                Child = view
             };
 
             // Docked fill, so the WPF view takes the whole form.

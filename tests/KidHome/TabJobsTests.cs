@@ -1,0 +1,163 @@
+using System.Net.Http;
+using System.Reflection;
+using System.Windows.Forms;
+using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.DTO;
+using SeldeTro.BusinessLogic.OrgPolicy;
+using Syncfusion.WinForms.DataGrid;
+using Xunit;
+using static SeldeTro.Tests.KidHome.KidHomeTests;
+
+namespace SeldeTro.Tests.KidHome
+{
+    // The kid home's side-tab jobs beyond listing (opened as KidHomeTests does): the Applications
+    // export, the Domains row copy, other PCs' rules broken; the screenshot viewers' delete steps;
+    // Main's premium offer.
+    [Collection("DataStore")]
+    public class TabJobsTests
+    {
+        private static readonly MethodInfo OnClick = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        // Export (the WPF chrome's extra button, which calls ExportActiveGrid; the chrome does not
+        // run under Mono) writes the shown list's rows: the not-allowed list after its button.
+        [Fact]
+        public void ApplicationsExportWritesTheShownListsRows()
+        {
+            ucKidHome home = Open((db, kid) =>
+            {
+                var game = new NewRunningApp { exename = "game.exe" };
+                var notes = new NewRunningApp { exename = "notes.exe" };
+                db.RunningApps.AddRange(game, notes);
+                db.SaveChanges();
+                db.AppUserCurrentUsageDayWises.AddRange(
+                    new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = game.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 600 },
+                    new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = notes.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 120 });
+                db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = game.Id, Weekday = DateTime.Today.DayOfWeek.ToString(), DurationInSecAllowed = 1800 });
+            }, out _);
+            OnClick.Invoke(Get<PictureBox>(home, "pictureBox5"), new object[] { EventArgs.Empty });
+            var tab = Get<ucApplicationTab>(home, "ucApplication");
+            Pump(() => Rows<ApplicationViewModel>(Get<SfDataGrid>(tab, "sfdgApplicationWithRestriction")).Count == 1);
+            OnClick.Invoke(Get<Button>(tab, "Application_nonWhitelist"), new object[] { EventArgs.Empty });
+            // The export opens the file (xdg-open): without a display its viewer ends at once.
+            string display = Environment.GetEnvironmentVariable("DISPLAY");
+            Environment.SetEnvironmentVariable("DISPLAY", null);
+            string path;
+            try { path = (string)typeof(ucApplicationTab).GetMethod("ExportActiveGrid", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, null); }
+            finally { Environment.SetEnvironmentVariable("DISPLAY", display); }
+            string[] lines = File.ReadAllLines(path);
+            File.Delete(path);
+            Assert.StartsWith("admin_nonWhitelist_", Path.GetFileName(path));
+            Assert.Equal(2, lines.Length);
+            Assert.Contains("game.exe", lines[1]);
+            Assert.Contains("1800", lines[1]);
+            Close(home);
+        }
+
+        // Copy a row: the row menu and Ctrl+C put the selected domain and its last visit on the clipboard.
+        [Fact]
+        public void DomainsCopyPutsTheSelectedRowOnTheClipboard()
+        {
+            DateTime at = DateTime.Today.AddHours(8);
+            ucKidHome home = Open((db, kid) => db.DomainVisitedLists.Add(new DomainVisitedList { UserId = kid.Id, Domain = "learn.example.org", DtTimestamp = at }), out _);
+            var grid = Get<SfDataGrid>(Get<ucDomainTab>(home, "ucDomain"), "sfdgvDomain");
+            Pump(() => Rows<DomainViewModel>(grid).Count == 1);
+            grid.SelectedItem = Rows<DomainViewModel>(grid).Single();
+            string expected = "learn.example.org\t" + at.ToString("yyyy-MM-dd HH:mm:ss");
+            Clipboard.SetText("-");
+            grid.ContextMenuStrip.Items[0].PerformClick();
+            Assert.Equal(expected, Clipboard.GetText());
+            Clipboard.SetText("-");
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Control | Keys.C) });
+            Assert.Equal(expected, Clipboard.GetText());
+            Close(home);
+        }
+
+        // Rules broken of other PCs: when the shown kid is not the one signed in here and this PC is
+        // in an office, the tab's load adds the kid's breaks that another PC pushed to the office
+        // (the stand-in web server) to the local ones, newest first.
+        [Fact]
+        public void RulesBrokenTabAddsOtherPcsBreaks()
+        {
+            string sync = "kid-rb-" + Guid.NewGuid().ToString("N");
+            ucKidHome home = Open((db, kid) =>
+            {
+                kid.SyncId = sync;
+                db.RulesBrokens.Add(new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Time limit reached", DtTimestamp = DateTime.Now.AddMinutes(-30) });
+            }, out User kid);
+            var tab = Get<ucRulesBrokenTab>(home, "ucRulesBroken");
+            var grid = Get<SfDataGrid>(tab, "sfdgvRulebroken");
+            Pump(() => Rows<RulesBrokenViewModel>(grid).Count == 1);
+            OrgPolicyState.Clear();
+            try
+            {
+                string rules = "[{\"ts\":\"" + DateTime.UtcNow.AddMinutes(-5).ToString("o") + "\",\"msg\":\"Blocked app\",\"exe\":\"chat.exe\"}]";
+                Task.Run(async () =>
+                {
+                    var (ok, code) = await OrgPolicyService.FetchMyCodeAsync();
+                    Assert.True(ok, code);
+                    Assert.Equal(OrgPolicyService.CreateOutcome.Success, await OrgPolicyService.CreateOfficeAsync(code, "PC-A"));
+                    using var http = new HttpClient();
+                    foreach (string fn in new[] { "azFnOfficeJoin", "azFnOfficeUsagePush" })
+                    {
+                        string body = "{\"officeCode\":\"" + OrgPolicyState.OrgCode + "\",\"machineId\":\"PC-B\",\"machineName\":\"PC-B\",\"usageDays\":[{\"syncId\":\"" + sync
+                            + "\",\"usageDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\",\"rulesJson\":" + Newtonsoft.Json.JsonConvert.SerializeObject(rules) + "}]}";
+                        (await http.PostAsync(ApiConfig.OpBaseUrl + "/" + fn + "?code=k", new StringContent(body))).EnsureSuccessStatusCode();
+                    }
+                }).GetAwaiter().GetResult();
+                staticClassApplication.CurrentLoggedInUser = new User { Id = kid.Id + 100, Name = "Dad" };
+                tab.ReloadData();
+                Pump(() => Rows<RulesBrokenViewModel>(grid).Count == 2);
+                Assert.Equal(new[] { "chat.exe: Blocked app", "game.exe: Time limit reached" },
+                    Rows<RulesBrokenViewModel>(grid).Select(r => r.exename + ": " + r.RuleBreakMessage));
+                Assert.Equal("2 record(s)", Get<Label>(tab, "lblFilterStatus").Text);
+            }
+            finally { OrgPolicyState.Clear(); Close(home); }
+        }
+
+        // The detail viewer's and frmImgShow's delete steps (their windows ask the admin PIN, which no
+        // PIN passes under Mono): five deletes a day per user; a deleted picture keeps its size, blacked out.
+        [Fact]
+        public void ScreenshotDeleteBlanksThePictureFiveTimesADay()
+        {
+            string shot = Path.Combine(Path.GetTempPath(), "brimerex-del-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bmp = new System.Drawing.Bitmap(60, 40)) { using (var g = System.Drawing.Graphics.FromImage(bmp)) g.Clear(System.Drawing.Color.White); bmp.Save(shot); }
+            int user = new Random().Next(100000, 900000);
+            var blank = typeof(frmImgShow).GetMethod("ReplaceWithDeletedText", BindingFlags.NonPublic | BindingFlags.Static);
+            for (int i = 0; i < 5; i++)
+            {
+                Assert.Equal(5 - i, staticClassApplication.GetScreenshotDeletesRemaining(user));
+                blank.Invoke(null, new object[] { shot });
+                staticClassApplication.IncrementScreenshotDeleteCount(user);
+            }
+            Assert.Equal(0, staticClassApplication.GetScreenshotDeletesRemaining(user));
+            Assert.Equal(5, staticClassApplication.GetScreenshotDeletesRemaining(user + 1));
+            using (var bmp = new System.Drawing.Bitmap(shot))
+                Assert.Equal((60, 40, System.Drawing.Color.Black.ToArgb()), (bmp.Width, bmp.Height, bmp.GetPixel(0, 0).ToArgb()));
+            File.Delete(shot);
+        }
+
+        // Main's Go Pro link opens the premium offer (its WinForms part under Mono); closed, the
+        // licence is checked again: the stand-in refuses, so no Pro (the link stays to offer again).
+        [Fact]
+        public void GoProOffersPremiumAndStaysWhileTheLicenceIsRefused()
+        {
+            using Main main = Start.LimitTests.Setup();
+            _ = main.Handle;
+            staticClassApplication.isUserPro = false;
+            staticClassApplication.CurrentFeatures = null;
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(Context);
+            try
+            {
+                bool offered = false;
+                AdminPin.ExitPinTests.WhenOpen<ucOffer>(f => { offered = f.Controls.Find("btnBuyNow", true).Any(); f.Close(); });
+                LinkLabel link = Get<LinkLabel>(main, "lnklblGoPro");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                Assert.True(offered);
+                Pump(() => staticClassApplication.CurrentFeatures != null, 1500);
+                Assert.False(staticClassApplication.isUserPro);
+            }
+            finally { WindowsFormsSynchronizationContext.AutoInstall = true; staticClassApplication.CurrentLoggedInUser = null; }
+        }
+    }
+}
