@@ -123,14 +123,14 @@ namespace SeldeTro
             var active = sfdgApplicationWithoutRestriction.Visible ? sfdgApplicationWithoutRestriction : sfdgApplicationWithRestriction;
             // The grids are bound to lists of rows (the loads and MergeOtherPcsAsync), which are
             // written through their shown columns.
-            var dt = active.DataSource as DataSet ?? GridRowsAsDataSet(active);
+            var dt = GridRowsAsDataSet(active);
             // The file-name tag is chosen from the restricted grid's visibility while the
             // exported data comes from whichever grid is visible, so the two tests must
             // stay mutually consistent; with the restricted grid shown the name reads
             // "nonWhitelist", otherwise "whitelist".
             string title = "admin_" + (sfdgApplicationWithRestriction.Visible ? "nonWhitelist_" : "whitelist_") + dtStart.ToString("yyyyMMdd") + "_to_" + dtEnd.ToString("yyyyMMdd");
 
-            return dt != null ? UtilityCl.ExportDataSetToExcel(dt, title) : null;
+            return UtilityCl.ExportDataSetToExcel(dt, title);
         }
 
         private void CopySelectedRowToClipboard(SfDataGrid grid)

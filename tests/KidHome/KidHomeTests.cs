@@ -84,6 +84,20 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
+        // The kid's day: game.exe 600 s under today's 1800-s limit, notes.exe 120 s with none; returns notes.exe.
+        internal static NewRunningApp SeedLimitedGameAndNotes(CustomDbContext db, User kid)
+        {
+            var game = new NewRunningApp { exename = "game.exe" };
+            var notes = new NewRunningApp { exename = "notes.exe" };
+            db.RunningApps.AddRange(game, notes);
+            db.SaveChanges();
+            db.AppUserCurrentUsageDayWises.AddRange(
+                new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = game.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 600 },
+                new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = notes.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 120 });
+            db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = game.Id, Weekday = DateTime.Today.DayOfWeek.ToString(), DurationInSecAllowed = 1800 });
+            return notes;
+        }
+
         // Programs with a time limit are the not-allowed list (with today's time left), the
         // others the allowed list; the filter keeps matching exes only.
         [Fact]
@@ -91,15 +105,8 @@ namespace SeldeTro.Tests.KidHome
         {
             ucKidHome home = Open((db, kid) =>
             {
-                var game = new NewRunningApp { exename = "game.exe" };
-                var notes = new NewRunningApp { exename = "notes.exe" };
-                db.RunningApps.AddRange(game, notes);
-                db.SaveChanges();
-                db.AppUserCurrentUsageDayWises.AddRange(
-                    new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = game.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 600 },
-                    new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = notes.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 120 },
-                    new AppUserCurrentUsageDayWise { UserId = kid.Id + 1, AppId = notes.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 50 });
-                db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = game.Id, Weekday = DateTime.Today.DayOfWeek.ToString(), DurationInSecAllowed = 1800 });
+                NewRunningApp notes = SeedLimitedGameAndNotes(db, kid);
+                db.AppUserCurrentUsageDayWises.Add(new AppUserCurrentUsageDayWise { UserId = kid.Id + 1, AppId = notes.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 50 });
             }, out User kid);
             var tab = Get<ucApplicationTab>(home, "ucApplication");
             var allowed = Get<SfDataGrid>(tab, "sfdgApplicationWithoutRestriction");

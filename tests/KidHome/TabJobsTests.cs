@@ -23,17 +23,7 @@ namespace SeldeTro.Tests.KidHome
         [Fact]
         public void ApplicationsExportWritesTheShownListsRows()
         {
-            ucKidHome home = Open((db, kid) =>
-            {
-                var game = new NewRunningApp { exename = "game.exe" };
-                var notes = new NewRunningApp { exename = "notes.exe" };
-                db.RunningApps.AddRange(game, notes);
-                db.SaveChanges();
-                db.AppUserCurrentUsageDayWises.AddRange(
-                    new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = game.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 600 },
-                    new AppUserCurrentUsageDayWise { UserId = kid.Id, AppId = notes.Id, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 120 });
-                db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = game.Id, Weekday = DateTime.Today.DayOfWeek.ToString(), DurationInSecAllowed = 1800 });
-            }, out _);
+            ucKidHome home = Open((db, kid) => SeedLimitedGameAndNotes(db, kid), out _);
             OnClick.Invoke(Get<PictureBox>(home, "pictureBox5"), new object[] { EventArgs.Empty });
             var tab = Get<ucApplicationTab>(home, "ucApplication");
             Pump(() => Rows<ApplicationViewModel>(Get<SfDataGrid>(tab, "sfdgApplicationWithRestriction")).Count == 1);
