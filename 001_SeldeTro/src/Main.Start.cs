@@ -337,6 +337,9 @@ namespace SeldeTro
                 User? user = staticClassApplication.CurrentLoggedInUser;
                 if (user == null || !staticClassApplication.ShouldTrackingBeActive())
                     return;
+                // A zen session's milestones; once its time is up this ends it as completed.
+                if (ZenModeService.IsActive && ZenModeService.CheckMilestone() is string milestone)
+                    ShowZenMilestone(milestone);
                 string exeName = GetForegroundExeName();
                 if (string.IsNullOrEmpty(exeName))
                     return;
@@ -354,6 +357,9 @@ namespace SeldeTro
                 tmr10Sec_Elapsed_isRunning = false;
             }
         }
+
+        /// <summary>The milestone notice (a WPF window, so named apart from the tick).</summary>
+        private static void ShowZenMilestone(string milestone) => Dashboard.ZenMode.ZenModeMilestoneWindow.ShowMilestone(milestone, !ZenModeService.IsActive);
 
         private static string GetForegroundExeName()
         {

@@ -1,4 +1,6 @@
+using System.Reflection;
 using SeldeTro.BusinessLogic;
+using SeldeTro.Tests.Start;
 using Xunit;
 
 namespace SeldeTro.Tests.Dashboard
@@ -6,13 +8,13 @@ namespace SeldeTro.Tests.Dashboard
     [Collection("DataStore")]
     public class ZenModeTests
     {
-        // ZenModeCountdownWindow starts the picked set; Main's tick blocks what is not in it and, once the time is
-        // up, CheckMilestone ends the session as completed: ZenModeHistoryWindow reads it back, ZenModeView the set.
+        // ZenModeCountdownWindow starts the picked set; what is not in it is to be blocked and, once the time is
+        // up, Main's tracking tick ends the session as completed: ZenModeHistoryWindow reads it back, ZenModeView the set.
         [Fact]
         public void ZenSession_BlocksOthers_EndsCompleted_InHistory()
         {
-            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-zen-" + Guid.NewGuid().ToString("N"));
-            staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            using Main main = LimitTests.Setup();
+            staticClassApplication.CurrentLoggedInUser.TrackingEndTimeTicks = null;   // tracked all day
             staticClassApplication.currentActiveUserId = 3;
             var items = new List<ZenAllowedItem> { new ZenAllowedItem { ExeName = "WINWORD.EXE", DisplayName = "Word" },
                                                    new ZenAllowedItem { ExeName = "chrome.exe", Domain = "docs.example.org", DisplayName = "Docs" } };
@@ -23,7 +25,8 @@ namespace SeldeTro.Tests.Dashboard
             staticClassApplication.currentActiveUrl = "https://games.example.com";
             Assert.True(ZenModeService.ShouldBlockCurrentActivity());
 
-            Assert.Equal("Zen_Complete", ZenModeService.CheckMilestone());
+            try { typeof(Main).GetMethod("TrackingTick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null); }
+            finally { staticClassApplication.CurrentLoggedInUser = null; }
             Assert.False(ZenModeService.IsActive);
             var session = staticClassApplication.ucCustomDbContextObj.ZenModeSessions.Single(s => s.UserId == 3);
             Assert.True(session.Completed);
