@@ -34,6 +34,26 @@ namespace SeldeTro.Tests.Dashboard
             Assert.Equal(ItemCategory.Unproductive, again.Items.Single(i => i.DisplayName == "games.example").Category);
             Assert.Equal(0, again.PendingCount);
         }
+
+        // CategoryPolicyWindow's app rule (from the team dashboard): the exe's policy is stored and, after a
+        // restart, is the category the manager lists for a kid's app without one of its own (over the app's type).
+        [Fact]
+        public void AppPolicy_IsTheCategoryOfAnAppWithoutItsOwn()
+        {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-catpol-" + Guid.NewGuid().ToString("N"));
+            var db = staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            string exe = "tool" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".exe";
+            db.RunningApps.Add(new NewRunningApp { Id = 811, exename = exe, appType = "Productive" });
+            db.AppUserCurrentUsageDayWiseFullDetails.Add(new AppUserCurrentUsageDayWiseFullDetails { UserId = 6, AppId = 811, DtTimestamp = DateTime.Now, DurationInSecUsage = 300 });
+            db.SaveChanges();
+            SeldeTro.Utility.UtilityCl.LoadAllSqliteData();
+            SeldeTro.Utility.CategoryManager.SetAppNamePolicy(exe, ItemCategory.Unproductive);
+            typeof(SeldeTro.Utility.CategoryManager).GetField("_appNamePolicyCache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            SeldeTro.Utility.CategoryManager.ClearCache(6);
+            var vm = new CategoryManagerViewModel(new User { Id = 6, IsKid = true }, true, DateTime.Today, DateTime.Today.AddDays(1));
+            vm.Reload();
+            Assert.Equal((exe, ItemCategory.Unproductive), (vm.Items.Single().DisplayName, vm.Items.Single().Category));
+        }
     }
 
     [Collection("Licence")]
