@@ -23,7 +23,8 @@ namespace SeldeTro
             lnklblLogin.LinkClicked += lnklblLogin_LinkClicked;
             lnklblGoPro.LinkClicked += (s, e) => MyLicenseIsNotValid();
             pbGoPro.Click += (s, e) => MyLicenseIsNotValid();
-            myRulesToolStripMenuItem.Click += (s, e) => { ShowMainWindow(); BringHomeScreen(); };
+            // My rules opens the rules window of the logged-in user (as the My Rules card does); with no one logged in, the home.
+            myRulesToolStripMenuItem.Click += (s, e) => { if (staticClassApplication.CurrentLoggedInUser is User u) using (var f = new frmRunningApps(u, false)) f.ShowDialog(this); else { ShowMainWindow(); BringHomeScreen(); } };
             zenModeToolStripMenuItem.Click += (s, e) => { ShowMainWindow(); BringHomeScreen(); };
             RefreshTeamNavVisibility();
         }
@@ -50,7 +51,7 @@ namespace SeldeTro
             User? user = staticClassApplication.CurrentLoggedInUser;
             if (user == null)
                 return;
-            using (frmAccessRequest frm = new frmAccessRequest(user, true, true))
+            using (frmAccessRequest frm = new frmAccessRequest(user, false, true))
                 frm.ShowDialog(this);
         }
 

@@ -58,6 +58,8 @@ namespace SeldeTro
             staticClassApplication.frmMain = this;
             staticClassApplication.notifyIcon = notifyIcon1;
             lblVersion.Text = "v" + LicUtilityCl.ProductInstalledVersion;
+            // The usage the tracking tick records goes through the IP tracking service (UsageTrackingHelper.TrackUsageAsync).
+            staticClassApplication._ipTrackingService ??= new IpTrackingService(null);
             try
             {
                 lock (staticClassApplication.ucCustomDbContextObjLock)

@@ -1,0 +1,150 @@
+using System.Reflection;
+using System.Windows.Forms;
+using SeldeTro.BusinessLogic;
+using SeldeTro.Tests.AdminPin;
+using SeldeTro.Tests.Reports;
+using Xunit;
+using static SeldeTro.Tests.KidHome.KidHomeTests;
+
+namespace SeldeTro.Tests.Start
+{
+    // The tray menu, the window's links and the midnight timer of Main, driven as the program drives them.
+    [Collection("DataStore")]
+    public class MainWindowTests
+    {
+        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        static void Click(Main main, string link)
+        {
+            var l = Get<LinkLabel>(main, link);
+            typeof(LinkLabel).GetMethod("OnLinkClicked", Private).Invoke(l, new object[] { new LinkLabelLinkClickedEventArgs(l.Links[0]) });
+        }
+
+        static void PumpUntil(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        // The tray balloon Mono shows (its NotifyIcon.BalloonWindow form).
+        static Form Balloon() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "BalloonWindow");
+
+        // The start's one-minute midnight check: on the same day a tick changes nothing; the first tick of a
+        // new day ends the day's extension and SOS access and writes the usage still pending to the store.
+        [Fact]
+        public void MidnightTickStartsTheNewDay()
+        {
+            using Main main = LimitTests.Setup();
+            try
+            {
+                int kid = staticClassApplication.CurrentLoggedInUser.Id;
+                staticClassApplication._ipTrackingService ??= new Utility.IpTrackingService(null);   // as Main's load makes it
+                LimitTests.Tick(main);
+                int pending = 0;
+                PumpUntil(() => (pending = new UsageTrackingHelper().GetTodaysAppUsageTime(kid, 700)) >= 10);
+                Assert.True(pending >= 10);
+                typeof(Main).GetMethod("InitializeMidnightResetTimer", Private).Invoke(main, null);
+                var timer = Get<System.Windows.Forms.Timer>(main, "midnightResetTimer");
+                void Tick() => typeof(System.Windows.Forms.Timer).GetMethod("OnTick", Private).Invoke(timer, new object[] { EventArgs.Empty });
+                (staticClassApplication.TodayExtendedSeconds, staticClassApplication.isSOSAccess) = (600, true);
+                Tick();
+                Assert.Equal((600, true), (staticClassApplication.TodayExtendedSeconds, staticClassApplication.isSOSAccess));
+                typeof(Main).GetField("lastCheckedDate", Private).SetValue(main, DateTime.Today.AddDays(-1));
+                Tick();
+                Assert.Equal((0, false), (staticClassApplication.TodayExtendedSeconds, staticClassApplication.isSOSAccess));
+                Assert.Equal(0, new UsageTrackingHelper().GetTodaysAppUsageTime(kid, 700));
+                using var read = new CustomDbContext();
+                Assert.Equal(pending, read.AppUserCurrentUsageDayWiseFullDetails.Where(u => u.UserId == kid && u.AppId == 700).Sum(u => u.DurationInSecUsage));
+            }
+            finally { LimitTests.Unlock(); staticClassApplication.TodayExtendedSeconds = 0; }
+        }
+
+        // The tray's Status shows in a balloon whether tracking runs now.
+        [Fact]
+        public void TrayStatusTellsWhetherTrackingRuns()
+        {
+            using Main main = LimitTests.Setup();
+            try
+            {
+                Get<ToolStripMenuItem>(main, "workStatusToolStripMenuItem").PerformClick();
+                PumpUntil(() => Balloon() != null);
+                Assert.StartsWith(staticClassApplication.ShouldTrackingBeActive() ? "Tracking is on" : "Tracking is paused", Balloon().Text);
+            }
+            finally { Balloon()?.Close(); LimitTests.Unlock(); }
+        }
+
+        // The tray's Send reports mails today's report of the logged-in user (SMTP stand-in) and says so.
+        [Fact]
+        public void TraySendReportsMailsTodaysReport()
+        {
+            using Main main = LimitTests.Setup();
+            try
+            {
+                var db = staticClassApplication.ucCustomDbContextObj;
+                User kid = staticClassApplication.CurrentLoggedInUser;
+                (kid.FullName, kid.Email) = ("Kid " + Guid.NewGuid().ToString("N").Substring(0, 8), "parent@x.test");
+                db.Update(kid);
+                db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = DateTime.Today, DateandTimeUpdated = DateTime.Today.AddMinutes(40) });
+                db.SaveChanges();
+                var item = Get<ToolStripMenuItem>(main, "sendReportsToolStripMenuItem");
+                item.PerformClick();
+                PumpUntil(() => item.Enabled);
+                Assert.Equal("Reports sent", Balloon()?.Text);
+                Assert.NotNull(AutomaticReportTests.MailWith(kid.FullName));
+            }
+            finally { Balloon()?.Close(); LimitTests.Unlock(); }
+        }
+
+        // The tray's My rules opens the My Rules window (frmRunningApps) of the logged-in user.
+        [Fact]
+        public void TrayMyRulesOpensTheRulesOfTheLoggedInUser()
+        {
+            using Main main = LimitTests.Setup();
+            try
+            {
+                User shown = null;
+                ExitPinTests.WhenOpen<frmRunningApps>(f => { shown = Get<User>(f, "usr"); f.Close(); });
+                Get<ToolStripMenuItem>(main, "myRulesToolStripMenuItem").PerformClick();
+                Assert.Equal(staticClassApplication.CurrentLoggedInUser.Id, shown?.Id);
+            }
+            finally { LimitTests.Unlock(); }
+        }
+
+        // Ask for access opens the request dialog of the logged-in kid; from the window (not the lock) no
+        // blocked page is offered as the site to ask for.
+        [Fact]
+        public void AskForAccessLinkOpensTheKidsRequest()
+        {
+            using Main main = LimitTests.Setup();
+            try
+            {
+                staticClassApplication.currentActiveUrl = "https://games.example/play";
+                (User kid, string site) = (null, null);
+                ExitPinTests.WhenOpen<frmAccessRequest>(f => { kid = Get<User>(f, "_kid"); site = Get<Control>(f, "_txtSite").Text; f.Close(); });
+                Click(main, "lnklblAskAccess");
+                Assert.Equal(staticClassApplication.CurrentLoggedInUser.Id, kid?.Id);
+                Assert.Equal("", site);
+            }
+            finally { staticClassApplication.currentActiveUrl = null; LimitTests.Unlock(); }
+        }
+
+        // Pause restriction opens the pause dialog; Reports opens the report sender beside the window.
+        [Fact]
+        public void PauseAndReportsLinksOpenTheirWindows()
+        {
+            using Main main = LimitTests.Setup();
+            try
+            {
+                bool paused = false;
+                ExitPinTests.WhenOpen<frmRelaxRestriction>(f => { paused = true; f.Close(); });
+                Click(main, "lnklblPauseRestriction");
+                Assert.True(paused);
+                Click(main, "lnkLblReports");
+                Form reports = Assert.Single(main.OwnedForms.OfType<frmEODReportSender>());
+                Assert.True(reports.Visible);
+                reports.Close();
+            }
+            finally { LimitTests.Unlock(); }
+        }
+    }
+}
