@@ -113,9 +113,10 @@ namespace SeldeTro
 
         private void ShowMainWindow()
         {
-            ShowInTaskbar = true;
             Show();
             WindowState = _previousWindowState == FormWindowState.Minimized ? FormWindowState.Normal : _previousWindowState;
+            // After the restore: while still minimised, the resize handler takes it off the taskbar again.
+            ShowInTaskbar = true;
             Activate();
         }
 

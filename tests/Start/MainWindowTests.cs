@@ -146,5 +146,74 @@ namespace SeldeTro.Tests.Start
             }
             finally { LimitTests.Unlock(); }
         }
+    
+
+        // BrimeRex.exe started with an argument (Program.Main, in a domain of its own as in a new process: it leaves
+        // its error handlers behind): the window comes up minimised and off the taskbar (Xvfb has no window manager,
+        // so X reports no minimised state); the tray's Open brings it back onto the taskbar.
+        [Fact]
+        public void ArgumentStartsMinimisedOffTheTaskbarAndTrayOpenShowsIt()
+        {
+            AppDomain domain = AppDomain.CreateDomain("start", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var start = (ProgramStart)domain.CreateInstanceAndUnwrap(typeof(ProgramStart).Assembly.FullName, typeof(ProgramStart).FullName);
+                Assert.Equal("start: off taskbar; open: Normal, on taskbar", start.Run());
+            }
+            finally { StartTests.StopWatchdogsStartedByTests(); }
+        }
+
+        public class ProgramStart : MarshalByRefObject
+        {
+            public string Run()
+            {
+                using Main seed = LimitTests.Setup();
+                staticClassApplication.CurrentLoggedInUser = null;
+                staticClassApplication.SetAutoLoginUserId(0);
+                Type program = typeof(Main).Assembly.GetType("SeldeTro.Program");
+                string result = "not loaded";
+                DateTime end = DateTime.Now.AddSeconds(30);
+                using var check = new System.Windows.Forms.Timer { Interval = 100 };
+                check.Tick += (_, _) =>
+                {
+                    var main = (Main)program.GetField("mainInstance").GetValue(null);
+                    if ((staticClassApplication.frmMain != main || main.Controls.Find("flowLayoutPanel4", true)[0].Visible) && DateTime.Now < end) return;
+                    check.Stop();
+                    result = "start: " + (main.ShowInTaskbar ? "on" : "off") + " taskbar; ";
+                    Get<ToolStripMenuItem>(main, "openToolStripMenuItem").PerformClick();
+                    result += $"open: {main.WindowState}, {(main.ShowInTaskbar ? "on" : "off")} taskbar";
+                    main.Close();
+                };
+                check.Start();
+                program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "/tray" } });
+                return result;
+            }
+        }
+
+        // Home shows the logged-in kid's home; Log out forgets the kid (also for the next start) and shows the parents' home.
+        [Fact]
+        public void HomeShowsTheKidsHomeAndLogOutTheParents()
+        {
+            using Main main = LimitTests.Setup();
+            User kid = staticClassApplication.CurrentLoggedInUser;
+            staticClassApplication.CurrentLoggedInUser = null;
+            staticClassApplication.SetAutoLoginUserId(0);
+            try
+            {
+                main.Show();
+                PumpUntil(() => staticClassApplication.ucHomeObj?.Visible == true);
+                staticClassApplication.CurrentLoggedInUser = kid;
+                staticClassApplication.SetAutoLoginUserId(kid.Id);
+                Click(main, "lnklblHome");
+                Assert.True(staticClassApplication.ucKidHomeObj.Visible);
+                Assert.False(staticClassApplication.ucHomeObj.Visible);
+                Click(main, "lnklblLogout");
+                Assert.Null(staticClassApplication.CurrentLoggedInUser);
+                Assert.Equal(0, staticClassApplication.GetAutoLoginUserId() ?? 0);
+                Assert.True(staticClassApplication.ucHomeObj.Visible);
+                Assert.False(staticClassApplication.ucKidHomeObj.Visible);
+            }
+            finally { main.Close(); StartTests.StopWatchdogsStartedByTests(); LimitTests.Unlock(); }
+        }
     }
 }
