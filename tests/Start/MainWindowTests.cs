@@ -146,7 +146,6 @@ namespace SeldeTro.Tests.Start
             }
             finally { LimitTests.Unlock(); }
         }
-    
 
         // BrimeRex.exe started with an argument (Program.Main, in a domain of its own as in a new process: it leaves
         // its error handlers behind): the window comes up minimised and off the taskbar (Xvfb has no window manager,
@@ -160,7 +159,7 @@ namespace SeldeTro.Tests.Start
                 var start = (ProgramStart)domain.CreateInstanceAndUnwrap(typeof(ProgramStart).Assembly.FullName, typeof(ProgramStart).FullName);
                 Assert.Equal("start: off taskbar; open: Normal, on taskbar", start.Run());
             }
-            finally { StartTests.StopWatchdogsStartedByTests(); }
+            finally { StartTests.StopWatchdogsStartedByTests(); AppDomain.Unload(domain); }
         }
 
         public class ProgramStart : MarshalByRefObject
@@ -201,7 +200,7 @@ namespace SeldeTro.Tests.Start
             try
             {
                 main.Show();
-                PumpUntil(() => staticClassApplication.ucHomeObj?.Visible == true);
+                PumpUntil(() => !main.Controls.Find("flowLayoutPanel4", true)[0].Visible);
                 staticClassApplication.CurrentLoggedInUser = kid;
                 staticClassApplication.SetAutoLoginUserId(kid.Id);
                 Click(main, "lnklblHome");
