@@ -58,6 +58,8 @@ namespace SeldeTro
             staticClassApplication.frmMain = this;
             staticClassApplication.notifyIcon = notifyIcon1;
             lblVersion.Text = "v" + LicUtilityCl.ProductInstalledVersion;
+            // The usage the tracking tick records goes through the IP tracking service (UsageTrackingHelper.TrackUsageAsync).
+            staticClassApplication._ipTrackingService ??= new IpTrackingService(null);
             try
             {
                 lock (staticClassApplication.ucCustomDbContextObjLock)
@@ -111,9 +113,10 @@ namespace SeldeTro
 
         private void ShowMainWindow()
         {
-            ShowInTaskbar = true;
             Show();
             WindowState = _previousWindowState == FormWindowState.Minimized ? FormWindowState.Normal : _previousWindowState;
+            // After the restore: while still minimised, the resize handler takes it off the taskbar again.
+            ShowInTaskbar = true;
             Activate();
         }
 
