@@ -72,7 +72,7 @@ namespace SeldeTro.Tests.KidHome
             ucKidHome home = Open((db, kid) =>
             {
                 kid.SyncId = sync;
-                db.RulesBrokens.Add(new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Time limit reached", DtTimestamp = DateTime.Now.AddMinutes(-30) });
+                db.RulesBrokens.Add(new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Time limit reached", DtTimestamp = DateTime.Today });
             }, out User kid);
             var tab = Get<ucRulesBrokenTab>(home, "ucRulesBroken");
             var grid = Get<SfDataGrid>(tab, "sfdgvRulebroken");
@@ -80,7 +80,7 @@ namespace SeldeTro.Tests.KidHome
             OrgPolicyState.Clear();
             try
             {
-                string rules = "[{\"ts\":\"" + DateTime.UtcNow.AddMinutes(-5).ToString("o") + "\",\"msg\":\"Blocked app\",\"exe\":\"chat.exe\"}]";
+                string rules = "[{\"ts\":\"" + DateTime.Today.AddSeconds(1).ToUniversalTime().ToString("o") + "\",\"msg\":\"Blocked app\",\"exe\":\"chat.exe\"}]";
                 Task.Run(async () =>
                 {
                     var (ok, code) = await OrgPolicyService.FetchMyCodeAsync();
