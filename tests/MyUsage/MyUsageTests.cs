@@ -1,11 +1,16 @@
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Tests.DataStore;
+using Syncfusion.WinForms.DataGrid;
 using Xunit;
+using static SeldeTro.Tests.KidHome.KidHomeTests;
 
 namespace SeldeTro.Tests.MyUsage
 {
-    // ucMyUsageTab holds ElementHost fields (email report, section chrome), so Mono cannot load the
-    // type; these tests run the store reads and range arithmetic the tab calls (MyUsageStore).
+    // The store reads and range arithmetic the tab calls (MyUsageStore); then the tab itself as the
+    // kid home shows it (its My Usage icon, then a sub-tab cell).
     [Collection("DataStore")]
     public class MyUsageTests
     {
@@ -64,6 +69,68 @@ namespace SeldeTro.Tests.MyUsage
             Assert.Equal(new[] { ("Game", 1800), ("#6", 300) }, MyUsageStore.AppSummary(rows));
             Assert.Equal(new[] { (Wed.AddHours(9), 900), (Wed.AddHours(14), 1200) }, MyUsageStore.Slots(rows, 60));
             Assert.Equal("10.0.0.1", Assert.Single(MyUsageStore.IpLogs(7, Wed, Wed.AddDays(1))).IPAddress);
+        }
+
+        static ucMyUsageTab ShowSubTab(ucKidHome home, string cell)
+        {
+            var click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            click.Invoke(Get<PictureBox>(home, "pictureBox6"), new object[] { EventArgs.Empty });
+            var tab = Get<ucMyUsageTab>(home, "ucMyUsage");
+            click.Invoke(Get<Panel>(tab, cell).Controls.OfType<Label>().Single(), new object[] { EventArgs.Empty });
+            return tab;
+        }
+
+        // Activity chart: the Summary sub-tab draws the kid's minutes per app, largest first; its
+        // Timeline view draws them per hour slot.
+        [Fact]
+        public void ActivityChartDrawsTheKidsMinutesPerAppAndSlot()
+        {
+            ucKidHome home = Open((db, kid) => SeedLimitedGameAndNotes(db, kid), out _);
+            var tab = ShowSubTab(home, "tabSummary");
+            var chart = Get<Chart>(tab, "chartActivityTimeline");
+            Pump(() => chart.Visible && chart.Series.Count == 1 && chart.Series[0].Points.Count == 2);
+            Assert.Equal(new[] { 10.0, 2.0 }, chart.Series[0].Points.Select(p => p.YValues[0]));
+            Get<RadioButton>(tab, "rbTimeline").Checked = true;
+            Assert.Equal(12.0, chart.Series[0].Points.Single().YValues[0]);
+            Close(home);
+        }
+
+        // IP tracking (the Summary sub-tab's IP view): the grid replaces the chart, one row per
+        // address of the kid's range with its place and first sighting.
+        [Fact]
+        public void IpTrackingListsTheKidsAddresses()
+        {
+            DateTime t = DateTime.Today;
+            ucKidHome home = Open((db, kid) => db.IpTrackingLogs.AddRange(
+                new IpTrackingLogs { UserId = kid.Id, IPAddress = "10.0.0.1", IpCityStateCountry = "Oslo", dtTs = t.AddHours(8) },
+                new IpTrackingLogs { UserId = kid.Id, IPAddress = "10.0.0.1", IpCityStateCountry = "Oslo", dtTs = t.AddHours(9) },
+                new IpTrackingLogs { UserId = kid.Id + 1, IPAddress = "10.0.0.9", dtTs = t.AddHours(9) }), out _);
+            var tab = ShowSubTab(home, "tabSummary");
+            Get<RadioButton>(tab, "rbIpTracking").Checked = true;
+            var grid = Get<SfDataGrid>(tab, "sfdgvIpTracking");
+            Pump(() => grid.Visible && Rows<object>(grid).Count == 1);
+            object row = Rows<object>(grid).Single();
+            Assert.Equal(new object[] { "10.0.0.1", "Oslo", t.AddHours(8) }, grid.Columns.Take(3).Select(c => grid.View.GetPropertyAccessProvider().GetValue(row, c.MappingName)));
+            Assert.False(Get<Chart>(tab, "chartActivityTimeline").Visible);
+            Close(home);
+        }
+
+        // PC activity: the PC is on from its start-up to its shutdown event (2 h of the day) and
+        // tracked while a window title was in use (30 min).
+        [Fact]
+        public void PcActivityShowsPcOnAndTrackedTime()
+        {
+            DateTime t = DateTime.Today;
+            ucKidHome home = Open((db, kid) =>
+            {
+                db.SystemStateEvents.AddRange(new SystemStateEvent { Timestamp = t.AddHours(8), EventType = "STARTUP" }, new SystemStateEvent { Timestamp = t.AddHours(10), EventType = "SHUTDOWN" });
+                db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Notes", DateandTime = t.AddMinutes(490), DateandTimeUpdated = t.AddMinutes(520) });
+            }, out _);
+            var tab = ShowSubTab(home, "tabPcActivity");
+            Pump(() => Get<Label>(tab, "_lblTotalPcOn")?.Text.StartsWith("2h") == true);
+            Assert.Equal(("2h 00m 00s (8%)", "0h 30m 00s (2%)"), (Get<Label>(tab, "_lblTotalPcOn").Text, Get<Label>(tab, "_lblTotalTracking").Text));
+            Assert.True(Get<Chart>(tab, "chartActivityTimeline").Visible);
+            Close(home);
         }
     }
 }
