@@ -10,7 +10,8 @@ using Xunit;
 namespace SeldeTro.Tests.KidHome
 {
     // The Websites side tab of the kid home (as KidHomeTests opens it): its row buttons (delete,
-    // important), the row menu (URL details, allow a keyword) and the category the categorizer stores.
+    // important), the row menu (URL details, allow a keyword), the category the categorizer stores,
+    // and the date pickers and filter box over the grid.
     [Collection("DataStore")]
     public class WebsiteTabTests
     {
@@ -122,6 +123,36 @@ namespace SeldeTro.Tests.KidHome
             using (Answer(f => shown = f.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + " " + i.SubItems[1].Text).ToArray()))
                 grid.ContextMenuStrip.Items[0].PerformClick();
             Assert.Equal(new[] { DateTime.Today.ToString("yyyy-MM-dd") + " 3" }, shown);
+            Close(home);
+        }
+
+        // Date search: with both dates ticked, moving the start back searches the longer range, so
+        // a visit of three days ago joins today's.
+        [Fact]
+        public void DateSearchListsTheRangesVisits()
+        {
+            var (home, tab, grid, kid) = Open();
+            using (var db = new CustomDbContext())
+            {
+                db.UrlVisitedLists.Add(new UrlVisitedList { UserId = kid.Id, Url = "https://old.example.org", DtTimestamp = DateTime.Today.AddDays(-3) });
+                db.SaveChanges();
+            }
+            var start = KidHomeTests.Get<DateTimePicker>(tab, "dtStartDate");
+            KidHomeTests.Get<DateTimePicker>(tab, "dtEndDate").Checked = start.Checked = true;
+            start.Value = DateTime.Today.AddDays(-4);
+            Pump(() => Rows(grid).Count == 3);
+            Close(home);
+        }
+
+        // Filter: the text typed in the filter box keeps the URLs that hold it.
+        [Fact]
+        public void FilterKeepsTheMatchingUrls()
+        {
+            var (home, tab, grid, _) = Open();
+            KidHomeTests.Get<TextBox>(tab, "txtFilter").Text = "GAMES";
+            Pump(() => Rows(grid).Count == 1);
+            Assert.Equal(Games, Rows(grid).Single().Url);
+            Assert.Equal("Search: GAMES", KidHomeTests.Get<Label>(tab, "lblFilterStatus").Text);
             Close(home);
         }
     }
