@@ -137,6 +137,7 @@ namespace SeldeTro.Tests.KidHome
                 db.UrlVisitedLists.Add(new UrlVisitedList { UserId = kid.Id, Url = "https://old.example.org", DtTimestamp = DateTime.Today.AddDays(-3) });
                 db.SaveChanges();
             }
+            ucKidHome.tmr10Sec.Stop(); // only the search reloads (the next home starts the refresh again)
             var start = KidHomeTests.Get<DateTimePicker>(tab, "dtStartDate");
             KidHomeTests.Get<DateTimePicker>(tab, "dtEndDate").Checked = start.Checked = true;
             start.Value = DateTime.Today.AddDays(-4);
