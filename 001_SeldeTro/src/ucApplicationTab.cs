@@ -62,10 +62,11 @@ namespace SeldeTro
             // subscribe filter
             chrome.FilterChanged += (s, e) =>
             {
-                // Each chrome action first copies the chosen range into the fields that loading
-                // and the export file name read, then clears the old status before acting.
+                // Each chrome action first copies the chosen range (and here the filter text) into the
+                // fields that loading and the export file name read, then clears the old status before acting.
                 dtStart = _chrome.StartDate;
                 dtEnd = _chrome.EndDate;
+                filterText = _chrome.FilterText;
                 _chrome.SetFilterStatus("");
                 _chrome.SetValidation("", false);
 
