@@ -130,12 +130,12 @@ namespace SeldeTro.Tests.KidHome
             ucKidHome home = Open((db, kid) =>
             {
                 db.UrlVisitedLists.AddRange(
-                    new UrlVisitedList { UserId = kid.Id, Url = "https://learn.example.org/a", DtTimestamp = DateTime.Now.AddMinutes(-5), DurationInSec = 120 },
+                    new UrlVisitedList { UserId = kid.Id, Url = "https://learn.example.org/a", DtTimestamp = DateTime.Today.AddSeconds(1), DurationInSec = 120 },
                     new UrlVisitedList { UserId = kid.Id, Url = "https://learn.example.org/a", DtTimestamp = DateTime.Now, DurationInSec = 60 },
                     new UrlVisitedList { UserId = kid.Id, Url = "https://old.example.org", DtTimestamp = DateTime.Today.AddDays(-3) },
                     new UrlVisitedList { UserId = kid.Id + 1, Url = "https://other.example.org", DtTimestamp = DateTime.Now });
                 db.DomainVisitedLists.AddRange(
-                    new DomainVisitedList { UserId = kid.Id, Domain = "learn.example.org", DtTimestamp = DateTime.Now.AddMinutes(-5) },
+                    new DomainVisitedList { UserId = kid.Id, Domain = "learn.example.org", DtTimestamp = DateTime.Today.AddSeconds(1) },
                     new DomainVisitedList { UserId = kid.Id, Domain = "learn.example.org", DtTimestamp = DateTime.Now },
                     new DomainVisitedList { UserId = kid.Id, Domain = "old.example.org", DtTimestamp = DateTime.Today.AddDays(-3) });
             }, out _);
@@ -153,9 +153,9 @@ namespace SeldeTro.Tests.KidHome
         public void RulesBrokenTabListsTheKidsBreaks()
         {
             ucKidHome home = Open((db, kid) => db.RulesBrokens.AddRange(
-                new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Time limit reached", DtTimestamp = DateTime.Now.AddMinutes(-30) },
+                new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Time limit reached", DtTimestamp = DateTime.Today.AddSeconds(1) },
                 new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Blocked at night", DtTimestamp = DateTime.Now },
-                new RulesBroken { UserId = kid.Id, exename = "chat.exe", RuleBreakMessage = "Blocked app", DtTimestamp = DateTime.Now.AddMinutes(-10) }), out _);
+                new RulesBroken { UserId = kid.Id, exename = "chat.exe", RuleBreakMessage = "Blocked app", DtTimestamp = DateTime.Today.AddSeconds(2) }), out _);
             var grid = Get<SfDataGrid>(Get<ucRulesBrokenTab>(home, "ucRulesBroken"), "sfdgvRulebroken");
             Pump(() => Rows<RulesBrokenViewModel>(grid).Count > 0);
             Assert.Equal(new[] { "game.exe: Blocked at night", "chat.exe: Blocked app" },
@@ -208,7 +208,7 @@ namespace SeldeTro.Tests.KidHome
             using (var bmp = new Bitmap(40, 30)) bmp.Save(shot);
             ucKidHome home = Open((db, kid) => db.RandomPicss.AddRange(
                 new RandomPics { UserId = kid.Id, FullPicturePath = shot, DtTimestamp = DateTime.Now },
-                new RandomPics { UserId = kid.Id, FullPicturePath = shot + ".gone.png", DtTimestamp = DateTime.Now.AddMinutes(-1) },
+                new RandomPics { UserId = kid.Id, FullPicturePath = shot + ".gone.png", DtTimestamp = DateTime.Today.AddSeconds(3) },
                 new RandomPics { UserId = kid.Id + 1, FullPicturePath = shot, DtTimestamp = DateTime.Now }), out _);
             var list = Get<ListView>(Get<ucScreenshotTab>(home, "ucScreenshot"), "lvScreenshot");
             Pump(() => list.Items.Count > 0);

@@ -29,9 +29,9 @@ namespace SeldeTro.Tests.KidHome
             var home = KidHomeTests.Open((db, k) =>
             {
                 db.UrlVisitedLists.AddRange(
-                    new UrlVisitedList { UserId = k.Id, Url = Learn, DtTimestamp = DateTime.Now.AddMinutes(-5), DurationInSec = 120 },
+                    new UrlVisitedList { UserId = k.Id, Url = Learn, DtTimestamp = DateTime.Today.AddSeconds(1), DurationInSec = 120 },
                     new UrlVisitedList { UserId = k.Id, Url = Learn, DtTimestamp = DateTime.Now, DurationInSec = 60 },
-                    new UrlVisitedList { UserId = k.Id, Url = Games, DtTimestamp = DateTime.Now.AddMinutes(-1), DurationInSec = 60 });
+                    new UrlVisitedList { UserId = k.Id, Url = Games, DtTimestamp = DateTime.Today.AddSeconds(2), DurationInSec = 60 });
                 db.WebsiteCategories.Add(new WebsiteCategory { UserId = k.Id, Domain = SeldeTro.Utility.UtilityCl.ExtractDomainInfo(Learn, false), Url = Learn, Category = "Flow homework", DtTimestamp = DateTime.Now });
             }, out User kid);
             var tab = KidHomeTests.Get<ucWebsiteTab>(home, "ucWebsite");
