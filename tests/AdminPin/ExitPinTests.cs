@@ -69,8 +69,7 @@ namespace SeldeTro.Tests.AdminPin
                     typeof(frmEditAdminPinOnce).GetMethod("OnContactsCompleted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, true });
                     result = frm.DialogResult;
                 });
-                LinkLabel link = KidHomeTests.Get<LinkLabel>(main, "lnklblChangeAdminPin");
-                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                KidHomeTests.ClickLink(KidHomeTests.Get<LinkLabel>(main, "lnklblChangeAdminPin"));
                 Assert.Equal("parent", admin?.Name);
                 Assert.Equal(DialogResult.OK, result);
             }

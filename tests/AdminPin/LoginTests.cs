@@ -38,8 +38,7 @@ namespace SeldeTro.Tests.AdminPin
                 F<TextBox>("_fbPin").Text = "9999";
                 frm.Controls.OfType<Button>().Single().PerformClick();
                 Assert.Equal(L.Get("Auth_Status_InvalidUserOrPin"), status.Text);
-                LinkLabel forgot = frm.Controls.OfType<LinkLabel>().Single();
-                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(forgot, new object[] { new LinkLabelLinkClickedEventArgs(forgot.Links[0]) });
+                KidHome.KidHomeTests.ClickLink(frm.Controls.OfType<LinkLabel>().Single());
                 for (DateTime end = DateTime.Now.AddSeconds(15); status.Text == L.Get("Auth_Status_InvalidUserOrPin") && DateTime.Now < end; Thread.Sleep(20))
                     Application.DoEvents();
                 Assert.Contains("1 machine accounts", status.Text);

@@ -33,6 +33,10 @@ namespace SeldeTro.Tests.KidHome
             Assert.True(done());
         }
 
+        // A link clicked as the user clicks it (LinkClicked with the link's first area).
+        internal static void ClickLink(LinkLabel link) =>
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+
         internal static ucKidHome Open(Action<CustomDbContext, User> seed, out User kid)
         {
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-kidhome-" + Guid.NewGuid().ToString("N"));

@@ -141,8 +141,7 @@ namespace SeldeTro.Tests.KidHome
             {
                 bool offered = false;
                 AdminPin.ExitPinTests.WhenOpen<ucOffer>(f => { offered = f.Controls.Find("btnBuyNow", true).Any(); f.Close(); });
-                LinkLabel link = Get<LinkLabel>(main, "lnklblGoPro");
-                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                ClickLink(Get<LinkLabel>(main, "lnklblGoPro"));
                 Assert.True(offered);
                 Pump(() => staticClassApplication.CurrentFeatures != null, 1500);
                 Assert.False(staticClassApplication.isUserPro);

@@ -14,17 +14,7 @@ namespace SeldeTro.Tests.Start
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
-        static void Click(Main main, string link)
-        {
-            var l = Get<LinkLabel>(main, link);
-            typeof(LinkLabel).GetMethod("OnLinkClicked", Private).Invoke(l, new object[] { new LinkLabelLinkClickedEventArgs(l.Links[0]) });
-        }
-
-        static void PumpUntil(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
-        }
+        static void Click(Main main, string link) => ClickLink(Get<LinkLabel>(main, link));
 
         // The tray balloon Mono shows (its NotifyIcon.BalloonWindow form).
         static Form Balloon() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "BalloonWindow");
@@ -41,7 +31,7 @@ namespace SeldeTro.Tests.Start
                 staticClassApplication._ipTrackingService ??= new Utility.IpTrackingService(null);   // as Main's load makes it
                 LimitTests.Tick(main);
                 int pending = 0;
-                PumpUntil(() => (pending = new UsageTrackingHelper().GetTodaysAppUsageTime(kid, 700)) >= 10);
+                Pump(() => (pending = new UsageTrackingHelper().GetTodaysAppUsageTime(kid, 700)) >= 10);
                 Assert.True(pending >= 10);
                 typeof(Main).GetMethod("InitializeMidnightResetTimer", Private).Invoke(main, null);
                 var timer = Get<System.Windows.Forms.Timer>(main, "midnightResetTimer");
@@ -67,7 +57,7 @@ namespace SeldeTro.Tests.Start
             try
             {
                 Get<ToolStripMenuItem>(main, "workStatusToolStripMenuItem").PerformClick();
-                PumpUntil(() => Balloon() != null);
+                Pump(() => Balloon() != null);
                 Assert.StartsWith(staticClassApplication.ShouldTrackingBeActive() ? "Tracking is on" : "Tracking is paused", Balloon().Text);
             }
             finally { Balloon()?.Close(); LimitTests.Unlock(); }
@@ -88,7 +78,7 @@ namespace SeldeTro.Tests.Start
                 db.SaveChanges();
                 var item = Get<ToolStripMenuItem>(main, "sendReportsToolStripMenuItem");
                 item.PerformClick();
-                PumpUntil(() => item.Enabled);
+                Pump(() => item.Enabled);
                 Assert.Equal("Reports sent", Balloon()?.Text);
                 Assert.NotNull(AutomaticReportTests.MailWith(kid.FullName));
             }
@@ -200,7 +190,7 @@ namespace SeldeTro.Tests.Start
             try
             {
                 main.Show();
-                PumpUntil(() => !main.Controls.Find("flowLayoutPanel4", true)[0].Visible);
+                Pump(() => !main.Controls.Find("flowLayoutPanel4", true)[0].Visible);
                 staticClassApplication.CurrentLoggedInUser = kid;
                 staticClassApplication.SetAutoLoginUserId(kid.Id);
                 Click(main, "lnklblHome");
