@@ -23,8 +23,7 @@ namespace SeldeTro
             lnklblLogin.LinkClicked += lnklblLogin_LinkClicked;
             lnklblGoPro.LinkClicked += (s, e) => MyLicenseIsNotValid();
             pbGoPro.Click += (s, e) => MyLicenseIsNotValid();
-            // My rules opens the rules window of the logged-in user (as the My Rules card does); with no one logged in, the home.
-            myRulesToolStripMenuItem.Click += (s, e) => { if (staticClassApplication.CurrentLoggedInUser is User u) using (var f = new frmRunningApps(u, false)) f.ShowDialog(this); else { ShowMainWindow(); BringHomeScreen(); } };
+            myRulesToolStripMenuItem.Click += myRulesToolStripMenuItem_Click;
             zenModeToolStripMenuItem.Click += (s, e) => { ShowMainWindow(); BringHomeScreen(); };
             RefreshTeamNavVisibility();
         }
@@ -61,6 +60,20 @@ namespace SeldeTro
             if (admin == null)
                 return;
             using (frmEditAdminPinOnce frm = new frmEditAdminPinOnce(admin))
+                frm.ShowDialog(this);
+        }
+
+        /// <summary>Opens the rules window of the logged-in user (as the My Rules card does); with no one logged in, the home.</summary>
+        private void myRulesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            User? user = staticClassApplication.CurrentLoggedInUser;
+            if (user == null)
+            {
+                ShowMainWindow();
+                BringHomeScreen();
+                return;
+            }
+            using (frmRunningApps frm = new frmRunningApps(user, false))
                 frm.ShowDialog(this);
         }
 
