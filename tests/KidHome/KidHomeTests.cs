@@ -33,6 +33,10 @@ namespace SeldeTro.Tests.KidHome
             Assert.True(done());
         }
 
+        // A control clicked as the user clicks it (its Click event).
+        internal static void ClickControl(Control control) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+
         // A link clicked as the user clicks it (LinkClicked with the link's first area).
         internal static void ClickLink(LinkLabel link) =>
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
@@ -75,13 +79,12 @@ namespace SeldeTro.Tests.KidHome
         public void SideTabIconsSwitchTheShownTab()
         {
             ucKidHome home = Open((_, _) => { }, out _);
-            var click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-            click.Invoke(Get<PictureBox>(home, "pictureBox5"), new object[] { EventArgs.Empty });
+            ClickControl(Get<PictureBox>(home, "pictureBox5"));
             Assert.Equal("APPLICATIONS", Get<Label>(home, "lblTitle").Text);
             Assert.True(Get<Panel>(home, "pnlTabApplication").Visible);
             Assert.True(Get<ucApplicationTab>(home, "ucApplication").Visible);
 
-            click.Invoke(Get<PictureBox>(home, "pictureBox11"), new object[] { EventArgs.Empty });
+            ClickControl(Get<PictureBox>(home, "pictureBox11"));
             Assert.Equal("WEBSITES", Get<Label>(home, "lblTitle").Text);
             Assert.True(Get<Panel>(home, "pnlTabWebsite").Visible);
             Assert.False(Get<Panel>(home, "pnlTabApplication").Visible);
@@ -196,7 +199,7 @@ namespace SeldeTro.Tests.KidHome
             var card = new ucKidCompact(kid);
             staticClassApplication.ParentHomeflpKids.Controls.Add(card);
             home.FindForm().Controls.Add(parentHome);
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<PictureBox>(card, "pbRemoveUser"), new object[] { EventArgs.Empty });
+            ClickControl(Get<PictureBox>(card, "pbRemoveUser"));
             Pump(() => card.IsDisposed);
             Assert.Empty(staticClassApplication.ParentHomeflpKids.Controls);
             using (var db = new CustomDbContext()) Assert.False(db.Users.Any(u => u.Id == kid.Id));

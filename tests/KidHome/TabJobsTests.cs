@@ -16,7 +16,6 @@ namespace SeldeTro.Tests.KidHome
     [Collection("DataStore")]
     public class TabJobsTests
     {
-        private static readonly MethodInfo OnClick = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
 
         // Export (the WPF chrome's extra button, which calls ExportActiveGrid; the chrome does not
         // run under Mono) writes the shown list's rows: the not-allowed list after its button.
@@ -24,10 +23,10 @@ namespace SeldeTro.Tests.KidHome
         public void ApplicationsExportWritesTheShownListsRows()
         {
             ucKidHome home = Open((db, kid) => SeedLimitedGameAndNotes(db, kid), out _);
-            OnClick.Invoke(Get<PictureBox>(home, "pictureBox5"), new object[] { EventArgs.Empty });
+            ClickControl(Get<PictureBox>(home, "pictureBox5"));
             var tab = Get<ucApplicationTab>(home, "ucApplication");
             Pump(() => Rows<ApplicationViewModel>(Get<SfDataGrid>(tab, "sfdgApplicationWithRestriction")).Count == 1);
-            OnClick.Invoke(Get<Button>(tab, "Application_nonWhitelist"), new object[] { EventArgs.Empty });
+            ClickControl(Get<Button>(tab, "Application_nonWhitelist"));
             // The export opens the file (xdg-open): without a display its viewer ends at once.
             string display = Environment.GetEnvironmentVariable("DISPLAY");
             Environment.SetEnvironmentVariable("DISPLAY", null);

@@ -73,10 +73,9 @@ namespace SeldeTro.Tests.MyUsage
 
         static ucMyUsageTab ShowSubTab(ucKidHome home, string cell)
         {
-            var click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-            click.Invoke(Get<PictureBox>(home, "pictureBox6"), new object[] { EventArgs.Empty });
+            ClickControl(Get<PictureBox>(home, "pictureBox6"));
             var tab = Get<ucMyUsageTab>(home, "ucMyUsage");
-            click.Invoke(Get<Panel>(tab, cell).Controls.OfType<Label>().Single(), new object[] { EventArgs.Empty });
+            ClickControl(Get<Panel>(tab, cell).Controls.OfType<Label>().Single());
             return tab;
         }
 

@@ -26,7 +26,7 @@ namespace SeldeTro.Tests.Rules
             Field<Control>(frm, "_txtSite").Text = site;
             var send = Field<Control>(frm, "_btnSendSite");
             Assert.True(send.Enabled);
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(send, new object[] { EventArgs.Empty });
+            KidHome.KidHomeTests.ClickControl(send);
             for (int i = 0; i < 500 && !AccessRequestService.HasPending(kid.Id); i++) { Application.DoEvents(); Thread.Sleep(10); }
 
             var record = Assert.Single(AccessRequestStore.Load(kid.Id));
