@@ -217,19 +217,14 @@ namespace SeldeTro
             foreach (var row in ordered) _appGroupsList.Controls.SetChildIndex(row, i++);
         }
 
+        // The grid is bound, and its binding's current row can't be hidden: the binding is given
+        // the apps one of whose columns holds the text instead of the rows being hidden.
         private void FilterDataGridView(string text)
         {
             string term = (text ?? "").Trim();
-            int shown = 0;
-            dgvApplications.CurrentCell = null;
-            foreach (DataGridViewRow row in dgvApplications.Rows)
-            {
-                if (row.IsNewRow) continue;
-                row.Visible = term.Length == 0 || row.Cells.Cast<DataGridViewCell>()
-                    .Any(c => (c.Value?.ToString() ?? "").IndexOf(term, StringComparison.OrdinalIgnoreCase) >= 0);
-                if (row.Visible) shown++;
-            }
-            lblApplicationSearchCount.Text = shown.ToString();
+            bindingSource.DataSource = (staticClassApplication.liRunApps ?? new List<NewRunningApp>()).Where(a => term.Length == 0 ||
+                System.ComponentModel.TypeDescriptor.GetProperties(a).Cast<System.ComponentModel.PropertyDescriptor>().Any(p => p.IsBrowsable && (p.GetValue(a)?.ToString() ?? "").IndexOf(term, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            lblApplicationSearchCount.Text = bindingSource.Count.ToString();
         }
 
         /// <summary>Kid sessions need the parent PIN unless the caller waived it (dontaskpwd).</summary>

@@ -65,5 +65,27 @@ namespace SeldeTro.Tests.Rules
             Assert.Equal(1, ((DataGridView)form.Controls.Find("dgvApplications", true)[0]).Rows.Count);
             form.Close();
         }
+
+        // App Limits' search box: typing keeps the apps that match (the binding's first, current row
+        // not among them) and counts them; clearing it shows all again.
+        [Fact]
+        public void MyRulesSearchKeepsTheAppsThatMatch()
+        {
+            var db = NewStore();
+            db.Users.Add(new User { SyncId = "kid-s", Name = "Kid", IsKid = true });
+            db.RunningApps.AddRange(new NewRunningApp { exename = "game.exe" }, new NewRunningApp { exename = "chrome.exe" }, new NewRunningApp { exename = "notes.exe" });
+            db.SaveChanges();
+            UtilityCl.LoadListOfUsersFromDb();
+            UtilityCl.LoadListOfRunningAppsFromDb();
+            using var form = new frmRunningApps(staticClassApplication.liUsers.Single(), false);
+            form.Show();
+            var grid = (DataGridView)form.Controls.Find("dgvApplications", true)[0];
+            KidHome.KidHomeTests.Get<TextBox>(form, "txtbxApplicationSearch").Text = "ch";
+            Assert.Equal(new[] { "chrome.exe" }, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => ((NewRunningApp)r.DataBoundItem).exename));
+            Assert.Equal("1", KidHome.KidHomeTests.Get<Label>(form, "lblApplicationSearchCount").Text);
+            KidHome.KidHomeTests.Get<TextBox>(form, "txtbxApplicationSearch").Text = "";
+            Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(r => r.Visible));
+            form.Close();
+        }
     }
 }
