@@ -808,17 +808,6 @@ namespace SeldeTro
 
             pnlEmployeeMode.SuspendLayout();
 
-            // Every tab icon is reset to the same spot before being re-added to pnlEmployeeMode,
-            // so no icon keeps a position left over from an earlier run.
-            pictureBox6.Location = new Point(369, 2);
-            pictureBox5.Location = new Point(369, 2);
-            pictureBox11.Location = new Point(369, 2);
-            pictureBox4.Location = new Point(369, 2);
-            pictureBox2.Location = new Point(369, 2);
-            pictureBox10.Location = new Point(369, 2);
-            pictureBox8.Location = new Point(369, 2);
-            pictureBox7.Location = new Point(369, 2);
-
             // Clearing first keeps repeated calls from ShowLoading and ReloadData from building on
             // a previous layout. ReorderTabs then rebuilds the panel from scratch, so its Add
             // order is the final tab order.

@@ -67,7 +67,7 @@ namespace SeldeTro
             this.pbZenMode = new System.Windows.Forms.PictureBox();
             this.lblZenMode = new System.Windows.Forms.Label();
             this.lblLockStatus = new System.Windows.Forms.Label();
-            this.pnlEmployeeMode = new System.Windows.Forms.Panel();
+            this.pnlEmployeeMode = new System.Windows.Forms.FlowLayoutPanel();
             this.pictureBox16 = new System.Windows.Forms.PictureBox();
             this.pictureBox15 = new System.Windows.Forms.PictureBox();
             this.pictureBox14 = new System.Windows.Forms.PictureBox();
@@ -246,9 +246,7 @@ namespace SeldeTro
             // 
             // pnlTabApplication
             // 
-            this.pnlTabApplication.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabApplication.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabApplication.Location = new System.Drawing.Point(0, 41);
             this.pnlTabApplication.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabApplication.Name = "pnlTabApplication";
@@ -258,13 +256,13 @@ namespace SeldeTro
             // 
             // lblTitle
             // 
-            this.lblTitle.AutoSize = true;
+            this.lblTitle.AutoSize = false;
             this.lblTitle.BackColor = System.Drawing.Color.Transparent;
             this.lblTitle.Font = new System.Drawing.Font("Microsoft JhengHei UI", 16F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
             this.lblTitle.Location = new System.Drawing.Point(73, 5);
             this.lblTitle.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblTitle.Name = "lblTitle";
-            this.lblTitle.Size = new System.Drawing.Size(71, 32);
+            this.lblTitle.Size = new System.Drawing.Size(200, 32);
             this.lblTitle.TabIndex = 1;
             this.lblTitle.Text = "Title";
             // 
@@ -311,9 +309,7 @@ namespace SeldeTro
             // 
             // pnlTabWebsite
             // 
-            this.pnlTabWebsite.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabWebsite.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabWebsite.Location = new System.Drawing.Point(0, 41);
             this.pnlTabWebsite.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabWebsite.Name = "pnlTabWebsite";
@@ -334,9 +330,7 @@ namespace SeldeTro
             // 
             // pnlTabScreenshot
             // 
-            this.pnlTabScreenshot.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabScreenshot.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabScreenshot.Location = new System.Drawing.Point(0, 41);
             this.pnlTabScreenshot.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabScreenshot.Name = "pnlTabScreenshot";
@@ -357,9 +351,7 @@ namespace SeldeTro
             // 
             // pnlTabRulesbroken
             // 
-            this.pnlTabRulesbroken.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabRulesbroken.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabRulesbroken.Location = new System.Drawing.Point(0, 41);
             this.pnlTabRulesbroken.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabRulesbroken.Name = "pnlTabRulesbroken";
@@ -380,9 +372,7 @@ namespace SeldeTro
             // 
             // pnlTabDomain
             // 
-            this.pnlTabDomain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabDomain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabDomain.Location = new System.Drawing.Point(0, 41);
             this.pnlTabDomain.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabDomain.Name = "pnlTabDomain";
@@ -403,9 +393,7 @@ namespace SeldeTro
             // 
             // pnlTabProfile
             // 
-            this.pnlTabProfile.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabProfile.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabProfile.Location = new System.Drawing.Point(0, 41);
             this.pnlTabProfile.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabProfile.Name = "pnlTabProfile";
@@ -426,9 +414,7 @@ namespace SeldeTro
             // 
             // pnlTabRestriction
             // 
-            this.pnlTabRestriction.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabRestriction.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabRestriction.Location = new System.Drawing.Point(0, 41);
             this.pnlTabRestriction.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabRestriction.Name = "pnlTabRestriction";
@@ -449,9 +435,7 @@ namespace SeldeTro
             // 
             // pnlTabMyUsage
             // 
-            this.pnlTabMyUsage.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabMyUsage.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabMyUsage.Location = new System.Drawing.Point(0, 41);
             this.pnlTabMyUsage.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabMyUsage.Name = "pnlTabMyUsage";
@@ -472,9 +456,7 @@ namespace SeldeTro
             // 
             // pnlTabZenMode
             // 
-            this.pnlTabZenMode.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlTabZenMode.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTabZenMode.Location = new System.Drawing.Point(0, 41);
             this.pnlTabZenMode.Margin = new System.Windows.Forms.Padding(2);
             this.pnlTabZenMode.Name = "pnlTabZenMode";
@@ -509,13 +491,11 @@ namespace SeldeTro
             // 
             // pnlEmployeeMode
             // 
-            this.pnlEmployeeMode.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.pnlEmployeeMode.Location = new System.Drawing.Point(0, 41);
+            this.pnlEmployeeMode.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlEmployeeMode.Location = new System.Drawing.Point(0, 92);
             this.pnlEmployeeMode.Margin = new System.Windows.Forms.Padding(2);
             this.pnlEmployeeMode.Name = "pnlEmployeeMode";
-            this.pnlEmployeeMode.Size = new System.Drawing.Size(419, 363);
+            this.pnlEmployeeMode.Size = new System.Drawing.Size(419, 36);
             this.pnlEmployeeMode.TabIndex = 21;
             this.pnlEmployeeMode.Visible = false;
             // 
@@ -667,22 +647,22 @@ namespace SeldeTro
             AddTabView(this.pnlTabMyUsage, this.ucMyUsage);
             AddTabView(this.pnlTabZenMode, this.ucZenMode);
             this.Controls.Add(this.pnlLoadingOverlay);
-            this.Controls.Add(this.panel3);
-            this.Controls.Add(this.pnlTabTitle);
-            this.Controls.Add(this.pictureBox16);
             this.Controls.Add(this.pnlTabApplication);
-            this.Controls.Add(this.pictureBox15);
             this.Controls.Add(this.pnlTabWebsite);
-            this.Controls.Add(this.pictureBox14);
             this.Controls.Add(this.pnlTabScreenshot);
-            this.Controls.Add(this.pictureBox13);
             this.Controls.Add(this.pnlTabRulesbroken);
             this.Controls.Add(this.pnlTabDomain);
             this.Controls.Add(this.pnlTabProfile);
             this.Controls.Add(this.pnlTabRestriction);
             this.Controls.Add(this.pnlTabMyUsage);
             this.Controls.Add(this.pnlTabZenMode);
+            this.Controls.Add(this.pictureBox16);
+            this.Controls.Add(this.pictureBox15);
+            this.Controls.Add(this.pictureBox14);
+            this.Controls.Add(this.pictureBox13);
             this.Controls.Add(this.pnlEmployeeMode);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.pnlTabTitle);
             this.Margin = new System.Windows.Forms.Padding(2);
             this.Name = "ucKidHome";
             this.Size = new System.Drawing.Size(419, 404);

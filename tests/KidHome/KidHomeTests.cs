@@ -37,6 +37,16 @@ namespace SeldeTro.Tests.KidHome
         internal static void ClickControl(Control control) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 
+        // The control a user sees at the middle of target: the topmost visible one there, from the form down.
+        internal static void AssertOnTop(Control target)
+        {
+            Control at = target.FindForm();
+            Point p = at.PointToClient(target.PointToScreen(new Point(target.Width / 2, target.Height / 2)));
+            for (Control next; (next = at.Controls.Cast<Control>().FirstOrDefault(c => c.Visible && c.Bounds.Contains(p))) != null; at = next)
+                p.Offset(-next.Left, -next.Top);
+            Assert.Same(target, at);
+        }
+
         // A link clicked as the user clicks it (LinkClicked with the link's first area).
         internal static void ClickLink(LinkLabel link) =>
             typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
@@ -57,7 +67,7 @@ namespace SeldeTro.Tests.KidHome
             // The kid home's awaits come back to this (UI) thread, as in the program.
             WindowsFormsSynchronizationContext.AutoInstall = false;
             SynchronizationContext.SetSynchronizationContext(Context);
-            var home = new ucKidHome();
+            var home = new ucKidHome { Dock = DockStyle.Fill }; // as Main places it
             var form = new Form { Size = new Size(900, 700) };
             form.Controls.Add(home);
             form.Show();
@@ -75,19 +85,27 @@ namespace SeldeTro.Tests.KidHome
 
         internal static List<T> Rows<T>(SfDataGrid grid) => ((IEnumerable<T>)grid.DataSource ?? new List<T>()).ToList();
 
+        // The tab strip as a user meets it: each tab icon is on top where it is clicked and opens
+        // its tab (the others hidden); the back, refresh, home and exit icons are on top too.
         [Fact]
-        public void SideTabIconsSwitchTheShownTab()
+        public void EveryTabIconIsOnTopAndOpensItsTab()
         {
             ucKidHome home = Open((_, _) => { }, out _);
-            ClickControl(Get<PictureBox>(home, "pictureBox5"));
-            Assert.Equal("APPLICATIONS", Get<Label>(home, "lblTitle").Text);
-            Assert.True(Get<Panel>(home, "pnlTabApplication").Visible);
-            Assert.True(Get<ucApplicationTab>(home, "ucApplication").Visible);
-
-            ClickControl(Get<PictureBox>(home, "pictureBox11"));
-            Assert.Equal("WEBSITES", Get<Label>(home, "lblTitle").Text);
-            Assert.True(Get<Panel>(home, "pnlTabWebsite").Visible);
-            Assert.False(Get<Panel>(home, "pnlTabApplication").Visible);
+            var tabs = new[] { ("pictureBox2", "DOMAIN BLOCK", "pnlTabDomain"), ("pictureBox4", "RULE BROKEN", "pnlTabRulesbroken"),
+                ("pictureBox5", "APPLICATIONS", "pnlTabApplication"), ("pictureBox11", "WEBSITES", "pnlTabWebsite"), ("pictureBox12", "SCREENSHOTS", "pnlTabScreenshot"),
+                ("pictureBox10", "RULE SETUP", "pnlTabProfile"), ("pictureBox8", "TIME LIMIT", "pnlTabRestriction"), ("pictureBox6", "MY USAGE", "pnlTabMyUsage"), ("pictureBox7", "ZEN MODE", "pnlTabZenMode") };
+            foreach (var (icon, title, panel) in tabs)
+            {
+                var pb = Get<PictureBox>(home, icon);
+                AssertOnTop(pb);
+                ClickControl(pb);
+                Application.DoEvents();
+                Assert.Equal(title, Get<Label>(home, "lblTitle").Text);
+                Assert.Equal(new[] { panel }, tabs.Select(t => t.Item3).Distinct().Where(n => Get<Panel>(home, n).Visible));
+                Assert.Contains(Get<Panel>(home, panel).Controls.Cast<Control>(), c => c.Visible);
+            }
+            foreach (string nav in new[] { "pictureBox13", "pictureBox14", "pictureBox15", "pictureBox16" })
+                AssertOnTop(Get<PictureBox>(home, nav));
             Close(home);
         }
 
