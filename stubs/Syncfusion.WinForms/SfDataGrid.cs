@@ -224,7 +224,8 @@ namespace Syncfusion.WinForms.DataGrid
 
         void FillRows()
         {
-            if (_view == null) return;
+            // A grid without columns shows no rows (a DataGridView refuses rows without columns).
+            if (_view == null || _dgv.Columns.Count == 0) return;
             _filling = true;
             var selected = new HashSet<object>(SelectedItems);
             _cellImages.Clear();

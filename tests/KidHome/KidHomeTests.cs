@@ -173,7 +173,8 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
-        // Rules broken: the kid's latest break per program in the range, newest first.
+        // Rules broken: the kid's latest break per program in the range, newest first; the tab's first
+        // show sets the grid's own columns over the rows already loaded.
         [Fact]
         public void RulesBrokenTabListsTheKidsBreaks()
         {
@@ -183,8 +184,11 @@ namespace SeldeTro.Tests.KidHome
                 new RulesBroken { UserId = kid.Id, exename = "chat.exe", RuleBreakMessage = "Blocked app", DtTimestamp = DateTime.Today.AddSeconds(2) }), out _);
             var grid = Get<SfDataGrid>(Get<ucRulesBrokenTab>(home, "ucRulesBroken"), "sfdgvRulebroken");
             Pump(() => Rows<RulesBrokenViewModel>(grid).Count > 0);
+            ClickControl(Get<PictureBox>(home, "pictureBox4"));
+            Pump(() => grid.Columns.Count == 3 && Rows<RulesBrokenViewModel>(grid).Count > 0);
             Assert.Equal(new[] { "game.exe: Blocked at night", "chat.exe: Blocked app" },
                 Rows<RulesBrokenViewModel>(grid).Select(r => r.exename + ": " + r.RuleBreakMessage));
+            Assert.Equal(new[] { "Date", "Application", "Rule broken" }, grid.Columns.Select(c => c.HeaderText));
             Close(home);
         }
 
