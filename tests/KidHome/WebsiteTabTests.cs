@@ -99,13 +99,16 @@ namespace SeldeTro.Tests.KidHome
         }
 
         // Allow keyword: the row's second-level domain is stored as an Include keyword of its flow
-        // category (asked once: the stored rule is what the next ask checks).
+        // category (asked once: the stored rule is what the next ask checks); a URL with no
+        // category has none to allow it for.
         [Fact]
         public void AllowKeywordStoresTheDomainForTheFlowCategoryOnce()
         {
             var (home, _, grid, kid) = Open();
-            grid.SelectedItem = Rows(grid).Single(r => r.Url == Learn);
             var allow = grid.ContextMenuStrip.Items[1];
+            grid.SelectedItem = Rows(grid).Single(r => r.Url == Games);
+            allow.PerformClick();
+            grid.SelectedItem = Rows(grid).Single(r => r.Url == Learn);
             using (Answer()) { allow.PerformClick(); allow.PerformClick(); }
             Assert.True(staticClassAllowedKeyword.ExistsIncludeEntryKeywords(kid.Id, "example", "Flow homework"));
             using (var db = new CustomDbContext())

@@ -63,7 +63,7 @@ namespace SeldeTro.BusinessLogic.DTO
                         DtTimestamp = last.DtTimestamp,
                         RecordId = last.Id,
                         UserId = last.UserId,
-                        CategoryWebsite = category?.Category,
+                        CategoryWebsite = category?.Category ?? "",
                         // ucWebsiteTab.cs's important/change-category buttons find the row by these.
                         CategoryId = category?.Id,
                         Important = category?.Important,
