@@ -147,8 +147,8 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
-        // Websites: one row per visited URL of the kid in the range; Domains: the latest visit per
-        // domain; another user's and older rows stay out.
+        // Websites: one row per visited URL of the kid in the range, with its seconds; Domains: the
+        // latest visit per domain, with its seconds; another user's and older rows stay out.
         [Fact]
         public void WebsitesAndDomainsTabsListTheKidsVisits()
         {
@@ -161,15 +161,15 @@ namespace SeldeTro.Tests.KidHome
                     new UrlVisitedList { UserId = kid.Id + 1, Url = "https://other.example.org", DtTimestamp = DateTime.Now });
                 db.DomainVisitedLists.AddRange(
                     new DomainVisitedList { UserId = kid.Id, Domain = "learn.example.org", DtTimestamp = DateTime.Today.AddSeconds(1) },
-                    new DomainVisitedList { UserId = kid.Id, Domain = "learn.example.org", DtTimestamp = DateTime.Now },
+                    new DomainVisitedList { UserId = kid.Id, Domain = "learn.example.org", DtTimestamp = DateTime.Now, DurationInSec = 300 },
                     new DomainVisitedList { UserId = kid.Id, Domain = "old.example.org", DtTimestamp = DateTime.Today.AddDays(-3) });
             }, out _);
             var sites = Get<SfDataGrid>(Get<ucWebsiteTab>(home, "ucWebsite"), "sfdgvWebsite");
             var domains = Get<SfDataGrid>(Get<ucDomainTab>(home, "ucDomain"), "sfdgvDomain");
             Pump(() => Rows<WebsiteViewModel>(sites).Count > 0 && Rows<DomainViewModel>(domains).Count > 0);
             var site = Rows<WebsiteViewModel>(sites).Single();
-            Assert.Equal(("https://learn.example.org/a", 3), (site.Url, site.DurationInSec));
-            Assert.Equal("learn.example.org", Rows<DomainViewModel>(domains).Single().Domain);
+            Assert.Equal(("https://learn.example.org/a", 180, "00:03:00"), (site.Url, site.DurationInSec, site.DurationInSecDisplay));
+            Assert.Equal(("learn.example.org", 300), Rows<DomainViewModel>(domains).Select(d => (d.Domain, d.DurationInSec)).Single());
             Close(home);
         }
 

@@ -205,6 +205,7 @@ namespace SeldeTro.BusinessLogic.DTO
                     dvm.Domain = domainView.Domain;
                     dvm.DtTimestamp = domainView.DtTimestamp;
                     dvm.UserId = domainView.UserId;
+                    dvm.DurationInSec = domainView.DurationInSec;
 
                     liDomainViewDisplays.Add(dvm);
                 }
@@ -257,6 +258,7 @@ namespace SeldeTro.BusinessLogic.DTO
                     dvm.Domain = domainView.Domain;
                     dvm.DtTimestamp = domainView.DtTimestamp;
                     dvm.UserId = domainView.UserId;
+                    dvm.DurationInSec = domainView.DurationInSec;
 
                     liDomainViewDisplays.Add(dvm);
                 }

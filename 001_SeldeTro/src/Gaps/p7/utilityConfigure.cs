@@ -37,7 +37,7 @@ namespace SeldeTro.BusinessLogic.DTO
 
         /// <summary>
         /// The user's visited URLs in the date range (calendar dates, inclusive), one row per URL
-        /// with its latest visit and the summed minutes, newest first; an empty filter keeps all.
+        /// with its latest visit and the summed seconds, newest first; an empty filter keeps all.
         /// </summary>
         public static async Task LoadSfDataGridWebsiteView(SfDataGrid grid, string filter, Label lblFilterStatus, Label lblSearchValidation, User user, DateTime dtStart, DateTime dtEnd)
         {
@@ -67,7 +67,7 @@ namespace SeldeTro.BusinessLogic.DTO
                         // ucWebsiteTab.cs's important/change-category buttons find the row by these.
                         CategoryId = category?.Id,
                         Important = category?.Important,
-                        DurationInSec = seconds / 60 == 0 ? 1 : seconds / 60
+                        DurationInSec = seconds
                     };
                 }).OrderByDescending(x => x.DtTimestamp).ToList();
             });
