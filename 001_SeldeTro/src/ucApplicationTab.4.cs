@@ -32,6 +32,8 @@ namespace SeldeTro
                 await this.MergeOtherPcsAsync(mySeq);
             // Checked again after the merge, because a newer load can start during either await.
             if (mySeq != this._loadSeq) return; // superseded; let the newer load finish
+            this._chrome?.SetLoading(false);
+            ShowGridLoading(false);
 
             // Hooked for the next paint of the visible grid only.
             PaintEventHandler once = null;

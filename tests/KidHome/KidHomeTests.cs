@@ -37,14 +37,14 @@ namespace SeldeTro.Tests.KidHome
         internal static void ClickControl(Control control) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 
-        // The control a user sees at the middle of target: the topmost visible one there, from the form down.
+        // What a user sees at the middle of target is target (or a part of it): the topmost visible control there, from the form down.
         internal static void AssertOnTop(Control target)
         {
             Control at = target.FindForm();
             Point p = at.PointToClient(target.PointToScreen(new Point(target.Width / 2, target.Height / 2)));
             for (Control next; (next = at.Controls.Cast<Control>().FirstOrDefault(c => c.Visible && c.Bounds.Contains(p))) != null; at = next)
                 p.Offset(-next.Left, -next.Top);
-            Assert.Same(target, at);
+            Assert.True(at == target || target.Contains(at), at.Name + " covers " + target.Name);
         }
 
         // A link clicked as the user clicks it (LinkClicked with the link's first area).
@@ -124,7 +124,7 @@ namespace SeldeTro.Tests.KidHome
         }
 
         // Programs with a time limit are the not-allowed list (with today's time left), the
-        // others the allowed list; the filter keeps matching exes only.
+        // others the allowed list, shown uncovered once loaded; the filter keeps matching exes only.
         [Fact]
         public void ApplicationsTabListsAllowedAndLimitedAppsFromTheStore()
         {
@@ -136,7 +136,10 @@ namespace SeldeTro.Tests.KidHome
             var tab = Get<ucApplicationTab>(home, "ucApplication");
             var allowed = Get<SfDataGrid>(tab, "sfdgApplicationWithoutRestriction");
             var limited = Get<SfDataGrid>(tab, "sfdgApplicationWithRestriction");
+            ClickControl(Get<PictureBox>(home, "pictureBox5"));
             Pump(() => Rows<ApplicationViewModel>(limited).Count == 1);
+            for (int i = 0; i < 30; i++) { Context.RunPosted(); Application.DoEvents(); }
+            AssertOnTop(allowed);
             Assert.Equal(("notes.exe", 120L), Rows<ApplicationViewModel>(allowed).Select(a => (a.ProcessExe, a.DurationUsedInSecs)).Single());
             var game = Rows<ApplicationViewModel>(limited).Single();
             Assert.Equal(("game.exe", (long?)1800, (long?)1200), (game.ProcessExe, game.DurationRestrictionInSecs, game.TimeRemainingInSecs));
