@@ -389,24 +389,24 @@ namespace SeldeTro
         {
             if (_user == null) return;
             if (!forceReload && _pcSummary != null && _pcSummaryRange == (dtStart, dtEnd)) { ShowPcActivity(); return; }
-            int userId = _user.Id; DateTime start = dtStart, end = dtEnd.AddSeconds(1);
+            // The range stops now: hours still to come are neither on nor tracked.
+            int userId = _user.Id; DateTime start = dtStart, end = dtEnd.AddSeconds(1) < DateTime.Now ? dtEnd.AddSeconds(1) : DateTime.Now;
             const int minutes = 5;
-            var (pc, track) = await Task.Run(() =>
+            var (events, pc, track) = await Task.Run(() =>
             {
                 var events = SystemStateAnalytics.LoadEventsInRange(start, end);
-                return (SystemStateAnalytics.BuildPcStateBuckets(events, start, end, minutes),
+                return (events, SystemStateAnalytics.BuildPcStateBuckets(events, start, end, minutes),
                         SystemStateAnalytics.BuildTrackingBuckets(SystemStateAnalytics.LoadActivityTimestampsInRange(userId, start, end), start, end, minutes));
             });
             double span = Math.Max(1, (end - start).TotalMinutes);
             var on = TimeSpan.FromMinutes(pc.Count(b => b.PcState == PcState.On) * minutes);
             var tracked = TimeSpan.FromMinutes(track.Count(b => b.TrackingWasActive) * minutes);
-            var lastOff = pc.LastOrDefault(b => b.PcState != PcState.On);
             var trackRun = track.AsEnumerable().Reverse().TakeWhile(b => b.TrackingWasActive).Count();
             _pcSummary = new PcActivitySummary
             {
                 PeriodStart = start, PeriodEnd = end, TotalPcOnInRange = on, TotalTrackingInRange = tracked,
                 PcOnPercent = on.TotalMinutes * 100 / span, TrackingPercent = tracked.TotalMinutes * 100 / span,
-                PcRunningSinceTimestamp = pc.Count > 0 && pc[pc.Count - 1].PcState == PcState.On ? (lastOff?.WindowEnd ?? pc[0].WindowStart) : null,
+                PcRunningSinceTimestamp = SystemStateAnalytics.PcOnSince(events, end),
                 AppRunningSinceDuration = trackRun > 0 ? TimeSpan.FromMinutes(trackRun * minutes) : null,
             };
             _pcSummaryRange = (dtStart, dtEnd);

@@ -114,20 +114,28 @@ namespace SeldeTro.Tests.MyUsage
             Close(home);
         }
 
-        // PC activity: the PC is on from its start-up to its shutdown event (2 h of the day) and
-        // tracked while a window title was in use (30 min).
+        // PC activity: yesterday the PC was on from its start-up to its shutdown event (2 h of the
+        // day) and tracked while a window title was in use (30 min); today it has been on since its
+        // start-up, and the hours still to come are not counted as on.
         [Fact]
         public void PcActivityShowsPcOnAndTrackedTime()
         {
-            DateTime t = DateTime.Today;
+            DateTime y = DateTime.Today.AddDays(-1), on = DateTime.Now.AddMinutes(-2) > DateTime.Today ? DateTime.Now.AddMinutes(-2) : DateTime.Today;
             ucKidHome home = Open((db, kid) =>
             {
-                db.SystemStateEvents.AddRange(new SystemStateEvent { Timestamp = t.AddHours(8), EventType = "STARTUP" }, new SystemStateEvent { Timestamp = t.AddHours(10), EventType = "SHUTDOWN" });
-                db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Notes", DateandTime = t.AddMinutes(490), DateandTimeUpdated = t.AddMinutes(520) });
+                db.SystemStateEvents.AddRange(new SystemStateEvent { Timestamp = y.AddHours(8), EventType = "STARTUP" }, new SystemStateEvent { Timestamp = y.AddHours(10), EventType = "SHUTDOWN" },
+                    new SystemStateEvent { Timestamp = on, EventType = "STARTUP" });
+                db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Notes", DateandTime = y.AddMinutes(490), DateandTimeUpdated = y.AddMinutes(520) });
             }, out _);
             var tab = ShowSubTab(home, "tabPcActivity");
+            Pump(() => Get<PcActivitySummary>(tab, "_pcSummary")?.PcRunningSinceTimestamp != null);
+            var today = Get<PcActivitySummary>(tab, "_pcSummary");
+            Assert.Equal(on, today.PcRunningSinceTimestamp);
+            Assert.Equal(on.ToString("g"), Get<Label>(tab, "_lblPcSince").Text);
+            Assert.InRange(today.TotalPcOnInRange, TimeSpan.Zero, DateTime.Now - DateTime.Today + TimeSpan.FromMinutes(5));
+            ClickControl(Get<Button>(tab, "_btnPrevRange"));
             Pump(() => Get<Label>(tab, "_lblTotalPcOn")?.Text.StartsWith("2h") == true);
-            Assert.Equal(("2h 00m 00s (8%)", "0h 30m 00s (2%)"), (Get<Label>(tab, "_lblTotalPcOn").Text, Get<Label>(tab, "_lblTotalTracking").Text));
+            Assert.Equal(("2h 00m 00s (8%)", "0h 30m 00s (2%)", "-"), (Get<Label>(tab, "_lblTotalPcOn").Text, Get<Label>(tab, "_lblTotalTracking").Text, Get<Label>(tab, "_lblPcSince").Text));
             Assert.True(Get<Chart>(tab, "chartActivityTimeline").Visible);
             Close(home);
         }
