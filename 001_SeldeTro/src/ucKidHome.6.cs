@@ -351,10 +351,10 @@ namespace SeldeTro
                         pnlTabTitle.BackColor = Color.White;
                         _reloadActiveTab = () => ucMyRules.ReloadData();
                         // Unlike the other tabs, TIME LIMIT has no IsLoaded check. It shows the
-                        // overlay and re-initializes every time it is opened.
+                        // overlay and re-initializes every time it is opened, then hides the overlay.
                         pnlLoading.BringToFront();
                         pnlLoadingOverlay.Visible = true;
-                        Task.Run(() => ucMyRules.Initialize(staticClassApplication.CurrentLoggedInUser));
+                        Task.Run(() => ucMyRules.Initialize(staticClassApplication.CurrentLoggedInUser)).ContinueWith(_ => HideLoading());
                         break;
                     }
                 case "pnlTabMyUsage":

@@ -109,6 +109,19 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
+        // TIME LIMIT covers itself with the loading panel at each opening and uncovers its card
+        // once the card has the kid (nothing hid the panel until the next refresh).
+        [Fact]
+        public void TimeLimitTabUncoversItsCard()
+        {
+            ucKidHome home = Open((_, _) => { }, out _);
+            ucKidHome.tmr10Sec.Stop(); // the refresh would hide it too
+            ClickControl(Get<PictureBox>(home, "pictureBox8"));
+            Pump(() => !Get<Panel>(home, "pnlLoadingOverlay").Visible);
+            AssertOnTop(Get<ucMyRules>(home, "ucMyRules"));
+            Close(home);
+        }
+
         // The kid's day: game.exe 600 s under today's 1800-s limit, notes.exe 120 s with none; returns notes.exe.
         internal static NewRunningApp SeedLimitedGameAndNotes(CustomDbContext db, User kid)
         {
