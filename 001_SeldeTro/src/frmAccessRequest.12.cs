@@ -16,9 +16,8 @@ namespace SeldeTro
             string app = (_txtApp.Text ?? "").Trim();
             if (app.Length == 0) return;
 
-            // Index 1 of the segment selector means today; any other index requests permanent
-            // access.
-            var scope = _segWhenApp.SelectedIndex == 1 ? AccessRequestScope.Today : AccessRequestScope.Always;
+            // The selector is (Today, Always): index 1 requests permanent access, any other today.
+            var scope = _segWhenApp.SelectedIndex == 1 ? AccessRequestScope.Always : AccessRequestScope.Today;
             await SendAsync(AccessRequestType.App, scope, app,
                 wholeSite: true,
                 targetUrl: "",
