@@ -11,6 +11,7 @@ using System.Security.Policy;
 using System.Text.Json;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
+using SeldeTro.Localization;
 using static System.ComponentModel.Design.ObjectSelectorEditor;
 using Process = System.Diagnostics.Process;
 
@@ -28,14 +29,31 @@ namespace SeldeTro
                 // A fresh helper is built for each request on the shared persistent connection and
                 // is never reused across clicks.
                 _fbApprovalHelper = new PauseApprovalHelper(SignalRConnectivity.PERSISTENT_CONNECTION);
+                string lastStatus = null;
+                _fbApprovalHelper.StatusChanged += s => { lastStatus = s; BeginInvoke(new Action(() => _fbShowRequest?.Invoke(FbReqState.Waiting, s))); };
+                // As the pause view: the first address of the parent (the first non-kid user), and
+                // the kid's first address, or the kid's name without one.
+                var kid = staticClassApplication.CurrentLoggedInUser;
+                string adminEmail = FbFirstAddress(staticClassApplication.liUsers?.FirstOrDefault(u => !u.IsKid)?.Email);
+                string kidEmail = FbFirstAddress(kid.Email) ?? kid.Name?.Trim();
+                _fbApprovalInFlight = true;
                 try
                 {
                     // Awaited, so the handler stays here until the parent answers or the
-                    // five-minute wait ends.
-                    await _fbApprovalHelper.RequestApprovalAsync(staticClassApplication.FirebaseID, CommonWithConfig.DeviceId, DateTime.Now, TimeSpan.FromMinutes(20), TimeSpan.FromMinutes(5));
+                    // five-minute wait ends; the answer is shown on the request card.
+                    var outcome = await _fbApprovalHelper.RequestApprovalAsync(adminEmail, kidEmail, DateTime.Now, TimeSpan.FromMinutes(20), TimeSpan.FromMinutes(5));
+                    var (state, text) = outcome switch
+                    {
+                        PauseApprovalHelper.Outcome.Granted => (FbReqState.Approved, L.Get("Pause_Req_Approved", DateTime.Now.AddMinutes(20).ToString("t"))),
+                        PauseApprovalHelper.Outcome.Denied => (FbReqState.Denied, L.Get("Pause_Req_Denied")),
+                        PauseApprovalHelper.Outcome.TimedOut => (FbReqState.Error, L.Get("Pause_Req_TimedOut")),
+                        _ => (FbReqState.Error, lastStatus)
+                    };
+                    _fbShowRequest?.Invoke(state, text);
                 }
                 finally
                 {
+                    _fbApprovalInFlight = false;
                     // Runs in finally so the helper is disposed and the connection released even
                     // when the request throws or the wait ends without an answer.
                     await _fbApprovalHelper.DisposeAsync();

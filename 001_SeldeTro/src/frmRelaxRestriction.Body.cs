@@ -32,6 +32,11 @@ namespace SeldeTro
 
         private PauseApprovalHelper _fbApprovalHelper;
         private bool _fbApprovalInFlight;
+        /// <summary>Shows a state of the parent request on the fallback's request card.</summary>
+        private Action<FbReqState, string> _fbShowRequest;
+
+        /// <summary>" ;a@x, b@y" → "a@x"; null when blank.</summary>
+        private static string FbFirstAddress(string raw) => (raw ?? "").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).FirstOrDefault(x => x.Length > 0);
 
         /// <summary>True once a pause was granted (the PIN matched, or the hosted view applied it).</summary>
         public bool IsValid { get; set; }
@@ -164,7 +169,8 @@ namespace SeldeTro
             c.lnkSendRequest.LinkClicked += (s, e) => cmdRelaxRestriction_Click(s, e);
             c.lnkCancelRequest.LinkClicked += (s, e) => _fbApprovalHelper?.CancelWait();
             c.rtCard.Controls.AddRange(new Control[] { c.lblRtIcon, c.lblRtTitle, c.lblRtDesc, c.lnkSendRequest, c.lnkCancelRequest });
-            FbApplyRtState(c.rtCard, c.lblRtIcon, c.lblRtTitle, c.lblRtDesc, FbReqState.Idle, null);
+            _fbShowRequest = (state, text) => FbApplyRtState(c.rtCard, c.lblRtIcon, c.lblRtTitle, c.lblRtDesc, state, text);
+            _fbShowRequest(FbReqState.Idle, null);
             c.lblStatus = new Label { AutoSize = true, ForeColor = FbRedFg };
             c.btnApply = new Button { Text = L.Get("Common_Apply"), Size = new Size(120, 32), FlatStyle = FlatStyle.Flat, BackColor = FbBrandIndigo, ForeColor = Color.White };
             c.btnCancel = new Button { Text = L.Get("Common_Cancel"), Size = new Size(120, 32), DialogResult = DialogResult.Cancel };
