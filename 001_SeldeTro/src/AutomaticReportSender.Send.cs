@@ -45,7 +45,8 @@ namespace SeldeTro
         /// <summary>
         /// Sends the reports due at <paramref name="now"/>: only between the start and end hour,
         /// one run at a time, for each of the last lookback days before today that is later than
-        /// the last day already sent (Settings.LastDateReportSent). Returns the days sent.
+        /// the last day already sent (Settings.LastDailyReportSent; the statistics mail keeps its own
+        /// LastDateReportSent). Returns the days sent.
         /// </summary>
         public async Task<int> CheckDueReportsAsync(DateTime now)
         {
@@ -56,7 +57,7 @@ namespace SeldeTro
                 int sent = 0;
                 for (var day = now.Date.AddDays(-_lookbackDays); day < now.Date; day = day.AddDays(1))
                 {
-                    if (day <= Properties.Settings.Default.LastDateReportSent.Date) continue;
+                    if (day <= Properties.Settings.Default.LastDailyReportSent.Date) continue;
                     try
                     {
                         await SendReportsForAllUsers(day);
@@ -64,7 +65,7 @@ namespace SeldeTro
                         if (day.AddDays(1).Day == 1) await SendMonthlyPdfReportsAsync(day);
                     }
                     catch (Exception ex) { _logger.Error(ex, $"[AUTO REPORT] {day:yyyy-MM-dd} not sent"); break; }
-                    Properties.Settings.Default.LastDateReportSent = day;
+                    Properties.Settings.Default.LastDailyReportSent = day;
                     Properties.Settings.Default.Save();
                     sent++;
                 }

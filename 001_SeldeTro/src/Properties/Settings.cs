@@ -14,6 +14,10 @@ namespace SeldeTro.Properties
         [UserScopedSetting, DefaultSettingValue("0001-01-01")]
         public DateTime LastDateReportSent { get => (DateTime)this[nameof(LastDateReportSent)]; set => this[nameof(LastDateReportSent)] = value; }
 
+        /// <summary>Last day whose daily reports the scheduled run sent.</summary>
+        [UserScopedSetting, DefaultSettingValue("0001-01-01")]
+        public DateTime LastDailyReportSent { get => (DateTime)this[nameof(LastDailyReportSent)]; set => this[nameof(LastDailyReportSent)] = value; }
+
         [UserScopedSetting, DefaultSettingValue("0")]
         public int winPositionX { get => (int)this[nameof(winPositionX)]; set => this[nameof(winPositionX)] = value; }
 
