@@ -85,7 +85,7 @@ namespace SeldeTro
             var (isValid, message) = EmailValidator.ValidateUserEmail(user);
             if (!isValid)
             {
-                await LogEmailSkipped(user.Id, user.WindowsAccount, user.FullName, day, message);
+                await LogEmailSkipped(user.Id, user.WindowsAccount, user.Name, day, message);
                 return false;
             }
             var db = dbContext ?? activityContext ?? new CustomDbContext();
@@ -94,11 +94,11 @@ namespace SeldeTro
                 var section = BuildUserDaySection(db, user, day, out int workedSeconds);
                 if (workedSeconds < MinWorkedSecondsForReport && !isReSend)
                 {
-                    await LogEmailSkipped(user.Id, user.WindowsAccount, user.FullName, day,
+                    await LogEmailSkipped(user.Id, user.WindowsAccount, user.Name, day,
                         $"only {workedSeconds / 60} min of activity recorded (less than {MinWorkedSecondsForReport / 60} min)");
                     return false;
                 }
-                var subject = $"Activity Report - {user.FullName} - {day:yyyy-MM-dd}";
+                var subject = $"Activity Report - {user.Name} - {day:yyyy-MM-dd}";
                 await Task.Run(() => EmailSender.Send(null, user.Email, null, subject, WrapReport(subject, section), null));
                 _logger.Info($"[REPORT] sent to {user.Email} for {day:yyyy-MM-dd} ({workedSeconds} s recorded)");
                 return true;
@@ -121,9 +121,9 @@ namespace SeldeTro
             Directory.CreateDirectory(folder);
             foreach (var user in LoadUsers().Where(u => EmailValidator.ValidateUserEmail(u).isValid))
             {
-                var days = SeldeTro.BusinessLogic.Reports.DayTotals.For(first, last, user.Email);
+                var days = SeldeTro.BusinessLogic.Reports.DayTotals.For(first, last, user);
                 if (days.Sum(d => d.ActiveSeconds) < MinWorkedSecondsForReport) continue;
-                var title = $"Monthly Report - {user.FullName} - {first:MMMM yyyy}";
+                var title = $"Monthly Report - {user.Name} - {first:MMMM yyyy}";
                 var sb = new StringBuilder("<h2>").Append(WebUtility.HtmlEncode(title)).Append("</h2>")
                     .Append("<table border=1 cellpadding=4><tr><th>Date</th><th>Active time</th><th>Websites visited</th><th>Rules broken</th></tr>");
                 foreach (var d in days)
@@ -131,7 +131,7 @@ namespace SeldeTro
                       .Append("</td><td>").Append(d.Websites).Append("</td><td>").Append(d.RulesBroken).Append("</td></tr>");
                 sb.Append("<tr><th>Total</th><th>").Append(TimeSpan.FromSeconds(days.Sum(d => d.ActiveSeconds)).TotalHours.ToString("0.0")).Append(" h</th><th>")
                   .Append(days.Sum(d => d.Websites)).Append("</th><th>").Append(days.Sum(d => d.RulesBroken)).Append("</th></tr></table>");
-                var name = string.Concat((user.FullName ?? "user").Split(Path.GetInvalidFileNameChars()));
+                var name = string.Concat((user.Name ?? "user").Split(Path.GetInvalidFileNameChars()));
                 var pdf = Path.Combine(folder, $"MonthlyReport_{name}_{first:yyyyMM}.pdf");
                 await Task.Run(() =>
                 {
@@ -179,7 +179,7 @@ namespace SeldeTro
 
         /// <summary>
         /// The user's section of the day report from the store: active time from window-title rows
-        /// (their start to last update), the top domains visited and the rules broken that day.
+        /// (their start to last update), the top domains the user visited and the user's rules broken that day.
         /// </summary>
         private static string BuildUserDaySection(CustomDbContext db, User user, DateTime day, out int workedSeconds)
         {
@@ -190,15 +190,15 @@ namespace SeldeTro
                 .GroupBy(t => t.Item1).Select(g => (Title: g.Key, Seconds: g.Sum(x => x.Seconds)))
                 .OrderByDescending(t => t.Seconds).ToList();
             workedSeconds = titleTimes.Sum(t => t.Seconds);
-            var domains = db.DomainVisitedLists.Where(d => d.DateandTime >= from && d.DateandTime < to).ToList()
+            var domains = db.DomainVisitedLists.Where(d => d.UserId == user.Id && d.DateandTime >= from && d.DateandTime < to).ToList()
                 .GroupBy(d => d.DomainName ?? "").Select(g => (Domain: g.Key, Visits: g.Count()))
                 .OrderByDescending(d => d.Visits).Take(10).ToList();
-            var rules = db.RulesBrokens.Where(r => r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
+            var rules = db.RulesBrokens.Where(r => r.UserId == user.Id && r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
                 .Where(r => string.IsNullOrEmpty(r.EmailID) || string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(r => r.BrokenDateandTime).ToList();
 
             var sb = new StringBuilder();
-            sb.Append("<h2>").Append(WebUtility.HtmlEncode(user.FullName ?? user.Username ?? "")).Append(" — ").Append(day.ToString("dddd, dd MMM yyyy")).Append("</h2>");
+            sb.Append("<h2>").Append(WebUtility.HtmlEncode(user.Name ?? "")).Append(" — ").Append(day.ToString("dddd, dd MMM yyyy")).Append("</h2>");
             sb.Append("<p><b>Active time:</b> ").Append(TimeSpan.FromSeconds(workedSeconds).ToString(@"h\h\ mm\m")).Append("</p>");
             sb.Append("<h3>Top applications and windows</h3><table border=1 cellpadding=4><tr><th>Window</th><th>Time</th></tr>");
             foreach (var t in titleTimes.Take(10))

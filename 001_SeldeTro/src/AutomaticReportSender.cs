@@ -53,7 +53,7 @@ namespace SeldeTro
 
             _isRunning = true;
 
-            var userInfo = user?.FullName ?? "all users";
+            var userInfo = user?.Name ?? "all users";
             var flags =
                 $"single={sendAsSingleEmail}, resend={isReSend}, goodEmail={isReadyForGoodDayMonthEmail}, skipUsage={skipUsageChartsBecauseWeCannotGetSitesVisited}, retry={retryIfNeeded}";
 
@@ -82,11 +82,11 @@ namespace SeldeTro
                         await LogEmailSkipped(
                             user.Id,
                             user.WindowsAccount,
-                            user.FullName,
+                            user.Name,
                             effectiveDate,
                             $"{validationMessage} (manual trigger)");
 
-                        _logger.Warn($"Manual report skipped for {user.FullName}: {validationMessage}");
+                        _logger.Warn($"Manual report skipped for {user.Name}: {validationMessage}");
                         _isRunning = false;
 
                         _logger.Info(

@@ -83,17 +83,17 @@ namespace SeldeTro
                 // Built-in accounts are left out whatever their case or surrounding spaces, and
                 // blank names are skipped, so the list holds only tracked people, sorted by name.
                 foreach (var u in staticClassApplication.liUsers
-                                        .Where(u => !string.IsNullOrWhiteSpace(u.Username) &&
-                                                    !string.Equals(u.Username.Trim(), "admin", StringComparison.OrdinalIgnoreCase) &&
-                                                    !string.Equals(u.Username.Trim(), "demo", StringComparison.OrdinalIgnoreCase))
-                                        .OrderBy(u => u.Username)
+                                        .Where(u => !string.IsNullOrWhiteSpace(u.Name) &&
+                                                    !string.Equals(u.Name.Trim(), "admin", StringComparison.OrdinalIgnoreCase) &&
+                                                    !string.Equals(u.Name.Trim(), "demo", StringComparison.OrdinalIgnoreCase))
+                                        .OrderBy(u => u.Name)
                                         .ToList())
                 {
                     // Each entry pairs the shown name with the whole user object, so a picked
                     // entry still carries the user.
                     cmbUsers.Items.Add(new
                     {
-                        Text = u.Username,
+                        Text = u.Name,
                         Value = u
                     });
                 }

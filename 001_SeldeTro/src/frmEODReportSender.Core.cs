@@ -150,7 +150,7 @@ namespace SeldeTro
             if (receivers.Length == 0) throw new InvalidOperationException("No recipient address set.");
             string html = await CapturePcActivityEmailHtmlAsync(user, from, to);
             string status = await Task.Run(() => SendEmail(Config.Read("mailserver"), Config.Read("username"), Config.Read("password"), Config.Read("domain"),
-                Config.Read("sslenable"), Config.Read("port"), receivers, $"{title} - {user.FullName} - {from:dd MMM yyyy}" + (to.Date > from.Date ? $" to {to:dd MMM yyyy}" : ""), html, null, null), token);
+                Config.Read("sslenable"), Config.Read("port"), receivers, $"{title} - {user.Name} - {from:dd MMM yyyy}" + (to.Date > from.Date ? $" to {to:dd MMM yyyy}" : ""), html, null, null), token);
             if (!string.IsNullOrEmpty(status)) throw new InvalidOperationException(status);
             using var db = new CustomDbContext();
             db.EmailSendRecords.Add(new EmailSendRecord { IsSent = true, IsWeeklySent = title.StartsWith("Weekly"), IsMonthlySent = title.StartsWith("Monthly"), Month = from.Month, MonthYear = from.Year, DtTimestamp = from.Date });
@@ -197,15 +197,15 @@ namespace SeldeTro
                 apps = db.AppTitleUsages.Where(a => a.DateandTime >= from && a.DateandTime < to).ToList()
                     .GroupBy(a => a.AppTitle).Select(g => (g.Key, g.Sum(a => ((a.DateandTimeUpdated ?? a.DateandTime) - a.DateandTime).TotalSeconds)))
                     .OrderByDescending(a => a.Item2).ToList();
-                sites = db.DomainVisitedLists.Where(d => d.DateandTime >= from && d.DateandTime < to).ToList()
+                sites = db.DomainVisitedLists.Where(d => d.UserId == user.Id && d.DateandTime >= from && d.DateandTime < to).ToList()
                     .GroupBy(d => d.DomainName).Select(g => (g.Key, g.Count())).OrderByDescending(d => d.Item2).ToList();
-                rules = db.RulesBrokens.Where(r => r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
+                rules = db.RulesBrokens.Where(r => r.UserId == user.Id && r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
                     .Select(r => (r.AppName, r.BrokenDateandTime)).ToList();
             }
             string E(string s) => WebUtility.HtmlEncode(s ?? "");
             var sb = new StringBuilder();
             sb.Append("<html><body style=\"font-family:Segoe UI,Arial\">");
-            sb.Append($"<h2>Activity Report - {E(user.FullName)}</h2><p>{startDate:dd MMM yyyy}" + (endDate.Date > startDate.Date ? $" - {endDate:dd MMM yyyy}" : "") + "</p>");
+            sb.Append($"<h2>Activity Report - {E(user.Name)}</h2><p>{startDate:dd MMM yyyy}" + (endDate.Date > startDate.Date ? $" - {endDate:dd MMM yyyy}" : "") + "</p>");
             sb.Append($"<p>Total active time: {TimeSpan.FromSeconds(apps.Sum(a => a.Sec)):hh\\:mm\\:ss}</p>");
             if (!string.IsNullOrEmpty(assets?.Summary)) sb.Append($"<p>{E(assets.Summary)}</p>");
             if (!string.IsNullOrEmpty(usageChartBase64)) sb.Append($"<img src=\"data:image/png;base64,{usageChartBase64}\"/>");
@@ -221,7 +221,7 @@ namespace SeldeTro
             if (!string.IsNullOrEmpty(outputFolder))
             {
                 Directory.CreateDirectory(outputFolder);
-                File.WriteAllText(Path.Combine(outputFolder, $"EOD_{user.FullName}_{startDate:yyyyMMdd}.html"), html);
+                File.WriteAllText(Path.Combine(outputFolder, $"EOD_{user.Name}_{startDate:yyyyMMdd}.html"), html);
             }
             return html;
         }

@@ -37,11 +37,11 @@ namespace SeldeTro
                 {
                     foreach (var g in db.AppTitleUsages.Where(a => a.DateandTime >= from && a.DateandTime < to).ToList().GroupBy(a => a.AppTitle))
                         sb.Append($"Application,{Csv(g.Key)},{TimeSpan.FromSeconds(g.Sum(a => ((a.DateandTimeUpdated ?? a.DateandTime) - a.DateandTime).TotalSeconds)):hh\\:mm\\:ss}\r\n");
-                    foreach (var g in db.DomainVisitedLists.Where(d => d.DateandTime >= from && d.DateandTime < to).ToList().GroupBy(d => d.DomainName))
+                    foreach (var g in db.DomainVisitedLists.Where(d => d.UserId == user.Id && d.DateandTime >= from && d.DateandTime < to).ToList().GroupBy(d => d.DomainName))
                         sb.Append($"Website,{Csv(g.Key)},{g.Count()}\r\n");
                 }
                 if (sb.Length == "Type,Name,Value\r\n".Length) return "";
-                string path = Path.Combine(Path.GetTempPath(), $"EOD_{user.FullName}_{start:yyyyMMdd}.csv");
+                string path = Path.Combine(Path.GetTempPath(), $"EOD_{user.Name}_{start:yyyyMMdd}.csv");
                 File.WriteAllText(path, sb.ToString(), new UTF8Encoding(true));
                 return path;
             });
@@ -56,7 +56,7 @@ namespace SeldeTro
             string receivers = GetReceivers();
             if (receivers.Length == 0) throw new InvalidOperationException("No recipient address set.");
             string status = await Task.Run(() => SendEmail(Config.Read("mailserver"), Config.Read("username"), Config.Read("password"), Config.Read("domain"),
-                Config.Read("sslenable"), Config.Read("port"), receivers, $"End of Day Reports - {user.FullName}", $"<p>The end-of-day reports of {user.FullName} are attached.</p>", null, attachments));
+                Config.Read("sslenable"), Config.Read("port"), receivers, $"End of Day Reports - {user.Name}", $"<p>The end-of-day reports of {user.Name} are attached.</p>", null, attachments));
             if (!string.IsNullOrEmpty(status)) throw new InvalidOperationException(status);
             UpdateStatus("Report sent to " + receivers);
         }

@@ -52,7 +52,7 @@ namespace SeldeTro
             string html = await CapturePcActivityEmailHtmlAsync(user, from, to);
             string status = await Task.Run(() => SendEmail(Config.Read("mailserver"), Config.Read("username"), Config.Read("password"),
                 Config.Read("domain"), Config.Read("sslenable"), Config.Read("port"), string.Join(";", receivers.Distinct(StringComparer.OrdinalIgnoreCase)),
-                $"Activity Report ({reportType}) - {user.FullName} - {from:yyyy-MM-dd} to {to:yyyy-MM-dd}", html, null, null));
+                $"Activity Report ({reportType}) - {user.Name} - {from:yyyy-MM-dd} to {to:yyyy-MM-dd}", html, null, null));
             if (!string.IsNullOrEmpty(status)) throw new InvalidOperationException(status);
         }
 
@@ -63,7 +63,7 @@ namespace SeldeTro
             string html = await CapturePcActivityEmailHtmlAsync(user, from, to);
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Reports");
             Directory.CreateDirectory(folder);
-            string path = Path.Combine(folder, $"ActivityReport_{reportType}_{user.FullName}_{from:yyyyMMdd}-{to:yyyyMMdd}.pdf");
+            string path = Path.Combine(folder, $"ActivityReport_{reportType}_{user.Name}_{from:yyyyMMdd}-{to:yyyyMMdd}.pdf");
             await Task.Run(() =>
             {
                 using var converter = new HtmlToPdf();

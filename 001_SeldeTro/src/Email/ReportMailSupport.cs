@@ -19,15 +19,15 @@ namespace SeldeTro
         public static (bool isValid, string message) ValidateUserEmail(User user)
         {
             if (user == null) return (false, "No user.");
-            if (string.IsNullOrWhiteSpace(user.Email)) return (false, $"No email address is set for {user.FullName}.");
+            if (string.IsNullOrWhiteSpace(user.Email)) return (false, $"No email address is set for {user.Name}.");
             try
             {
                 var address = new MailAddress(user.Email.Trim());
-                return address.Address == user.Email.Trim() ? (true, "") : (false, $"Invalid email address '{user.Email}' for {user.FullName}.");
+                return address.Address == user.Email.Trim() ? (true, "") : (false, $"Invalid email address '{user.Email}' for {user.Name}.");
             }
             catch (FormatException)
             {
-                return (false, $"Invalid email address '{user.Email}' for {user.FullName}.");
+                return (false, $"Invalid email address '{user.Email}' for {user.Name}.");
             }
         }
     }

@@ -10,17 +10,18 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace SeldeTro.BusinessLogic.Reports
 {
-    /// <summary>Per-day totals of the activity recorded in the store (this PC's window-title time, websites, rules broken).</summary>
+    /// <summary>Per-day totals of the activity recorded in the store (this PC's window-title time; the user's websites and rules broken, everyone's without a user).</summary>
     internal static class DayTotals
     {
-        public static List<(DateTime Day, int ActiveSeconds, int Websites, int RulesBroken)> For(DateTime firstDay, DateTime lastDay, string email = null)
+        public static List<(DateTime Day, int ActiveSeconds, int Websites, int RulesBroken)> For(DateTime firstDay, DateTime lastDay, User user = null)
         {
             using var db = new CustomDbContext();
             DateTime from = firstDay.Date, to = lastDay.Date.AddDays(1);
+            int? uid = user?.Id;
             var titles = db.AppTitleUsages.Where(t => t.DateandTime >= from && t.DateandTime < to).ToList();
-            var sites = db.DomainVisitedLists.Where(d => d.DateandTime >= from && d.DateandTime < to).ToList();
+            var sites = db.DomainVisitedLists.Where(d => (uid == null || d.UserId == uid) && d.DateandTime >= from && d.DateandTime < to).ToList();
             var rules = db.RulesBrokens.Where(r => r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
-                .Where(r => email == null || string.IsNullOrEmpty(r.EmailID) || string.Equals(r.EmailID, email, StringComparison.OrdinalIgnoreCase)).ToList();
+                .Where(r => uid == null || r.UserId == uid && (string.IsNullOrEmpty(r.EmailID) || string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase))).ToList();
             var days = new List<(DateTime, int, int, int)>();
             for (var d = from; d < to; d = d.AddDays(1))
             {
@@ -48,8 +49,8 @@ namespace SeldeTro.BusinessLogic.Reports
             var date = designatedTime.Value.Date;
             var monthStart = new DateTime(date.Year, date.Month, 1);
             progress?.Report("Collecting the week and month statistics…");
-            var week = DayTotals.For(date.AddDays(-7), date.AddDays(-1), user.Email);
-            var month = DayTotals.For(monthStart, date, user.Email);
+            var week = DayTotals.For(date.AddDays(-7), date.AddDays(-1), user);
+            var month = DayTotals.For(monthStart, date, user);
             var sb = new StringBuilder();
             void Section(string title, List<(DateTime Day, int ActiveSeconds, int Websites, int RulesBroken)> rows)
             {
@@ -60,7 +61,7 @@ namespace SeldeTro.BusinessLogic.Reports
             }
             Section($"Week {date.AddDays(-7):yyyy-MM-dd} to {date.AddDays(-1):yyyy-MM-dd}", week);
             Section($"Month {monthStart:MMMM yyyy}", month);
-            var name = string.Concat((user.WindowsAccountName ?? user.FullName ?? "user").Split(Path.GetInvalidFileNameChars()));
+            var name = string.Concat((user.WindowsAccountName ?? user.Name ?? "user").Split(Path.GetInvalidFileNameChars()));
             var path = Path.Combine(Path.GetTempPath(), $"Statistics_{name}_{date:yyyyMMdd}.csv");
             File.WriteAllText(path, sb.ToString(), new UTF8Encoding(true));
             progress?.Report("Statistics written to " + path);
