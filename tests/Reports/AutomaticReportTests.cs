@@ -24,15 +24,21 @@ namespace SeldeTro.Tests.Reports
             catch (FormatException) { return eml; }   // another sender's mail
         }
 
+        // The parent and a kid made as the first-run wizard makes users (name, PIN, address; the kid marked as
+        // a kid), with the day's application time, and a website and rule broken of each.
         static User Seed(DateTime day, int activeMinutes, string email)
         {
             StoreTests.NewDataPath();
             using var db = staticClassDataBaseInit.InitDatabase();
-            var user = new User { Username = "kid", FullName = "Kid " + Guid.NewGuid().ToString("N").Substring(0, 8), Email = email };
-            db.Users.Add(user);
+            var user = new User { Name = "Kid " + Guid.NewGuid().ToString("N").Substring(0, 8), Pin = "5678", Email = email, IsKid = true };
+            var parent = new User { Name = "Parent", Pin = "1234", Email = "mom@x.test" };
+            db.Users.AddRange(parent, user);
+            db.SaveChanges();
             db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(9).AddMinutes(activeMinutes) });
-            db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10) });
-            db.RulesBrokens.Add(new RulesBroken { AppName = "game.exe", BrokenDateandTime = day.AddHours(11) });
+            db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10), UserId = user.Id });
+            db.RulesBrokens.Add(new RulesBroken { AppName = "game.exe", BrokenDateandTime = day.AddHours(11), UserId = user.Id });
+            db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "parent-bank.example", DateandTime = day.AddHours(10), UserId = parent.Id });
+            db.RulesBrokens.Add(new RulesBroken { AppName = "parent-only.exe", BrokenDateandTime = day.AddHours(11), UserId = parent.Id });
             db.SaveChanges();
             return user;
         }
@@ -43,10 +49,13 @@ namespace SeldeTro.Tests.Reports
             var day = DateTime.Today.AddDays(-1);
             var user = Seed(day, 40, "parent@x.test");
             Assert.True(await new AutomaticReportSender(5, 23, 60, 1).SendAutomaticReportMethod(user, day));
-            var eml = MailWith(user.FullName);
+            var eml = MailWith(user.Name);
             Assert.NotNull(eml);
             Assert.Contains("parent@x.test", eml);
             Assert.Contains("wikipedia.org", eml);
+            Assert.Contains("game.exe", eml);
+            Assert.DoesNotContain("parent-bank.example", eml);
+            Assert.DoesNotContain("parent-only.exe", eml);
         }
 
         [Fact]
@@ -55,7 +64,7 @@ namespace SeldeTro.Tests.Reports
             var day = DateTime.Today.AddDays(-1);
             var user = Seed(day, 10, "parent@x.test");   // 10 min < the 15-minute minimum
             Assert.False(await new AutomaticReportSender(5, 23, 60, 1).SendAutomaticReportMethod(user, day));
-            Assert.Null(MailWith(user.FullName));
+            Assert.Null(MailWith(user.Name));
         }
     
         // Due-time rules of the scheduled run: nothing outside the hours; inside them yesterday's
@@ -65,12 +74,12 @@ namespace SeldeTro.Tests.Reports
         {
             var today = DateTime.Today;
             var user = Seed(today.AddDays(-1), 30, "sched@x.test");
-            Properties.Settings.Default.LastDateReportSent = today.AddDays(-2);
+            Properties.Settings.Default.LastDailyReportSent = today.AddDays(-2);
             var sender = new AutomaticReportSender(startHour: 5, endHour: 23, checkIntervalMinutes: 60, lookbackDays: 1);
             Assert.Equal(0, await sender.CheckDueReportsAsync(today.AddHours(4)));
-            Assert.Null(MailWith(user.FullName));
+            Assert.Null(MailWith(user.Name));
             Assert.Equal(1, await sender.CheckDueReportsAsync(today.AddHours(9)));
-            Assert.NotNull(MailWith(user.FullName));
+            Assert.NotNull(MailWith(user.Name));
             Assert.Equal(0, await sender.CheckDueReportsAsync(today.AddHours(10)));
         }
 
@@ -81,21 +90,22 @@ namespace SeldeTro.Tests.Reports
         {
             var first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             var user = Seed(first.AddDays(-1), 30, "month@x.test");
-            Properties.Settings.Default.LastDateReportSent = first.AddDays(-2);
+            Properties.Settings.Default.LastDailyReportSent = first.AddDays(-2);
             Assert.Equal(1, await new AutomaticReportSender(5, 23, 60, 1).CheckDueReportsAsync(first.AddHours(9)));
-            var pdf = Path.Combine(Path.GetTempPath(), "BrimeRex Reports", $"MonthlyReport_{user.FullName}_{first.AddDays(-1):yyyyMM}.pdf");
+            var pdf = Path.Combine(Path.GetTempPath(), "BrimeRex Reports", $"MonthlyReport_{user.Name}_{first.AddDays(-1):yyyyMM}.pdf");
             Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
-            var eml = MailWith("Monthly Report - " + user.FullName);
+            var eml = MailWith("Monthly Report - " + user.Name);
             Assert.NotNull(eml);
             Assert.Contains(Path.GetFileName(pdf), eml);
         }
     
         // The weekly & monthly statistics go out in the minute of the user's designated time, with
-        // the week's chart inline, and mark the day as sent.
+        // the week's chart inline, and mark the day as sent; yesterday's daily report still goes out
+        // in the daily hours after them.
         [Fact]
-        public void WeeklyStatistics_GoOutAtTheDesignatedMinute()
+        public async System.Threading.Tasks.Task WeeklyStatistics_GoOutAtTheDesignatedMinute_DailyReportFollows()
         {
-            var user = Seed(DateTime.Today.AddDays(-2), 30, "stats@x.test");
+            var user = Seed(DateTime.Today.AddDays(-1), 30, "stats@x.test");
             user.WindowsAccountName = "kid" + Guid.NewGuid().ToString("N").Substring(0, 6);
             user.ReportSendDesignatedTime = DateTime.Now.AddSeconds(-1);
             user.WeeklyMonthlyReport = true;
@@ -129,6 +139,10 @@ namespace SeldeTro.Tests.Reports
             Assert.NotNull(eml);
             Assert.Contains("<Chart.png>", eml);
             Assert.Equal(DateTime.Today, Properties.Settings.Default.LastDateReportSent);
+
+            Properties.Settings.Default.LastDailyReportSent = DateTime.Today.AddDays(-2);
+            Assert.Equal(1, await new AutomaticReportSender(5, 23, 60, 1).CheckDueReportsAsync(DateTime.Today.AddHours(9)));
+            Assert.NotNull(MailWith($"Activity Report - {user.Name} - {DateTime.Today.AddDays(-1):yyyy-MM-dd}"));
         }
     }
 }

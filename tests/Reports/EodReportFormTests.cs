@@ -25,7 +25,9 @@ namespace SeldeTro.Tests.Reports
             public override void Send(SendOrPostCallback d, object state) => form.Invoke(d, state);
         }
 
-        // A new store with a kid (parent and own address saved) and yesterday's application and website rows.
+        // A new store with the parent and a kid made as the first-run wizard makes them (name, PIN, address; the
+        // kid marked as a kid), the kid's parent and own address saved, and yesterday's rows: an application, the
+        // kid's website, and the parent's website and rule broken.
         static (string name, DateTime day) Seed()
         {
             StoreTests.NewDataPath();
@@ -34,9 +36,14 @@ namespace SeldeTro.Tests.Reports
             var name = "Kid " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var db = new CustomDbContext())
             {
-                db.Users.Add(new User { Username = "kid", FullName = name, ParentaleEmail = "parent@x.test", Email = "kid@x.test", PersonnelleEmail = "own@x.test" });
+                var parent = new User { Name = "Parent", Pin = "1234", Email = "mom@x.test" };
+                var kid = new User { Name = name, Pin = "5678", Email = "kid@x.test", IsKid = true, ParentaleEmail = "parent@x.test", PersonnelleEmail = "own@x.test" };
+                db.Users.AddRange(parent, kid);
+                db.SaveChanges();
                 db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(10) });
-                db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10) });
+                db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10), UserId = kid.Id });
+                db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "parent-bank.example", DateandTime = day.AddHours(11), UserId = parent.Id });
+                db.RulesBrokens.Add(new RulesBroken { AppName = "parent-only.exe", BrokenDateandTime = day.AddHours(12), UserId = parent.Id });
                 db.SaveChanges();
             }
             return (name, day);
@@ -72,8 +79,9 @@ namespace SeldeTro.Tests.Reports
 
         static void Select(Form form, DateTime from, DateTime to) => ((MonthCalendar)form.Controls.Find("monthCalendar1", true).Single()).SetSelectionRange(from, to);
 
-        // The Reports link's form: the store's user is picked, the day chosen in the calendar, Send mails the
-        // day's report (built from the store's rows) to the parent address and records the day as sent.
+        // The Reports link's form: the kid (listed by the name the wizard stores) is picked, the day chosen in the
+        // calendar, Send mails the kid's day report (the store's rows of the day, none of the parent's) to the
+        // parent address and records the day as sent.
         [Fact]
         public void ReportsForm_SendsTheDayReportFromStoreRows()
         {
@@ -90,8 +98,11 @@ namespace SeldeTro.Tests.Reports
                 send(() => (eml ??= Mail()) != null && Recorded());
                 Assert.NotNull(eml);
                 Assert.Contains("To: parent@x.test", eml);
+                Assert.Contains($"Subject: End of Day Report - {name} - {day:dd MMM yyyy}", eml);
                 Assert.Contains("Homework.docx - Word", eml);
                 Assert.Contains("wikipedia.org", eml);
+                Assert.DoesNotContain("parent-bank.example", eml);
+                Assert.DoesNotContain("parent-only.exe", eml);
                 Assert.True(Recorded());   // the calendar marks the day as sent
             });
         }
@@ -158,7 +169,7 @@ namespace SeldeTro.Tests.Reports
             try
             {
                 using var engine = new frmEODReportSender();
-                using (var db = new CustomDbContext()) engine.PrepareForUser(db.Users.Single());
+                using (var db = new CustomDbContext()) engine.PrepareForUser(db.Users.Single(u => u.IsKid));
                 await engine.RunEmailReportAsync(day, day, "all", false, true);
                 Assert.NotNull(AutomaticReportTests.MailWith("To: kid@x.test", name, "Homework.docx - Word", "wikipedia.org"));
                 var pdf = await engine.RunPdfReportAsync(day.AddDays(-6), day, "apps");

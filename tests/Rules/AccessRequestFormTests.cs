@@ -45,5 +45,25 @@ namespace SeldeTro.Tests.Rules
             Assert.Equal(DialogResult.OK, again.ShowDialog());
             Assert.True(again.AccessGranted);
         }
+
+        // Ask for access from the window's link (frmAccessRequest(user, false, true)), App tab: each app goes
+        // out with the scope chosen in the (Today, Always) selector.
+        [Fact]
+        public void AppAskedForGoesOutWithTheChosenScope()
+        {
+            var kid = new User { Id = new Random().Next(100000, int.MaxValue), Name = "Kid", Pin = "5678", Email = "kid@x.test", IsKid = true };
+            using var frm = new frmAccessRequest(kid, false, true);
+            frm.Show();
+            var when = Field<object>(frm, "_segWhenApp");
+            foreach (var (index, app, scope) in new[] { (0, "today.exe", AccessRequestScope.Today), (1, "always.exe", AccessRequestScope.Always) })
+            {
+                for (int i = 0; i < 500 && Field<bool>(frm, "_busy"); i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Field<Control>(frm, "_txtApp").Text = app;
+                when.GetType().GetProperty("SelectedIndex").SetValue(when, index);
+                KidHome.KidHomeTests.ClickControl(Field<Control>(frm, "_btnSendApp"));
+                for (int i = 0; i < 500 && !AccessRequestStore.Load(kid.Id).Any(r => r.Target == app); i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.Equal(scope, AccessRequestStore.Load(kid.Id).Single(r => r.Target == app).Scope);
+            }
+        }
     }
 }

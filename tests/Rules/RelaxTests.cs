@@ -1,4 +1,5 @@
 using SeldeTro.BusinessLogic;
+using SeldeTro.Localization;
 using System.Windows.Forms;
 using Xunit;
 
@@ -38,6 +39,39 @@ namespace SeldeTro.Tests.Rules
             {
                 staticClassApplication.diRelaxRestrictionUpto.Remove("987671");
                 (staticClassApplication.liUsers, staticClassApplication.currentActiveUserId) = (users, active);
+            }
+        }
+
+        // A kid asks the parent from the fallback's request card: the request reaches the approval service
+        // with the parent's address and is mailed to the parent; the parent's answer shows on the card.
+        [Fact]
+        public void KidsRequestReachesTheParentAndShowsTheAnswer()
+        {
+            var (users, current) = (staticClassApplication.liUsers, staticClassApplication.CurrentLoggedInUser);
+            string parentMail = "mom-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@x.test";
+            var kid = new User { Id = 2, Name = "Sam", Pin = "5678", Email = "kid@x.test", IsKid = true };
+            staticClassApplication.liUsers = new List<User> { new User { Id = 1, Name = "Mom", Pin = "1234", Email = parentMail }, kid };
+            staticClassApplication.CurrentLoggedInUser = kid;
+            try
+            {
+                using var frm = new frmRelaxRestriction();
+                frm.Show();
+                KidHome.KidHomeTests.Pump(() => All(frm).OfType<LinkLabel>().Any(l => l.Visible && l.Text == L.Get("Pause_Req_Send")));
+                KidHome.KidHomeTests.ClickLink(All(frm).OfType<LinkLabel>().Single(l => l.Text == L.Get("Pause_Req_Send")));
+                using var http = new System.Net.Http.HttpClient();
+                Newtonsoft.Json.Linq.JToken request = null;
+                KidHome.KidHomeTests.Pump(() => (request = Newtonsoft.Json.Linq.JObject.Parse(http.GetStringAsync("http://127.0.0.1:5080/stub/data").Result)["requests"]
+                    .FirstOrDefault(r => (string)r["adminEmail"] == parentMail)) != null, 500);
+                Assert.Equal("kid@x.test", (string)request["kidEmail"]);
+                Assert.NotNull(Reports.AutomaticReportTests.MailWith("To: " + parentMail, "Pause request from kid@x.test"));
+
+                string body = "{\"requestId\":\"" + request["requestId"] + "\",\"status\":\"denied\"}";
+                http.PostAsync("http://127.0.0.1:5080/stub/decide", new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+                KidHome.KidHomeTests.Pump(() => All(frm).OfType<Label>().Any(l => l.Text == L.Get("Pause_Req_Denied")), 1000);
+            }
+            finally
+            {
+                (staticClassApplication.liUsers, staticClassApplication.CurrentLoggedInUser) = (users, current);
             }
         }
 

@@ -72,7 +72,7 @@ namespace SeldeTro.Tests.Start
             {
                 var db = staticClassApplication.ucCustomDbContextObj;
                 User kid = staticClassApplication.CurrentLoggedInUser;
-                (kid.FullName, kid.Email) = ("Kid " + Guid.NewGuid().ToString("N").Substring(0, 8), "parent@x.test");
+                (kid.Name, kid.Email) = ("Kid " + Guid.NewGuid().ToString("N").Substring(0, 8), "parent@x.test");
                 db.Update(kid);
                 db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = DateTime.Today, DateandTimeUpdated = DateTime.Today.AddMinutes(40) });
                 db.SaveChanges();
@@ -80,7 +80,7 @@ namespace SeldeTro.Tests.Start
                 item.PerformClick();
                 Pump(() => item.Enabled);
                 Assert.Equal("Reports sent", Balloon()?.Text);
-                Assert.NotNull(AutomaticReportTests.MailWith(kid.FullName));
+                Assert.NotNull(AutomaticReportTests.MailWith(kid.Name));
             }
             finally { Balloon()?.Close(); LimitTests.Unlock(); }
         }
