@@ -124,6 +124,7 @@ namespace SeldeTro
 
             // Tracking is switched to the new user before the access-request link is refreshed.
             UtilityFolder.SeldeTro.TrackingNotificationManager.OnUserChanged(staticClassApplication.CurrentLoggedInUser.Id);
+            ApplyTrackingState(staticClassApplication.ShouldTrackingBeActive());
 
             pbLoggedUser.Visible = true;
 

@@ -185,7 +185,7 @@ namespace SeldeTro
             BringHomeScreen();
         }
 
-        /// <summary>Loads the users and the running-app list and makes the folders the program writes to.</summary>
+        /// <summary>Loads the store's lists (users, app list, limits, today's usage, rules broken ...) that the tick's limit check reads, and makes the folders the program writes to.</summary>
         private async Task OneTimeInitialization()
         {
             await Task.Run(() =>
@@ -197,7 +197,7 @@ namespace SeldeTro
                 }
                 lock (staticClassApplication.ucCustomDbContextObjLock)
                 {
-                    UtilityCl.LoadListOfUsersFromDb();
+                    UtilityCl.LoadAllSqliteData();
                 }
             });
         }

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
@@ -67,6 +68,45 @@ namespace SeldeTro.Tests.Start
                 Assert.Equal(30, read.AppUserCurrentUsageDayWises.Single().DurationInSecUsage);
             }
             finally { Unlock(); }
+        }
+
+        // The tracking tick itself, with user32's foreground-window calls answered from the X display by the
+        // stand-in (stubs/ForegroundWindow, mapped in BrimeRex.exe.config): an xterm given the focus is
+        // the foreground program, each tick adds its 10 s to today's usage, and its limit used up locks.
+        [Fact]
+        public void TickTracksTheFocusedXProgramUntilItsLimitLocks()
+        {
+            string title = "tick-" + Guid.NewGuid().ToString("N");
+            using Process xterm = Process.Start("xterm", "-T " + title);
+            using Main main = Setup();
+            try
+            {
+                // Inside the kid's tracking hours (8:00 to 21:00 unless set) whatever the time of the run.
+                User kid = staticClassApplication.CurrentLoggedInUser;
+                kid.TrackingStartTime = TimeSpan.Zero;
+                kid.TrackingEndTime = TimeSpan.FromDays(1);
+                // (a start test's session restore outside those hours leaves the start's pause flag set)
+                staticClassApplication.PauseTrackingForEmployeeMode = false;
+                var db = staticClassApplication.ucCustomDbContextObj;
+                db.RunningApps.Add(new NewRunningApp { Id = 701, exename = "xterm.exe" });
+                db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 701, Weekday = Day(0), DurationInSecAllowed = 20, DurationSelectedText = "20 secs" });
+                db.SaveChanges();
+                db.ChangeTracker.Clear();
+                UtilityCl.LoadAllSqliteData();
+                using (Process focus = Process.Start(new ProcessStartInfo("xdotool", $"search --sync --name {title} windowfocus --sync %1") { UseShellExecute = false }))
+                    Assert.True(focus.WaitForExit(15000));
+                MethodInfo tick = typeof(Main).GetMethod("TrackingTick", BindingFlags.Instance | BindingFlags.NonPublic);
+                tick.Invoke(main, null);
+                Assert.Equal("xterm.exe", staticClassApplication.currentActiveExe);
+                Assert.Equal(title, staticClassApplication.currentWinTitle);
+                Assert.False(staticClassApplication.LockFormVisible);
+                tick.Invoke(main, null);
+                Assert.True(staticClassApplication.LockFormVisible);
+                Assert.Equal("xterm.exe", staticClassApplication.processBlocked);
+                using var read = new CustomDbContext();
+                Assert.Equal(20, read.AppUserCurrentUsageDayWises.Single(u => u.AppId == 701).DurationInSecUsage);
+            }
+            finally { Unlock(); xterm.Kill(); }
         }
 
         // A limit of another weekday and "No limit" today leave the program free; "Blocked" locks at once.

@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
+using SeldeTro.Utility;
 using SeldeTro.Tests.AdminPin;
 using SeldeTro.Tests.Reports;
 using Xunit;
@@ -177,6 +178,43 @@ namespace SeldeTro.Tests.Start
                 program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { "/tray" } });
                 return result;
             }
+        }
+
+        // Log in of the kid inside the tracking hours starts the tracking tick's timer (at start it runs only
+        // for a user restored from the last session).
+        [Fact]
+        public void LogInOfTheKidStartsTheTrackingTick()
+        {
+            using Main main = LimitTests.Setup();
+            // The kid has a PIN and is inside its tracking hours.
+            var db = staticClassApplication.ucCustomDbContextObj;
+            User kid = db.Users.Single(u => u.IsKid);
+            kid.Pin = "1357";
+            kid.TrackingStartTime = TimeSpan.Zero;
+            kid.TrackingEndTime = TimeSpan.FromDays(1);
+            db.SaveChanges();
+            db.ChangeTracker.Clear();
+            UtilityCl.LoadListOfUsersFromDb();
+            staticClassApplication.PauseTrackingForEmployeeMode = false;
+            staticClassApplication.CurrentLoggedInUser = null;
+            staticClassApplication.SetAutoLoginUserId(0);
+            try
+            {
+                main.Show();
+                Pump(() => !main.Controls.Find("flowLayoutPanel4", true)[0].Visible);
+                staticClassApplication.tmr10Sec.Stop();
+                ExitPinTests.WhenOpen<FrmLogin>(login =>
+                {
+                    var users = typeof(FrmLogin).GetField("_fbCombo", Private).GetValue(login) as ComboBox;
+                    users.SelectedIndex = users.Items.Count - 1;
+                    (typeof(FrmLogin).GetField("_fbPin", Private).GetValue(login) as TextBox).Text = "1357";
+                    ((Button)login.AcceptButton).PerformClick();
+                });
+                Click(main, "lnklblLogin");
+                Assert.Equal(kid.Id, staticClassApplication.CurrentLoggedInUser?.Id);
+                Assert.True(staticClassApplication.tmr10Sec.Enabled);
+            }
+            finally { staticClassApplication.tmr10Sec.Stop(); main.Close(); StartTests.StopWatchdogsStartedByTests(); LimitTests.Unlock(); }
         }
 
         // Home shows the logged-in kid's home; Log out forgets the kid (also for the next start) and shows the parents' home.

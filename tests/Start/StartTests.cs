@@ -10,7 +10,7 @@ namespace SeldeTro.Tests.Start
     public class StartTests
     {
         // The main window as Program.Main opens it: on load it takes the tray icon, places the home
-        // screens, creates the store's login row and runs the licence check, which the refusing (or absent) licence
+        // screens, creates the store's login row, loads the store's lists and runs the licence check, which the refusing (or absent) licence
         // server answers without a licence: no Pro, the purchase link stays up.
         [Fact]
         public void MainWindowLoadsAndLicenceCheckIsRefused()
@@ -18,7 +18,9 @@ namespace SeldeTro.Tests.Start
             staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-start-" + Guid.NewGuid().ToString("N"));
             staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
             staticClassApplication.ucCustomDbContextObj.Users.Add(new User { Name = "parent" });
+            staticClassApplication.ucCustomDbContextObj.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = 1, AppId = 1, Weekday = "MONDAY", DurationInSecAllowed = 60, DurationSelectedText = "1 min" });
             staticClassApplication.ucCustomDbContextObj.SaveChanges();
+            staticClassApplication.liAppUserDurationLimits = null;
             staticClassApplication.loggedUserObj = null;
             staticClassApplication.CurrentLoggedInUser = null;
             staticClassApplication.isUserPro = false;
@@ -35,6 +37,8 @@ namespace SeldeTro.Tests.Start
                 Assert.Same(main, staticClassApplication.frmMain);
                 Assert.NotNull(staticClassApplication.notifyIcon?.ContextMenuStrip);
                 Assert.NotNull(staticClassApplication.loggedUserObj);
+                // The store's limits are loaded for the tracking tick's limit check.
+                Assert.Equal(60, staticClassApplication.liAppUserDurationLimits.Single().DurationInSecAllowed);
                 using (var db = new CustomDbContext())
                     Assert.Equal(1, db.loggedUsers.Count());
                 Assert.False(staticClassApplication.isUserPro);
