@@ -30,8 +30,8 @@ namespace SeldeTro.Tests.Start
             return new Main();
         }
 
-        // The tracking tick's two steps (under Mono it has no foreground window, so they are called
-        // as the tick calls them): 10 seconds of the program go into today's usage, then today's limit is checked.
+        // The tracking tick's two steps, called as the tick calls them for game.exe as the foreground
+        // program: 10 seconds of the program go into today's usage, then today's limit is checked.
         internal static void Tick(Main main)
         {
             typeof(Main).GetMethod("RecordForegroundUsage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { "game.exe", "" });
@@ -106,7 +106,7 @@ namespace SeldeTro.Tests.Start
                 using var read = new CustomDbContext();
                 Assert.Equal(20, read.AppUserCurrentUsageDayWises.Single(u => u.AppId == 701).DurationInSecUsage);
             }
-            finally { Unlock(); xterm.Kill(); }
+            finally { Unlock(); if (!xterm.HasExited) xterm.Kill(); }
         }
 
         // A limit of another weekday and "No limit" today leave the program free; "Blocked" locks at once.
