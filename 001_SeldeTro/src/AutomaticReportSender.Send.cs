@@ -193,9 +193,9 @@ namespace SeldeTro
             var domains = db.DomainVisitedLists.Where(d => d.UserId == user.Id && d.DateandTime >= from && d.DateandTime < to).ToList()
                 .GroupBy(d => d.DomainName ?? "").Select(g => (Domain: g.Key, Visits: g.Count()))
                 .OrderByDescending(d => d.Visits).Take(10).ToList();
-            var rules = db.RulesBrokens.Where(r => r.UserId == user.Id && r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
+            var rules = db.RulesBrokens.Where(r => r.UserId == user.Id && r.DtTimestamp >= from && r.DtTimestamp < to).ToList()
                 .Where(r => string.IsNullOrEmpty(r.EmailID) || string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase))
-                .OrderBy(r => r.BrokenDateandTime).ToList();
+                .OrderBy(r => r.DtTimestamp).ToList();
 
             var sb = new StringBuilder();
             sb.Append("<h2>").Append(WebUtility.HtmlEncode(user.Name ?? "")).Append(" — ").Append(day.ToString("dddd, dd MMM yyyy")).Append("</h2>");
@@ -212,7 +212,7 @@ namespace SeldeTro
             {
                 sb.Append("<ul>");
                 foreach (var r in rules)
-                    sb.Append("<li>").Append(r.BrokenDateandTime.ToString("HH:mm")).Append(" — ").Append(WebUtility.HtmlEncode(r.AppName ?? "")).Append("</li>");
+                    sb.Append("<li>").Append(r.DtTimestamp.ToString("HH:mm")).Append(" — ").Append(WebUtility.HtmlEncode(r.exename ?? "")).Append("</li>");
                 sb.Append("</ul>");
             }
             return sb.ToString();

@@ -53,7 +53,7 @@ namespace SeldeTro
         public static int RulesBrokenCount(int userId, DateTime start, DateTime end)
         {
             using var db = new CustomDbContext();
-            return db.RulesBrokens.Count(r => r.UserId == userId && r.BrokenDateandTime >= start && r.BrokenDateandTime <= end);
+            return db.RulesBrokens.Count(r => r.UserId == userId && r.DtTimestamp >= start && r.DtTimestamp <= end);
         }
 
         /// <summary>Seconds per app over the rows, largest first, named from the running-apps table.</summary>

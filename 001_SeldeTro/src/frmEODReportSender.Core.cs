@@ -199,8 +199,8 @@ namespace SeldeTro
                     .OrderByDescending(a => a.Item2).ToList();
                 sites = db.DomainVisitedLists.Where(d => d.UserId == user.Id && d.DateandTime >= from && d.DateandTime < to).ToList()
                     .GroupBy(d => d.DomainName).Select(g => (g.Key, g.Count())).OrderByDescending(d => d.Item2).ToList();
-                rules = db.RulesBrokens.Where(r => r.UserId == user.Id && r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
-                    .Select(r => (r.AppName, r.BrokenDateandTime)).ToList();
+                rules = db.RulesBrokens.Where(r => r.UserId == user.Id && r.DtTimestamp >= from && r.DtTimestamp < to).ToList()
+                    .Select(r => (r.exename, r.DtTimestamp)).ToList();
             }
             string E(string s) => WebUtility.HtmlEncode(s ?? "");
             var sb = new StringBuilder();

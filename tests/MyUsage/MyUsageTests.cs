@@ -24,8 +24,8 @@ namespace SeldeTro.Tests.MyUsage
             foreach (var (user, app, at, sec) in new[] { (7, 5, Wed.AddHours(9), 600), (7, 6, Wed.AddHours(9.5), 300), (7, 5, Wed.AddHours(14), 1200),
                                                         (7, 5, Wed.AddDays(1).AddHours(9), 999), (8, 5, Wed.AddHours(10), 777) })
                 db.AppUserCurrentUsageDayWises.Add(new AppUserCurrentUsageDayWise { UserId = user, AppId = app, DtTimestamp = at, Date = at.Date, DurationInSecUsage = sec });
-            db.RulesBrokens.Add(new RulesBroken { UserId = 7, AppName = "game.exe", BrokenDateandTime = Wed.AddHours(15) });
-            db.RulesBrokens.Add(new RulesBroken { UserId = 7, AppName = "game.exe", BrokenDateandTime = Wed.AddDays(-1) });
+            db.RulesBrokens.Add(new RulesBroken { UserId = 7, exename = "game.exe", DtTimestamp = Wed.AddHours(15) });
+            db.RulesBrokens.Add(new RulesBroken { UserId = 7, exename = "game.exe", DtTimestamp = Wed.AddDays(-1) });
             db.IpTrackingLogs.Add(new IpTrackingLogs { UserId = 7, IPAddress = "10.0.0.1", dtTs = Wed.AddHours(8) });
             db.IpTrackingLogs.Add(new IpTrackingLogs { UserId = 7, IPAddress = "10.0.0.2", dtTs = Wed.AddDays(-3) });
             db.SaveChanges();

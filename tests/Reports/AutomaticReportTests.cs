@@ -36,9 +36,9 @@ namespace SeldeTro.Tests.Reports
             db.SaveChanges();
             db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(9).AddMinutes(activeMinutes) });
             db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10), UserId = user.Id });
-            db.RulesBrokens.Add(new RulesBroken { AppName = "game.exe", BrokenDateandTime = day.AddHours(11), UserId = user.Id });
+            db.RulesBrokens.Add(new RulesBroken { exename = "game.exe", DtTimestamp = day.AddHours(11), UserId = user.Id });
             db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "parent-bank.example", DateandTime = day.AddHours(10), UserId = parent.Id });
-            db.RulesBrokens.Add(new RulesBroken { AppName = "parent-only.exe", BrokenDateandTime = day.AddHours(11), UserId = parent.Id });
+            db.RulesBrokens.Add(new RulesBroken { exename = "parent-only.exe", DtTimestamp = day.AddHours(11), UserId = parent.Id });
             db.SaveChanges();
             return user;
         }

@@ -43,7 +43,7 @@ namespace SeldeTro.Tests.Reports
                 db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = "Homework.docx - Word", DateandTime = day.AddHours(9), DateandTimeUpdated = day.AddHours(10) });
                 db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "wikipedia.org", DateandTime = day.AddHours(10), UserId = kid.Id });
                 db.DomainVisitedLists.Add(new DomainVisitedList { DomainName = "parent-bank.example", DateandTime = day.AddHours(11), UserId = parent.Id });
-                db.RulesBrokens.Add(new RulesBroken { AppName = "parent-only.exe", BrokenDateandTime = day.AddHours(12), UserId = parent.Id });
+                db.RulesBrokens.Add(new RulesBroken { exename = "parent-only.exe", DtTimestamp = day.AddHours(12), UserId = parent.Id });
                 db.SaveChanges();
             }
             return (name, day);

@@ -20,7 +20,7 @@ namespace SeldeTro.BusinessLogic.Reports
             int? uid = user?.Id;
             var titles = db.AppTitleUsages.Where(t => t.DateandTime >= from && t.DateandTime < to).ToList();
             var sites = db.DomainVisitedLists.Where(d => (uid == null || d.UserId == uid) && d.DateandTime >= from && d.DateandTime < to).ToList();
-            var rules = db.RulesBrokens.Where(r => r.BrokenDateandTime >= from && r.BrokenDateandTime < to).ToList()
+            var rules = db.RulesBrokens.Where(r => r.DtTimestamp >= from && r.DtTimestamp < to).ToList()
                 .Where(r => uid == null || r.UserId == uid && (string.IsNullOrEmpty(r.EmailID) || string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase))).ToList();
             var days = new List<(DateTime, int, int, int)>();
             for (var d = from; d < to; d = d.AddDays(1))
@@ -30,7 +30,7 @@ namespace SeldeTro.BusinessLogic.Reports
                     .Sum(t => (int)Math.Max(0, ((t.DateandTimeUpdated ?? t.DateandTime) - t.DateandTime).TotalSeconds));
                 days.Add((d, active,
                     sites.Count(s => s.DateandTime >= d && s.DateandTime < next),
-                    rules.Count(r => r.BrokenDateandTime >= d && r.BrokenDateandTime < next)));
+                    rules.Count(r => r.DtTimestamp >= d && r.DtTimestamp < next)));
             }
             return days;
         }
