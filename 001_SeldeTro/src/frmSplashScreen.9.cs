@@ -181,7 +181,8 @@ namespace SeldeTro
                 {
                     Name = strName,
                     Pin = txtbxPinUser.Text.Trim(),
-                    Email = strEmail
+                    Email = strEmail,
+                    IsKid = true
                 };
 
                 lock (staticClassApplication.ucCustomDbContextObjLock)

@@ -64,7 +64,7 @@ namespace SeldeTro.Tests.FirstRun
         }
 
         // First run: the admin (name, e-mail proved by the mailed code, 4-digit PIN) and the optional
-        // second account are stored with their PINs; the restriction button ends the wizard.
+        // second account (a kid) are stored with their PINs; the restriction button ends the wizard.
         [Fact]
         public void WizardStoresAdminAndSecondAccountWithPins()
         {
@@ -91,7 +91,9 @@ namespace SeldeTro.Tests.FirstRun
             using var db = new CustomDbContext();
             var users = db.Users.ToList();
             Assert.Equal("4821", users.Single(u => u.Email == $"admin{tag}@example.com" && u.Name.Equals("ana", StringComparison.OrdinalIgnoreCase)).Pin);
-            Assert.Equal("1357", users.Single(u => u.Email == $"kid{tag}@example.com" && u.Name.Equals("kid", StringComparison.OrdinalIgnoreCase)).Pin);
+            var kid = users.Single(u => u.Email == $"kid{tag}@example.com" && u.Name.Equals("kid", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal("1357", kid.Pin);
+            Assert.True(kid.IsKid);
             Assert.True(File.Exists(Path.Combine(staticClassApplication.appPath, "admin.pub.xml")));
         }
 
