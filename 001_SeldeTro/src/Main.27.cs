@@ -26,7 +26,7 @@ namespace SeldeTro
                     staticClassApplication.loggedUserObj = context.loggedUsers?.FirstOrDefault(user => user.LoggedUserEmail == "");
                     if (staticClassApplication.loggedUserObj == null)
                     {
-                        staticClassApplication.loggedUserObj = new loggedUser();
+                        staticClassApplication.loggedUserObj = new loggedUser { LoggedUserEmail = "" };
                         context.loggedUsers.Add(staticClassApplication.loggedUserObj);
                         context.SaveChanges();
                     }

@@ -52,6 +52,43 @@ namespace SeldeTro.Tests.Start
             }
         }
 
+        // Each start looks the login row up by the empty e-mail it creates it with: the second start
+        // finds the first start's row, with what was kept on it, and adds none.
+        [Fact]
+        public void SecondStartFindsTheFirstStartsLoginRow()
+        {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-start-" + Guid.NewGuid().ToString("N"));
+            staticClassApplication.ucCustomDbContextObj = staticClassDataBaseInit.InitDatabase();
+            staticClassApplication.ucCustomDbContextObj.Users.Add(new User { Name = "parent" });
+            staticClassApplication.ucCustomDbContextObj.SaveChanges();
+            staticClassApplication.CurrentLoggedInUser = null;
+            try
+            {
+                for (int start = 0; start < 2; start++)
+                {
+                    staticClassApplication.loggedUserObj = null;
+                    using Main main = new Main();
+                    main.Show();
+                    for (int i = 0; i < 300 && staticClassApplication.loggedUserObj == null; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                    main.Close();
+                    Assert.NotNull(staticClassApplication.loggedUserObj);
+                    if (start == 0)
+                        using (var db = new CustomDbContext())
+                        {
+                            db.loggedUsers.Single().EmailSubmitted = "kept@example.com";
+                            db.SaveChanges();
+                        }
+                }
+                Assert.Equal("kept@example.com", staticClassApplication.loggedUserObj.EmailSubmitted);
+                using (var db = new CustomDbContext())
+                    Assert.Equal(1, db.loggedUsers.Count());
+            }
+            finally
+            {
+                StopWatchdogsStartedByTests();
+            }
+        }
+
         // A watchdog check that fired meanwhile started LABWtchr beside the tests, which starts
         // BrimeRex.exe: both are stopped here.
         internal static void StopWatchdogsStartedByTests()
