@@ -173,29 +173,48 @@ namespace SeldeTro
 
         private void btnOpen_Click(object sender, EventArgs e)
         {
+            // The card is brought to front only when the page reload reports success.
+            if (OpenHome(usr)) BringToFront();
+        }
+
+        /// <summary>Opens the user's home in the kid home (the card's Open, the parent's home view).</summary>
+        internal static bool OpenHome(User usr)
+        {
             User? currentUser = staticClassApplication.CurrentLoggedInUser;
             // A logged-in kid may open only their own card. A parent, or no logged-in user, may
             // open any card.
             if (currentUser != null && currentUser.IsKid && currentUser.Id != usr.Id)
             {
                 MessageBox.Show(L.Get("Setting.OpenAssociateUser.NotAllowed.Message"), L.Get("Setting.OpenAssociateUser.NotAllowed.Title"), MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
+                return false;
             }
-            // The card is brought to front only when the page reload reports success.
-            if (staticClassApplication.ucKidHomeObj.reloadPage(usr)) BringToFront();
+            return staticClassApplication.ucKidHomeObj.reloadPage(usr);
         }
 
         private async void pbRemoveUser_Click(object sender, EventArgs e)
         {
-            // Removal needs a logged-in non-kid user and is never allowed for Id 2, matching the
-            // hidden button in Load.
-            if (staticClassApplication.CurrentLoggedInUser == null) return;
-            if (usr == null) return;
-            if (usr.Id == 2) return;
-            if (staticClassApplication.CurrentLoggedInUser.IsKid) return;
-
             // Disabled first, so a second click cannot issue a second delete.
             pbRemoveUser.Enabled = false;
+            if (!RemoveFromStore(usr))
+            {
+                pbRemoveUser.Enabled = true;
+                return;
+            }
+            await Task.Delay(100);
+            // Disposing removes the card from its parent once the row is gone.
+            Dispose();
+        }
+
+        /// <summary>Deletes the user (the card's remove, the parent's home view); false when not allowed.</summary>
+        internal static bool RemoveFromStore(User usr)
+        {
+            // Removal needs a logged-in non-kid user and is never allowed for Id 2, matching the
+            // hidden button in Load.
+            if (staticClassApplication.CurrentLoggedInUser == null) return false;
+            if (usr == null) return false;
+            if (usr.Id == 2) return false;
+            if (staticClassApplication.CurrentLoggedInUser.IsKid) return false;
+
             lock (staticClassApplication.ucCustomDbContextObjLock)
             {
                 CustomDbContext context = staticClassApplication.ucCustomDbContextObj;
@@ -205,9 +224,7 @@ namespace SeldeTro
                 // removed user.
                 context.ChangeTracker.Clear();
             }
-            await Task.Delay(100);
-            // Disposing removes the card from its parent once the row is gone.
-            Dispose();
+            return true;
         }
 
         private void btnOpen_MouseEnter(object sender, EventArgs e)
