@@ -85,6 +85,65 @@ namespace SeldeTro.Tests.Start
             finally { Balloon()?.Close(); LimitTests.Unlock(); }
         }
 
+        // The tray's Today's task stores the logged-in user's update of today (text, note, goals met);
+        // opened again, it edits that entry instead of adding one.
+        [Fact]
+        public void TrayTodaysTaskStoresAndEditsTodaysEntry()
+        {
+            using Main main = LimitTests.Setup();
+            try
+            {
+                var item = Get<ToolStripMenuItem>(main, "updateTodaysTaskToolStripMenuItem");
+                string count = null;
+                ExitPinTests.WhenOpen<frmDailyUpdate>(f =>
+                {
+                    Get<TextBox>(f, "txtTodaysUpdate").Text = "Maths homework";
+                    Get<TextBox>(f, "txtMessageToManager").Text = "Need help";
+                    count = Get<Label>(f, "lblCharCountUpdate").Text;
+                    Get<RadioButton>(f, "rbYes").Checked = true;
+                    Get<Button>(f, "btnSave").PerformClick();
+                });
+                item.PerformClick();
+                Assert.Equal("14 / 2000", count);
+                (string text, bool yes) = (null, false);
+                ExitPinTests.WhenOpen<frmDailyUpdate>(f =>
+                {
+                    (text, yes) = (Get<TextBox>(f, "txtTodaysUpdate").Text, Get<RadioButton>(f, "rbYes").Checked);
+                    Get<TextBox>(f, "txtTodaysUpdate").Text = "Maths and reading";
+                    Get<RadioButton>(f, "rbNo").Checked = true;
+                    Get<Button>(f, "btnSave").PerformClick();
+                });
+                item.PerformClick();
+                Assert.Equal(("Maths homework", true), (text, yes));
+                using var db = new CustomDbContext();
+                var row = db.DailyTaskUpdate.Single();
+                Assert.Equal((staticClassApplication.CurrentLoggedInUser.Id, "Maths and reading", "Need help", (bool?)false),
+                    (row.UserId, row.TodaysUpdate, row.MessageToManager, row.GoalsAchieved));
+            }
+            finally { LimitTests.Unlock(); }
+        }
+
+        // The parent's home shows one card per kid of the store at start, and again after a refresh
+        // that reads the users anew.
+        [Fact]
+        public void ParentsHomeShowsACardPerKid()
+        {
+            using Main main = LimitTests.Setup();
+            (staticClassApplication.CurrentLoggedInUser, staticClassApplication.ParentHomeflpKids) = (null, null);
+            try
+            {
+                main.Show();
+                string[] Cards() => staticClassApplication.ParentHomeflpKids?.Controls.OfType<ucKidCompact>().Select(c => c.usr.Name).ToArray() ?? new string[0];
+                Pump(() => Cards().Length > 0);
+                Assert.Equal(new[] { "kid" }, Cards());
+                staticClassApplication.ucCustomDbContextObj.Users.Add(new User { Name = "kid2", IsKid = true });
+                staticClassApplication.ucCustomDbContextObj.SaveChanges();
+                staticClassApplication.ucHomeObj.RefreshUserFlp(true);
+                Assert.Equal(new[] { "kid", "kid2" }, Cards());
+            }
+            finally { main.Close(); LimitTests.Unlock(); StartTests.StopWatchdogsStartedByTests(); }
+        }
+
         // The tray's My rules opens the My Rules window (frmRunningApps) of the logged-in user.
         [Fact]
         public void TrayMyRulesOpensTheRulesOfTheLoggedInUser()

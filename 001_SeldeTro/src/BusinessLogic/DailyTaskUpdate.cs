@@ -10,6 +10,11 @@ public class DailyTaskUpdate
         public DateTime StartTime { get; set; }
         public DateTime? EndTime { get; set; }
         public bool IsDeleted { get; set; }
+        // gap: the columns frmDailyUpdate edits (the update, the note to the manager, goals met:
+        // null while not set)
+        public string TodaysUpdate { get; set; }
+        public string MessageToManager { get; set; }
+        public bool? GoalsAchieved { get; set; }
         int DailyTaskId;
         string Status;
         string Reason;
