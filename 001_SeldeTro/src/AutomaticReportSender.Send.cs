@@ -101,6 +101,9 @@ namespace SeldeTro
                 var subject = $"Activity Report - {user.Name} - {day:yyyy-MM-dd}";
                 await Task.Run(() => EmailSender.Send(null, user.Email, null, subject, WrapReport(subject, section), null));
                 _logger.Info($"[REPORT] sent to {user.Email} for {day:yyyy-MM-dd} ({workedSeconds} s recorded)");
+                // Recorded as sent, as the report form records its sends.
+                db.EmailSendRecords.Add(new EmailSendRecord { IsSent = true, DtTimestamp = day });
+                db.SaveChanges();
                 return true;
             }
             finally

@@ -50,6 +50,28 @@ namespace SeldeTro
             int appId = FindOrAddRunningAppId(exeName);
             UsageTrackingHelper.TrackUsageAsync(user.Id, appId, 10);
             AddTodayUsage(user, appId, 10);
+            RecordTitleSpan(title);
+        }
+
+        /// <summary>
+        /// The window title's span in AppTitleUsages, which the reports, the TITLE tab and PC activity read:
+        /// the title of the last tick stretches its row to now, another title starts a row of its own.
+        /// </summary>
+        private static void RecordTitleSpan(string title)
+        {
+            if (string.IsNullOrEmpty(title))
+                return;
+            DateTime now = DateTime.Now;
+            lock (staticClassApplication.ucCustomDbContextObjLock)
+            {
+                CustomDbContext db = staticClassApplication.ucCustomDbContextObj;
+                AppTitleUsage? last = db.AppTitleUsages.OrderByDescending(t => t.Id).FirstOrDefault();
+                if (last != null && last.AppTitle == title && last.DateandTimeUpdated >= now.AddSeconds(-20))
+                    last.DateandTimeUpdated = now;
+                else
+                    db.AppTitleUsages.Add(new AppTitleUsage { AppTitle = title, DateandTime = now.AddSeconds(-10), DateandTimeUpdated = now, DtTimestamp = now });
+                db.SaveChanges();
+            }
         }
 
         partial void FlushPendingUsage() => UsageTrackingHelper.FlushAllPendingEntries();

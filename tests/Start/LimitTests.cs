@@ -105,6 +105,9 @@ namespace SeldeTro.Tests.Start
                 Assert.Equal("xterm.exe", staticClassApplication.processBlocked);
                 using var read = new CustomDbContext();
                 Assert.Equal(20, read.AppUserCurrentUsageDayWises.Single(u => u.AppId == 701).DurationInSecUsage);
+                // and the window's title span (one row stretched by the second tick), which the reports and the TITLE tab read
+                AppTitleUsage span = read.AppTitleUsages.Single(t => t.AppTitle == title);
+                Assert.True((span.DateandTimeUpdated.Value - span.DateandTime).TotalSeconds >= 10);
             }
             finally { Unlock(); if (!xterm.HasExited) xterm.Kill(); }
         }

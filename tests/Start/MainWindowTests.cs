@@ -64,7 +64,7 @@ namespace SeldeTro.Tests.Start
             finally { Balloon()?.Close(); LimitTests.Unlock(); }
         }
 
-        // The tray's Send reports mails today's report of the logged-in user (SMTP stand-in) and says so.
+        // The tray's Send reports mails today's report of the logged-in user (SMTP stand-in), records it as sent and says so.
         [Fact]
         public void TraySendReportsMailsTodaysReport()
         {
@@ -82,6 +82,8 @@ namespace SeldeTro.Tests.Start
                 Pump(() => item.Enabled);
                 Assert.Equal("Reports sent", Balloon()?.Text);
                 Assert.NotNull(AutomaticReportTests.MailWith(kid.Name));
+                using var read = new CustomDbContext();
+                Assert.Contains(read.EmailSendRecords.ToList(), r => r.IsSent && r.DtTimestamp == DateTime.Today);
             }
             finally { Balloon()?.Close(); LimitTests.Unlock(); }
         }
