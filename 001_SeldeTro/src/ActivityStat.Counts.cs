@@ -1,6 +1,6 @@
 namespace SeldeTro
 {
-    // gap: needed by Dashboard/GoPremium/gopremiumwindow.xaml.cs (opened by UtilityCl.ProFeature),
+    // Used by Dashboard/GoPremium/gopremiumwindow.xaml.cs (opened by UtilityCl.ProFeature),
     // ucKidHome.8.cs, Main.19.cs, PremiumActivationView: counts an operation's outcomes.
     public static partial class ActivityStat
     {

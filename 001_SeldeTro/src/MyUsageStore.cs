@@ -5,7 +5,7 @@ using SeldeTro.BusinessLogic;
 
 namespace SeldeTro
 {
-    // gap: the store reads and range arithmetic the My Usage tab (ucMyUsageTab.Members.cs) runs.
+    // The store reads and range arithmetic the My Usage tab (ucMyUsageTab.Members.cs) runs.
     // Kept apart from the control, which holds WPF hosts, so the plain WinForms/EF part stands alone.
     public static class MyUsageStore
     {

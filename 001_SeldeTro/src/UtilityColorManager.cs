@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace SeldeTro
 {
-    // gap: needed by ucMyUsageTab.cs (tab bar palette): named palette colours by "GROUP/NAME" key;
+    // Used by ucMyUsageTab.cs (tab bar palette): named palette colours by "GROUP/NAME" key;
     // a key not in the palette gets the neutral border grey.
     public static class UtilityColorManager
     {

@@ -6,7 +6,7 @@ using SeldeTro.Localization;
 
 namespace SeldeTro
 {
-    // gap: the designer part and the (User) constructor of frmEditAdminPinOnce, needed by Dashboard/Auth/AdminPinValidationView
+    // The designer part and the (User) constructor of frmEditAdminPinOnce, used by Dashboard/Auth/AdminPinValidationView
     // ("forgot" opens it for the admin) and Main.Links (change admin PIN); the hosted AdminSettingsView covers these controls.
     public partial class frmEditAdminPinOnce
     {

@@ -1,6 +1,6 @@
 namespace SeldeTro
 {
-    // gap: needed by staticClassApplication.cs, Main.12.cs, Main.18.cs and the Dashboard views
+    // Used by staticClassApplication.cs, Main.12.cs, Main.18.cs and the Dashboard views
     // (ucHomeObj.RefreshUserFlp). The parent's home screen: the panel of kid cards that
     // staticClassApplication.ParentHomeflpKids points at.
     public partial class ucHome : UserControl

@@ -1,6 +1,6 @@
 namespace SeldeTro
 {
-    // gap: needed by ucMyUsageTab.cs (TabStyle.Model); only the members named there.
+    // Used by ucMyUsageTab.cs (TabStyle.Model); only the members named there.
     public enum MessageModel
     {
         Success,
@@ -10,7 +10,7 @@ namespace SeldeTro
 
 namespace SeldeTro.Models
 {
-    // gap: needed by ucMyUsageTab.21.cs (_dbManagerLazy); nothing calls a member of it.
+    // Used by ucMyUsageTab.21.cs (_dbManagerLazy); nothing calls a member of it.
     public interface IDatabaseManager
     {
     }
@@ -18,7 +18,7 @@ namespace SeldeTro.Models
 
 namespace SeldeTro.CacheDatabase
 {
-    // gap: needed by ucMyUsageTab.21.cs (_dbManagerLazy).
+    // Used by ucMyUsageTab.21.cs (_dbManagerLazy).
     public class DatabaseManager : SeldeTro.Models.IDatabaseManager
     {
     }

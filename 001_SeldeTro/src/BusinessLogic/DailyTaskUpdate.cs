@@ -5,7 +5,7 @@ namespace SeldeTro.BusinessLogic
 public class DailyTaskUpdate
     {
         public int Id { get; set; }
-        // gap: the columns Utility/DailyUpdateHelper reads (owner, day span, soft delete)
+        // The columns Utility/DailyUpdateHelper reads (owner, day span, soft delete)
         public int UserId { get; set; }
         public DateTime StartTime { get; set; }
         public DateTime? EndTime { get; set; }

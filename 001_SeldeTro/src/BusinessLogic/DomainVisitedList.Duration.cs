@@ -1,6 +1,6 @@
 namespace SeldeTro.BusinessLogic
 {
-    // gap: needed by Dashboard/CategoryManager/CategoryManagerViewModel.cs (seconds spent on each visited domain)
+    // Used by Dashboard/CategoryManager/CategoryManagerViewModel.cs (seconds spent on each visited domain)
     public partial class DomainVisitedList
     {
         public int DurationInSec { get; set; }

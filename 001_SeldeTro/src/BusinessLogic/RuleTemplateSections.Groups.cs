@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace SeldeTro.BusinessLogic;
 
-// gap: needed by Dashboard/Rules/RuleTemplateApplyWindow, PolicyGroupPickerWindow, RuleTemplateSaveWindow and
+// Used by Dashboard/Rules/RuleTemplateApplyWindow, PolicyGroupPickerWindow, RuleTemplateSaveWindow and
 // RuleTemplateService.Capture: the policy groups a template can hold. RuleTemplateSections.cs (flattened steps,
 // never set) stays out of the build.
 /// <summary>The policy groups of a rule template, in the order the windows list them.</summary>

@@ -9,7 +9,7 @@ using SeldeTro.Localization;
 
 namespace SeldeTro.BusinessLogic
 {
-    // gap: needed by frmAddKid.cs (a rule template chosen for the new kid) and Dashboard/Rules/RuleTemplateApplyWindow.
+    // Used by frmAddKid.cs (a rule template chosen for the new kid) and Dashboard/Rules/RuleTemplateApplyWindow.
     /// <summary>Reads a stored rule template and writes its rules and settings onto users.</summary>
     public static partial class RuleTemplateService
     {

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace SeldeTro.BusinessLogic
 {
-    // gap: needed by Dashboard/Rules/RuleTemplateApplyWindow (whether its changes ask for the admin PIN).
+    // Used by Dashboard/Rules/RuleTemplateApplyWindow (whether its changes ask for the admin PIN).
     public static class SecurityPolicyBusiness
     {
         /// <summary>True when no admin user holds a PIN, so there is no PIN to ask for.</summary>

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace SeldeTro.BusinessLogic
 {
-    // gap: needed by Dashboard/Team/MachineDayVm.cs (the colour of each PC state on the day timeline)
+    // Used by Dashboard/Team/MachineDayVm.cs (the colour of each PC state on the day timeline)
     public static partial class SystemStateAnalytics
     {
         public static Color StateColor(PcState s) => s switch

@@ -1,6 +1,6 @@
 namespace SeldeTro.BusinessLogic
 {
-    // gap: needed by MyRules/Sites/SitesViewModel.cs (today's seconds per visited URL), as p10's DomainVisitedList gap
+    // Used by MyRules/Sites/SitesViewModel.cs (today's seconds per visited URL), as DomainVisitedList.DurationInSec is for domains
     public partial class UrlVisitedList
     {
         public int DurationInSec { get; set; }

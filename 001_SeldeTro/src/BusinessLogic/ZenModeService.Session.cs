@@ -5,7 +5,7 @@ using SeldeTro.Localization;
 
 namespace SeldeTro.BusinessLogic
 {
-    // gap: the ZenModeService parts the zen views (ZenModeView, ZenModeCountdownWindow, DistractionToastWindow) and
+    // The ZenModeService parts the zen views (ZenModeView, ZenModeCountdownWindow, DistractionToastWindow) and
     // Main's activity tick (CheckMilestone, ShouldBlockCurrentActivity, AllowedItems, GetRemainingSeconds) call;
     // ZenModeService.cs holds the session state and storage they work on.
     public static partial class ZenModeService

@@ -1,6 +1,6 @@
 namespace System.Runtime.CompilerServices
 {
-    // gap: needed by Compat/NetPolyfills.cs (DefaultInterpolatedStringHandler, which Main.Async.cs
+    // Used by Compat/NetPolyfills.cs (DefaultInterpolatedStringHandler, which Main.Async.cs
     // and Main.Designer.cs hand on); net48 and the Polyfill package here lack the attribute
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = false, Inherited = false)]
     public sealed class InterpolatedStringHandlerAttribute : Attribute

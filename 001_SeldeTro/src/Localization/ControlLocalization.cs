@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace SeldeTro.Localization
 {
-    // gap: needed by ucApplicationTab.cs (this.Localize() after the chrome is built). Each child
+    // Used by ucApplicationTab.cs (this.Localize() after the chrome is built). Each child
     // control's text is taken as a key and replaced by its translation.
     public static class ControlLocalization
     {

@@ -3,7 +3,7 @@ using SeldeTro.BusinessLogic;
 
 namespace SeldeTro.Utility
 {
-    // gap: needed by ucWebsiteTab.cs (allow a keyword): the rule is stored (pending, AuthorizeReply
+    // Used by ucWebsiteTab.cs (allow a keyword): the rule is stored (pending, AuthorizeReply
     // false) and queued for the authorization request; the stored rule is what
     // staticClassAllowedKeyword.ExistsIncludeEntryKeywords finds.
     public static class SignalRAuthorizeSender

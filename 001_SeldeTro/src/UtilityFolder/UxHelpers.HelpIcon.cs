@@ -2,8 +2,8 @@ using System.Windows.Forms;
 
 namespace SeldeTro.UtilityFolder
 {
-    // gap: needed by ucRulesBrokenTab.cs (also named by ucMyUsageTab.10.cs, frmEODReportSender.15.cs):
-    // one floating help icon on the host, reused on a second call.
+    // ucRulesBrokenTab.cs, ucMyUsageTab.10.cs and frmEODReportSender.15.cs call this: one floating help
+    // icon per host, pinned to its top-right corner, found again by its tag and reused on a second call.
     public static partial class UxHelpers
     {
         public static InfoIcon AttachFloatingHelpIcon(Control host, string key, string title, string text)

@@ -8,9 +8,9 @@ using Syncfusion.WinForms.DataGrid;
 
 namespace SeldeTro.BusinessLogic.DTO
 {
-    // gap: needed by ucApplicationTab.cs/.4.cs, ucDomainTab.5.cs, ucWebsiteTab.6.cs and
-    // ucRulesBrokenTab.cs. Each loader reads the rows from the store off the UI thread and binds
-    // them through the existing SearchValidation* helpers (the application grids: see
+    // The tabs' grid loaders and columns, called by ucApplicationTab.cs/.4.cs, ucDomainTab.5.cs,
+    // ucWebsiteTab.6.cs and ucRulesBrokenTab.cs. Each loader reads the rows from the store off the UI
+    // thread and binds them through the existing SearchValidation* helpers (the application grids: see
     // LoadSfDataGridApplication; ChangeStatusOfAppRestrictionEvnSetter reads usage columns this
     // store does not have).
     public static partial class utilityConfigure
@@ -156,6 +156,18 @@ namespace SeldeTro.BusinessLogic.DTO
             grid.AllowEditing = false;
             grid.AllowSorting = true;
             grid.AutoGenerateColumns = true;
+        }
+
+        /// <summary>The rules-broken grid's columns (when, program, message), for ucRulesBrokenTab.cs.</summary>
+        public static void ConfigureRulesBroken(this SfDataGrid grid)
+        {
+            grid.AutoGenerateColumns = false;
+            grid.AllowEditing = false;
+            grid.AllowSorting = true;
+            grid.Columns.Clear();
+            grid.Columns.Add(new GridTextColumn { MappingName = nameof(RulesBrokenViewModel.DtTimestamp), HeaderText = "Date" });
+            grid.Columns.Add(new GridTextColumn { MappingName = nameof(RulesBrokenViewModel.exename), HeaderText = "Application" });
+            grid.Columns.Add(new GridTextColumn { MappingName = nameof(RulesBrokenViewModel.RuleBreakMessage), HeaderText = "Rule broken" });
         }
     }
 }

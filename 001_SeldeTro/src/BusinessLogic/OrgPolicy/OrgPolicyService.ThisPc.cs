@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
-    // gap: needed by Dashboard/Team/OfficeConnectView.xaml.cs (make this PC the master; the sync details box)
+    // Used by Dashboard/Team/OfficeConnectView.xaml.cs (make this PC the master; the sync details box)
     public static partial class OrgPolicyService
     {
         /// <summary>Asks the office to make this PC its master (the service's MakeMasterAsync with this PC's office code).</summary>

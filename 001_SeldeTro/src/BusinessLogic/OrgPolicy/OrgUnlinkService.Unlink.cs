@@ -4,7 +4,7 @@ using System.Threading;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
-    // gap: needed by Dashboard/AdminSettings/AdminSettingsView and Dashboard/Team/OfficeConnectView (a member PC leaves its office).
+    // Used by Dashboard/AdminSettings/AdminSettingsView and Dashboard/Team/OfficeConnectView (a member PC leaves its office).
     public static partial class OrgUnlinkService
     {
         /// <summary>

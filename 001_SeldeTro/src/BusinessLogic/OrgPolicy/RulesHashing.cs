@@ -1,6 +1,6 @@
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
-    // gap: needed by OrgRulesBookkeeping.MarkApplied (the hash of a user's applied rules).
+    // Used by OrgRulesBookkeeping.MarkApplied (the hash of a user's applied rules).
     public static class RulesHashing
     {
         public readonly record struct RulesHash(string Canonical);

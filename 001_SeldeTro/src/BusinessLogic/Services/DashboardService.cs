@@ -3,7 +3,7 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro.BusinessLogic.Services
 {
-    // gap: needed by Dashboard/Rules/RuleTemplateApplyWindow (the signed-in user's rules changed by a template).
+    // Used by Dashboard/Rules/RuleTemplateApplyWindow (the signed-in user's rules changed by a template).
     public class DashboardService
     {
         /// <summary>

@@ -12,7 +12,7 @@ using TextBox = System.Windows.Controls.TextBox;
 
 namespace SeldeTro.Dashboard.Rules
 {
-    // gap: needed by Dashboard/MainDashboardView (Save as template...): RuleTemplateSaveWindow.xaml(.cs) is another
+    // Used by Dashboard/MainDashboardView (Save as template...): RuleTemplateSaveWindow.xaml(.cs) is another
     // program's window and stays out of the build.
     /// <summary>Saves the user's current rules of the ticked policy groups as a named template (same name: overwritten).</summary>
     public sealed class RuleTemplateSaveWindow : Window
