@@ -10,7 +10,7 @@ public class DailyTaskUpdate
         public DateTime StartTime { get; set; }
         public DateTime? EndTime { get; set; }
         public bool IsDeleted { get; set; }
-        // gap: the columns frmDailyUpdate edits (the update, the note to the manager, goals met:
+        // The columns frmDailyUpdate edits (the update, the note to the manager, goals met:
         // null while not set)
         public string TodaysUpdate { get; set; }
         public string MessageToManager { get; set; }
