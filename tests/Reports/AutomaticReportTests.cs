@@ -99,14 +99,13 @@ namespace SeldeTro.Tests.Reports
             Assert.Contains(Path.GetFileName(pdf), eml);
         }
     
-        // The weekly & monthly statistics go out in the minute of the user's designated time, with
-        // the week's chart inline, and mark the day as sent; yesterday's daily report still goes out
+        // The weekly & monthly statistics go out in the minute of the user's designated time, named
+        // after the user, with the week's chart inline, and mark the day as sent; yesterday's daily report still goes out
         // in the daily hours after them.
         [Fact]
         public async System.Threading.Tasks.Task WeeklyStatistics_GoOutAtTheDesignatedMinute_DailyReportFollows()
         {
             var user = Seed(DateTime.Today.AddDays(-1), 30, "stats@x.test");
-            user.WindowsAccountName = "kid" + Guid.NewGuid().ToString("N").Substring(0, 6);
             user.ReportSendDesignatedTime = DateTime.Now.AddSeconds(-1);
             user.WeeklyMonthlyReport = true;
             var users = new System.Collections.Generic.List<User> { user };
@@ -126,7 +125,7 @@ namespace SeldeTro.Tests.Reports
                     staticClassApplication.liUsers = users;   // the program's user list, which other tests may reload meanwhile
                     eml = new DirectoryInfo(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub").GetFiles("*.eml")
                         .Where(f => f.LastWriteTime >= start).Select(f => File.ReadAllText(f.FullName))
-                        .FirstOrDefault(t => t.Contains("Weekly & Monthly Statistics " + user.WindowsAccountName));
+                        .FirstOrDefault(t => t.Contains("Weekly & Monthly Statistics " + user.Name));
                     if (eml != null || ++ticks > 100) form.Close();
                 };
                 form.Load += (s, e) => poll.Start();

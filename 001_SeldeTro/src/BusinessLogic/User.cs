@@ -150,7 +150,9 @@ namespace SeldeTro.BusinessLogic
         public string WizardGoal { get; set; }
         public bool QuickSetupDismissed { get; set; }
         public string EmailAdminPassword { get; set; }
-        public string WindowsAccountName { get; set; }
+        /// <summary>The name the statistics mail gives the user: the name the program stores (Name).</summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public string WindowsAccountName { get => Name; set => Name = value; }
 
         /// <summary>
         /// Comma-separated weekday names; see IsTrackingActiveOnDay for how they are matched.
