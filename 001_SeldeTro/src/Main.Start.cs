@@ -299,12 +299,15 @@ namespace SeldeTro
             BootCover.Close();
         }
 
-        /// <summary>Starts or stops the tracking timer to match the decision.</summary>
+        /// <summary>
+        /// Starts or stops the tracking timer to match the decision. A logged-in user's timer keeps
+        /// running outside the tracking hours: each tick checks them, so tracking begins with them.
+        /// </summary>
         private void ApplyTrackingState(bool shouldTrack)
         {
             if (staticClassApplication.tmr10Sec == null)
                 return;
-            if (shouldTrack)
+            if (shouldTrack || staticClassApplication.CurrentLoggedInUser != null)
                 staticClassApplication.tmr10Sec.Start();
             else
                 staticClassApplication.tmr10Sec.Stop();

@@ -85,8 +85,6 @@ namespace SeldeTro.Tests.Start
                 User kid = staticClassApplication.CurrentLoggedInUser;
                 kid.TrackingStartTime = TimeSpan.Zero;
                 kid.TrackingEndTime = TimeSpan.FromDays(1);
-                // (a start test's session restore outside those hours leaves the start's pause flag set)
-                staticClassApplication.PauseTrackingForEmployeeMode = false;
                 var db = staticClassApplication.ucCustomDbContextObj;
                 db.RunningApps.Add(new NewRunningApp { Id = 701, exename = "xterm.exe" });
                 db.AppUserDurationLimits.Add(new AppUserDurationLimit { UserId = kid.Id, AppId = 701, Weekday = Day(0), DurationInSecAllowed = 20, DurationSelectedText = "20 secs" });
@@ -110,6 +108,33 @@ namespace SeldeTro.Tests.Start
                 Assert.True((span.DateandTimeUpdated.Value - span.DateandTime).TotalSeconds >= 10);
             }
             finally { Unlock(); if (!xterm.HasExited) xterm.Kill(); }
+        }
+
+        // A start outside the kid's tracking hours sets the start's pause flag and stops tracking; the
+        // timer keeps running, and once the hours cover now the tick's decision is on again (the
+        // flag was read back into the decision, so tracking stayed off all session).
+        [Fact]
+        public void TrackingResumesWhenTheHoursBegin()
+        {
+            using Main main = Setup();
+            bool made = staticClassApplication.tmr10Sec == null;
+            if (made) staticClassApplication.tmr10Sec = new System.Timers.Timer(10000);
+            try
+            {
+                User kid = staticClassApplication.CurrentLoggedInUser;
+                staticClassApplication.PauseTrackingForEmployeeMode = true; // as the start leaves it outside the hours
+                typeof(Main).GetMethod("ApplyTrackingState", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { false });
+                Assert.True(staticClassApplication.tmr10Sec.Enabled);
+                (kid.TrackingStartTime, kid.TrackingEndTime) = (TimeSpan.Zero, TimeSpan.FromDays(1));
+                Assert.True(staticClassApplication.ShouldTrackingBeActive());
+            }
+            finally
+            {
+                staticClassApplication.tmr10Sec.Stop();
+                if (made) staticClassApplication.tmr10Sec = null;
+                staticClassApplication.PauseTrackingForEmployeeMode = false;
+                Unlock();
+            }
         }
 
         // A limit of another weekday and "No limit" today leave the program free; "Blocked" locks at once.

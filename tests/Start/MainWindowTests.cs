@@ -256,7 +256,6 @@ namespace SeldeTro.Tests.Start
             db.SaveChanges();
             db.ChangeTracker.Clear();
             UtilityCl.LoadListOfUsersFromDb();
-            staticClassApplication.PauseTrackingForEmployeeMode = false;
             staticClassApplication.CurrentLoggedInUser = null;
             staticClassApplication.SetAutoLoginUserId(0);
             try
