@@ -48,17 +48,17 @@ namespace SeldeTro
             _view?.Reload();
         }
 
-        private static void AddKid()
+        private void AddKid()
         {
             using (frmAddKid form = new frmAddKid())
                 form.ShowDialog(staticClassApplication.frmMain);
-            staticClassApplication.ucHomeObj?.RefreshUserFlp(false);
+            RefreshUserFlp(false);
         }
 
-        private static void RemoveKid(User kid)
+        private void RemoveKid(User kid)
         {
             if (ucKidCompact.RemoveFromStore(kid))
-                staticClassApplication.ucHomeObj?.RefreshUserFlp(true);
+                RefreshUserFlp(true);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace SeldeTro.BusinessLogic
 
         /// <summary>When the PC's current run began: the first of the "on" events after the last other one before end; null when it is not on.</summary>
         public static DateTime? PcOnSince(List<SystemStateEvent> events, DateTime end) =>
-            (events ?? new List<SystemStateEvent>()).Where(e => e.Timestamp < end).OrderBy(e => e.Timestamp).Reverse()
+            (events ?? new List<SystemStateEvent>()).Where(e => e.Timestamp < end).OrderByDescending(e => e.Timestamp)
                 .TakeWhile(e => MapEventToState(e) == PcState.On).LastOrDefault()?.Timestamp;
 
         /// <summary>Splits [start, end) into bucketMinutes slices, each marked active when a tracked interval overlaps it.</summary>

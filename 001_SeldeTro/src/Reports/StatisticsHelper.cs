@@ -61,7 +61,7 @@ namespace SeldeTro.BusinessLogic.Reports
             }
             Section($"Week {date.AddDays(-7):yyyy-MM-dd} to {date.AddDays(-1):yyyy-MM-dd}", week);
             Section($"Month {monthStart:MMMM yyyy}", month);
-            var name = string.Concat((user.WindowsAccountName ?? user.Name ?? "user").Split(Path.GetInvalidFileNameChars()));
+            var name = string.Concat((user.WindowsAccountName ?? "user").Split(Path.GetInvalidFileNameChars()));
             var path = Path.Combine(Path.GetTempPath(), $"Statistics_{name}_{date:yyyyMMdd}.csv");
             File.WriteAllText(path, sb.ToString(), new UTF8Encoding(true));
             progress?.Report("Statistics written to " + path);
