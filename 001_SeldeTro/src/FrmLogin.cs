@@ -89,6 +89,7 @@ namespace SeldeTro
             User? user = staticClassApplication.liUsers?.FirstOrDefault(c => c.Id == selectedId && c.Pin == pin);
             if (user == null) { SetFbStatus(Localization.L.Get("Auth_Status_InvalidUserOrPin")); return; }
             staticClassApplication.CurrentLoggedInUser = user;
+            LINQtoSQLClassesDataContext.fldstrLoggedInUserName = user;
             staticClassApplication.currentActiveUserId = user.Id;
             staticClassApplication.RememberMemberAutoLogin(user.Id);
             OnWpfLoggedIn(this, EventArgs.Empty);

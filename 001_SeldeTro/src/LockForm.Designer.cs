@@ -43,6 +43,7 @@ namespace SeldeTro
             screenWatchdogTimer = new System.Windows.Forms.Timer(components);
             btnSaveOurSoul.Click += btnSaveOurSoul_Click;
             btnRequestMore.Click += btnRequestMore_Click;
+            btnCloseLock.Click += (_, _) => SeldeTro.Utility.UtilityCl.CloseAllLockForms();
             timer1.Tick += timer1_Tick;
             countDonwn.Tick += countDonwn_Tick;
             FormClosing += frmLock_FormClosing;

@@ -22,6 +22,7 @@ public partial class Main : Form
         if (startupUser != null)
         {
             staticClassApplication.CurrentLoggedInUser = startupUser;
+            LINQtoSQLClassesDataContext.fldstrLoggedInUserName = startupUser;
             staticClassApplication.currentActiveUserId = startupUser.Id;
             staticClassApplication.frmMain.UpdateLoggedUserMessageOnTop();
         }

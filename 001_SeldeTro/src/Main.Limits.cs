@@ -93,9 +93,11 @@ namespace SeldeTro
                 return false;
             blocked = string.Equals(durationLimit.DurationSelectedText, "Blocked", StringComparison.OrdinalIgnoreCase);
             usedSeconds = usages.Sum(u => u.DurationInSecUsage);
-            // An allowance won by a request (shown on the My Rules card until revoked) lifts the limit.
+            // An allowance won by a request (shown on the My Rules card until revoked), or a pause in
+            // force (PauseEverything), lifts the limit.
             return (blocked || usedSeconds >= durationLimit.DurationInSecAllowed)
-                && AccessRequestService.AllowanceLabel(processName, userId).Length == 0;
+                && AccessRequestService.AllowanceLabel(processName, userId).Length == 0
+                && PauseEverything.ActiveUntil(userId) == null;
         }
 
         /// <summary>

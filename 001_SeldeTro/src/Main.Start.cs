@@ -149,7 +149,14 @@ namespace SeldeTro
                 form.ShowDialog(this);
         }
 
-        private void lnklblHome_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) => BringHomeScreen();
+        /// <summary>Home: back from a viewed kid to the signed-in account (ReloadKidHomeAsync), then that account's home.</summary>
+        private async void lnklblHome_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Task back = staticClassApplication.CurrentLoggedInUser != LINQtoSQLClassesDataContext.fldstrLoggedInUserName
+                ? staticClassApplication.ucKidHomeObj.ReloadKidHomeAsync() : Task.CompletedTask;
+            BringHomeScreen();
+            await back;
+        }
 
         /// <summary>
         /// Log out; five clicks within ten seconds also close every lock form (the emergency way
@@ -161,6 +168,7 @@ namespace SeldeTro
             logoutClickTimestamps.Add(now);
             logoutClickTimestamps.RemoveAll(t => (now - t).TotalSeconds > 10);
             staticClassApplication.CurrentLoggedInUser = null;
+            LINQtoSQLClassesDataContext.fldstrLoggedInUserName = null;
             staticClassApplication.currentActiveUserId = 0;
             staticClassApplication.SetAutoLoginUserId(0);
             RefreshStartupView();

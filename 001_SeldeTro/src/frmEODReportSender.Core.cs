@@ -89,7 +89,9 @@ namespace SeldeTro
             {
                 if (cmbUsers.SelectedItem == null) return;
                 _selectedUser = (User)cmbUsers.SelectedItem.GetType().GetProperty("Value").GetValue(cmbUsers.SelectedItem);
-                _parentEmail = string.IsNullOrWhiteSpace(_selectedUser.ParentaleEmail) ? _selectedUser.Email ?? "" : _selectedUser.ParentaleEmail;
+                // A kid without ParentaleEmail is sent to the parent (the first non-kid user), as the pause request does.
+                string parentEmail = _selectedUser.IsKid ? staticClassApplication.liUsers?.FirstOrDefault(u => !u.IsKid)?.Email : _selectedUser.Email;
+                _parentEmail = string.IsNullOrWhiteSpace(_selectedUser.ParentaleEmail) ? parentEmail ?? "" : _selectedUser.ParentaleEmail;
                 _kidEmail = _selectedUser.PersonnelleEmail ?? "";
                 lblUserEmail.Text = _parentEmail;
                 LoadSentDates();

@@ -180,6 +180,7 @@ namespace SeldeTro
             this.btnCancel.Location = new System.Drawing.Point(860, 540);
             this.btnCancel.Size = new System.Drawing.Size(100, 32);
             this.btnCancel.Text = "Cancel";
+            this.btnCancel.Click += (s, e) => Close();
             // 
             // frmEODReportSender
             // 

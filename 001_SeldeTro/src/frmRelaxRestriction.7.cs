@@ -44,7 +44,9 @@ namespace SeldeTro
                     var outcome = await _fbApprovalHelper.RequestApprovalAsync(adminEmail, kidEmail, DateTime.Now, TimeSpan.FromMinutes(20), TimeSpan.FromMinutes(5));
                     var (state, text) = outcome switch
                     {
-                        PauseApprovalHelper.Outcome.Granted => (FbReqState.Approved, L.Get("Pause_Req_Approved", DateTime.Now.AddMinutes(20).ToString("t"))),
+                        // As the pause view on Granted: the user's pause end is set and recorded.
+                        PauseApprovalHelper.Outcome.Granted => (FbReqState.Approved, L.Get("Pause_Req_Approved",
+                            PauseEverything.Start(staticClassApplication.currentActiveUserId, TimeSpan.FromMinutes(20), $"approved by email ({adminEmail})", false).ToString("t"))),
                         PauseApprovalHelper.Outcome.Denied => (FbReqState.Denied, L.Get("Pause_Req_Denied")),
                         PauseApprovalHelper.Outcome.TimedOut => (FbReqState.Error, L.Get("Pause_Req_TimedOut")),
                         _ => (FbReqState.Error, lastStatus)

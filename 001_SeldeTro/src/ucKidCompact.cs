@@ -224,6 +224,7 @@ namespace SeldeTro
                 // removed user.
                 context.ChangeTracker.Clear();
             }
+            Utility.UtilityCl.LoadListOfUsersFromDb();
             return true;
         }
 

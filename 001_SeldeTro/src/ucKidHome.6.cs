@@ -157,7 +157,13 @@ namespace SeldeTro
 
         public bool reloadPage(User user, bool refresh = false)
         {
-            // Always returns true and ignores both arguments.
+            // The given user is shown in the kid home in place of the parent's home; the main
+            // window's Home goes back to the signed-in account (ReloadKidHomeAsync).
+            staticClassApplication.CurrentLoggedInUser = user;
+            if (staticClassApplication.ucHomeObj != null) staticClassApplication.ucHomeObj.Visible = false;
+            Visible = true;
+            BringToFront();
+            _ = ReloadData(3);
             return true;
         }
 

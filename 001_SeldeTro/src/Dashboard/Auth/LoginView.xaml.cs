@@ -161,6 +161,7 @@ public partial class LoginView : System.Windows.Controls.UserControl
 
         // Publish to the global state.
         staticClassApplication.CurrentLoggedInUser = user;
+        LINQtoSQLClassesDataContext.fldstrLoggedInUserName = user;
         staticClassApplication.currentActiveUserId = user.Id;
 
         // Remember this user as the machine's auto-login target.
