@@ -23,7 +23,7 @@ namespace SeldeTro.Tests.Lock
 
         // Two tracking ticks of game.exe reach today's 20 s: the lock covers the screens and counts
         // down the first wait (1 s) with its close button off; at the end the limit still holds and
-        // the close button comes back, and the next lock would wait longer.
+        // the close button comes back; Close takes the lock away and the next tick locks again, waiting longer.
         [Fact]
         public void LimitReachedShowsTheLockWhichCountsDownToItsCloseButton()
         {
@@ -47,6 +47,11 @@ namespace SeldeTro.Tests.Lock
                 Assert.True(close.Enabled);
                 Assert.Equal("", Field<Label>(form, "lblUnlockTimer").Text);
                 Assert.Equal(1, staticClassApplication.previousWait);
+                close.PerformClick();
+                Assert.False(staticClassApplication.LockFormVisible);
+                Call(main, "CheckProcessVoilation", null, "game.exe");
+                Assert.True(staticClassApplication.LockFormVisible);
+                Assert.True(staticClassApplication.previousWait > 1);
             }
             finally { UtilityCl.CloseAllLockForms(); staticClassApplication.CurrentLoggedInUser = null; }
         }

@@ -107,6 +107,33 @@ namespace SeldeTro.Tests.Reports
             });
         }
 
+        // A kid with no parent address of her own: "Send to parent" mails the parent (the first non-kid user's
+        // address), not the kid.
+        [Fact]
+        public void ReportsForm_KidWithoutParentAddressIsReportedToTheParent()
+        {
+            var (name, day) = Seed();
+            using (var db = new CustomDbContext()) { db.Users.Single(u => u.IsKid).ParentaleEmail = null; db.SaveChanges(); }
+            WithForm((form, send) =>
+            {
+                Select(form, day, day);
+                send(() => AutomaticReportTests.MailWith("To: mom@x.test", name) != null);
+                Assert.NotNull(AutomaticReportTests.MailWith("To: mom@x.test", name));
+            });
+        }
+
+        // Cancel closes the form (closing cancels a send that runs).
+        [Fact]
+        public void ReportsForm_CancelClosesIt()
+        {
+            Seed();
+            WithForm((form, _) =>
+            {
+                Ctl<Button>(form, "Cancel").PerformClick();
+                Assert.True(form.IsDisposed);
+            });
+        }
+
         // Monthly snapshot: one mail per calendar month of the chosen days, each with that month's numbers from the
         // store's rows; weekly snapshot: one mail over all the chosen days, here to the user's own saved address,
         // sent with the saved mail settings.
