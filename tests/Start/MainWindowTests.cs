@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Windows.Forms;
 using SeldeTro.BusinessLogic;
+using SeldeTro.BusinessLogic.DTO;
 using SeldeTro.Utility;
 using SeldeTro.Tests.AdminPin;
 using SeldeTro.Tests.Reports;
@@ -147,6 +148,74 @@ namespace SeldeTro.Tests.Start
             finally { main.Close(); LimitTests.Unlock(); StartTests.StopWatchdogsStartedByTests(); }
         }
 
+        // Logged in as the parent, a kid card's Open shows the kid on the kid home with her rows of today
+        // (Applications); Home brings back the parent's home for the parent.
+        [Fact]
+        public void KidCardOpenShowsTheKidAndHomeReturnsToTheParent()
+        {
+            using Main main = LimitTests.Setup();
+            var db = staticClassApplication.ucCustomDbContextObj;
+            User parent = db.Users.Single(u => !u.IsKid);
+            parent.Pin = "4821";
+            db.AppUserCurrentUsageDayWises.Add(new AppUserCurrentUsageDayWise { UserId = db.Users.Single(u => u.IsKid).Id, AppId = 700, Date = DateTime.Today, DtTimestamp = DateTime.Now, DurationInSecUsage = 600 });
+            db.SaveChanges();
+            db.ChangeTracker.Clear();
+            UtilityCl.LoadListOfUsersFromDb();
+            (staticClassApplication.CurrentLoggedInUser, staticClassApplication.ParentHomeflpKids) = (null, null);
+            staticClassApplication.SetAutoLoginUserId(0);
+            try
+            {
+                main.Show();
+                Pump(() => staticClassApplication.ParentHomeflpKids?.Controls.Count > 0);
+                ExitPinTests.WhenOpen<FrmLogin>(login =>
+                {
+                    (typeof(FrmLogin).GetField("_fbPin", Private).GetValue(login) as TextBox).Text = "4821";
+                    ((Button)login.AcceptButton).PerformClick();
+                });
+                Click(main, "lnklblLogin");
+                ClickControl(staticClassApplication.ParentHomeflpKids.Controls.OfType<ucKidCompact>().Single().btnOpen);
+                ucKidHome home = staticClassApplication.ucKidHomeObj;
+                var apps = Get<Syncfusion.WinForms.DataGrid.SfDataGrid>(Get<ucApplicationTab>(home, "ucApplication"), "sfdgApplicationWithoutRestriction");
+                ClickControl(Get<PictureBox>(home, "pictureBox5"));
+                Pump(() => Get<Label>(home, "lblNameUserStats").Text == "kid" && Rows<ApplicationViewModel>(apps).Count == 1);
+                Assert.True(home.Visible && !staticClassApplication.ucHomeObj.Visible);
+                Assert.Equal(("game.exe", 600L), Rows<ApplicationViewModel>(apps).Select(a => (a.ProcessExe, a.DurationUsedInSecs)).Single());
+                Click(main, "lnklblHome");
+                Assert.True(staticClassApplication.ucHomeObj.Visible && !home.Visible);
+                Assert.Equal(parent.Id, staticClassApplication.CurrentLoggedInUser?.Id);
+            }
+            finally { main.Close(); LINQtoSQLClassesDataContext.fldstrLoggedInUserName = null; LimitTests.Unlock(); StartTests.StopWatchdogsStartedByTests(); }
+        }
+
+        // The card's remove takes the kid out of the store; Home and log out do not bring her card back.
+        [Fact]
+        public void RemovedKidsCardDoesNotComeBack()
+        {
+            using Main main = LimitTests.Setup();
+            staticClassApplication.ucCustomDbContextObj.Users.Add(new User { Name = "kid2", IsKid = true });
+            staticClassApplication.ucCustomDbContextObj.SaveChanges();
+            staticClassApplication.ucCustomDbContextObj.ChangeTracker.Clear();
+            UtilityCl.LoadListOfUsersFromDb();
+            (staticClassApplication.CurrentLoggedInUser, staticClassApplication.ParentHomeflpKids) = (null, null);
+            staticClassApplication.SetAutoLoginUserId(0);
+            try
+            {
+                main.Show();
+                string[] Cards() => staticClassApplication.ParentHomeflpKids?.Controls.OfType<ucKidCompact>().Select(c => c.usr.Name).ToArray() ?? new string[0];
+                Pump(() => Cards().Length == 2);
+                staticClassApplication.CurrentLoggedInUser = LINQtoSQLClassesDataContext.fldstrLoggedInUserName = staticClassApplication.liUsers.Single(u => !u.IsKid);
+                ClickControl(Get<PictureBox>(staticClassApplication.ParentHomeflpKids.Controls.OfType<ucKidCompact>().Single(c => c.usr.Name == "kid2"), "pbRemoveUser"));
+                Pump(() => Cards().Length == 1);
+                Click(main, "lnklblHome");
+                Assert.Equal(new[] { "kid" }, Cards());
+                Click(main, "lnklblLogout");
+                Assert.Equal(new[] { "kid" }, Cards());
+                using var read = new CustomDbContext();
+                Assert.DoesNotContain(read.Users.ToList(), u => u.Name == "kid2");
+            }
+            finally { main.Close(); LINQtoSQLClassesDataContext.fldstrLoggedInUserName = null; LimitTests.Unlock(); StartTests.StopWatchdogsStartedByTests(); }
+        }
+
         // The tray's My rules opens the My Rules window (frmRunningApps) of the logged-in user.
         [Fact]
         public void TrayMyRulesOpensTheRulesOfTheLoggedInUser()
@@ -289,7 +358,7 @@ namespace SeldeTro.Tests.Start
             {
                 main.Show();
                 Pump(() => !main.Controls.Find("flowLayoutPanel4", true)[0].Visible);
-                staticClassApplication.CurrentLoggedInUser = kid;
+                staticClassApplication.CurrentLoggedInUser = LINQtoSQLClassesDataContext.fldstrLoggedInUserName = kid;
                 staticClassApplication.SetAutoLoginUserId(kid.Id);
                 Click(main, "lnklblHome");
                 Assert.True(staticClassApplication.ucKidHomeObj.Visible);
