@@ -30,5 +30,26 @@ namespace SeldeTro.Tests.Rules
             }
             finally { LimitTests.Unlock(); }
         }
+
+        // A pause in force (PauseEverything, as the pause view and a granted request start it) lets a
+        // used-up limit run; once its end has lapsed the main window's check locks again.
+        [Fact]
+        public void PauseInForceLiftsTheLimitUntilItLapses()
+        {
+            using Main main = LimitTests.Setup((LimitTests.Day(0), 10, "10 secs"));
+            int kid = staticClassApplication.CurrentLoggedInUser.Id;
+            try
+            {
+                PauseEverything.Start(kid, TimeSpan.FromMinutes(1), "test", false);
+                LimitTests.Tick(main);
+                Assert.False(staticClassApplication.LockFormVisible);
+                lock (staticClassApplication.diRelaxRestrictionUpto)
+                    staticClassApplication.diRelaxRestrictionUpto[kid.ToString()] = DateTime.Now.AddMilliseconds(200);
+                Thread.Sleep(300);
+                LimitTests.Tick(main);
+                Assert.True(staticClassApplication.LockFormVisible);
+            }
+            finally { staticClassApplication.diRelaxRestrictionUpto.Remove(kid.ToString()); LimitTests.Unlock(); }
+        }
     }
 }

@@ -43,15 +43,17 @@ namespace SeldeTro.Tests.Rules
         }
 
         // A kid asks the parent from the fallback's request card: the request reaches the approval service
-        // with the parent's address and is mailed to the parent; the parent's answer shows on the card.
+        // with the parent's address and is mailed to the parent; the parent's approval shows on the card
+        // with the end of the pause it starts for the active user.
         [Fact]
         public void KidsRequestReachesTheParentAndShowsTheAnswer()
         {
-            var (users, current) = (staticClassApplication.liUsers, staticClassApplication.CurrentLoggedInUser);
+            var (users, current, active) = (staticClassApplication.liUsers, staticClassApplication.CurrentLoggedInUser, staticClassApplication.currentActiveUserId);
             string parentMail = "mom-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@x.test";
             var kid = new User { Id = 2, Name = "Sam", Pin = "5678", Email = "kid@x.test", IsKid = true };
             staticClassApplication.liUsers = new List<User> { new User { Id = 1, Name = "Mom", Pin = "1234", Email = parentMail }, kid };
             staticClassApplication.CurrentLoggedInUser = kid;
+            staticClassApplication.currentActiveUserId = 987672;
             try
             {
                 using var frm = new frmRelaxRestriction();
@@ -65,13 +67,15 @@ namespace SeldeTro.Tests.Rules
                 Assert.Equal("kid@x.test", (string)request["kidEmail"]);
                 Assert.NotNull(Reports.AutomaticReportTests.MailWith("To: " + parentMail, "Pause request from kid@x.test"));
 
-                string body = "{\"requestId\":\"" + request["requestId"] + "\",\"status\":\"denied\"}";
+                string body = "{\"requestId\":\"" + request["requestId"] + "\",\"status\":\"granted\"}";
                 http.PostAsync("http://127.0.0.1:5080/stub/decide", new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
-                KidHome.KidHomeTests.Pump(() => All(frm).OfType<Label>().Any(l => l.Text == L.Get("Pause_Req_Denied")), 1000);
+                KidHome.KidHomeTests.Pump(() => PauseEverything.ActiveUntil(987672) is DateTime until && All(frm).OfType<Label>().Any(l => l.Text == L.Get("Pause_Req_Approved", until.ToString("t"))), 1000);
+                Assert.InRange(PauseEverything.ActiveUntil(987672).Value, DateTime.Now.AddMinutes(19), DateTime.Now.AddMinutes(20));
             }
             finally
             {
-                (staticClassApplication.liUsers, staticClassApplication.CurrentLoggedInUser) = (users, current);
+                staticClassApplication.diRelaxRestrictionUpto.Remove("987672");
+                (staticClassApplication.liUsers, staticClassApplication.CurrentLoggedInUser, staticClassApplication.currentActiveUserId) = (users, current, active);
             }
         }
 
