@@ -149,11 +149,20 @@ namespace SeldeTro
                 form.ShowDialog(this);
         }
 
-        /// <summary>Home: back from a viewed kid to the signed-in account (ReloadKidHomeAsync), then that account's home.</summary>
+        /// <summary>
+        /// Home: back from a viewed kid to the signed-in account (ReloadKidHomeAsync), then that
+        /// account's home; with no one signed in, the viewed kid is let go and no account reloaded.
+        /// </summary>
         private async void lnklblHome_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Task back = staticClassApplication.CurrentLoggedInUser != LINQtoSQLClassesDataContext.fldstrLoggedInUserName
-                ? staticClassApplication.ucKidHomeObj.ReloadKidHomeAsync() : Task.CompletedTask;
+            Task back = Task.CompletedTask;
+            if (staticClassApplication.CurrentLoggedInUser != LINQtoSQLClassesDataContext.fldstrLoggedInUserName)
+            {
+                if (LINQtoSQLClassesDataContext.fldstrLoggedInUserName == null)
+                    staticClassApplication.CurrentLoggedInUser = null;
+                else
+                    back = staticClassApplication.ucKidHomeObj.ReloadKidHomeAsync();
+            }
             BringHomeScreen();
             await back;
         }
