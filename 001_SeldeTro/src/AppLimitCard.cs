@@ -116,7 +116,7 @@ public partial class AppLimitCard : UserControl
         _progressContainer.Paint += ProgressContainer_Paint;
 
         // Starts at zero width so nothing is drawn until UpdateLive sets a width.
-        _progressFill = new Panel { Size = new Size(0, 5), Location = new Point(12, 66), BackColor = StatusGreen };
+        _progressFill = new Panel { Size = new Size(0, 5), Location = new Point(0, 0), BackColor = StatusGreen };
 
         _progressFill.Paint += ProgressFill_Paint;
 
