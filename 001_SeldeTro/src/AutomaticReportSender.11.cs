@@ -350,7 +350,7 @@ namespace SeldeTro
             // Average throw.
             var userAllocatedTimeMinutes = rules.Any() ? rules.Average(x => x.Minutes) : 0;
 
-            var usage = FilteredWorkHourActivities.LINQtoSQLRULESWORKHOUR;
+            var usage = await getWorkHourPlanStatus(userId);
 
             var ActivityPerUserDevice =
                 await ucApplication.Instance.ucCustomDbContextObj.AppUserCurrentUsageDayWises.Where(x => x.UserId == userId)
@@ -429,6 +429,7 @@ namespace SeldeTro
 
             // Reassert chart background and font colors every cycle (cheap, idempotent)
             // so the image always shows the app's ChartBackground and chart text colors.
+            if (_captureChart.ChartAreas.Count == 0) _captureChart.ChartAreas.Add(new ChartArea("ChartArea1"));
             _captureChart.BackColor = ChartColorPalette.ChartBackground;
             // Legend text is derived from the background each call, so it stays readable when the
             // palette changes.
