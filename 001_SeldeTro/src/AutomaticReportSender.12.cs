@@ -128,8 +128,8 @@ namespace SeldeTro
            var todayAt5 = new DateTime(now.Year, now.Month, now.Day,5, 0, 0);
             _logger.Info($"[AUTO REPORT TIME CHECK] now={now:HH:mm:ss}, todayAt5={todayAt5:HH:mm:ss}");
 
-            // The loop exits only after at least one eligible user has been processed, polling
-            // every 30 seconds until then. `now` is captured once before the loop, so eligibility
+            // The loop exits after the eligible users have been processed, or after a 30-second
+            // wait when none are eligible. `now` is captured once before the loop, so eligibility
             // is always judged against that original moment, even after long waits.
             while (true)
             {
@@ -141,10 +141,10 @@ namespace SeldeTro
                 {
                     _logger.Info($"Not found users now");
 
-                    // retry every 30 seconds while no user is ready
+                    // wait 30 seconds, then return; the next scheduled run checks again
                     await Task.Delay(TimeSpan.FromSeconds(30)); 
                     
-                    continue;
+                    return;
                 }
 
                 // Process in the synchronOus BS so as not to load the DB with threading
