@@ -193,7 +193,7 @@ namespace SeldeTro
             var parts = lastWeekly.Split('|');
             int lastWeekNumber = int.TryParse(parts[0], out var wn) ? wn : -1;
             int lastWeekYear = parts.Length > 1 && int.TryParse(parts[1], out var wy) ? wy : 0;
-            int weekDiff = (weekYear - lastWeekYear) * 52 + (weekNumber - lastWeekNumber);
+            int weekDiff = weekYear != lastWeekYear ? weekYear - lastWeekYear : weekNumber - lastWeekNumber;
             if (weekDiff > 0)
             {
                 settings.LastWeeklyEmailSent = $"{weekNumber}|{weekYear}";
