@@ -63,12 +63,13 @@ namespace SeldeTro
                         });
                         // ConfigureAwait(false) means the rest of this handler may continue off
                         // the UI thread.
-                        string file = await StatisticsHelper.CreateUserWeeklyAndMonthlyStatics(progressMessage, user, user.ReportSendDesignatedTime).ConfigureAwait(false);
+                        string file = String.Empty;
                         string tempFile = String.Empty;
-                        if (string.IsNullOrEmpty(file) || !File.Exists(file)) { 
-                            continue; }// No file to send
                         try
                         {
+                            file = await StatisticsHelper.CreateUserWeeklyAndMonthlyStatics(progressMessage, user, user.ReportSendDesignatedTime).ConfigureAwait(false);
+                            if (string.IsNullOrEmpty(file) || !File.Exists(file)) { 
+                                continue; }// No file to send
                             var dto = user.ReportSendDesignatedTime;
                             string bmp = await ChartToImageSender.GetWeeklyActivityChart(dto);
                             string user_report_email_template = await SystemConfigFileManager.HtmlTemplatePath(
