@@ -130,10 +130,9 @@ namespace SeldeTro.BusinessLogic.DTO
         private static int GetDurationInSec(DomainViewModel model) => model.DurationInSec;
 
         /// <summary>
-        /// Wraps the seconds in a one-item nullable array, giving a boxed object that can hold a
-        /// value for the formatter.
+        /// Wraps the seconds in a nullable, the type the formatter in slot 2 takes.
         /// </summary>
-        private static object WrapAsNullableArray(long value) => new System.Nullable<long>[] { new System.Nullable<long>(value) };
+        private static System.Nullable<long> WrapAsNullableArray(long value) => new System.Nullable<long>(value);
 
         /// <summary>
         /// Takes a nullable because the shared formatter is also used for columns that may hold no
@@ -149,7 +148,7 @@ namespace SeldeTro.BusinessLogic.DTO
         {
             s_durationDisplayAccessors = new nint[3];
             s_durationDisplayAccessors[0] = (nint)(delegate*<DomainViewModel, int>)&GetDurationInSec;
-            s_durationDisplayAccessors[1] = (nint)(delegate*<long, object>)&WrapAsNullableArray;
+            s_durationDisplayAccessors[1] = (nint)(delegate*<long, System.Nullable<long>>)&WrapAsNullableArray;
             s_durationDisplayAccessors[2] = (nint)(delegate*<System.Nullable<long>, string>)&FormatDuration;
         }
 
