@@ -181,14 +181,13 @@ namespace SeldeTro.BusinessLogic.DTO
             {
                 // Latest record per domain, newest first.
                 var latestDomainsView = domainViewDisplays
-                    .Where(x => x.DtTimestamp.Date >= dtStartDomainViewNClass.Date && x.DtTimestamp.Date <= dtEndDomainViewNClass.Date && x.Domain.ToLower().Contains(filter.ToLower().Trim()))                       // Filter the records by domain and date range
+                    .Where(x => x.DtTimestamp.Date >= dtStartDomainViewNClass.Date && x.DtTimestamp.Date <= dtEndDomainViewNClass.Date && x.Domain.ToLower().Contains(filter.ToLower().Trim()) && (usr.IsKid != true || x.UserId == usr.Id))                       // Filter the records by domain and date range
                     .GroupBy(x => x.Domain)                                               // Group the records by the domain
                     .Select(g => g.OrderByDescending(x => x.DtTimestamp).FirstOrDefault())// Select the latest record in each group
                     .ToList();
 
-                // This runs after the grouping. The latest record per domain is picked across all
-                // users first. If a domain's newest record belongs to another user, the kid's own
-                // visits to that domain do not appear.
+                // For a kid account the query above already keeps only the kid's records, so the
+                // latest record per domain is the kid's own latest visit.
                 if (usr.IsKid == true)
                 {
                     latestDomainsView = latestDomainsView.Where(x => x.UserId == usr.Id).ToList();
@@ -237,13 +236,13 @@ namespace SeldeTro.BusinessLogic.DTO
             {
                 // Latest record per domain, newest first.
                 var latestDomainsView = domainViewDisplays
-                    .Where(x => x.DtTimestamp.Date >= dtStartDomainViewNClass.Date && x.DtTimestamp.Date <= dtEndDomainViewNClass.Date)           // Filter the records by date range
+                    .Where(x => x.DtTimestamp.Date >= dtStartDomainViewNClass.Date && x.DtTimestamp.Date <= dtEndDomainViewNClass.Date && (usr.IsKid != true || x.UserId == usr.Id))           // Filter the records by date range
                     .GroupBy(x => x.Domain)                                               // Group the records by the domain
                     .Select(g => g.OrderByDescending(x => x.DtTimestamp).FirstOrDefault())// Select the latest record in each group
                     .ToList();
 
-                // As in the filtered branch, the user filter comes after the latest record per
-                // domain is chosen.
+                // As in the filtered branch, the kid's records are selected before the latest
+                // record per domain is chosen.
                 if (usr.IsKid == true)
                 {
                     latestDomainsView = latestDomainsView.Where(x => x.UserId == usr.Id).ToList();
@@ -296,13 +295,13 @@ namespace SeldeTro.BusinessLogic.DTO
             {
                 // Latest record per application, newest first.
                 var latestRulesBrokens = rulesBrokens
-                    .Where(x => x.DtTimestamp.Date >= dtStartApplicationNClass.Date && x.DtTimestamp.Date <= dtEndApplicationNClass.Date && x.exename.ToLower().Contains(filter.ToLower().Trim()))                       // Filter the records by application and date range
+                    .Where(x => x.DtTimestamp.Date >= dtStartApplicationNClass.Date && x.DtTimestamp.Date <= dtEndApplicationNClass.Date && x.exename.ToLower().Contains(filter.ToLower().Trim()) && (usr.IsKid != true || x.UserId == usr.Id))                       // Filter the records by application and date range
                     .GroupBy(x => x.exename)                                               // Group the records by the application
                     .Select(g => g.OrderByDescending(x => x.DtTimestamp).FirstOrDefault())// Select the latest record in each group
                     .ToList();
 
-                // This runs after the grouping, so only a kid's events that are the newest for
-                // their exename across all users are kept.
+                // For a kid account the query above already keeps only the kid's events, so the
+                // latest event per exename is the kid's own.
                 if (usr.IsKid == true)
                 {
                     latestRulesBrokens = latestRulesBrokens.Where(x => x.UserId == usr.Id).ToList();
@@ -351,13 +350,13 @@ namespace SeldeTro.BusinessLogic.DTO
             {
                 // Latest record per application, newest first.
                 var latestRulesBrokens = rulesBrokens
-                    .Where(x => x.DtTimestamp.Date >= dtStartApplicationNClass.Date && x.DtTimestamp.Date <= dtEndApplicationNClass.Date)           // Filter the records by date range
+                    .Where(x => x.DtTimestamp.Date >= dtStartApplicationNClass.Date && x.DtTimestamp.Date <= dtEndApplicationNClass.Date && (usr.IsKid != true || x.UserId == usr.Id))           // Filter the records by date range
                     .GroupBy(x => x.exename)                                               // Group the records by the application
                     .Select(g => g.OrderByDescending(x => x.DtTimestamp).FirstOrDefault())// Select the latest record in each group
                     .ToList();
 
-                // As in the filtered branch, the user filter comes after the latest event per
-                // exename is chosen.
+                // As in the filtered branch, the kid's events are selected before the latest
+                // event per exename is chosen.
                 if (usr.IsKid == true)
                 {
                     latestRulesBrokens = latestRulesBrokens.Where(x => x.UserId == usr.Id).ToList();
