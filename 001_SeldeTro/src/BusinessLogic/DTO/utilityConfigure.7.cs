@@ -132,17 +132,16 @@ namespace SeldeTro.BusinessLogic.DTO
                 var lblCountOfRecords = sfdgWithoutRestriction.Controls.Find("lblCountOfRecords", true).FirstOrDefault() as Label;
                 if (lblCountOfRecords != null)
                 {
-                    // Update count of records for the grid containing app restriction functionalities
-                    lblCountOfRecords.Text = "Total Records Found: " + intCountOfRecordsRestriction;
-
                     // Set data source for the second DataGrid
                     sfdgWithRestriction.Invoke((Action)delegate
                     {
+                        // Update count of records for the grid containing app restriction functionalities
+                        lblCountOfRecords.Text = "Total Records Found: " + intCountOfRecordsRestriction;
                         sfdgWithRestriction.DataSource = enumRecentRestricted;
+                        // The filter is refreshed after the data source is set, so any column filters
+                        // already set on the grid are applied to the new rows.
+                        sfdgWithRestriction.View.RefreshFilter(true);
                     });
-                    // The filter is refreshed after the Invoke, so any column filters already set
-                    // on the grid are applied to the new rows.
-                    sfdgWithRestriction.View.RefreshFilter(true);
                 }
             }
 
@@ -164,22 +163,24 @@ namespace SeldeTro.BusinessLogic.DTO
             int intCountOfRecords = enumRecent.Count();
 
             // Change visibility settings
-            lblSearchResult.Visible = lblSearchValidation.Visible = (intCountOfRecords == 0) ? false : true;
+            sfdgWithoutRestriction.Invoke((Action)delegate
+            {
+                lblSearchResult.Visible = lblSearchValidation.Visible = (intCountOfRecords == 0) ? false : true;
+            });
 
             if (intCountOfRecords != 0)
             {
                 var lblCountOfRecords = sfdgWithoutRestriction.Controls.Find("lblCountOfRecords", true).FirstOrDefault() as Label;
                 if (lblCountOfRecords != null)
                 {
-                    // Update count of records
-                    lblCountOfRecords.Text = "Total Records Found: " + intCountOfRecords;
-
                     // Set data source for the first DataGrid
                     sfdgWithoutRestriction.Invoke((Action)delegate
                     {
+                        // Update count of records
+                        lblCountOfRecords.Text = "Total Records Found: " + intCountOfRecords;
                         sfdgWithoutRestriction.DataSource = enumRecent;
+                        sfdgWithoutRestriction.View.RefreshFilter(true);
                     });
-                    sfdgWithoutRestriction.View.RefreshFilter(true);
                 }
             }
         }
