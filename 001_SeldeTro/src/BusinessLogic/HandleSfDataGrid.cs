@@ -147,12 +147,13 @@ namespace SeldeTro.BusinessLogic
 
 
 
-                        return compareDate;
+                        return _SortDirection == Syncfusion.DataSource.ListSortDirection.Descending ? -compareDate : compareDate;
                     }
 
                     // Group keys use the culture-sensitive comparison, while plain values below
                     // use ordinal order, so the same strings can sort differently.
-                    return string.Compare(val1.ToString(), val2.ToString());
+                    int compareText = string.Compare(val1.ToString(), val2.ToString());
+                    return _SortDirection == Syncfusion.DataSource.ListSortDirection.Descending ? -compareText : compareText;
                 }
                 else
                 {
@@ -160,15 +161,16 @@ namespace SeldeTro.BusinessLogic
                     val1 = x;
                     val2 = y;
                     // Numbers fall through to string comparison, so 10 sorts before 9.
-                    if (val1.GetType() == typeof(DateTime) && val2.GetType() == typeof(DateTime))
+                    if (val1 is DateTime && val2 is DateTime)
                     {
                         var dateValue1 = new DateTimeOffset((DateTime)val1).ToUnixTimeSeconds();
                         var dateValue2 = new DateTimeOffset((DateTime)val2).ToUnixTimeSeconds();
                         var compareDate = dateValue1.CompareTo(dateValue2);
 
-                        return compareDate;
+                        return _SortDirection == Syncfusion.DataSource.ListSortDirection.Descending ? -compareDate : compareDate;
                     }
-                    return string.Compare(val1.ToString(), val2.ToString(), StringComparison.Ordinal);
+                    int compareValue = string.Compare(Convert.ToString(val1), Convert.ToString(val2), StringComparison.Ordinal);
+                    return _SortDirection == Syncfusion.DataSource.ListSortDirection.Descending ? -compareValue : compareValue;
                 }
                 
             }
