@@ -31,7 +31,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                     if (raw != null && long.TryParse(raw, out long ticks))
                     {
                         TimeSpan age = DateTime.UtcNow - new DateTime(ticks, DateTimeKind.Utc);
-                        return age.TotalDays < TrustDays;
+                        return age >= TimeSpan.Zero && age.TotalDays < TrustDays;
                     }
                 }
             }
