@@ -697,8 +697,8 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 System.Reflection.MethodInfo b) => System.Linq.Expressions.Expression.Property(a, b);
 
         /// <summary>
-        /// pending is a local that is always null, so the else branch always runs and a is always 3
-        /// + 1 = 4.
+        /// pending holds the document ip, so a is 3 when a document is present and 3 + 1 = 4 when
+        /// it is null.
         /// </summary>
         private static OrgPolicyApplier.ApplyOutcome ApplyDocumentNullCheck(ref int a, ref int b,
             ref int c, System.Exception d, ref OrgPolicyApplier.ApplyOutcome e, ref string f,
@@ -726,7 +726,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             ref string fg, ref System.Exception fl, ref System.Exception fn, ref System.Exception hi,
             ref string id, ref System.Exception @if, ref System.Exception @in, OrgPolicyDocument ip)
         {
-            object pending = null;
+            object pending = ip;
             int num2;
             if (pending != null)
             {
