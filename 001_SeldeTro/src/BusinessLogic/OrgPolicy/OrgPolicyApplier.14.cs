@@ -176,8 +176,8 @@ public static partial class OrgPolicyApplier
                 if (keepUrl.Count > 0)
                     ctx.WebsiteCategories.RemoveRange(
                         ctx.WebsiteCategories.Where(w =>
-                            (w.WebsiteType.Equals("Category", StringComparison.OrdinalIgnoreCase)
-                             || w.WebsiteType.Equals("Others", StringComparison.OrdinalIgnoreCase))
+                            (w.WebsiteType.ToLower() == "category"
+                             || w.WebsiteType.ToLower() == "others")
                             && !keepUrl.Contains(w.Description)).ToList());
             }
 
@@ -200,8 +200,8 @@ public static partial class OrgPolicyApplier
             {
                 ctx.WebsiteCategories.RemoveRange(
                     ctx.WebsiteCategories
-                        .Where(w => w.WebsiteType.Equals("Category", StringComparison.OrdinalIgnoreCase)
-                                    || w.WebsiteType.Equals("Others", StringComparison.OrdinalIgnoreCase))
+                        .Where(w => w.WebsiteType.ToLower() == "category"
+                                    || w.WebsiteType.ToLower() == "others")
                         .ToList());
             }
 
