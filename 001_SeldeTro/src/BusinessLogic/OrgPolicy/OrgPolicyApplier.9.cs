@@ -51,6 +51,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                     // replace it.
                     row = new User { SyncId = u.syncId, ImageName = new string(new char[0]) };
                     ctx.Users.Add(row);
+                    userRows.Add(row); bySync[u.syncId] = row;
                     o.Created++;
                 }
                 else o.Updated++;
@@ -117,13 +118,13 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             ctx.SaveChanges();
 
             var userByKey = userRows
-                .Select(u => new { u.Id, k = (u.UserName ?? "") + "\u0001" + (u.SchoolClass ?? "") + "\u0001" + u.SuppressionCounter })
+                .Select(u => new { u.Id, k = (u.UserName ?? "") + "\u0001" + (u.SchoolClass ?? "") + "\u0001" + u.SuppressionCounter + "\u0001" + u.Id })
                 .GroupBy(x => x.k).ToDictionary(g => g.Key, g => g.First().Id);
             foreach (var ul in doc.userLinks ?? new List<OrgUserLinkDto>())
             {
                 // A link entry whose owner syncId is unknown locally is ignored.
                 if (!bySync.TryGetValue(ul.userSyncId ?? "", out var ownerRow)) continue;
-                var key = (ownerRow.UserName ?? "") + "\u0001" + (ownerRow.SchoolClass ?? "") + "\u0001" + ownerRow.SuppressionCounter;
+                var key = (ownerRow.UserName ?? "") + "\u0001" + (ownerRow.SchoolClass ?? "") + "\u0001" + ownerRow.SuppressionCounter + "\u0001" + ownerRow.Id;
                 if (!userByKey.TryGetValue(key, out var ownerId)) continue;
                 // Existing links of this owner, keyed by child id, so each child is either updated
                 // or inserted.
@@ -134,7 +135,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 {
                     if (string.IsNullOrEmpty(l.childSyncId)) continue;
                     if (!bySync.TryGetValue(l.childSyncId, out var childRow)) continue;
-                    var childKey = (childRow.UserName ?? "") + "\u0001" + (childRow.SchoolClass ?? "") + "\u0001" + childRow.SuppressionCounter;
+                    var childKey = (childRow.UserName ?? "") + "\u0001" + (childRow.SchoolClass ?? "") + "\u0001" + childRow.SuppressionCounter + "\u0001" + childRow.Id;
                     // Unknown children and self-links, where child equals owner, are skipped.
                     if (!userByKey.TryGetValue(childKey, out var childId) || childId == ownerId) continue;
                     joinSeen.Add(childId);
@@ -171,7 +172,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // Reloaded after the save, so categories created above are included with their
             // database ids.
             var catsByName = ctx.ItemCategories.ToList()
-                             .ToDictionary(c => c.CategoryName ?? "", c => c.Id);
+                             .GroupBy(c => c.CategoryName ?? "").ToDictionary(g => g.Key, g => g.First().Id);
 
             // All app productivity rows are cleared and rebuilt from the document, so apps the
             // document leaves out lose their entries.
@@ -335,6 +336,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                     WhiteList? row = null;
                     foreach (var w in ctx.WhiteLists)
                         if (w.UserTypeIdDefine == UserType.UserTypeNo && w.DomainListId == dl.Id) { row = w; break; }
+                    if (row != null && ctx.Entry(row).State == EntityState.Deleted) ctx.Entry(row).State = EntityState.Modified;
                     if (row == null)
                     {
                         row = new WhiteList { DomainListId = dl.Id };
@@ -438,6 +440,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // One shared whitelist row for each kids value, reused by later grants with the same
             // value.
             var bytype = new Dictionary<int, WhiteList>();
+            var pendingSubjects = new List<(WhiteList row, WhitelistLinkSubject subject)>();
             foreach (var ws in doc.webSkillGrants ?? new List<OrgWebSkillGrantDto>())
             {
                 // A skill grant overwrites the mask and category of every visit to the domain,
@@ -475,12 +478,12 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                     ctx.WhiteLists.Add(row);
                     bytype[ws.kids] = row;
                 }
-                if (ws.parentRowId <= 0) ctx.WhitelistLinkSubjects.Add(new WhitelistLinkSubject {
+                if (ws.parentRowId <= 0) pendingSubjects.Add((row, new WhitelistLinkSubject {
                     WhitelistRowId = row.Id, DomainListId = dl.Id, PermitPublicKeyMask = 0,
                     Use24hBlock = ws.use24hBlock, Use24hEndConfigObject = ws.use24hEndConfigObject,
                     ContainerProcessId = ws.containerProcessId, UserTypeIdDefine = UserType.UserTypeNo,
                     UserId = ws.userId, HeaderAppAllowMask = ws.uploadMask, SeldeTro = 0,
-                    NotUploadSingleLine = "", NotUploadMutilLine = "" });
+                    NotUploadSingleLine = "", NotUploadMutilLine = "" }));
             }
             // Clears the global whitelist rows again before the whitelistWebs pass, which rebuilds
             // them in the same way as the website allowances above.
@@ -503,6 +506,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                     WhiteList? row = null;
                     foreach (var w in ctx.WhiteLists)
                         if (w.UserTypeIdDefine == UserType.UserTypeNo && w.DomainListId == dl.Id) { row = w; break; }
+                    if (row != null && ctx.Entry(row).State == EntityState.Deleted) ctx.Entry(row).State = EntityState.Modified;
                     if (row == null)
                     {
                         row = new WhiteList { DomainListId = dl.Id };
@@ -565,6 +569,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                     if (linkedType) TypeId(tc.typeName ?? new string(new char[0]));
                 }
                 ctx.SaveChanges();
+                foreach (var pending in pendingSubjects) { pending.subject.WhitelistRowId = pending.row.Id; ctx.WhitelistLinkSubjects.Add(pending.subject); }
 
                 // Defaults to slot 1 until a main device or the own link supplies a slot.
                 var ownSlot = 1;
@@ -602,6 +607,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                         IsUrlFullMatched = WhitelistQueryHelper.WideMaskIsAllUrlFullHostUrlAllowKidTypes(kids),
                         Use24hBlock = false, SchoolClassList = "" };
                     ctx.WhiteLists.Add(wl);
+                    ctx.SaveChanges();
                     ctx.WhitelistLinkSubjects.Add(new WhitelistLinkSubject {
                         WhitelistRowId = wl.Id, ContainerProcessId = g.containerProcessId,
                         UserTypeIdDefine = UserType.UserTypeNo, UserId = uid });
