@@ -61,7 +61,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                         case "azFnGetMyOfficeCode":               // G6(345) 자기 의사용자 코드 {pseudo, officeCode}
                             // D5 pads to at least five digits, so Substring(0, 5) always has
                             // enough characters. Longer hashes keep only their first five digits.
-                            var pseudo = "MOCK" + (Math.Abs(machineId.GetHashCode()).ToString("D5").Substring(0, 5));
+                            var pseudo = "MOCK" + (Math.Abs((long)machineId.GetHashCode()).ToString("D5").Substring(0, 5));
                             return Result<T>(200, true, "ok", (T r) => {
                                 if (r is CodeResult cr) { cr.officeCode = OrgPolicyService.FormatCodeForDisplay(pseudo); cr.licenseType = "Pro"; }
                             });
