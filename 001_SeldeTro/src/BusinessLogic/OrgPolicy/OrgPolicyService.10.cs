@@ -70,7 +70,7 @@ public static partial class OrgPolicyService
 
             var res = await OrgPolicyHttp.ProfilePushAsync(code, body);
             if (res.ok)
-                OrgPolicyState.LastProfilePushUtc = DateTime.UtcNow;
+                OrgPolicyState.LastProfilePushUtc = changed.Max(x => x.Updated);
         }
         catch (Exception ex)
         {
