@@ -416,10 +416,11 @@ public static partial class OrgPolicyService
                 dirty = false,
                 pendingDelete = false,
             });
-            last = rules;
+            if (rules.user.syncId == OrgPolicySync.MyUserKey)
+                last = rules;
         }
-        // Only the final rules set in the enumeration is a candidate for immediate application,
-        // and only if it belongs to this user's key. All the others are just stored locally.
+        // Only the rules set that belongs to this user's key is a candidate for immediate
+        // application. All the others are just stored locally.
         if (last != null && last.user.syncId == OrgPolicySync.MyUserKey)
         {
             OrgPolicyApplier.ApplyRulesForUser(last.user.syncId, last);
