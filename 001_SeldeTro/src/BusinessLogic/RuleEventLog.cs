@@ -17,13 +17,12 @@ namespace SeldeTro.BusinessLogic
     public static class RuleEventLog
     {
         /// <summary>
-        /// These hold their own field names, not the lowercase tags in Tags, so IsSwitchOff and
-        /// Label do not recognise them.
+        /// These hold the lowercase tags in Tags, so IsSwitchOff and Label recognise them.
         /// </summary>
-        public static string PauseTag = nameof(PauseTag);
-        public static string AdminPinTag = nameof(AdminPinTag);
-        public static string UnlockTag = nameof(UnlockTag);
-        public static string AccessGrantTag = nameof(AccessGrantTag);
+        public static string PauseTag = "pause";
+        public static string AdminPinTag = "adminpin";
+        public static string UnlockTag = "unlock";
+        public static string AccessGrantTag = "accessgrant";
 
         public static readonly string[] Tags = { "pause", "adminpin", "unlock", "accessgrant" };
         private static readonly HashSet<string> TagSet = new(Tags, StringComparer.OrdinalIgnoreCase);
