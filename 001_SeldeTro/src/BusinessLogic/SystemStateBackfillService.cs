@@ -66,9 +66,22 @@ namespace SeldeTro.BusinessLogic
                     // cleared afterwards so the inserted entities don't stay attached to it.
                     lock (staticClassApplication.ucCustomDbContextObjLock)
                     {
-                        staticClassApplication.ucCustomDbContextObj.SystemStateEvents.AddRange(orderedEvents);
-                        staticClassApplication.ucCustomDbContextObj.SaveChanges();
-                        staticClassApplication.ucCustomDbContextObj.ChangeTracker.Clear();
+                        try
+                        {
+                            var existing = staticClassApplication.ucCustomDbContextObj.SystemStateEvents
+                                .Where(e => e.Timestamp >= historyStart)
+                                .Select(e => new { e.Timestamp, e.EventType, e.Source, e.MachineName })
+                                .ToList();
+                            orderedEvents = orderedEvents.Where(n => !existing.Any(x =>
+                                x.Timestamp == n.Timestamp && x.EventType == n.EventType
+                                && x.Source == n.Source && x.MachineName == n.MachineName)).ToList();
+                            staticClassApplication.ucCustomDbContextObj.SystemStateEvents.AddRange(orderedEvents);
+                            staticClassApplication.ucCustomDbContextObj.SaveChanges();
+                        }
+                        finally
+                        {
+                            staticClassApplication.ucCustomDbContextObj.ChangeTracker.Clear();
+                        }
                     }
                     // Set only after SaveChanges succeeds. If the save throws, the method logs the
                     // error and returns 0.
@@ -124,6 +137,7 @@ namespace SeldeTro.BusinessLogic
                             case 41:
                                 eventSource = "UNEXPECTED SHUTDOWN";
                                 type = "SHUTDOWN";
+                                bool kpMatched = false;
                                 // Check Kernel-Power log directly — it's in a separate log channel
                                 if (WasKernelPowerMissingInDb(record.TimeCreated.Value, historyStart))
                                 {
@@ -141,8 +155,9 @@ namespace SeldeTro.BusinessLogic
                                                 if (kpRecord.TimeCreated == null) continue;
                                                 var kpTime = kpRecord.TimeCreated.Value;
                                                 // Match within 90 seconds of the System log record
-                                                if (Math.Abs((record.TimeCreated.Value - kpTime).TotalSeconds) < 90)
+                                                if (!kpMatched && Math.Abs((record.TimeCreated.Value - kpTime).TotalSeconds) < 90)
                                                 {
+                                                    kpMatched = true;
                                                     results.Add(new SystemStateEvent
                                                     {
                                                         Timestamp = kpTime,
@@ -160,6 +175,7 @@ namespace SeldeTro.BusinessLogic
                                     }
                                     catch (Exception ex) { staticClassApplication.logger.Error(ex.Message); }
                                 }
+                                if (kpMatched) continue;
                                 break;
 
                             case 109:
@@ -227,9 +243,11 @@ namespace SeldeTro.BusinessLogic
                 {
                     try
                     {
-                        // Every Kernel-Power 41 inside the window is added here as well as through
-                        // the System log path. Both use the same type and source.
+                        // A Kernel-Power 41 inside the window is added here unless an unexpected
+                        // shutdown within 90 seconds was already added. Both use the same type and source.
                         if (record.TimeCreated == null || record.TimeCreated.Value < historyStart) continue;
+                        if (results.Any(r => r.Source == "UNEXPECTED SHUTDOWN"
+                            && Math.Abs((r.Timestamp - record.TimeCreated.Value).TotalSeconds) < 90)) continue;
                         
                         results.Add(new SystemStateEvent
                         {
@@ -389,10 +407,13 @@ namespace SeldeTro.BusinessLogic
                 // True when no stored event of any type or source falls within 90 seconds either
                 // side. For a record at 10:00:00, anything stored from 09:58:30 to 10:01:30 makes
                 // this false.
-                return !staticClassApplication.ucCustomDbContextObj.SystemStateEvents
-                    .Any(e =>
-                          e.Timestamp >= lower
-                       && e.Timestamp <= upper);
+                lock (staticClassApplication.ucCustomDbContextObjLock)
+                {
+                    return !staticClassApplication.ucCustomDbContextObj.SystemStateEvents
+                        .Any(e =>
+                              e.Timestamp >= lower
+                           && e.Timestamp <= upper);
+                }
             }
             catch (Exception ex)
             {
