@@ -61,8 +61,8 @@ namespace SeldeTro.BusinessLogic
                 if (forceInsertUpdate == true || ShouldPersistEntry(entry, now))
                 {
                     //If condition is true then instantly store/persist in DB otherwise wait untill the time slot is changed ie. Min 5,10 is reached 
-                    PersistEntry(entry);
-                    _pendingEntries.Remove(key);
+                    if (TryPersistEntry(entry))
+                        _pendingEntries.Remove(key);
                 }
             }
         }
@@ -102,8 +102,8 @@ namespace SeldeTro.BusinessLogic
                 if (forceInsertUpdate == true)
                 {
                     //If condition is true then instantly store/persist in DB otherwise wait untill the time slot is changed ie. Min 5,10 is reached 
-                    PersistEntry(entry);
-                    _pendingEntries.Remove(key);
+                    if (TryPersistEntry(entry))
+                        _pendingEntries.Remove(key);
                 }
             }
         }
@@ -156,7 +156,23 @@ namespace SeldeTro.BusinessLogic
                 }
                 catch (Exception)
                 {
+                    staticClassApplication.ucCustomDbContextObj.ChangeTracker.Clear();
+                    throw;
                 }
+            }
+        }
+
+        // Persists the entry and reports whether it was saved, so a failed entry stays pending
+        private static bool TryPersistEntry(PendingUsageEntry entry)
+        {
+            try
+            {
+                PersistEntry(entry);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
             }
         }
 
@@ -171,8 +187,8 @@ namespace SeldeTro.BusinessLogic
 
                 foreach (var kvp in userEntries)
                 {
-                    PersistEntry(kvp.Value);
-                    _pendingEntries.Remove(kvp.Key);
+                    if (TryPersistEntry(kvp.Value))
+                        _pendingEntries.Remove(kvp.Key);
                 }
             }
 
@@ -207,7 +223,8 @@ namespace SeldeTro.BusinessLogic
                 // does not change the collection being enumerated.
                 foreach (var entry in entries.ToList())
                 {
-                    PersistEntry(entry);
+                    if (!TryPersistEntry(entry))
+                        continue;
                     // The key is rebuilt from the entry's own fields with the same GetKey inputs,
                     // so it matches the dictionary key the entry was stored under.
                     string key = GetKey(entry.UserId, entry.AppId, entry.TimeSlot);
@@ -236,8 +253,8 @@ namespace SeldeTro.BusinessLogic
 
                 foreach (var kvp in entriesList)
                 {
-                    PersistEntry(kvp.Value);
-                    _pendingEntries.Remove(kvp.Key);
+                    if (TryPersistEntry(kvp.Value))
+                        _pendingEntries.Remove(kvp.Key);
                 }
             }
         }
