@@ -155,6 +155,18 @@ namespace SeldeTro.BusinessLogic
             }
             catch (Exception)
             {
+                // The staged removals and additions are dropped so a later SaveChanges on the
+                // shared context does not commit them; a missing or closed context is ignored.
+                try
+                {
+                    lock (staticClassApplication.ucCustomDbContextObjLock)
+                    {
+                        staticClassApplication.ucCustomDbContextObj.ChangeTracker.Clear();
+                    }
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 
