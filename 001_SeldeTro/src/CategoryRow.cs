@@ -119,7 +119,7 @@ public class CategoryRow : UserControl
             AutoSize = false,
             Font = new System.Drawing.Font("Segoe UI", 10.5F, System.Drawing.FontStyle.Bold),
             Location = new System.Drawing.Point(58, 11),
-            Size = new System.Drawing.Size(100, 22),
+            Size = new System.Drawing.Size(47, 22),
             ForeColor = NameColor,
             AutoEllipsis = true,
             BackColor = System.Drawing.Color.Transparent,
