@@ -144,13 +144,10 @@ namespace SeldeTro.Dashboard.Auth
 
             try
             {
-                // The using block disposes the form as soon as Show returns, because Show does not
-                // block.
-                using (var frm = new frmEditAdminPinOnce(admin))
-                {
-                    frm.Show();
-                    frm.BringToFront();
-                }
+                // Shown modeless; the form disposes itself when the user closes it.
+                var frm = new frmEditAdminPinOnce(admin);
+                frm.Show();
+                frm.BringToFront();
             }
             catch (Exception ex)
             {
