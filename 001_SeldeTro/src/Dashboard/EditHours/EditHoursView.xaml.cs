@@ -64,11 +64,15 @@ namespace SeldeTro.Dashboard.EditHours
         {
             if (_user == null) { Cancel(); return; }
 
-            // Parse results are ignored. Empty, non-numeric or over-range text (for example
-            // "99999999999") becomes 0 without a warning.
-            int.TryParse(DailyBox.Text, out int daily);
-            int.TryParse(WeeklyBox.Text, out int weekly);
-            int.TryParse(MonthlyBox.Text, out int monthly);
+            // Empty, non-numeric or over-range text (for example "99999999999") is refused and
+            // nothing is saved.
+            if (!int.TryParse(DailyBox.Text, out int daily) ||
+                !int.TryParse(WeeklyBox.Text, out int weekly) ||
+                !int.TryParse(MonthlyBox.Text, out int monthly))
+            {
+                Show("❌  Invalid number", ErrBrush);
+                return;
+            }
 
             try
             {
