@@ -34,6 +34,7 @@ namespace SeldeTro.Dashboard.FirstKidWizard
         private TimeSpan _trackEnd = new TimeSpan(20, 0, 0);
         private readonly System.Collections.Generic.HashSet<string> _selectedPacks = new();
         private bool _enableReport;
+        private bool _saveFailed;
 
         public FirstKidWizardView(User kid)
         {
@@ -310,6 +311,7 @@ namespace SeldeTro.Dashboard.FirstKidWizard
             if (_stepIndex >= _stepPanels.Length - 1)
             {
                 FinalizeWizard();
+                if (_saveFailed) return;
                 Finished?.Invoke(this, EventArgs.Empty);
                 return;
             }
@@ -350,6 +352,7 @@ namespace SeldeTro.Dashboard.FirstKidWizard
 
         private void FinalizeWizard()
         {
+            _saveFailed = false;
             try
             {
                 // Write everything to the kid row in one go, then mark the wizard done.
@@ -410,10 +413,11 @@ namespace SeldeTro.Dashboard.FirstKidWizard
             }
             catch (Exception ex)
             {
-                // The error is only logged and not rethrown. Advance then raises Finished as if
-                // the save succeeded, and a failure after the first save leaves the kid row
-                // written but the parent's wizard flag unchanged.
+                // The error is logged and shown, and Advance does not raise Finished, so the
+                // user stays on the last step and can press Finish again to retry both saves.
                 staticClassApplication.logger.Error("FirstKidWizard save failed: " + ex.Message);
+                _saveFailed = true;
+                System.Windows.MessageBox.Show(ex.Message);
             }
         }
     }
