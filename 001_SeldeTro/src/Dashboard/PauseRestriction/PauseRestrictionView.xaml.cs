@@ -109,7 +109,7 @@ namespace SeldeTro.Dashboard.PauseRestriction
         // Enter in the PIN box == clicking Apply.
         private void OnPinKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Enter)
+            if (e.Key == Key.Enter && ApplyButton.IsEnabled)
             {
                 // Enter runs the full Apply path, including the kid-only check and every
                 // validation.
