@@ -41,11 +41,10 @@ namespace SeldeTro.Dashboard.Rules
             var name = (NameBox.Text ?? "").Trim(); if (name.Length == 0) return;
             var selected = _sectionChecks.Where(c => c.IsChecked == true).Select(c => (string)c.Tag!).ToList();
             if (selected.Count == 0) return;
-            // Every unchecked id makes the loop assign the same value, a comma list of the
-            // unchecked sections in RuleTemplateSections.All order. If all are checked,
-            // DisabledSections is left as it was. This changes the caller's _rules object itself,
-            // before the name check.
-            foreach (var id in RuleTemplateSections.All) if (selected.Contains(id) == false) _rules.DisabledSections = string.Join(',', RuleTemplateSections.All.Where(all => selected.Contains(all) == false));
+            // DisabledSections is set to a comma list of the unchecked sections in
+            // RuleTemplateSections.All order, or to an empty string if all are checked.
+            // This changes the caller's _rules object itself, before the name check.
+            _rules.DisabledSections = string.Join(',', RuleTemplateSections.All.Where(all => selected.Contains(all) == false));
             // A duplicate name stops here with a message and the dialog stays open, but the _rules
             // change made above is not undone.
             if (RuleTemplateStore.FindByName(name) != null)
