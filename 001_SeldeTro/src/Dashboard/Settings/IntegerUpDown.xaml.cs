@@ -75,9 +75,16 @@ namespace SeldeTro.Dashboard.Settings
             if (int.TryParse(ValueBox.Text, out int parsed))
             {
                 // Typed values are clamped, e.g. 500 with Maximum 100 stores 100.
+                int typed = parsed;
                 if (parsed < Minimum) parsed = Minimum;
                 if (parsed > Maximum) parsed = Maximum;
                 Value = parsed;
+                if (parsed != typed)
+                {
+                    _suppressTextUpdate = true;
+                    try { ValueBox.Text = parsed.ToString(); }
+                    finally { _suppressTextUpdate = false; }
+                }
             }
         }
 
