@@ -511,11 +511,15 @@ namespace SeldeTro.Dashboard.Team
             {
                 try
                 {
-                    // The whole report is shown in a message box with this control's window as the
-                    // owner. Any failure while building it is shown as a warning rather than being
-                    // logged.
+                    // The whole report is shown in a message box with this control's window, if
+                    // there is one, as the owner. Any failure while building it is shown as a
+                    // warning rather than being logged.
                     string report = await Svc.BuildSyncDiagnosticsAsync();
-                    MessageBox.Show(Window.GetWindow(this), report, "Sync details", MessageBoxButton.OK, MessageBoxImage.Information);
+                    var owner = Window.GetWindow(this);
+                    if (owner != null)
+                        MessageBox.Show(owner, report, "Sync details", MessageBoxButton.OK, MessageBoxImage.Information);
+                    else
+                        MessageBox.Show(report, "Sync details", MessageBoxButton.OK, MessageBoxImage.Information);
                 }
                 catch (Exception ex)
                 {
