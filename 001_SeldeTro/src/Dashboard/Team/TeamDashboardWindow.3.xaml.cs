@@ -202,9 +202,9 @@ namespace SeldeTro.Dashboard.Team
                     .Distinct(StringComparer.OrdinalIgnoreCase)
                     .OrderBy(n => n, StringComparer.OrdinalIgnoreCase)
                     .ToList();
-                // Names not seen before start unticked. Together with the people filter, a new
-                // person stays hidden until ticked.
-                _ipPeople = names.Select(n => new IpPersonChoice { Name = n, IsChecked = prev.ContainsKey(n) && prev[n] }).ToList();
+                // Names not seen before start ticked, so a new person is shown until
+                // unticked.
+                _ipPeople = names.Select(n => new IpPersonChoice { Name = n, IsChecked = !prev.ContainsKey(n) || prev[n] }).ToList();
                 if (IpPeopleList != null) IpPeopleList.ItemsSource = _ipPeople;
             }
             catch { }
