@@ -137,6 +137,7 @@ namespace SeldeTro.Dashboard.Team
                 {
                     // Run the local cleanup on a background thread so the UI stays responsive.
                     int removed = await Task.Run(() => WipeUserLocalActivity(wUid));
+                    bool onlineCleared = false;
 
                     // Clear their ONLINE rows too (best-effort).
                     if (OrgPolicyState.IsInOffice)
@@ -153,13 +154,15 @@ namespace SeldeTro.Dashboard.Team
                                 wDays.Add(new OrgUsageDayDto { syncId = syncId, userName = wName, usageDate = DateTime.Today.AddDays(-i).ToString("yyyy-MM-dd") });
                             // OrgCode is taken as non-null here because IsInOffice was checked
                             // just above.
-                            await OrgPolicyHttp.UsagePushAsync(OrgPolicyState.OrgCode!, wDays);
+                            // A failed push (network down, server error) comes back with ok false
+                            // rather than throwing.
+                            onlineCleared = (await OrgPolicyHttp.UsagePushAsync(OrgPolicyState.OrgCode!, wDays)).ok;
                             await OrgPolicyService.SyncNowAsync();
                         }
                         catch (Exception ex) { staticClassApplication.logger?.Warn($"WipeUserOnMachineAsync online clear: {ex.Message}"); }
                     }
 
-                    StatusText.Text = OrgPolicyState.IsInOffice
+                    StatusText.Text = onlineCleared
                         ? $"✓ Deleted {wName}'s activity on this PC and its online copy · {removed} record(s) cleared."
                         : $"✓ Deleted {wName}'s activity on this PC · {removed} record(s) cleared.";
                     // force: true rebuilds the users data so the wiped activity no longer shows in
