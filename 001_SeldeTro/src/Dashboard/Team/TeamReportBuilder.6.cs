@@ -292,7 +292,7 @@ namespace SeldeTro.Dashboard.Team
         /// </summary>
         private static DateTime? ParseO(string? iso)
             => DateTime.TryParse(iso, CultureInfo.InvariantCulture,
-                DateTimeStyles.RoundtripKind | DateTimeStyles.AssumeUniversal, out var t)
+                DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out var t)
                ? (DateTime?)t.ToUniversalTime()
                : null;
 
@@ -378,7 +378,7 @@ namespace SeldeTro.Dashboard.Team
             // "F\M" is rewritten to "Field" so both spellings map to the same id. "M\F" is left as
             // it is.
             rest = rest.Replace("F\\M", "Field");
-            return rest;
+            return t[..(idx + 3)] + rest;
         }
 
         private static long SortLast(OrgUsageRow r)
