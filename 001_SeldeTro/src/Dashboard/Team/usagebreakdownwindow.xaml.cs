@@ -312,7 +312,7 @@ namespace SeldeTro.Dashboard.Team
                         // neutral time is left out. For example, 3h productive and 1h unproductive
                         // give 75% green and 25% red.
                         double prodPct = classifiedHere > 0 ? Math.Round(day.ProductiveSec * 100.0 / classifiedHere, 1) : 0;
-                        double unprodPct = Math.Round(100.0 - prodPct, 1);
+                        double unprodPct = classifiedHere > 0 ? Math.Round(100.0 - prodPct, 1) : 0;
                         sb.Append("<div class='daycol'><div class='track'>");
                         sb.Append(FormattableString.Invariant($"<div class='daybar' style='height:{hTot}%'>"));
                         sb.Append(FormattableString.Invariant($"<div style='width:100%;background:#DC2626;height:{unprodPct}%'></div>"));
@@ -450,13 +450,13 @@ namespace SeldeTro.Dashboard.Team
                     double barTotal = Math.Min(1.0, Math.Max(0, day.ActiveSec) / (double)dayMax) * TrackPx;
                     long classifiedHere = Math.Max(0, day.ProductiveSec) + Math.Max(0, day.UnproductiveSec);
                     // The productive height is scaled within the bar, so prodH and UnprodHeight
-                    // add up to barTotal. For example, a 90px bar with 2h productive and 1h
-                    // unproductive gives 60 and 30.
+                    // add up to barTotal whenever any time is classified. For example, a 90px bar
+                    // with 2h productive and 1h unproductive gives 60 and 30.
                     double prodH = classifiedHere > 0 ? barTotal * day.ProductiveSec / classifiedHere : 0;
                     day.ProdHeight = Math.Round(prodH, 1);
                     // Clamped at 0 so rounding can't leave a negative Rectangle height, which WPF
                     // rejects.
-                    day.UnprodHeight = Math.Round(Math.Max(0, barTotal - prodH), 1);
+                    day.UnprodHeight = classifiedHere > 0 ? Math.Round(Math.Max(0, barTotal - prodH), 1) : 0;
                     day.ActiveLabel = ShortHours(day.ActiveSec);
                 }
                 DaysList.ItemsSource = days;
