@@ -89,7 +89,8 @@ namespace SeldeTro
                     {
                         bool ok2 = SafeDb(d => {
                             var existing = d.AppUserDurationLimits
-                                .FirstOrDefault(a => a.ctr_pid == (processId ?? 0) && a.weekDay == day);
+                                .FirstOrDefault(a => a.ctr_pid == (processId ?? 0) && a.weekDay == day
+                                                     && a.exename.ToLower() == exe.ToLower());
                             if (existing != null)
                             {
                                 existing.FirstDay  = day;
