@@ -104,13 +104,12 @@ namespace SeldeTro
 
                 if (anyOver)
                 {
-                    // Step back one BipAfterRuleCanby interval at a time until no rule's period is
+                    // Step forward one BipAfterRuleCanby interval at a time until no rule's period is
                     // exceeded at checkDate or checkDate reaches the current time; a zero interval
-                    // never moves checkDate, so the loop only ends once it reaches the current
-                    // time.
+                    // never moves checkDate, so the loop ends after the first step.
                     do
-                        checkDate -= s;
-                    while (TimeHelper.GetCurrentTime() < checkDate &&
+                        checkDate += s;
+                    while (s > TimeSpan.Zero && checkDate < TimeHelper.GetCurrentTime() &&
                            scopeRules.Any(r => !string.IsNullOrEmpty(r.periodUnit) && r.periodValue > 0 &&
                                UtilityCl.IsPeriodExceeded(db, user.Id, r.Id, r.periodUnit, r.periodValue, checkDate)));
 
