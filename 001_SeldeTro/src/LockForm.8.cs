@@ -341,7 +341,7 @@ $@">>>>>>>>>>>>>
  || staticClassApplication.template_d.IO_access_failed_13_or_14 != 0
  || staticClassApplication.template_d.Magic_number_mismatch_15 != 0;
 
-            if (!io_access_failed)
+            if (!io_access_failed && userInfo != null)
             {
                 staticClassApplication.log_filewriter($"Value of user NoOfAttempt: {userInfo.NoOfAttempt} and in and in" +
                     $" the cache memeory {staticClassApplication._Usercache.Get(token + "_Sessioncount")}");
