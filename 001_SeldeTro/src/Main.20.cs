@@ -377,8 +377,7 @@ namespace SeldeTro
                 if (Application.OpenForms.OfType<notifyUser>().Any())
                 {
                     notifyUser opFrm = Application.OpenForms.OfType<notifyUser>().First();
-                    opFrm.label2.Text = "INITIALIZING...";
-                    opFrm.Refresh();
+                    opFrm.Invoke((Action)(() => { opFrm.label2.Text = "INITIALIZING..."; opFrm.Refresh(); }));
                 }
 
                 string tempUrl = "";
@@ -393,8 +392,7 @@ namespace SeldeTro
                         if (Application.OpenForms.OfType<notifyUser>().Any())
                         {
                             notifyUser opFrm = Application.OpenForms.OfType<notifyUser>().First();
-                            opFrm.label2.Text = "SYNC...";
-                            opFrm.Refresh();
+                            opFrm.Invoke((Action)(() => { opFrm.label2.Text = "SYNC..."; opFrm.Refresh(); }));
                         }
 
                         // Only "http:" hosts open the socket and query the version. Other hosts
@@ -404,8 +402,7 @@ namespace SeldeTro
                             if (Application.OpenForms.OfType<notifyUser>().Any())
                             {
                                 notifyUser opFrm = Application.OpenForms.OfType<notifyUser>().First();
-                                opFrm.label2.Text = "SYNCED WITH " + tempUrl;
-                                opFrm.Refresh();
+                                opFrm.Invoke((Action)(() => { opFrm.label2.Text = "SYNCED WITH " + tempUrl; opFrm.Refresh(); }));
                             }
                         }
                         else
@@ -416,8 +413,7 @@ namespace SeldeTro
                             if (Application.OpenForms.OfType<notifyUser>().Any())
                             {
                                 notifyUser opFrm = Application.OpenForms.OfType<notifyUser>().First();
-                                opFrm.label2.Text = "SYNCED WITH " + tempUrl;
-                                opFrm.Refresh();
+                                opFrm.Invoke((Action)(() => { opFrm.label2.Text = "SYNCED WITH " + tempUrl; opFrm.Refresh(); }));
                             }
 
                             try
