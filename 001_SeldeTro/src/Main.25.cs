@@ -59,6 +59,8 @@ namespace SeldeTro
                 }
             }
 
+            e.Cancel = true;
+
             // The logout row is written only when ExitFirstTime is false.
             if (!staticClassApplication.loggedUserObj.ExitFirstTime)
             {
