@@ -220,11 +220,12 @@ namespace SeldeTro
             finally
             {
                 tmr10Sec_Elapsed_isRunning = false;
-                // The timer is restarted only if no earlier path has already started it. This
-                // relies on currentUser being non-null, which a sign-out would break.
+                // The timer is restarted only if no earlier path has already started it. With no
+                // user signed in, the previous interval is kept.
                 if (!staticClassApplication.tmr10Sec.Enabled)
                 {
-                    staticClassApplication.tmr10Sec.Interval = (int)staticClassApplication.currentUser.CheckerCount * 10 * 1000;
+                    if (staticClassApplication.currentUser != null)
+                        staticClassApplication.tmr10Sec.Interval = (int)staticClassApplication.currentUser.CheckerCount * 10 * 1000;
                     staticClassApplication.tmr10Sec.Start();
                 }
             }
