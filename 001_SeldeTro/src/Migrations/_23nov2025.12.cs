@@ -80,7 +80,7 @@ namespace SeldeTro.Migrations
             migrationBuilder.InsertData(
                 table: "ConfigKeys",
                 columns: new[] { "ConfigID", "Description", "Name" },
-                values: new object[] { 1, "ConfigID for ReturnQtyApprovalLogic for Returns" });
+                values: new object[] { 1, "ConfigID for ReturnQtyApprovalLogic for Returns", "ReturnQtyApprovalLogic" });
 
             migrationBuilder.UpdateData(
                 table: "Menu",
