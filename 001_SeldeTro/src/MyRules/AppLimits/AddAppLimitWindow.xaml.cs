@@ -457,10 +457,12 @@ namespace SeldeTro.MyRules.AppLimits
                     {
                         // The lookup key is (UserId, AppId, Weekday). Re-adding an app with a new
                         // preset overwrites that day's row, so there is at most one row per key
-                        // from this path. The lookup queries the database, so a row added earlier
-                        // in this same loop and not yet saved is not found. Two picks that resolve
-                        // to the same appId would both get inserted.
-                        var existingLimit = staticClassApplication.ucCustomDbContextObj.AppUserDurationLimits
+                        // from this path. The tracked rows are checked first, so a row added earlier
+                        // in this same loop and not yet saved is found too. Two picks that resolve
+                        // to the same appId update one row.
+                        var existingLimit = staticClassApplication.ucCustomDbContextObj.AppUserDurationLimits.Local
+                            .FirstOrDefault(l => l.UserId == _userId && l.AppId == appId && l.Weekday == day)
+                            ?? staticClassApplication.ucCustomDbContextObj.AppUserDurationLimits
                             .FirstOrDefault(l => l.UserId == _userId && l.AppId == appId && l.Weekday == day);
                         if (existingLimit != null)
                         {
