@@ -57,9 +57,15 @@ namespace SeldeTro.MyRules.AppLimits
                 IEnumerable<string> links;
                 try
                 {
-                    // Enumeration is lazy, so an access error deep in the tree can surface later;
-                    // this catch only covers the start.
-                    links = Directory.EnumerateFiles(root, "*.lnk", SearchOption.AllDirectories);
+                    // Enumeration is lazy; inaccessible subfolders deep in the tree are skipped,
+                    // and this catch covers the start.
+                    links = Directory.EnumerateFiles(root, "*.lnk", new EnumerationOptions
+                    {
+                        RecurseSubdirectories = true,
+                        IgnoreInaccessible = true,
+                        MatchType = MatchType.Win32,
+                        AttributesToSkip = 0,
+                    });
                 }
                 catch { continue; }
 
