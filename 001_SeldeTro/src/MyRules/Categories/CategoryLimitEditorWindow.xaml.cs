@@ -92,7 +92,7 @@ public partial class CategoryLimitEditorWindow : Window
 
         // DayOfWeek.ToString() gives English names regardless of culture, so the upper-cased form
         // matches DaysOrder keys such as "MONDAY".
-        var todayName = DateTime.Now.DayOfWeek.ToString().ToUpper();
+        var todayName = DateTime.Now.DayOfWeek.ToString().ToUpperInvariant();
         for (int i = 0; i < 7; i++)
         {
             string key = DaysOrder[i];
