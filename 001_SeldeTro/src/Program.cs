@@ -54,7 +54,6 @@ namespace SeldeTro
             Application.ThreadException += (s, e) =>
             {
                 mainInstance.Logger($"FORM_ERROR_ThreadException- Exception: {new Exception(e.Exception + "\n" + e.Exception.StackTrace)}");
-                throw new Exception(e.Exception + "\n" + e.Exception.StackTrace);
             };
 
             AppDomain.CurrentDomain.UnhandledException += (s, e) =>
