@@ -38,7 +38,7 @@ namespace ScreenshotCollage
                 case 2:
                     return new GridLayout { Rows = 2, Cols = 1, ThumbWidth = 2390, ThumbHeight = 863 };
                 case 3:
-                    return new GridLayout { Rows = 3, Cols = 1, ThumbWidth = 2390, ThumbHeight = 575 };
+                    return new GridLayout { Rows = 3, Cols = 1, ThumbWidth = 2390, ThumbHeight = OUTPUT_HEIGHT / 3 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 4:
                     return new GridLayout { Rows = 2, Cols = 2, ThumbWidth = 1185, ThumbHeight = 863 };
                 case 5:
@@ -46,21 +46,21 @@ namespace ScreenshotCollage
                 case 6:
                     return new GridLayout { Rows = 2, Cols = 3, ThumbWidth = 790, ThumbHeight = 863 };
                 case 7:
-                    return new GridLayout { Rows = 3, Cols = 3, ThumbWidth = 790, ThumbHeight = 575 };
+                    return new GridLayout { Rows = 3, Cols = 3, ThumbWidth = 790, ThumbHeight = OUTPUT_HEIGHT / 3 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 8:
-                    return new GridLayout { Rows = 3, Cols = 3, ThumbWidth = 790, ThumbHeight = 575 };
+                    return new GridLayout { Rows = 3, Cols = 3, ThumbWidth = 790, ThumbHeight = OUTPUT_HEIGHT / 3 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 9:
-                    return new GridLayout { Rows = 3, Cols = 3, ThumbWidth = 790, ThumbHeight = 575 };
+                    return new GridLayout { Rows = 3, Cols = 3, ThumbWidth = 790, ThumbHeight = OUTPUT_HEIGHT / 3 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 10:
-                    return new GridLayout { Rows = 3, Cols = 4, ThumbWidth = 592, ThumbHeight = 575 };
+                    return new GridLayout { Rows = 3, Cols = 4, ThumbWidth = 592, ThumbHeight = OUTPUT_HEIGHT / 3 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 12:
-                    return new GridLayout { Rows = 3, Cols = 4, ThumbWidth = 592, ThumbHeight = 575 };
+                    return new GridLayout { Rows = 3, Cols = 4, ThumbWidth = 592, ThumbHeight = OUTPUT_HEIGHT / 3 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 16:
-                    return new GridLayout { Rows = 4, Cols = 4, ThumbWidth = 592, ThumbHeight = 431 };
+                    return new GridLayout { Rows = 4, Cols = 4, ThumbWidth = 592, ThumbHeight = OUTPUT_HEIGHT / 4 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 18:
-                    return new GridLayout { Rows = 4, Cols = 5, ThumbWidth = 470, ThumbHeight = 431 };
+                    return new GridLayout { Rows = 4, Cols = 5, ThumbWidth = 470, ThumbHeight = OUTPUT_HEIGHT / 4 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 case 20:
-                    return new GridLayout { Rows = 4, Cols = 5, ThumbWidth = 470, ThumbHeight = 431 };
+                    return new GridLayout { Rows = 4, Cols = 5, ThumbWidth = 470, ThumbHeight = OUTPUT_HEIGHT / 4 - BORDER_WIDTH_VERTICAL * 2 - TIMESTAMP_HEIGHT };
                 default:
                     // Rows come first, so rows >= cols. The grid is never wider than it is tall in
                     // cells.
