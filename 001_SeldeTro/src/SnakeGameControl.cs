@@ -161,6 +161,7 @@ namespace SeldeTro
         {
             // Retries until the food lands on a cell the snake does not occupy. Each try picks
             // uniformly over the whole grid.
+            if (snake.Count >= gridWidth * gridHeight) return;
             do
             {
                 food = new Point(
