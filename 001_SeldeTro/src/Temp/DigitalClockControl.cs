@@ -579,7 +579,12 @@ namespace SeldeTro.Temp
 		/// </summary>
 		private static void DisposeBase(DigitalClockControl a, bool b)
 		{
-			a.Dispose(b);
+			a.DisposeBaseCore(b);
+		}
+
+		private void DisposeBaseCore(bool b)
+		{
+			base.Dispose(b);
 		}
 
 		private static unsafe void InitDisposeCalls()
@@ -595,7 +600,12 @@ namespace SeldeTro.Temp
 
 		private static void OnHandleCreatedBase(DigitalClockControl a, EventArgs b)
 		{
-			a.OnHandleCreated(b);
+			a.OnHandleCreatedBaseCore(b);
+		}
+
+		private void OnHandleCreatedBaseCore(EventArgs b)
+		{
+			base.OnHandleCreated(b);
 		}
 
 		/// <summary>
