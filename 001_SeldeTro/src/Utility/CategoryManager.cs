@@ -40,6 +40,9 @@ namespace SeldeTro.Utility
                     if (!_appCategoryCache.ContainsKey(userId))
                         _appCategoryCache[userId] = new Dictionary<int, ItemCategory>();
 
+                    if (!_websiteCategoryCache.ContainsKey(userId))
+                        _websiteCategoryCache[userId] = new Dictionary<string, ItemCategory>();
+
                     var appCategories = context.ApplicationCategories.Where(g => g.UserId == userId).ToList();
 
                     foreach (var app in appCategories)
@@ -142,11 +145,10 @@ namespace SeldeTro.Utility
 
                     context.SaveChanges();
 
-                    // Creating the user's dictionary here without loading it means a later
-                    // GetApplicationCategory sees the key and skips InitializeCache. That call
-                    // then finds only entries added through this method.
+                    // A user not yet cached is loaded in full here, so a later
+                    // GetApplicationCategory also finds the user's other stored rows.
                     if (_appCategoryCache.ContainsKey(userId) == false)
-                        _appCategoryCache[userId] = new Dictionary<int, ItemCategory>();
+                        InitializeCache(userId);
 
                     _appCategoryCache[userId][appId] = category;
                 }
@@ -192,10 +194,10 @@ namespace SeldeTro.Utility
 
                     context.SaveChanges();
 
-                    // Same effect as in UpdateCacheApp: the user's other website rows are not
-                    // loaded when this creates the dictionary.
+                    // As in UpdateCacheApp, a user not yet cached has the other website rows
+                    // loaded here.
                     if (_websiteCategoryCache.ContainsKey(userId) == false)
-                        _websiteCategoryCache[userId] = new Dictionary<string, ItemCategory>();
+                        InitializeCache(userId);
 
                     _websiteCategoryCache[userId][domain] = category;
                 }
@@ -304,10 +306,10 @@ namespace SeldeTro.Utility
                     context.SaveChanges();
                 }
 
-                // The cache is created empty if no read has happened yet, so a later getter sees
-                // it as non-null and never loads the other policies from the database.
+                // The cache is loaded from the database if no read has happened yet, so it also
+                // holds the other policies.
                 if (_categoryPolicyCache == null)
-                    _categoryPolicyCache = new Dictionary<string, ItemCategory>(StringComparer.OrdinalIgnoreCase);
+                    InitializeCategoryPolicyCache();
 
                 // Reached only after a successful save, because an exception jumps straight to the
                 // catch.
@@ -420,10 +422,10 @@ namespace SeldeTro.Utility
                     }
                 }
 
-                // Same effect as in SetCategoryPolicy: a cache created here blocks the full load
-                // from the database later.
+                // As in SetCategoryPolicy, the full cache is loaded from the database here if no
+                // read has happened yet.
                 if (_websiteCategoryOverrideCache == null)
-                    _websiteCategoryOverrideCache = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    InitializeWebsiteCategoryOverrideCache();
 
                 // The cache changes only after the database change succeeded.
                 if (name.Length == 0)
@@ -571,10 +573,10 @@ namespace SeldeTro.Utility
                     context.SaveChanges();
                 }
 
-                // Same effect as in SetCategoryPolicy: a cache created here skips loading the
-                // other rows.
+                // As in SetCategoryPolicy, the other rows are loaded here if no read has happened
+                // yet.
                 if (_appNamePolicyCache == null)
-                    _appNamePolicyCache = new Dictionary<string, ItemCategory>(StringComparer.OrdinalIgnoreCase);
+                    InitializeAppNamePolicyCache();
 
                 _appNamePolicyCache[exeName] = category;
             }
