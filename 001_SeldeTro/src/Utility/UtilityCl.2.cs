@@ -90,6 +90,10 @@ namespace SeldeTro.Utility
                 {
                     staticClassApplication.SetSystemMute(true);
                 }
+                else
+                {
+                    staticClassApplication.SetSystemMute(false);
+                }
             }
             try
             {
