@@ -26,7 +26,7 @@ namespace SeldeTro
             }
 
             public void SetItems(string[] items)
-            { _items.Clear(); _items.AddRange(items);
+            { _items.Clear(); _items.AddRange(items); _enabled.Clear();
               while (_enabled.Count < _items.Count) _enabled.Add(true);
               // Only fills in a selection when none exists, so a selection made before the items
               // are set is kept, even if it now points past the new list.
