@@ -63,7 +63,7 @@ namespace SeldeTro
                     int num10 = num7 + num3;
                     int num11 = num10 + Scale(3, exist: true);
                     float num12 = 1f * k;
-                    int num13 = 0;
+                    int num13 = num8 + Scale(20) / 2;
                     // The hit counter appears only for repeats. For example, 5 hits shows "x5",
                     // and 1000 or more is capped at "999+".
                     if (item.Hits > 1)
@@ -72,7 +72,7 @@ namespace SeldeTro
                         Size proposedSize = new Size(int.MaxValue, int.MaxValue);
                         Size size2 = TextRenderer.MeasureText(text, font2, proposedSize, TextFormatFlags.NoPadding | TextFormatFlags.SingleLine);
                         RectangleF layoutRectangle = new RectangleF(num13, num11, size2.Width, font2.GetHeight(g));
-                        RectangleF rectangle2 = new RectangleF(num8, (float)num10 + ((float)(num4 - Scale(20)) - MinHeight) / 2f, 0f, Scale(20));
+                        RectangleF rectangle2 = new RectangleF(num8, (float)num10 + ((float)(num4 - Scale(20)) - MinHeight) / 2f, size2.Width + Scale(20), Scale(20));
                         using (SolidBrush brush2 = new SolidBrush(Color.FromArgb(25, 255, 255, 255)))
                         {
                             GraphicsPath path = Rounded(rectangle2, rectangle2.Height / 2f);
