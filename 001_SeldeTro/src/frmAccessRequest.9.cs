@@ -14,9 +14,9 @@ namespace SeldeTro
     {
         private async void OnFormShown(object? sender, EventArgs e)
         {
-            // Only a kid with no pending requests gets the form filled, prefilled and focused;
-            // otherwise the form is left unpopulated while pending requests are polled and
-            // applied.
+            // A kid with no pending requests gets the form filled, prefilled and focused at once;
+            // otherwise pending requests are polled and applied first, then the form is filled,
+            // prefilled and focused.
             if (!AccessRequestService.HasPending(_kid.Id))
             {
                 PopulateAll();
@@ -29,6 +29,8 @@ namespace SeldeTro
             // just applied.
             RefreshBlockedLists();
             RefreshCounter();
+            ApplyPrefill();
+            FocusMainInput();
         }
 
         /// <summary>
