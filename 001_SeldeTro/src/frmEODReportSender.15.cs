@@ -64,13 +64,12 @@ namespace SeldeTro
         /// </summary>
         private static string TKINDUNIONProcessorFallbackListValid(ref int a, ref int b, ref int c, Exception d, ref iz e, ref StringBuilder f, ref List<object> g, ref List<WebsiteViewModel> h, ref List<DailyMetric> i, ref DateTime k, ref List<object> l, ref List<WebsiteViewModel> m, ref object n, ref object o, ref int p, ref int q, ref int r, ref DateTime s, ref DateTime t, ref int u, ref int v, ref int w, ref int x, ref List<TimeSpan> y, ref List<TimeSpan> @as, ref TimeSpan at, ref TimeSpan bg, ref DateTime bi, ref DateTime by, ref int cb, ref int? ct, ref bool cu, ref ja cx, ref bool cy, ref int db, ref List<aa<object, int>> dd, ref List<ab<string, int, int>> @do, ref string dt, ref string en, ref string ev, ref string ex, ref string fd, ref string fg, ref string fl, ref string fn, ref string hi, ref StringBuilder id, ref StringBuilderAppendInterpolatedStringHandler @if, ref string @in, ref string ip, ref List<DailyMetric>.Enumerator @is, ref DailyMetric ki, ref DateTime kv, ref string lo, ref string lv, ref string me, ref string mg, ref string ok, ref string on, ref string @or, ref List<aa<object, int>>.Enumerator pb, ref jb pe, ref NewRunningApp pr, ref string rb, ref string rc, ref string re, ref int rs, ref List<ab<string, int, int>>.Enumerator sb, ref ab<string, int, int> st, ref string sw, ref string to, ref string tp, ref int ts, ref DateTime vk, frmEODReportSender vm, User acc, ref DateTime add)
         {
-            // ct is nullable, but line 54 calls .Value with no check. When MinOneWeekHour is null,
-            // that call throws InvalidOperationException.
+            // ct is nullable. When MinOneWeekHour is null, it is read as 0, meaning no minimum.
             ct = acc.MinOneWeekHour;
 
             // Zero or a negative value takes step 201, the same as having no minimum set. Only a
             // value above zero takes step 196.
-            a = ct.Value > 0 ? 196 : 201;
+            a = ct.GetValueOrDefault() > 0 ? 196 : 201;
 
          
             return null;
