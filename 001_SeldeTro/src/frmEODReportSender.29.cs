@@ -13,8 +13,8 @@ namespace SeldeTro
     public partial class frmEODReportSender : Form
     {
         /// <summary>
-        /// Sends the report for one day. The user combo stays disabled until the end, but an
-        /// exception or a cancelled delay skips the re-enable and the dialog close.
+        /// Sends the report for one day. The user combo stays disabled until the end; the
+        /// re-enable and the dialog close also run after an exception or a cancelled delay.
         /// </summary>
         private async Task ExecuteAllGroups(DateTime startDate)
         {
@@ -35,6 +35,8 @@ namespace SeldeTro
             progressBar1.Value = progress;
             progressBar1.Style = ProgressBarStyle.Continuous;
 
+            try
+            {
             foreach (var dayRange in dayRanges)
             {
                 string reportData = await DoCallBack(dayRange.dayStart, dayRange.dayEnd);
@@ -42,8 +44,8 @@ namespace SeldeTro
                 {
                     progressBar1.Value = ++progress;
                     progressBar1.Style = ProgressBarStyle.Continuous;
-                    // A cancelled token makes Task.Delay throw, so the method ends here without
-                    // resetting the bar or closing the dialog.
+                    // A cancelled token makes Task.Delay throw, so the loop ends here and the
+                    // finally block resets the bar and closes the dialog.
                     await Task.Delay(100, _cancellationTokenSource.Token);
                     continue;
                 }
@@ -65,6 +67,9 @@ namespace SeldeTro
 
                 await Task.Delay(100, _cancellationTokenSource.Token);
             }
+            }
+            finally
+            {
             int resetValue = 0;
             progressBar1.Value = resetValue;
             progressBar1.Style = ProgressBarStyle.Continuous;
@@ -73,6 +78,8 @@ namespace SeldeTro
             if (_progressForm != null && !_progressForm.IsDisposed)
             {
                 _progressForm.Close();
+            }
+            cmbUsers.Enabled = true;
             }
             Log(LogLevel.Debug, $"Start process OnCompleted , {DateTime.Now}");
 
