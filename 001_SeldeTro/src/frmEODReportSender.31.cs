@@ -265,7 +265,7 @@ namespace SeldeTro
             List<string> zipFilePath = new List<string>();
 
             // 여러 차수를 생성하는 경우
-            if (this.ddlWeekCount.SelectedText != "Select")
+            if (this.ddlWeekCount.Text != "Select")
             {
                 if (int.TryParse(this.ddlWeekCount.Text, out int weeks))
                 {
