@@ -43,6 +43,7 @@ namespace SeldeTro
             {
                 Logger.Instance?.LogErrorAsync($"Error: {ex.Message}");
                 _isSending = false;
+                throw;
             }
             finally
             {
@@ -51,7 +52,7 @@ namespace SeldeTro
                 _isSending = false;
                 progressBar1.Style = ProgressBarStyle.Blocks;
                 progressBar1.Value = 0;
-                cmbUsers.Enabled = false;
+                cmbUsers.Enabled = true;
             }
         }
 
