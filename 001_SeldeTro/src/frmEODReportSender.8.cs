@@ -16,13 +16,16 @@ namespace SeldeTro
     {
         private static string ValueFixupEnumAssemblyAlgorithmIdAttribute(ref int state, ref int current, ref int next, Exception ex, ref iz object_1, ref System.Text.StringBuilder stringBuilder, ref List<Object> result_1, ref List<SeldeTro.BusinessLogic.DTO.WebsiteViewModel> topSites, ref List<DailyMetric> combSlotsTotal, ref DateTime yRequest, ref List<Object> Pgbl, ref List<SeldeTro.BusinessLogic.DTO.WebsiteViewModel> topApp, ref object filenameCA, ref object content, ref int sk, ref int fsHistory, ref int sumOthers, ref DateTime WkDt, ref DateTime minStart, ref int targetSource, ref int idleThreadB, ref int eligible, ref int awake, ref List<TimeSpan> scored, ref List<TimeSpan> min90, ref TimeSpan hooks, ref TimeSpan personalBest, ref DateTime toDate, ref DateTime drTO, ref int useDelta, ref System.Nullable<int> maxOneDayHour, ref bool Descriptions, ref frmEODReportSender.ja cus, ref bool flag, ref int weeksMet, ref List<aa<object, int>> siteCount, ref List<ab<string, int, int>> tops, ref string jsonString, ref string name, ref string UUDomain, ref string AMS, ref string label37, ref string jtoken, ref string prm, ref string sessionManage, ref string kAss, ref System.Text.StringBuilder stylePMap, ref System.Text.StringBuilderAppendInterpolatedStringHandler seconds, ref string str, ref string groupCommand, ref List<DailyMetric>.Enumerator enumerator, ref DailyMetric item, ref DateTime v, ref string hundred, ref string threehundred, ref string val, ref string yValueFormat, ref string caption, ref string subtitle, ref string footer, ref List<aa<object, int>>.Enumerator enumerator_2, ref frmEODReportSender.jb details, ref SeldeTro.BusinessLogic.NewRunningApp item_3, ref string Browser, ref string discoveryAssemblyPaths, ref string color8, ref int x, ref List<ab<string, int, int>>.Enumerator enumerator_3, ref ab<string, int, int> debugOutOfLineKDegree, ref string p_4, ref string value_1, ref string label4, ref int item_8, ref DateTime pRequest, frmEODReportSender roundPN, SeldeTro.BusinessLogic.User arg_Channel_0, ref DateTime requestDate)
         {
-            // Enumerable.Average throws InvalidOperationException on an empty sequence, so this
-            // line needs at least one row in combSlotsTotal. The (int) cast truncates toward zero,
+            // Enumerable.Average throws InvalidOperationException on an empty sequence, so the
+            // average is only taken when combSlotsTotal has rows. The (int) cast truncates toward zero,
             // so a mean of 7.9 is stored as 7.
-            int average = (int)combSlotsTotal.Average(frmEODReportSender.hv.cqv ?? (frmEODReportSender.hv.cqv = new System.Func<DailyMetric, int>(frmEODReportSender.hv.cpn.css)));
-            idleThreadB = average;
+            if (combSlotsTotal.Any())
+            {
+                int average = (int)combSlotsTotal.Average(frmEODReportSender.hv.cqv ?? (frmEODReportSender.hv.cqv = new System.Func<DailyMetric, int>(frmEODReportSender.hv.cpn.css)));
+                idleThreadB = average;
+            }
             // The next state is 176 when combSlotsTotal has rows and 175 when it is empty. The
-            // average above has already run by this point.
+            // average above has run only when there are rows.
             int next_9 = (combSlotsTotal.Any() ? 1 : 0) * 1 + 175;
             state = next_9;
             string result_9 = default;
