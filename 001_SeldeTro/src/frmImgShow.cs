@@ -183,7 +183,9 @@ namespace SeldeTro
 
                 // The old picture is disposed and the image is reloaded from disk so the view
                 // shows the overwritten file.
-                pbImage.Image?.Dispose();
+                Image oldImage = pbImage.Image;
+                pbImage.Image = null;
+                oldImage?.Dispose();
                 pbImage.ImageLocation = filePath;
                 pbImage.Refresh();
 
