@@ -55,13 +55,13 @@ namespace SeldeTro
                 }
                 finally
                 {
-                    _fbApprovalInFlight = false;
                     // Runs in finally so the helper is disposed and the connection released even
                     // when the request throws or the wait ends without an answer.
                     await _fbApprovalHelper.DisposeAsync();
                     // Clearing the field leaves no disposed helper behind for a later click to
                     // reach.
                     _fbApprovalHelper = null;
+                    _fbApprovalInFlight = false;
                 }
             }
         }
