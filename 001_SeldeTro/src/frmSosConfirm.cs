@@ -121,6 +121,7 @@ namespace SeldeTro
             // Fill takes whatever height is left in the card after the 18 pixel warning line and
             // the card's padding.
             bulletCard.Controls.Add(_lblBullets);
+            _lblBullets.BringToFront();
             Controls.Add(bulletCard);
 
             var separator = new Panel { Dock = DockStyle.Bottom, Height = 1, BackColor = ACCENT };
