@@ -138,6 +138,13 @@ namespace SeldeTro
                     catch (Exception ex)
                     {
                         Debug.WriteLine("Exception @btnSave_Click {0}", ex.ToString());
+                        MessageBox.Show(
+                            "The account could not be saved. Please try again.",
+                            "Save Failed",
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Error
+                        );
+                        btnSave.Enabled = true;
                     }
 
                     Application.UseWaitCursor = false;
