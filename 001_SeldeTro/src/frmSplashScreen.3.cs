@@ -255,13 +255,12 @@ namespace SeldeTro
                 };
 
                 loggedUserObj = user;
-                ucCustomDbContextObj = db;
 
                 db.loggedUsers.Add(user);
                 db.SaveChanges();
             }
 
-            ucCustomDbContextObj?.Dispose();
+            db.ChangeTracker.Clear();
         }
 
         private void ApplyModeAwareCopyToStep3(UserMode mode)
