@@ -35,11 +35,9 @@ namespace SeldeTro
                     btnSave.Enabled = false;
                 }
 
-                objModelUserData = new User
-                {
-                    Pin = txtbxPin.Text.Trim(),
-                    Email = strEmail
-                };
+                objModelUserData = objModelUserData ?? new User();
+                objModelUserData.Pin = txtbxPin.Text.Trim();
+                objModelUserData.Email = strEmail;
 
                 lock (staticClassApplication.ucCustomDbContextObjLock)
                 {
