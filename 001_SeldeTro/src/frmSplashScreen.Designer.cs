@@ -218,7 +218,7 @@ namespace SeldeTro
             txtbxConfirmPin.CharacterCasing = CharacterCasing.Upper;
             txtbxConfirmPin.Location = new Point(155, 366);
             txtbxConfirmPin.MaxLength = 4;
-            txtbxConfirmPin.Multiline = true;
+            txtbxConfirmPin.Multiline = false;
             txtbxConfirmPin.Name = "txtbxConfirmPin";
             txtbxConfirmPin.PasswordChar = '*';
             txtbxConfirmPin.Size = new Size(441, 66);
@@ -238,7 +238,7 @@ namespace SeldeTro
             txtbxPin.CharacterCasing = CharacterCasing.Upper;
             txtbxPin.Location = new Point(155, 297);
             txtbxPin.MaxLength = 4;
-            txtbxPin.Multiline = true;
+            txtbxPin.Multiline = false;
             txtbxPin.Name = "txtbxPin";
             txtbxPin.PasswordChar = '*';
             txtbxPin.Size = new Size(441, 66);
@@ -406,7 +406,7 @@ namespace SeldeTro
             txtbxConfirmPinUser.CharacterCasing = CharacterCasing.Upper;
             txtbxConfirmPinUser.Location = new Point(155, 962);
             txtbxConfirmPinUser.MaxLength = 4;
-            txtbxConfirmPinUser.Multiline = true;
+            txtbxConfirmPinUser.Multiline = false;
             txtbxConfirmPinUser.Name = "txtbxConfirmPinUser";
             txtbxConfirmPinUser.PasswordChar = '*';
             txtbxConfirmPinUser.Size = new Size(441, 66);
@@ -426,7 +426,7 @@ namespace SeldeTro
             txtbxPinUser.CharacterCasing = CharacterCasing.Upper;
             txtbxPinUser.Location = new Point(155, 893);
             txtbxPinUser.MaxLength = 4;
-            txtbxPinUser.Multiline = true;
+            txtbxPinUser.Multiline = false;
             txtbxPinUser.Name = "txtbxPinUser";
             txtbxPinUser.PasswordChar = '*';
             txtbxPinUser.Size = new Size(441, 66);
