@@ -113,15 +113,15 @@ namespace SeldeTro
 
             FormClosing += (_, e) =>
             {
-                // Only closes that are not OK are checked here. If the selection is invalid,
-                // Cancel, the X button or Escape keeps the dialog open. Apply, which returns OK,
-                // skips this check.
+                // Only closes that are not OK are handled here. Cancel, the X button or Escape
+                // always closes the dialog, whatever the selection. Apply, which returns OK,
+                // skips this branch.
                 if (DialogResult == DialogResult.Cancel ||
                     DialogResult == DialogResult.None ||
                     DialogResult == DialogResult.Abort)
                 {
-                    // showWarning is false, so a blocked close gives the user no message.
-                    e.Cancel = !ValidateSelection(showWarning: false);
+                    // A cancelled selection is discarded, so it is not validated.
+                    e.Cancel = false;
                 }
             };
         }
