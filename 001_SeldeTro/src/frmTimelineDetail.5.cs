@@ -328,7 +328,7 @@ namespace SeldeTro
                             Id = Guid.NewGuid().ToString(),
                             Name = item.Key.Identifier,
                             TotalSeconds = item.Sum(x => x.DurationSeconds),
-                            Category = item.Key.Identifier.Contains('.') ? ItemCategory.Software : ItemCategory.Website
+                            Category = item.Key.Identifier.Contains('.') && !item.Key.Identifier.EndsWith(".exe", StringComparison.OrdinalIgnoreCase) ? ItemCategory.Website : ItemCategory.Software
                         });
                     // Hour holds the absolute epoch-minute index cast to int, not an hour of day.
                     slots.Add(new TimeSlotData { Hour = (int)(firstSlot + i), Items = itemUsages });
@@ -371,7 +371,17 @@ namespace SeldeTro
                 }
 
                 // Reads from the database on each call because no cache is passed.
-                LoadApplicationTimelineData();
+                if (_isApplicationMode)
+                {
+                    using (var ctx = new CustomDbContext())
+                    {
+                        LoadApplicationTimelineData(ctx, processName);
+                    }
+                }
+                else
+                {
+                    LoadApplicationTimelineData();
+                }
             }
             catch (Exception ex)
             {
