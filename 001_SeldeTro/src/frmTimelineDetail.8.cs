@@ -32,9 +32,9 @@ namespace SeldeTro
         /// </summary>
         public bool AddOnLogMessage(string? titleInfo, string? mappedDomain, TimeSpan duration)
         {
-            // The null-forgiving operator suppresses the warning only; a null title throws here
-            // before the null guard in CleantitleInfo is ever reached.
-            if (titleInfo!.ToLower().Contains("no tab screenshot available"))
+            // A missing title is treated as empty so the title checks below can run.
+            titleInfo ??= string.Empty;
+            if (titleInfo.ToLower().Contains("no tab screenshot available"))
             {
                 return true;
             }
@@ -216,6 +216,8 @@ namespace SeldeTro
                     clbProcesses.Items.Add(process, true);
                 }
                 UpdateStatus($"{clbProcesses.Items.Count} running processes");
+                if (!string.Equals(cmbProductivityFilter.SelectedItem?.ToString(), "All", StringComparison.OrdinalIgnoreCase))
+                    OnProdFilterCombo_Changed(cmbProductivityFilter, EventArgs.Empty);
             }
             catch (Exception ex)
             {
