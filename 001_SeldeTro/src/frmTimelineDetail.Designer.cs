@@ -11,6 +11,7 @@ namespace SeldeTro
             rbCombined = new RadioButton();
             rbViewCategorized = new RadioButton();
             rbViewIndividual = new RadioButton();
+            pnlViewMode = new Panel();
             clbProcesses = new CheckedListBox();
             txtSearch = new TextBox();
             lblSearchIcon = new Label();
@@ -79,7 +80,7 @@ namespace SeldeTro
             // 
             rbViewCategorized.AutoSize = true;
             rbViewCategorized.Checked = true;
-            rbViewCategorized.Location = new Point(24, 37);
+            rbViewCategorized.Location = new Point(24, 0);
             rbViewCategorized.Margin = new Padding(3, 5, 3, 5);
             rbViewCategorized.Name = "rbViewCategorized";
             rbViewCategorized.Size = new Size(80, 19);
@@ -92,7 +93,7 @@ namespace SeldeTro
             // rbViewIndividual
             // 
             rbViewIndividual.AutoSize = true;
-            rbViewIndividual.Location = new Point(112, 37);
+            rbViewIndividual.Location = new Point(112, 0);
             rbViewIndividual.Margin = new Padding(3, 5, 3, 5);
             rbViewIndividual.Name = "rbViewIndividual";
             rbViewIndividual.Size = new Size(77, 19);
@@ -100,6 +101,13 @@ namespace SeldeTro
             rbViewIndividual.Text = "Individual";
             rbViewIndividual.UseVisualStyleBackColor = true;
             rbViewIndividual.CheckedChanged += Radio_CheckedChanged;
+            // 
+            // pnlViewMode
+            // 
+            pnlViewMode.Location = new Point(0, 37);
+            pnlViewMode.Name = "pnlViewMode";
+            pnlViewMode.Size = new Size(200, 24);
+            pnlViewMode.TabIndex = 4;
             // 
             // clbProcesses
             // 
@@ -381,8 +389,9 @@ namespace SeldeTro
             Controls.Add(lblSearchIcon);
             Controls.Add(txtSearch);
             Controls.Add(clbProcesses);
-            Controls.Add(rbViewIndividual);
-            Controls.Add(rbViewCategorized);
+            pnlViewMode.Controls.Add(rbViewIndividual);
+            pnlViewMode.Controls.Add(rbViewCategorized);
+            Controls.Add(pnlViewMode);
             Controls.Add(rbCombined);
             Controls.Add(rbWebsites);
             Controls.Add(rbApplications);
@@ -399,6 +408,7 @@ namespace SeldeTro
         private RadioButton rbCombined;
         private RadioButton rbViewCategorized;
         private RadioButton rbViewIndividual;
+        private Panel pnlViewMode;
         private CheckedListBox clbProcesses;
         private TextBox txtSearch;
         private Label lblSearchIcon;
