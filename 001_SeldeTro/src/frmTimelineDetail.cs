@@ -173,10 +173,10 @@ namespace SeldeTro
                 // rather than a dictionary scan.
                 var visibleItems = _itemVisibility.Where(x => x.Value).Select(x => x.Key).ToHashSet();
 
-                // Only items that are explicitly marked visible pass here. An item missing from
-                // _itemVisibility is dropped, unlike FilterByItemVisibility, which keeps unknown
-                // items. So with an empty dictionary an active category filter yields no records.
-                foreach (var item in usageData.Where(u => visibleItems.Contains(u.ItemName)))
+                // Items explicitly marked hidden are dropped here. An item missing from
+                // _itemVisibility is kept, like FilterByItemVisibility, which keeps unknown
+                // items.
+                foreach (var item in usageData.Where(u => !_itemVisibility.TryGetValue(u.ItemName, out bool shown) || shown))
                 {
                     // Get category for this item
                     var category = GetItemCategorySafely(item.ItemName, item.ItemType);
@@ -414,13 +414,13 @@ namespace SeldeTro
                     var slotStartTime = timeSlots[i].SlotStart.ToString("MMM dd HH:mm");
 
                     int level;
-                    // An empty or zero-usage slot is level 1, the same level as the busiest slot.
+                    // An empty or zero-usage slot is level 5, the same level as the lightest slots.
                     // When every slot is empty, maxTotalMinutes stays 0 and each one still takes
-                    // this branch, so the division below never sees a zero divisor.
+                    // this branch.
                     if (slotTotal <= 0)
-                        level = 1;
+                        level = 5;
                     else if (slotTotal > maxTotalMinutes * 0.8)
-                        level = Math.Min(6, (int)Math.Ceiling((maxTotalMinutes - slotTotal) / (maxTotalMinutes * 0.15)) + 1);
+                        level = 1;
                     else if (slotTotal > maxTotalMinutes * 0.6)
                         level = 2;
                     else if (slotTotal > maxTotalMinutes * 0.4)
