@@ -83,7 +83,7 @@ namespace SeldeTro
             _chromeHost = new ElementHost
             {
                 Dock = DockStyle.Top,
-                Height = _chrome.Height,
+                Height = (int)_chrome.Height,
                 Child = _chrome
             };
 
