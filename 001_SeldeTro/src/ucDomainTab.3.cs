@@ -63,6 +63,9 @@ namespace SeldeTro
                     {
                         // The batched delete runs on the thread pool so the form keeps responding
                         // while it works.
+                        var startDate = dtStartDate.Value;
+                        var endDate = dtEndDate.Value;
+                        var filterText = txtFilter.Text;
                         var result = await Task.Run(() =>
                         {
                             int savedCount = 0;
@@ -76,12 +79,12 @@ namespace SeldeTro
                                 // filter text, compared case-insensitively through ToUpper on both
                                 // sides.
                                 var domains = staticClassApplication.ucCustomDbContextObj.DomainVisitedLists
-                                    .Where(x => x.VisitedDateTime >= dtStartDate.Value && x.VisitedDateTime <= dtEndDate.Value && x.FullVisitedUrl.ToUpper() == txtFilter.Text.ToUpper()).Take(1024).ToList();
+                                    .Where(x => x.VisitedDateTime >= startDate && x.VisitedDateTime <= endDate && x.FullVisitedUrl.ToUpper() == filterText.ToUpper()).Take(1024).ToList();
 
                                 staticClassApplication.ucCustomDbContextObj.DomainVisitedLists.RemoveRange(domains);
 
                                 var urls = staticClassApplication.ucCustomDbContextObj.UrlVisitedLists
-                                    .Where(x => x.VisitedDateTime >= dtStartDate.Value && x.VisitedDateTime <= dtEndDate.Value && x.FullVisitedUrl.ToUpper() == txtFilter.Text.ToUpper()).Take(1024).ToList();
+                                    .Where(x => x.VisitedDateTime >= startDate && x.VisitedDateTime <= endDate && x.FullVisitedUrl.ToUpper() == filterText.ToUpper()).Take(1024).ToList();
 
                                 staticClassApplication.ucCustomDbContextObj.UrlVisitedLists.RemoveRange(urls);
 
