@@ -126,6 +126,7 @@ namespace SeldeTro
             lock (staticClassApplication._lockObject)
             {
                 tmrUpdateActivityData.Stop();
+                if (IsDisposed || Disposing) return;
 
                 List<NewRunningApp>? liRunApps = staticClassApplication.liRunApps;
                 //if this kid not logged in assume app usage is not active
@@ -167,7 +168,7 @@ namespace SeldeTro
                         }));
                     }
                 }
-                tmrUpdateActivityData.Start();
+                if (!IsDisposed && !Disposing) tmrUpdateActivityData.Start();
             }
         }
 
@@ -252,6 +253,11 @@ namespace SeldeTro
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                tmrUpdateActivityData.Stop();
+                tmrUpdateActivityData.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
