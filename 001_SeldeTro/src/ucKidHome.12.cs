@@ -14,10 +14,19 @@ namespace SeldeTro
         private async void ucKidHome_Load(object sender, EventArgs e)
         {
             ShowLoadingOverlay(true, "正在加载...");
-            await LoadComponentsAsync();
-
-            // Runs after loading completes, back on the UI thread, so the overlay can be hidden.
-            ShowLoadingOverlay(false, "");
+            try
+            {
+                await LoadComponentsAsync();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                // Runs after loading completes or fails, back on the UI thread, so the overlay can be hidden.
+                ShowLoadingOverlay(false, "");
+            }
         }
     }
 }
