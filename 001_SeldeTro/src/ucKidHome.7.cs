@@ -34,6 +34,7 @@ namespace SeldeTro
             // too.
             _lockStatusTimer.Tick += async (_, _) => await RefreshLockStatusAsync();
             _lockStatusTimer.Start();
+            Disposed += (_, _) => _lockStatusTimer.Dispose();
             
             // The task is not awaited, so the constructor returns before the reload finishes.
             ReloadAllTabsAsync().ConfigureAwait(false);
@@ -77,6 +78,7 @@ namespace SeldeTro
 
         private async Task RefreshLockStatusAsync()
         {
+            _lockStatusTimer.Stop();
             var users = User.GetAll().Where(kk => kk.IsKid).ToList();
             foreach (var user in users)
             {
@@ -91,10 +93,10 @@ namespace SeldeTro
                 }
             }
 
-            // The first tick stops and disposes the timer, so the lock check runs once, about two
-            // seconds after construction, not every two seconds.
-            _lockStatusTimer.Stop();
-            _lockStatusTimer.Dispose();
+            // The timer is stopped while a check runs and started again afterwards, so the lock
+            // check repeats about every two seconds without overlapping.
+            if (!IsDisposed)
+                _lockStatusTimer.Start();
 
 
         }
