@@ -45,10 +45,14 @@ namespace SeldeTro
                 isReloading = true;
                 ShowLoadingIndicator(true);
                 await ReloadAllTabsAsync();
-                ShowLoadingIndicator(false);
+            }
+            catch (Exception)
+            {
+                // A failed tab is retried on the next timer tick.
             }
             finally
             {
+                ShowLoadingIndicator(false);
                 // Runs even if a tab throws, so the flag is cleared and the timer restarts.
                 isReloading = false;
                 // 60000 ms is one minute.
