@@ -57,8 +57,18 @@ namespace SeldeTro
             // screen; closing it from here ends the modal loop and returns control to the caller.
             wait.Shown += async delegate
             {
-                await RefreshAsync();
-                wait.Close();
+                try
+                {
+                    await RefreshAsync();
+                }
+                catch (Exception ex)
+                {
+                    Debug.WriteLine("[ucMyUsageTab] LoadPcActivityStats: " + ex);
+                }
+                finally
+                {
+                    wait.Close();
+                }
             };
             wait.ShowDialog(this);
         }
