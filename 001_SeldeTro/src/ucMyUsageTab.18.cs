@@ -51,11 +51,11 @@ namespace SeldeTro
             {
                 using var stopwatch = SimpleLogger.BeginSession($"[IP-TRACK] FetchIpTrackingFromServer(kid={_user.UserId})");
 
-                var endDate = DateTime.Today;
-                // The window runs from midnight daysBack days ago to midnight today, so with
-                // daysBack = 30 on the 31st it covers the 1st through the 31st at 00:00, and
-                // today's entries after midnight fall past the end bound.
-                var startDate = endDate.AddDays(-daysBack);
+                var endDate = DateTime.Now;
+                // The window runs from midnight daysBack days ago to the current time, so with
+                // daysBack = 30 on the 31st it covers the 1st at 00:00 through now, and
+                // today's entries so far fall inside the end bound.
+                var startDate = DateTime.Today.AddDays(-daysBack);
 
                 // Dates go out as yyyy-MM-ddTHH:mm:ss with no offset, so the server reads them as
                 // plain local wall-clock times.
