@@ -66,7 +66,7 @@ namespace SeldeTro
                 }
 
                 // Restores the caller's range and view flags before reloading, so the reload runs
-                // against the old view. If the timeline was already showing, nothing is reloaded.
+                // against the old view. If the timeline was already showing, it is reloaded for the old range.
                 dtStart = oldStart;
                 dtEnd = oldEnd;
                 _isTimelineView = oldTimeline;
@@ -77,6 +77,9 @@ namespace SeldeTro
                 }
                 else if (!oldTimeline) {
                     ShowSummaryChart();
+                }
+                else {
+                    await LoadTimelineDataAsync();
                 }
 
                 return printingReportBase64;
@@ -278,9 +281,9 @@ namespace SeldeTro
             try
             {
                 _isTimelineView = true;
-                // This load is not awaited. The wait below ends at the first paint or after 3
+                // The load is awaited. The wait below ends at the first paint or after 3
                 // seconds.
-                _ = LoadTimelineDataAsync();
+                await LoadTimelineDataAsync();
 
                 // The source and handler are set up before ShowSummaryChart, so the paint it
                 // causes is caught.
