@@ -86,6 +86,7 @@ namespace SeldeTro
                     {
                         AppName = $"{app.Key}{sessionInfo} [OFFLINE]",
                         Duration = app.Value,
+                        ModuleId = appId,
                         StartTime = bucket.Start,
                         EndTime = bucket.End,
                         LoggedAt = DateTime.Now
@@ -168,6 +169,9 @@ namespace SeldeTro
                 // Initialize recovery statistics
                 var recoveryStats = new RecoveryStats();
 
+                if (logData.AppUsageLogs == null)
+                    logData.AppUsageLogs = new List<AppUsageLog>();
+
                 // Attempt recovery for each missing app
                 foreach (var missingApp in missingApps)
                 {
@@ -177,9 +181,7 @@ namespace SeldeTro
 
                     if (recovered != null)
                     {
-                        // logData.AppUsageLogs is null here when the input had no list; the
-                        // NullReferenceException is caught and logged, and the entries gathered so
-                        // far are returned.
+                        // logData.AppUsageLogs was created above when the input had no list.
                         logData.AppUsageLogs.Add(recovered);
                         recoveredLogs.Add(recovered);
                         recoveryStats.LocalRecovered++;
