@@ -80,7 +80,7 @@ namespace SeldeTro
             try
             {
                 // Clear and setup table
-                UsageLogsTable.Controls.Clear();
+                ClearUsageLogsTable();
                 // Resetting RowCount along with the controls makes AddUsageLogRow start its
                 // numbering from row 0 again.
                 UsageLogsTable.RowCount = 0;
@@ -142,6 +142,24 @@ namespace SeldeTro
         }
 
         
+
+        /// <summary>
+        /// Removes every cell from the activity table and disposes the cells and their own fonts.
+        /// </summary>
+        private void ClearUsageLogsTable()
+        {
+            var oldCells = UsageLogsTable.Controls.Cast<Control>().ToList();
+            UsageLogsTable.Controls.Clear();
+            foreach (var cell in oldCells)
+            {
+                var fonts = cell.Controls.OfType<Label>()
+                    .Select(l => l.Font)
+                    .Where(f => !ReferenceEquals(f, cell.Font))
+                    .ToList();
+                cell.Dispose();
+                fonts.ForEach(f => f.Dispose());
+            }
+        }
 
         /// <summary>
         /// Appends one four-cell row (app, start, end, duration) at the current RowCount, so the
