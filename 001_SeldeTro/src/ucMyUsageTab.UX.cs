@@ -129,10 +129,11 @@ namespace SeldeTro
                 usageCard.Controls.OfType<Label>().First()
                     .Text = $"{selectedText} Usage";
 
-                // Each call adds one more Click handler, so repeated selections run
-                // BtnCheckActivity_Click several times per click.
-                usageCard.Controls.OfType<Panel>().First()
-                    .Click += (sender, e) => BtnCheckActivity_Click(sender, e);
+                // The Click handler is attached once, so each click runs
+                // BtnCheckActivity_Click a single time.
+                var clickArea = usageCard.Controls.OfType<Panel>().First();
+                clickArea.Click -= BtnCheckActivity_Click;
+                clickArea.Click += BtnCheckActivity_Click;
             }
             else
             {
