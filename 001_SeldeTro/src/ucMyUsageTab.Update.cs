@@ -11,10 +11,10 @@ namespace SeldeTro
         /// </summary>
         private void trackingHoursTimer_Tick(object sender, EventArgs e)
         {
-            if (!_appIsForeground) return; // pause accrual when UT* is not foreground
+            if (!_appIsForeground) { _lastUpdateTime = DateTime.Now; return; } // pause accrual when UT* is not foreground
             var now = DateTime.Now;
-            // _lastUpdateTime is not reset while the app is in the background, so the first tick
-            // after coming back adds the whole gap.
+            // _lastUpdateTime is reset on each tick while the app is in the background, so the
+            // first tick after coming back does not add the background gap.
             var elapsed = now - _lastUpdateTime;
             if (elapsed.TotalSeconds >= 1) // update every second
             {
