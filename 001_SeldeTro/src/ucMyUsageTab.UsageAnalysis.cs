@@ -159,7 +159,7 @@ namespace SeldeTro
 
         /// <summary>
         /// Replaces entries in _tempLogsData with the daily local report for the same module; it
-        /// only replaces, so modules not already present are not added.
+        /// adds modules not already present.
         /// </summary>
         private void AppendLocalUsageToLogData()
         {
@@ -190,7 +190,11 @@ namespace SeldeTro
                 {
                     var existingLog = _tempLogsData.AppUsageLogs.FirstOrDefault(x => x.ModuleId == log.ModuleId);
 
-                    if (existingLog == null) continue;
+                    if (existingLog == null)
+                    {
+                        _tempLogsData.AppUsageLogs.Add(log);
+                        continue;
+                    }
                     var index = _tempLogsData.AppUsageLogs.IndexOf(existingLog);
                     _tempLogsData.AppUsageLogs[index] = log;
                 }
