@@ -27,6 +27,8 @@ namespace SeldeTro
         private Control? _chromeHost;
         private dynamic? _chrome;
         private Panel? _gridLoadingOverlay;
+        private Task _loadChain = Task.CompletedTask;
+        private int _loadGeneration;
 
         public ucRulesBrokenTab()
         {
@@ -228,11 +230,19 @@ namespace SeldeTro
         {
             // Without a user nothing loads and no loading state is shown.
             if (_user == null) return;
+            // Loads run one after another; a load superseded by a newer request is skipped.
+            int generation = ++_loadGeneration;
+            var previous = _loadChain;
+            var done = new TaskCompletionSource<bool>();
+            _loadChain = done.Task;
             _chrome?.SetLoading(true);
             ShowGridLoading(true);
             try
             {
+                await previous;
+                if (generation != _loadGeneration) return;
                 await utilityConfigure.LoadSfDataGridRuleBroken(sfdgvRulebroken, filterText, lblFilterStatus, lblSearchValidation, _user, dtStart, dtEnd);
+                if (generation != _loadGeneration) return;
                 // Runs after the local load so other computers' rows are added to what the grid
                 // now holds.
                 await MergeOtherPcsAsync();
@@ -242,6 +252,10 @@ namespace SeldeTro
                 staticClassApplication.logger.Error($"Failed to load rules broken data: {ex.Message}");
             }
             finally
+            {
+                done.TrySetResult(true);
+            }
+            if (generation == _loadGeneration)
             {
                 _chrome?.SetLoading(false);
                 // The status label is hidden, so its final text, possibly updated by the merge, is
