@@ -96,8 +96,8 @@ partial class ucWebsiteTab
 		// 
 		// pnlDataGrid
 		// 
-		pnlDataGrid.Controls.Add(pnlSearch);
 		pnlDataGrid.Controls.Add(sfdgvWebsite);
+		pnlDataGrid.Controls.Add(pnlSearch);
 		pnlDataGrid.Dock = DockStyle.Fill;
 		pnlDataGrid.Location = new Point(0, 42);
 		pnlDataGrid.Margin = new Padding(0);
@@ -241,6 +241,8 @@ partial class ucWebsiteTab
 		dtStartDate.Size = new Size(200, 23);
 		dtStartDate.TabIndex = 0;
 		dtStartDate.Checked = false;
+		dtEndDate.ShowCheckBox = true;
+		dtEndDate.Checked = false;
 		// 
 
 		dtStartDate.Leave += (s, e) =>
@@ -261,13 +263,10 @@ partial class ucWebsiteTab
 			{
 				dtEndDate.Value = dtStartDate.Value;
 			}
-			// Validate both endpoints if provided
-			if (dtStartDate.Checked || dtEndDate.Checked)
-			{
-				var start = dtStartDate.Checked ? dtStartDate.Value : dtEndDate.Value;
-				var end = dtEndDate.Checked ? dtEndDate.Value : dtStartDate.Value;
-				ValidateDateRange(start, end, lblSearchValidation);
-			}
+			// An unticked end means now (as on Leave); an unticked start takes the end
+			var end = dtEndDate.Checked ? dtEndDate.Value : DateTime.Now;
+			var start = dtStartDate.Checked ? dtStartDate.Value : end;
+			ValidateDateRange(start, end, lblSearchValidation);
 		};
 
 		lblSearchValidation.Dock = DockStyle.Top;
