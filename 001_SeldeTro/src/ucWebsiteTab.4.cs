@@ -343,7 +343,7 @@ public partial class ucWebsiteTab : UserControl
 			  try
 			{
 				// If grid not ready, skip filtering and end silently
-				if (sfdgvWebsite == null || sfdgvWebsite.View == null)
+				if (sfdgvWebsite == null)
 				{
 					return;
 				}
@@ -361,8 +361,8 @@ public partial class ucWebsiteTab : UserControl
 					vm.SetDateRange(null, null);
 				}
 				
-				// UpdateSearch returns before this point when the grid has no View yet, so on a
-				// first load with nothing bound the view model is never loaded.
+				// The view model is loaded even when the grid has no View yet, so a first load
+				// with nothing bound still fills the grid.
 				await vm.LoadAsync(true);
 			  }
 			  // After VM load, immediately re-apply current filters to both Local and Registry sources
