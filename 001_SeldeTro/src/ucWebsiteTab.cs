@@ -398,8 +398,8 @@ namespace SeldeTro
         #endregion
 
         /// <summary>
-        /// Order matters: on_start changes dtEndDate before its value is read a few lines later, so
-        /// the shifted date is what gets searched.
+        /// Order matters: on_start runs before dtEndDate is read a few lines later, so the saved
+        /// end date is what gets searched.
         /// </summary>
         public void applySearch()
         {
@@ -651,12 +651,11 @@ namespace SeldeTro
         // ورود به صفحه جستجو
         public void on_start()
         {
-            // The picker value is saved before it is shifted, so it can be read back after leaving
-            // the tab.
+            // The picker value is saved so it can be read back after leaving the tab.
             prevDtEnd = dtEndDate.Value;  // ذخیره قبل از رفتن به تب دیگر
 
-            // نمایش تاریخ شش روز قبل، چون قبل واقعی ست شده را نمایش می دهد
-            dtEndDate.Value = prevDtEnd.AddDays(-6);  // چون قبلاً +۶ شده
+            // نمایش همان تاریخ ذخیره شده
+            dtEndDate.Value = prevDtEnd;
         }
 
         // خروج به صفحه دیگه از صفحه جستجو
@@ -676,8 +675,7 @@ namespace SeldeTro
         // تغییر دهنده تاریخ در فعال شدن یا خالی بودن ودر هر شرایط که نیاز باشد
         private void dtpDate_ValueChanged(object sender, EventArgs e)
         {
-            // Any change of either picker reruns the whole search, including the on_start shift of
-            // the end date.
+            // Any change of either picker reruns the whole search.
             applySearch();
         }
 
