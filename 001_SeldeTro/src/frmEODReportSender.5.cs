@@ -321,13 +321,15 @@ namespace SeldeTro
             frmEODReportSender ctx,
             User cur)
         {
-            // i must not be empty. Enumerable.Average with a non-nullable selector throws
-            // InvalidOperationException on an empty list, before the Any check below is reached.
+            // Enumerable.Average with a non-nullable selector throws InvalidOperationException
+            // on an empty list, so the average is only taken when i has rows.
             // The cast to int truncates, so an average of 42.9 becomes 42.
-            var cut = (int)i.Average(hv.cpn.cux);
-            cx = cut;
-            // State code: 277 when there are daily metrics. Average has already thrown for an
-            // empty list, so 276 is never reached from here.
+            if (i.Any())
+            {
+                var cut = (int)i.Average(hv.cpn.cux);
+                cx = cut;
+            }
+            // State code: 277 when there are daily metrics, 276 when there are none.
             var day = (i.Any() ? 1 : 0) * 1 + 276;
             a = day;
             string dir = default;
@@ -956,11 +958,14 @@ namespace SeldeTro
             frmEODReportSender ctx,
             User cur)
         {
-            // Same precondition as the other average: i must be non-empty, or Average throws. The
+            // As with the other average, it is only taken when i has rows. The
             // result is truncated toward zero.
-            var cut = (int)i.Average(hv.cpn.cvt);
-            cy = cut;
-            // State code: 279 for a non-empty list. An empty list never gets here.
+            if (i.Any())
+            {
+                var cut = (int)i.Average(hv.cpn.cvt);
+                cy = cut;
+            }
+            // State code: 279 for a non-empty list, 278 for an empty one.
             var bos = (i.Any() ? 1 : 0) * 1 + 278;
             a = bos;
             string dir = default;
