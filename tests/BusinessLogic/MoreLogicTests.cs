@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 using SeldeTro.BusinessLogic;
 using SeldeTro.Tests.DataStore;
@@ -88,6 +89,28 @@ namespace SeldeTro.Tests.BusinessLogic
                 Assert.Equal(2, EmailSentTracker.SentByUserOnDay(sync, DateTime.Today.AddDays(-40)));
             }
             finally { staticClassApplication.CurrentLoggedInUser = null; }
+        }
+
+        // Usage that can't be written while another writer holds the store stays pending and is
+        // written by the next flush, instead of being dropped.
+        [Fact]
+        public void Usage_StaysPendingWhileTheStoreIsBusy()
+        {
+            var db = NewStore();
+            int uid = new Random().Next(100000, int.MaxValue);
+            new UsageTrackingHelper().TrackUsage(uid, 701, 42);
+            using (var writer = new CustomDbContext())
+            {
+                writer.Database.OpenConnection();
+                writer.Database.ExecuteSqlRaw("BEGIN IMMEDIATE");
+                ((Microsoft.Data.Sqlite.SqliteConnection)db.Database.GetDbConnection()).DefaultTimeout = 1;
+                Assert.Equal(0, UsageTrackingHelper.FlushPendingEntries(uid, 701));
+                Assert.Equal(42, new UsageTrackingHelper().GetTodaysAppUsageTime(uid, 701));
+                writer.Database.ExecuteSqlRaw("ROLLBACK");
+            }
+            Assert.Equal(1, UsageTrackingHelper.FlushPendingEntries(uid, 701));
+            using var read = new CustomDbContext();
+            Assert.Equal(42, read.AppUserCurrentUsageDayWiseFullDetails.Single(u => u.UserId == uid).DurationInSecUsage);
         }
     }
 }
