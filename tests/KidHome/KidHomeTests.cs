@@ -189,6 +189,20 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
+        // Domains: the kid's own latest visit to a domain stays listed when another user visited
+        // that domain later.
+        [Fact]
+        public void DomainsKeepTheKidsVisitWhenAnotherUserVisitedLater()
+        {
+            var grid = new SfDataGrid();
+            utilityConfigure.SearchValidationDomainVisit(grid, new List<DomainVisitedList>
+            {
+                new DomainVisitedList { UserId = 7, Domain = "learn.example.org", DtTimestamp = DateTime.Today.AddHours(8), DurationInSec = 300 },
+                new DomainVisitedList { UserId = 8, Domain = "learn.example.org", DtTimestamp = DateTime.Today.AddHours(9), DurationInSec = 60 },
+            }, new Label(), new Label(), new User { Id = 7, IsKid = true }, "", DateTime.Today, DateTime.Today);
+            Assert.Equal(("learn.example.org", 300), Rows<DomainViewModel>(grid).Select(d => (d.Domain, d.DurationInSec)).Single());
+        }
+
         // Rules broken: the kid's latest break per program in the range, newest first; the tab's first
         // show sets the grid's own columns over the rows already loaded.
         [Fact]
