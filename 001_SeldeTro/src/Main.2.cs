@@ -50,7 +50,7 @@ namespace SeldeTro
 			dayOfWeek = today.DayOfWeek;
 			// The upper-cased English day name, for example "MONDAY", is the key the usage and
 			// limit filters compare against; a culture-dependent name would not fit here.
-			dayClosure.curDay = dayOfWeek.ToString().ToUpper();
+			dayClosure.curDay = dayOfWeek.ToString().ToUpperInvariant();
 			// A null result means no usage has been recorded yet for this app today; it is kept as
 			// is in foundUsage.
 			var usage = staticClassApplication.liAppUserCurrentUsageDayWises.Where(dayClosure.esg).FirstOrDefault();

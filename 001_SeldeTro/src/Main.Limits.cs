@@ -84,7 +84,7 @@ namespace SeldeTro
             if (app == null)
                 return false;
             DateTime today = DateTime.Now.Date;
-            string curDay = today.DayOfWeek.ToString().ToUpper();
+            string curDay = today.DayOfWeek.ToString().ToUpperInvariant();
             int userId = user.Id;
             durationLimit = staticClassApplication.liAppUserDurationLimits?.FirstOrDefault(l => l.UserId == userId && l.AppId == app.Id && l.Weekday == curDay);
             var usages = (staticClassApplication.liAppUserCurrentUsageDayWises ?? new()).Where(u => u.UserId == userId && u.AppId == app.Id && u.DtTimestamp.Date == today).ToList();

@@ -51,7 +51,7 @@ namespace SeldeTro.BusinessLogic
 
                         // Limits are keyed by the upper-cased English weekday name, e.g. "MONDAY";
                         // with no matching limit, DurationAllowed and TimeRemaining stay null.
-                        var limit = staticClassApplication.liAppUserDurationLimits.Where(x => x.AppId == apId && x.UserId == item.UserId && x.Weekday == DateTime.Now.DayOfWeek.ToString().ToUpper()).FirstOrDefault();
+                        var limit = staticClassApplication.liAppUserDurationLimits.Where(x => x.AppId == apId && x.UserId == item.UserId && x.Weekday == DateTime.Now.DayOfWeek.ToString().ToUpperInvariant()).FirstOrDefault();
 
                         ApplicationTodayViewModel todayUsage = new ApplicationTodayViewModel();
                         // An app id missing from liRunApps leaves both name and process null

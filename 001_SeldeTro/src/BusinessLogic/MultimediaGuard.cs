@@ -40,7 +40,7 @@ public static class MultimediaGuard
             int appId = runningApp.Id;
             // Upper-cased English weekday name, e.g. "MONDAY", matched against the limit's Weekday
             // field.
-            string curDay = DateTime.Now.Date.DayOfWeek.ToString().ToUpper();
+            string curDay = DateTime.Now.Date.DayOfWeek.ToString().ToUpperInvariant();
 
             AppUserDurationLimit? limit;
             lock (staticClassApplication.limitsLock)

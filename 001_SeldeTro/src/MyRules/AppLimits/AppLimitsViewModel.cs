@@ -166,7 +166,7 @@ namespace SeldeTro.MyRules.AppLimits
 
             // Upper-cased English day name such as "MONDAY", compared exactly against stored
             // Weekday values.
-            var todayKey = DateTime.Now.DayOfWeek.ToString().ToUpper();
+            var todayKey = DateTime.Now.DayOfWeek.ToString().ToUpperInvariant();
             var today = DateTime.Now.Date;
             // Returns now when there is no local row for today, which makes the check below true.
             var localStart = ResolveTrackingStartedToday(usages, today);
