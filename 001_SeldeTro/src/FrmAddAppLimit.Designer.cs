@@ -149,7 +149,10 @@ namespace SeldeTro
                     if (skipLimits) continue;
                     foreach (string day in weekdays)
                     {
-                        var row = db.AppUserDurationLimits.FirstOrDefault(l => l.UserId == _userId && l.AppId == appId && l.Weekday == day);
+                        // Rows added earlier in this loop are not saved yet, so the tracked ones are
+                        // searched first: two picks of one app update one row per day.
+                        var row = db.AppUserDurationLimits.Local.FirstOrDefault(l => l.UserId == _userId && l.AppId == appId && l.Weekday == day)
+                            ?? db.AppUserDurationLimits.FirstOrDefault(l => l.UserId == _userId && l.AppId == appId && l.Weekday == day);
                         if (row == null)
                             db.AppUserDurationLimits.Add(row = new AppUserDurationLimit { UserId = _userId, AppId = appId, Weekday = day });
                         row.DurationInSecAllowed = duration.seconds;
