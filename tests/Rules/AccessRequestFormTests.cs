@@ -46,6 +46,26 @@ namespace SeldeTro.Tests.Rules
             Assert.True(again.AccessGranted);
         }
 
+        // A kid who still has a request pending asks again from the lock screen: once the pending
+        // requests are polled, the blocked page is offered as the site to ask for.
+        [Fact]
+        public void BlockedPageIsPrefilledWhileARequestIsPending()
+        {
+            var kid = new User { Id = new Random().Next(100000, int.MaxValue), IsKid = true, Name = "Kid", AccessRequestsEnabled = true, AccessRequestsPerDay = 3 };
+            AccessRequestStore.Save(kid.Id, new List<AccessRequestRecord> { new AccessRequestRecord { UserId = kid.Id, RequestId = Guid.NewGuid().ToString("N"), Type = AccessRequestType.Site, Target = "other.example", Status = AccessRequestStatus.Pending, SentLocal = DateTime.Now } });
+            string oldUrl = staticClassApplication.currentActiveUrl;
+            staticClassApplication.currentActiveUrl = "https://blocked-page.example/watch";
+            try
+            {
+                using var frm = new frmAccessRequest(kid, true, true);
+                frm.Show();
+                var site = Field<Control>(frm, "_txtSite");
+                for (int i = 0; i < 500 && site.Text.Length == 0; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.Equal("blocked-page.example", site.Text);
+            }
+            finally { staticClassApplication.currentActiveUrl = oldUrl; }
+        }
+
         // Ask for access from the window's link (frmAccessRequest(user, false, true)), App tab: each app goes
         // out with the scope chosen in the (Today, Always) selector.
         [Fact]
