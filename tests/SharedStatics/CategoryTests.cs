@@ -29,5 +29,21 @@ namespace SeldeTro.Tests.SharedStatics
             Assert.Equal(ItemCategory.Unproductive, CategoryManager.GetWebsiteCategory(userId, news));
             Assert.Equal(catName, CategoryManager.GetWebsiteCategoryName(news));
         }
+
+        // After a start the policies are not read yet; setting one policy first must not hide the
+        // others already stored.
+        [Fact]
+        public void SettingAPolicyFirstKeepsTheStoredOnes()
+        {
+            staticClassApplication.appPath = Path.Combine(Path.GetTempPath(), "brimerex-shared-" + Guid.NewGuid().ToString("N"));
+            using (staticClassDataBaseInit.InitDatabase()) { }
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            CategoryManager.SetCategoryPolicy("Stored" + tag, ItemCategory.Productive);
+            typeof(CategoryManager).GetField("_categoryPolicyCache", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+
+            CategoryManager.SetCategoryPolicy("New" + tag, ItemCategory.Unproductive);
+
+            Assert.Equal(ItemCategory.Productive, CategoryManager.GetCategoryPolicy("Stored" + tag));
+        }
     }
 }
