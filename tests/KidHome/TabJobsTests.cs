@@ -103,6 +103,47 @@ namespace SeldeTro.Tests.KidHome
             finally { OrgPolicyState.Clear(); Close(home); }
         }
 
+        // Two loads close together (a filter typed quickly, or the refresh during a load) show the
+        // other PC's breaks once, not once per load.
+        [Fact]
+        public void RulesBrokenTabOverlappingLoadsAddOtherPcsBreaksOnce()
+        {
+            string sync = "kid-rb2-" + Guid.NewGuid().ToString("N");
+            ucKidHome home = Open((db, kid) =>
+            {
+                kid.SyncId = sync;
+                db.RulesBrokens.Add(new RulesBroken { UserId = kid.Id, exename = "game.exe", RuleBreakMessage = "Time limit reached", DtTimestamp = DateTime.Today });
+            }, out User kid);
+            var tab = Get<ucRulesBrokenTab>(home, "ucRulesBroken");
+            var grid = Get<SfDataGrid>(tab, "sfdgvRulebroken");
+            OrgPolicyState.Clear();
+            try
+            {
+                string rules = "[{\"ts\":\"" + DateTime.Today.AddSeconds(1).ToUniversalTime().ToString("o") + "\",\"msg\":\"Blocked app\",\"exe\":\"chat.exe\"}]";
+                Task.Run(async () =>
+                {
+                    var (ok, code) = await OrgPolicyService.FetchMyCodeAsync();
+                    Assert.True(ok, code);
+                    Assert.Equal(OrgPolicyService.CreateOutcome.Success, await OrgPolicyService.CreateOfficeAsync(code, "PC-A"));
+                    using var http = new HttpClient();
+                    foreach (string fn in new[] { "azFnOfficeJoin", "azFnOfficeUsagePush" })
+                    {
+                        string body = "{\"officeCode\":\"" + OrgPolicyState.OrgCode + "\",\"machineId\":\"PC-B\",\"machineName\":\"PC-B\",\"usageDays\":[{\"syncId\":\"" + sync
+                            + "\",\"usageDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\",\"rulesJson\":" + Newtonsoft.Json.JsonConvert.SerializeObject(rules) + "}]}";
+                        (await http.PostAsync(ApiConfig.OpBaseUrl + "/" + fn + "?code=k", new StringContent(body))).EnsureSuccessStatusCode();
+                    }
+                }).GetAwaiter().GetResult();
+                staticClassApplication.CurrentLoggedInUser = new User { Id = kid.Id + 100, Name = "Dad" };
+                tab.ReloadData();
+                tab.ReloadData();
+                Thread.Sleep(300); // both local reads end before either merge
+                Pump(() => Rows<RulesBrokenViewModel>(grid).Count >= 2);
+                for (int i = 0; i < 150; i++) { Context.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
+                Assert.Equal(new[] { "chat.exe", "game.exe" }, Rows<RulesBrokenViewModel>(grid).Select(r => r.exename));
+            }
+            finally { OrgPolicyState.Clear(); Close(home); }
+        }
+
         // The detail viewer's and frmImgShow's delete steps (their windows ask the admin PIN, which no
         // PIN passes under Mono): five deletes a day per user; a deleted picture keeps its size, blacked out.
         [Fact]
