@@ -417,8 +417,8 @@ namespace SeldeTro
         }
 
         /// <summary>
-        /// Same replace-only merge as AppendLocalUsageToLogData; it reads the local daily report,
-        /// not a server response.
+        /// Same merge as AppendLocalUsageToLogData (replaces, and adds modules not already
+        /// present); it reads the local daily report, not a server response.
         /// </summary>
         private void AddServerEntriesToLogData()
         {
@@ -450,7 +450,10 @@ namespace SeldeTro
                     var existingLog = _tempLogsData.AppUsageLogs.FirstOrDefault(x => x.ModuleId == log.ModuleId);
 
                     if (existingLog == null)
+                    {
+                        _tempLogsData.AppUsageLogs.Add(log);
                         continue;
+                    }
 
                     var index = _tempLogsData.AppUsageLogs.IndexOf(existingLog);
                     _tempLogsData.AppUsageLogs[index] = log;
