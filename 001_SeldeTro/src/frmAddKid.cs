@@ -172,7 +172,7 @@ namespace SeldeTro
 
                     // The parent's kid list is rebuilt from scratch instead of appended to, so the
                     // new card lands in the same order as liUsers.
-                    staticClassApplication.ParentHomeflpKids.Controls.Clear();
+                    foreach (Control card in staticClassApplication.ParentHomeflpKids.Controls.Cast<Control>().ToList()) card.Dispose();
                     foreach (var userK in staticClassApplication.liUsers.Where(u => u.IsKid).ToList())
                     {
                         var kid = staticClassApplication.liUsers.FirstOrDefault(x => x.Id == userK.Id);

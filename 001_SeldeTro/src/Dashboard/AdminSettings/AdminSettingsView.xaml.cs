@@ -620,7 +620,7 @@ namespace SeldeTro.Dashboard.AdminSettings
                     staticClassApplication.frmMain?.UpdateLoggedUserMessageOnTop();
                     if (staticClassApplication.ParentHomeflpKids != null)
                     {
-                        staticClassApplication.ParentHomeflpKids.Controls.Clear();  // Parent-only kid list — rebuild
+                        foreach (System.Windows.Forms.Control card in staticClassApplication.ParentHomeflpKids.Controls.Cast<System.Windows.Forms.Control>().ToList()) card.Dispose();  // Parent-only kid list — rebuild
                         foreach (var kid in (staticClassApplication.liUsers ?? new List<User>()).Where(c => c.IsKid))
                         {
                             // The kid is looked up again by id in the just-reloaded list, so the

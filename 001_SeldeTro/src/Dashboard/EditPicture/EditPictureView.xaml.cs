@@ -135,7 +135,7 @@ namespace SeldeTro.Dashboard.EditPicture
                 try { staticClassApplication.frmMain?.UpdateLoggedUserMessageOnTop(); } catch { }
                 if (staticClassApplication.ParentHomeflpKids != null)
                 {
-                    staticClassApplication.ParentHomeflpKids.Controls.Clear();
+                    foreach (System.Windows.Forms.Control card in staticClassApplication.ParentHomeflpKids.Controls.Cast<System.Windows.Forms.Control>().ToList()) card.Dispose();
                     foreach (var userK in (staticClassApplication.liUsers ?? new List<User>())
                                          .Where(c => c.IsKid).ToList())
                     {
