@@ -258,6 +258,20 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
+        // A kid card taken off the parent's list stops its 10-second activity refresh.
+        [Fact]
+        public void RemovedKidCardStopsItsActivityRefresh()
+        {
+            ucKidHome home = Open((_, _) => { }, out User kid);
+            var card = new ucKidCompact(kid);
+            home.FindForm().Controls.Add(card);
+            var timer = Get<System.Timers.Timer>(card, "tmrUpdateActivityData");
+            Pump(() => timer.Enabled);
+            card.Dispose();
+            Assert.False(timer.Enabled);
+            Close(home);
+        }
+
         // Screenshots: the kid's pictures of the range are listed; a picture whose file is gone
         // and another user's are left out.
         [Fact]
