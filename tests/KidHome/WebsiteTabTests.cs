@@ -148,6 +148,33 @@ namespace SeldeTro.Tests.KidHome
             Close(home);
         }
 
+        // Only the start ticked: the search runs from the start up to now (the end is unticked).
+        [Fact]
+        public void DateSearchWithOnlyAStartRunsToNow()
+        {
+            var (home, tab, grid, kid) = Open();
+            using (var db = new CustomDbContext())
+            {
+                db.UrlVisitedLists.Add(new UrlVisitedList { UserId = kid.Id, Url = "https://old.example.org", DtTimestamp = DateTime.Today.AddDays(-3) });
+                db.SaveChanges();
+            }
+            ucKidHome.tmr10Sec.Stop();
+            var start = KidHomeTests.Get<DateTimePicker>(tab, "dtStartDate");
+            start.Checked = true;
+            start.Value = DateTime.Today.AddDays(-4);
+            Pump(() => Rows(grid).Count == 3);
+            Close(home);
+        }
+
+        // The date row above the grid leaves the grid's header row visible.
+        [Fact]
+        public void DateRowDoesNotCoverTheGridHeader()
+        {
+            var (home, tab, grid, _) = Open();
+            Assert.True(grid.Top >= KidHomeTests.Get<Panel>(tab, "pnlSearch").Bottom);
+            Close(home);
+        }
+
         // Filter: the text typed in the filter box keeps the URLs that hold it.
         [Fact]
         public void FilterKeepsTheMatchingUrls()
