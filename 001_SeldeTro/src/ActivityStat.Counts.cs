@@ -1,7 +1,7 @@
 namespace SeldeTro
 {
     // Used by Dashboard/GoPremium/gopremiumwindow.xaml.cs (opened by UtilityCl.ProFeature),
-    // ucKidHome.8.cs, Main.19.cs, PremiumActivationView: counts an operation's outcomes.
+    // ucKidHome.LockStatus.cs, Main.PollCycles.cs, PremiumActivationView: counts an operation's outcomes.
     public static partial class ActivityStat
     {
         public static void AddData(string operationType, int success, int fail = 0, int pending = 0)

@@ -1,6 +1,6 @@
 namespace SeldeTro
 {
-    // LockForm.6.cs reads this (the user's preferred date-time format; null = the default).
+    // LockForm.Lifecycle.cs reads this (the user's preferred date-time format; null = the default).
     public static class AppVariables
     {
         public static string preferenceDateTimeFormat;

@@ -7,7 +7,7 @@ namespace SeldeTro
 {
     public partial class CustomDbContext
     {
-        // LockForm.6.cs reads these (the lock's context: latest day-wise force-lock setting, connection state).
+        // LockForm.Lifecycle.cs reads these (the lock's context: latest day-wise force-lock setting, connection state).
         public DbSet<AppTotalDayWiseForceLockSetting> AppTotalDayWiseForceLockSettings { get; set; }
         public ConnectionState ContextState => Database.GetDbConnection().State;
 

@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro
 {
-    // Used by frmEODReportSender.2.cs (calendar metrics of a day) and the AutomaticReportSender report steps
+    // Used by frmEODReportSender.ServerUsersVariant.cs (calendar metrics of a day) and the AutomaticReportSender report steps
     public partial class DailyMetric
     {
         public TimeSpan TotalTime { get; set; }

@@ -1,6 +1,6 @@
 namespace SeldeTro.BusinessLogic
 {
-    /// <summary>The start's trace lines (Main.18.cs): level 0 is information, higher levels are warnings.</summary>
+    /// <summary>The start's trace lines (Main.AppInit.cs): level 0 is information, higher levels are warnings.</summary>
     public static class Helper
     {
         public static void Logger(string message, int level)

@@ -2,7 +2,7 @@ using STJ = System.Text.Json.Serialization;
 
 namespace SeldeTro
 {
-    // Utility/UtilityCl.4.cs builds IpInfo with IpAddress, ISP, Country, CountryCode, Region and City. Names
+    // Utility/UtilityCl.ExternalIp.cs builds IpInfo with IpAddress, ISP, Country, CountryCode, Region and City. Names
     // that differ from an existing one only in case stand on the same field and are skipped by
     // System.Text.Json, which matches names case-insensitively.
     public partial class IpInfo

@@ -2,7 +2,7 @@ using STJ = System.Text.Json.Serialization;
 
 namespace SeldeTro
 {
-    // Utility/IpTrackingService.cs reads Success/Data of the IP-info reply, and Utility/UtilityCl.4.cs the
+    // Utility/IpTrackingService.cs reads Success/Data of the IP-info reply, and Utility/UtilityCl.ExternalIp.cs the
     // ip-api reply (Query, Isp, Country, CountryCode, RegionName, City). Names that differ from an existing
     // one only in case stand on the same field and are skipped by System.Text.Json, which matches names
     // case-insensitively.

@@ -4,7 +4,7 @@ using SeldeTro.BusinessLogic;
 namespace SeldeTro
 {
     /// <summary>
-    /// The kid home's older name for the store (ucKidHome.6.cs). The reads it makes go to
+    /// The kid home's older name for the store (ucKidHome.LoadAndTabs.cs). The reads it makes go to
     /// CustomDbContext, the view grants to ViewGrantStore and the small settings to the settings
     /// file of the data folder.
     /// </summary>

@@ -1,6 +1,6 @@
 namespace SeldeTro
 {
-    // Used by Utility/UtilityCl.2.cs (ReleaseAllLocks): the lock screen mails the admin once
+    // Used by Utility/UtilityCl.ReleaseLocks.cs (ReleaseAllLocks): the lock screen mails the admin once
     // per lock; releasing every lock lets the next lock mail again.
     public partial class LockForm
     {

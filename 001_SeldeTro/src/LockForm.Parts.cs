@@ -5,7 +5,7 @@ using SeldeTro.Utility;
 
 namespace SeldeTro
 {
-    /// <summary>The members LockForm.5.cs calls that no piece holds.</summary>
+    /// <summary>The members LockForm.UnlockCountdown.cs calls that no piece holds.</summary>
     public partial class LockForm : Form
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
@@ -19,7 +19,7 @@ namespace SeldeTro
         /// <summary>Shows the taskbar again (the countdown ends with no limit left broken).</summary>
         private void RestoreTaskbarsOnAllScreens() => _ = UtilityCl.ShowTaskbarForeverWithRetries();
 
-        // The members LockForm.6.cs (SOS, request more time) uses: the lock's own store context,
+        // The members LockForm.Lifecycle.cs (SOS, request more time) uses: the lock's own store context,
         // the SOS state of this form and the screens it was opened for.
         private CustomDbContext ucCustomDbContextObjLock = new CustomDbContext(false);
         private bool taskbarvisible;

@@ -101,7 +101,7 @@ namespace SeldeTro
         }
 
         /// <summary>
-        /// The check the lock's countdown ends with (LockForm.5.cs): the last tracked program's
+        /// The check the lock's countdown ends with (LockForm.UnlockCountdown.cs): the last tracked program's
         /// usage record of today while its limit is still reached, null when nothing is broken.
         /// </summary>
         internal Task<AppUserCurrentUsageDayWise> CheckVoilations(AppUserCurrentUsageDayWise objAct)

@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro
 {
-    // Used by AutomaticReportSender.8.cs (date check and error logging of the statistics mail)
+    // Used by AutomaticReportSender.CheckAndSend.cs (date check and error logging of the statistics mail)
     public static class ReportExtensions
     {
         /// <summary>True for DateTime.MinValue (a date never set).</summary>

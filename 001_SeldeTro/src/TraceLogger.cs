@@ -1,6 +1,6 @@
 namespace SeldeTro
 {
-    /// <summary>Tagged trace lines into the program's log (ucWebsiteTab.7.cs).</summary>
+    /// <summary>Tagged trace lines into the program's log (ucWebsiteTab.OtherPcsMerge.cs).</summary>
     internal static class TraceLogger
     {
         public static void Info(string tag, string message) => staticClassApplication.logger?.Info($"{tag} {message}");

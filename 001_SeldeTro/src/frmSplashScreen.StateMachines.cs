@@ -4,7 +4,7 @@ namespace SeldeTro
 {
     public partial class frmSplashScreen
     {
-        // The async-void state machines that frmSplashScreen.4.cs starts through
+        // The async-void state machines that frmSplashScreen.PointerTablesInput.cs starts through
         // StartAsyncBuilder/2/3; only what Start<T> needs of them is used there.
         private struct ow : IAsyncStateMachine
         {

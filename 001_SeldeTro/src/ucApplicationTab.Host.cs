@@ -8,7 +8,7 @@ using SeldeTro.Localization;
 
 namespace SeldeTro
 {
-    // The kid home (ucKidHome.6.cs) hands each tab its user through Initialize, checks IsLoaded
+    // The kid home (ucKidHome.LoadAndTabs.cs) hands each tab its user through Initialize, checks IsLoaded
     // before the first show and calls ReloadData on its refresh.
     public partial class ucApplicationTab
     {
@@ -40,7 +40,7 @@ namespace SeldeTro
         // The chrome's reload passes forceReload; both paths load the grids afresh.
         private void LoadData(bool forceReload = false) => LoadGrids();
     
-        // The function-pointer tables of ucApplicationTab.4.cs.
+        // The function-pointer tables of ucApplicationTab.LoadGrids.cs.
         private static nint[] RemoveOngetFinalStringMapped;
         private static nint[] CompletionStateGetRange;
         private static nint[] DirectoryInitOnly;

@@ -12,7 +12,7 @@ using SeldeTro.Localization;
 
 namespace SeldeTro
 {
-    // The kid home (ucKidHome.6.cs) hands each tab its user through Initialize, checks IsLoaded
+    // The kid home (ucKidHome.LoadAndTabs.cs) hands each tab its user through Initialize, checks IsLoaded
     // before the first show and calls ReloadData on its refresh.
     public partial class ucDomainTab
     {
@@ -52,7 +52,7 @@ namespace SeldeTro
     
         // The members the flattened steps of ucDomainTab.cs call (CallLoadData, CallConfigureGrid,
         // CallLocalizeUi, CallHostWpfChrome, CallSetupGridCopyFunctionality), in the WPF-chrome
-        // form of ucRulesBrokenTab and ucDomainTab.5.cs.
+        // form of ucRulesBrokenTab and ucDomainTab.ApplyFilter.cs.
         private void LoadData() => ApplyFilterAsync();
 
         private void ConfigureGrid()

@@ -4,7 +4,7 @@ using SeldeTro.Dashboard.Home;
 
 namespace SeldeTro
 {
-    // Used by staticClassApplication.cs, Main.12.cs, Main.18.cs and the Dashboard views
+    // Used by staticClassApplication.cs, Main.PointerTablesTimers.cs, Main.AppInit.cs and the Dashboard views
     // (ucHomeObj.RefreshUserFlp). The parent's home screen: the panel of kid cards that
     // staticClassApplication.ParentHomeflpKids points at, and the parent's home view
     // (UserManagementView) where WPF is there (Dashboard/Tabs/WpfHosting: under Mono the cards show).

@@ -96,7 +96,7 @@ namespace SeldeTro
             public int AppId { get; set; }
             public int Seconds { get; set; }
         }
-        // The slot and IP row types (first written in the pinned ucMyUsageTab.16.cs).
+        // The slot and IP row types (first written in the pinned ucMyUsageTab.ProfilePageVariant.cs).
         private class TimeSlotData
         {
             public DateTime SlotStart { get; set; }
@@ -116,8 +116,8 @@ namespace SeldeTro
             public string IPAddress { get; set; } = "";
             public DateTime LastChecked { get; set; }
             public DateTime FirstSeen { get; set; }
-            // The other PCs' log rows (ucMyUsageTab.19.cs, .20.cs) and the merged IP insights
-            // (ucMyUsageTab.23.cs) fill these.
+            // The other PCs' log rows (ucMyUsageTab.PcActivityView.cs, ucMyUsageTab.PunchLogVariant.cs) and the merged IP insights
+            // (ucMyUsageTab.LoaderVariant.cs) fill these.
             public int Id { get; set; }
             public string? IpAddress { get; set; }
             public string? ConnectionType { get; set; }

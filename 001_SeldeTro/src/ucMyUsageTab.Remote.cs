@@ -5,8 +5,8 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro
 {
-    // The figures of the account's other PCs (ucMyUsageTab.24.cs), written from that call site.
-    // Builds with 24.cs once RemoteActivityData (and the DTOs it returns) is in the build.
+    // The figures of the account's other PCs (ucMyUsageTab.RemoteProfile.cs), written from that call site.
+    // Builds with ucMyUsageTab.RemoteProfile.cs once RemoteActivityData (and the DTOs it returns) is in the build.
     public partial class ucMyUsageTab
     {
         private static (UsageStatistics Stats, int Rules) StatsFromRows(List<OrgUsageRow> rows)

@@ -10,7 +10,7 @@ namespace SeldeTro
 
 namespace SeldeTro.Models
 {
-    // Used by ucMyUsageTab.21.cs (_dbManagerLazy); nothing calls a member of it.
+    // Used by ucMyUsageTab.CombinedReport.cs (_dbManagerLazy); nothing calls a member of it.
     public interface IDatabaseManager
     {
     }
@@ -18,7 +18,7 @@ namespace SeldeTro.Models
 
 namespace SeldeTro.CacheDatabase
 {
-    // Used by ucMyUsageTab.21.cs (_dbManagerLazy).
+    // Used by ucMyUsageTab.CombinedReport.cs (_dbManagerLazy).
     public class DatabaseManager : SeldeTro.Models.IDatabaseManager
     {
     }

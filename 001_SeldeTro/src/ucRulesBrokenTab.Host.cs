@@ -4,7 +4,7 @@ using SeldeTro.BusinessLogic;
 
 namespace SeldeTro
 {
-    // The kid home (ucKidHome.6.cs) hands each tab its user through Initialize, checks IsLoaded
+    // The kid home (ucKidHome.LoadAndTabs.cs) hands each tab its user through Initialize, checks IsLoaded
     // before the first show and calls ReloadData on its refresh.
     public partial class ucRulesBrokenTab
     {

@@ -6,7 +6,7 @@ using SeldeTro.Dashboard.Tabs;
 
 namespace SeldeTro
 {
-    // The kid home (ucKidHome.6.cs) hands each tab its user through Initialize, checks IsLoaded
+    // The kid home (ucKidHome.LoadAndTabs.cs) hands each tab its user through Initialize, checks IsLoaded
     // before the first show and calls ReloadData on its refresh.
     public partial class ucWebsiteTab
     {

@@ -32,7 +32,7 @@ namespace SeldeTro
         }
 
         /// <summary>The row menu: the selected URL's details (its visits per day in the range, the
-        /// details flow of ucWebsiteTab.3.cs) and allowing its keyword for its category.</summary>
+        /// details flow of ucWebsiteTab.PointerTables.cs) and allowing its keyword for its category.</summary>
         private void SetupRowMenu()
         {
             var menu = new ContextMenuStrip();

@@ -24,7 +24,7 @@ namespace SeldeTro
             Controls.Add(_host);
         }
 
-        // Called by the kid home (ucKidHome.6.cs): binds the view to the viewed user.
+        // Called by the kid home (ucKidHome.LoadAndTabs.cs): binds the view to the viewed user.
         public bool IsLoaded { get; private set; }
 
         public void Initialize(User user)

@@ -4,7 +4,7 @@ using Microsoft.Win32;
 
 namespace SeldeTro.BusinessLogic
 {
-    // Used by Utility/UtilityCl.2.cs (ReleaseAllLocks)
+    // Used by Utility/UtilityCl.ReleaseLocks.cs (ReleaseAllLocks)
     public static partial class ClockTamperGuard
     {
         /// <summary>Drops the latch and the block tag and takes the present clock as the new baseline.</summary>

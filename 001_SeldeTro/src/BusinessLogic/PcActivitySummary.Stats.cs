@@ -2,7 +2,7 @@ using System;
 
 namespace SeldeTro.BusinessLogic;
 
-// Used by ucMyUsageTab.2/4/7/9/11/13.cs (the PC Activity stats strip); filled by
+// Used by ucMyUsageTab.StatsHelpers/DateShiftHelpers/FontQueryHelpers/ControlPropertyHelpers/PointerTablesChart/IdleStatsAccessors.cs (the PC Activity stats strip); filled by
 // ucMyUsageTab.LoadPcActivityAsync.
 public partial class PcActivitySummary
 {

@@ -6,7 +6,7 @@ namespace SeldeTro.BusinessLogic
 {
     public static partial class ReportBranding
     {
-        // BusinessLogic/OrgPolicy/OrgPolicyExporter.cs and OrgPolicyApplier.5.cs read and write these: the office
+        // BusinessLogic/OrgPolicy/OrgPolicyExporter.cs and OrgPolicyApplier.WipeSteps.cs read and write these: the office
         // document carries the report branding.
         public static string CompanyName => Read(NameVal);
         public static string LogoPath => Read(LogoVal);

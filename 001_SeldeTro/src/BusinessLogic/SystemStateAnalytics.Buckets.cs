@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace SeldeTro.BusinessLogic
 {
-    // Used by frmEODReportSender.26.cs, AutomaticReportSender.12.cs, ucMyUsageTab.17.cs, MachineDayVm.cs
+    // Used by frmEODReportSender.ActivityAssets.cs, AutomaticReportSender.BackfillVariant.cs, ucMyUsageTab.PcActivityLoadVariant.cs, MachineDayVm.cs
     public static partial class SystemStateAnalytics
     {
         /// <summary>Activity intervals of [start, end] from the app-title rows (start and last update of each window title).</summary>

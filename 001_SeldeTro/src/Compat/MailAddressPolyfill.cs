@@ -1,4 +1,4 @@
-// MailAddress.TryCreate (.NET 5+), which frmSplashScreen.10.cs calls; net48 and Polyfill lack it.
+// MailAddress.TryCreate (.NET 5+), which frmSplashScreen.SaveClick.cs calls; net48 and Polyfill lack it.
 namespace System
 {
     public static class MailAddressPolyfill

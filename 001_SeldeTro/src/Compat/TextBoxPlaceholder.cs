@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace SeldeTro
 {
-    // Used by ucRulesBrokenTab.cs, ucScreenshotTab.cs, ucOffer.Designer.cs, ucApplicationTab.2.cs
+    // Used by ucRulesBrokenTab.cs, ucScreenshotTab.cs, ucOffer.Designer.cs, ucApplicationTab.PointerTables.cs
     // (TextBox.PlaceholderText is a .NET Core member that net48 lacks). The text is kept per box.
     public static class TextBoxPlaceholder
     {

@@ -9,7 +9,7 @@ namespace SeldeTro.Utility
         // value, and they hand the nullable seconds to the shared formatter.
         public static string ConvertSecondsToHMS(long? seconds) => seconds.HasValue ? ConvertSecondsToHMS(seconds.Value) : string.Empty;
 
-        // LockForm.6.cs calls the three below.
+        // LockForm.Lifecycle.cs calls the three below.
 
         /// <summary>Keeps the lock's usage record in the cache file until CacheFile commits it.</summary>
         public static void KeepRecordsinCache(User user, int usedSeconds, int pcShutdownAfterSeconds, int softwareCloseAfterSeconds, bool switchingToOtherUserAllow, int totalUsageToday, int restartEntirePCCount, bool isRestartPC)

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace SeldeTro.UtilityFolder
 {
-    // ucRulesBrokenTab.cs, ucMyUsageTab.10.cs and frmEODReportSender.15.cs call this: one floating help
+    // ucRulesBrokenTab.cs, ucMyUsageTab.DesignerAccessors.cs and frmEODReportSender.PdfStatsSteps.cs call this: one floating help
     // icon per host, pinned to its top-right corner, found again by its tag and reused on a second call.
     public static partial class UxHelpers
     {

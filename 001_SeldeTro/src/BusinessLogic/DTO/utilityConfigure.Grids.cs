@@ -8,8 +8,8 @@ using Syncfusion.WinForms.DataGrid;
 
 namespace SeldeTro.BusinessLogic.DTO
 {
-    // The tabs' grid loaders and columns, called by ucApplicationTab.cs/.4.cs, ucDomainTab.5.cs,
-    // ucWebsiteTab.6.cs and ucRulesBrokenTab.cs. Each loader reads the rows from the store off the UI
+    // The tabs' grid loaders and columns, called by ucApplicationTab.cs, ucApplicationTab.LoadGrids.cs, ucDomainTab.ApplyFilter.cs,
+    // ucWebsiteTab.LoadData.cs and ucRulesBrokenTab.cs. Each loader reads the rows from the store off the UI
     // thread and binds them through the existing SearchValidation* helpers (the application grids: see
     // LoadSfDataGridApplication; ChangeStatusOfAppRestrictionEvnSetter reads usage columns this
     // store does not have).

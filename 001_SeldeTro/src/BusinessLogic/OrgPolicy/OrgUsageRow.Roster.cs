@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
-    // Used by Dashboard/Team/TeamReportBuilder.7.cs (HR roster columns of the usage row)
+    // Used by Dashboard/Team/TeamReportBuilder.HrReport.cs (HR roster columns of the usage row)
     public partial class OrgUsageRow
     {
         public string? userEmail { get; set; }

@@ -5,7 +5,7 @@ using Microsoft.Win32;
 
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
-    // Used by Dashboard/Team/TeamDashboardWindow.6.xaml.cs (the team window's delete-on-another-PC)
+    // Used by Dashboard/Team/TeamDashboardWindow.UserWipe.xaml.cs (the team window's delete-on-another-PC)
     public static partial class OrgWipeDirectives
     {
         /// <summary>Queues a wipe order for one user on one PC; the office document carries it (GetActive) until it expires.</summary>

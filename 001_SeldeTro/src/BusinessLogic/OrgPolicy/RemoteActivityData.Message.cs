@@ -1,6 +1,6 @@
 namespace SeldeTro.BusinessLogic.OrgPolicy
 {
-    // Used by ucMyUsageTab.24.cs (the validation line under the range when the other PCs'
+    // Used by ucMyUsageTab.RemoteProfile.cs (the validation line under the range when the other PCs'
     // figures could not be pulled fresh); read from the outcome's own fields.
     public static partial class RemoteActivityData
     {

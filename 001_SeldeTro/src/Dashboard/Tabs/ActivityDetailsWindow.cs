@@ -9,7 +9,7 @@ namespace SeldeTro.Dashboard.Tabs
 {
     /// <summary>
     /// Details of one domain or URL for the date range of the tab that opens it (ucDomainTab.cs,
-    /// ucWebsiteTab.3.cs): the domain's URLs with their time and last visit, or the URL's visits
+    /// ucWebsiteTab.PointerTables.cs): the domain's URLs with their time and last visit, or the URL's visits
     /// per day.
     /// </summary>
     public class ActivityDetailsWindow : Form
