@@ -49,7 +49,7 @@ namespace SeldeTro
             FormClosing += frmLock_FormClosing;
             Resize += OnFormResize;
             GotFocus += OnFocusGained;
-            // frmLock_Shown (LockForm.6) stays unwired: for a kid it opens a main window per screen and ends the
+            // frmLock_Shown (LockForm.Lifecycle) stays unwired: for a kid it opens a main window per screen and ends the
             // program (ForceExitApplication), which closes the very limit lock it was shown for.
             SuspendLayout();
             Name = "LockForm";

@@ -4,7 +4,7 @@ using SeldeTro.BusinessLogic;
 
 namespace SeldeTro
 {
-    /// <summary>The timers of the services the start polls: licence recheck, access requests, office policy (Main.19/29).</summary>
+    /// <summary>The timers of the services the start polls: licence recheck, access requests, office policy (Main.PollCycles/PeriodicRecheck).</summary>
     public partial class Main : Form
     {
         partial void StartSessionTimers()

@@ -10,7 +10,7 @@ namespace SeldeTro
 {
     /// <summary>
     /// The start's steps that rest on other parts: the session restore and licence check at start
-    /// (Main.18/24/27), the service timers (Main.19/29), usage written to the store, reports, the
+    /// (Main.AppInit/RestoreSession/StartupLicense), the service timers (Main.PollCycles/PeriodicRecheck), usage written to the store, reports, the
     /// admin PIN before a kid's exit.
     /// </summary>
     public partial class Main : Form

@@ -184,7 +184,7 @@ namespace SeldeTro
             UpdateLoggedUserMessageOnTop();
         }
 
-        // ---- start pieces called by Main.18 / Main.24 / Main.27 ----
+        // ---- start pieces called by Main.AppInit / Main.RestoreSession / Main.StartupLicense ----
 
         /// <summary>On the UI thread: places both home screens in the content panel and shows the right one.</summary>
         private void InitializeApplication()

@@ -9,7 +9,7 @@ using SeldeTro.Localization;
 namespace SeldeTro
 {
     // The form's missing body: its palette, the designer part (fields and a plain InitializeComponent
-    // wiring the handlers that exist), the two constructors the Shown flow (frmRelaxRestriction.5)
+    // wiring the handlers that exist), the two constructors the Shown flow (frmRelaxRestriction.Presets)
     // uses, the WinForms fallback it falls back to, and the fields of its closure lm.
     public partial class frmRelaxRestriction
     {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace SeldeTro
 {
-    // The designer-call helpers designerCallTable points at (frmRelaxRestriction.4), one per slot,
+    // The designer-call helpers designerCallTable points at (frmRelaxRestriction.LayoutTable), one per slot,
     // each doing what its name says, and the closure type the table's first slot builds.
     public partial class frmRelaxRestriction
     {

@@ -6,8 +6,8 @@ using SeldeTro.Localization;
 
 namespace SeldeTro
 {
-    // The wizard's missing pieces around its designer steps (admin in step 1, frmSplashScreen.10;
-    // the optional second account in step 2, frmSplashScreen.9; the restriction button ends it):
+    // The wizard's missing pieces around its designer steps (admin in step 1, frmSplashScreen.SaveClick;
+    // the optional second account in step 2, frmSplashScreen.UserInput; the restriction button ends it):
     // constructor, load, the handlers the designer wires, and the fields the pieces name.
     public partial class frmSplashScreen
     {

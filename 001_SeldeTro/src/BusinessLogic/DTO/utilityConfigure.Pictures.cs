@@ -12,7 +12,7 @@ namespace SeldeTro.BusinessLogic.DTO
         /// <summary>
         /// Fills the list view with one page (1-based) of the pictures, newest first as given: each picture
         /// file that still exists is read into imgList (and kept in screenshotImage) and shown as an item
-        /// captioned with its time. Called by SearchValidationScreenshot (utilityConfigure.6).
+        /// captioned with its time. Called by SearchValidationScreenshot (utilityConfigure.Search).
         /// </summary>
         private static void LoadSearchPictures(ListView lvScreenshot, List<RandomPics> pictures, ImageList imgList, List<Image?> screenshotImage,
             int totalCount, int page, int pageSize, bool showInfoMessages)

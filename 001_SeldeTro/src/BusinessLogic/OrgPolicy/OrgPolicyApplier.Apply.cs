@@ -6,7 +6,7 @@ using System.Linq;
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 
 // The applier's public surface (stripped from the pieces; written from OrgPolicyService and the
-// steps of OrgPolicyApplier.7): the published document is written into this program's own tables.
+// steps of OrgPolicyApplier.UserRuleSteps): the published document is written into this program's own tables.
 public static partial class OrgPolicyApplier
 {
     public sealed class ApplyOutcome

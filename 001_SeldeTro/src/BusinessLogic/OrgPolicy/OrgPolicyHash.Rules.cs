@@ -8,7 +8,7 @@ using System.Text.Json;
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 
 // The canonical form and hash of one user's rules (called by OrgPolicyService; the tables of
-// OrgPolicyHash.5/.7 point at these helpers).
+// OrgPolicyHash.PointerTablesAccessors/PointerTablesSorting point at these helpers).
 public static partial class OrgPolicyHash
 {
     private static readonly JsonSerializerOptions JsonOpts = new JsonSerializerOptions { WriteIndented = false };
@@ -82,7 +82,7 @@ public static partial class OrgPolicyHash
         return new OrgTimeWindowDto { start = T(w.start), end = T(w.end) };
     }
 
-    // Web-category table slots of OrgPolicyHash.7 (InitWebCategoryTable).
+    // Web-category table slots of OrgPolicyHash.PointerTablesSorting (InitWebCategoryTable).
     private static List<OrgWebCategoryDto> StoreOperationSetDeploymentMetadataEnsureCharCapacity() => new();
     private static Func<OrgWebCategoryDto, OrgWebCategoryDto> ToOADateRegistryAccessRule() => x => new OrgWebCategoryDto { domain = T(x.domain), produCategory = T(x.produCategory) };
     private static aqv IsClrTypeNamespaceResourceManagerFoundResourceSetInCacheUnexpected() => aqv.ken;
@@ -95,7 +95,7 @@ public static partial class OrgPolicyHash
     private static List<OrgWebCategoryDto> DebuggerBrowsableStateGetDefaultReader(IEnumerable<OrgWebCategoryDto> e) => e.ToList();
 }
 
-// Lambda cache of OrgPolicyHash's canonical list helpers (compiler-made; written from its use sites in OrgPolicyHash.7).
+// Lambda cache of OrgPolicyHash's canonical list helpers (compiler-made; written from its use sites in OrgPolicyHash.PointerTablesSorting).
 internal sealed class aqv
 {
     public static readonly aqv ken = new aqv();

@@ -108,7 +108,7 @@ public static partial class OrgPolicyService
         finally { _gate.Release(); }
     }
 
-    /// <summary>The timer's turn (Main): the same sync, skipped when one is already running; the master's also runs the team reports (OrgPolicyService.9).</summary>
+    /// <summary>The timer's turn (Main): the same sync, skipped when one is already running; the master's also runs the team reports (OrgPolicyService.Reconcile).</summary>
     public static Task PollAndApplyOrPushAsync() => ReconcileAndApplyAsync();
 
     /// <summary>After a policy or profile edit on the master, the change goes out without waiting for the timer.</summary>

@@ -1,6 +1,6 @@
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 
-// Compiler-made scopes of the usage export's steps (OrgUsageExporter.9), written from their use
+// Compiler-made scopes of the usage export's steps (OrgUsageExporter.UserLoopSteps), written from their use
 // sites: the fields used, nothing more.
 public static partial class OrgUsageExporter
 {
@@ -21,7 +21,7 @@ public static partial class OrgUsageExporter
     internal sealed class ass { }
 }
 
-// Lambda cache of the usage export's steps (OrgUsageExporter.9).
+// Lambda cache of the usage export's steps (OrgUsageExporter.UserLoopSteps).
 internal sealed class ary
 {
     public static System.Func<IpTrackingLogs, System.DateTime?> kpb = l => l.LastCheckTime;

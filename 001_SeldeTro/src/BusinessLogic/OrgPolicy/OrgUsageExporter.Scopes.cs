@@ -1,6 +1,6 @@
 namespace SeldeTro.BusinessLogic.OrgPolicy;
 
-// Compiler-made closure classes that the export steps of OrgUsageExporter.2 pass
+// Compiler-made closure classes that the export steps of OrgUsageExporter.ReportWindowSteps pass
 // by ref (written from their use sites: they are only named there), and the per-day detail rows
 // whose lists those steps carry.
 public static partial class OrgUsageExporter

@@ -1,6 +1,0 @@
-namespace SeldeTro.BusinessLogic.DTO
-{
-    public static partial class utilityConfigure
-    {
-    }
-}

@@ -1,5 +1,0 @@
-namespace SeldeTro.BusinessLogic.OrgPolicy;
-
-public static partial class OrgPolicyApplier
-{
-}

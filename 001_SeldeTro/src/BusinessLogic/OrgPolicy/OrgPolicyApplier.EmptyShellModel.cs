@@ -1,7 +1,0 @@
-using KaizenModel;
-namespace SeldeTro.BusinessLogic.OrgPolicy
-{
-public static partial class OrgPolicyApplier
-{
-}
-}

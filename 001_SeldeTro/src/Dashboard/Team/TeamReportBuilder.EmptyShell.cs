@@ -1,5 +1,0 @@
-namespace SeldeTro.Dashboard.Team;
-
-public static partial class TeamReportBuilder
-{
-}

@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace SeldeTro
-{
-    public partial class LockForm : Form
-    {
-    }
-}

@@ -1,9 +1,0 @@
-using System.Windows.Forms;
-using SeldeTro.Dashboard.Tabs;
-
-namespace SeldeTro
-{
-    public partial class ucWebsiteTab : UserControl
-    {
-    }
-}
