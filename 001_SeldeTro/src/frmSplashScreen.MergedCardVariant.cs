@@ -259,8 +259,6 @@ namespace SeldeTro
                 db.loggedUsers.Add(user);
                 db.SaveChanges();
             }
-
-            db.ChangeTracker.Clear();
         }
 
         private void ApplyModeAwareCopyToStep3(UserMode mode)
