@@ -10,7 +10,7 @@ namespace SeldeTro
 {
     // The form's missing body: its palette, the designer part (fields and a plain InitializeComponent
     // wiring the handlers that exist), the two constructors the Shown flow (frmRelaxRestriction.Presets)
-    // uses, the WinForms fallback it falls back to, and the fields of its closure lm.
+    // uses, the WinForms fallback it falls back to, and the fields of its closure FallbackUiClosure.
     public partial class frmRelaxRestriction
     {
         private static readonly Color FbTextHi = Color.FromArgb(17, 24, 39), FbTextMed = Color.FromArgb(75, 85, 99), FbTextLink = Color.FromArgb(79, 70, 229);
@@ -147,7 +147,7 @@ namespace SeldeTro
         /// </summary>
         private void BuildWinFormsFallbackUi()
         {
-            var c = new lm { dlh = this };
+            var c = new FallbackUiClosure { form = this };
             foreach (var old in Controls.Cast<Control>().ToList()) Controls.Remove(old);
             var root = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, AutoSize = true, Padding = new Padding(16), BackColor = FbCardBg };
             root.Controls.Add(new Label { AutoSize = true, Font = new Font("Segoe UI", 12F, FontStyle.Bold), ForeColor = FbTextHi, Text = L.Get("Pause_Title") });
@@ -158,7 +158,7 @@ namespace SeldeTro
             c.cmbWrap.Controls.Add(c.cmb);
             c.pinWrap = new Panel { Height = 28, Width = 160, BackColor = Color.White };
             c.txtPin = new TextBox { UseSystemPasswordChar = true, Dock = DockStyle.Fill };
-            c.txtPin.KeyPress += li.dkn;
+            c.txtPin.KeyPress += LambdaCache.PinKeyPressHandler;
             c.pinWrap.Controls.Add(c.txtPin);
             c.rtCard = new Panel { Height = 90, Width = 380, Visible = staticClassApplication.CurrentLoggedInUser?.IsKid == true };
             c.lblRtIcon = new Label { Text = "⏳", AutoSize = true, Location = new Point(8, 8) };
@@ -183,9 +183,9 @@ namespace SeldeTro
             CancelButton = c.btnCancel;
         }
 
-        private sealed partial class lm
+        private sealed partial class FallbackUiClosure
         {
-            public frmRelaxRestriction dlh;
+            public frmRelaxRestriction form;
             public Panel cmbWrap, pinWrap, rtCard;
             public ComboBox cmb;
             public TextBox txtPin;
@@ -212,7 +212,7 @@ namespace SeldeTro
                 string pin = (txtPin.Text ?? "").Trim();
                 if (pin.Length == 0) { lblStatus.Text = L.Get("Pause_Status_PinBlank"); return; }
                 if (!(cmb.SelectedItem is string key) || !DurationMap.TryGetValue(key, out TimeSpan duration)) { lblStatus.Text = L.Get("Pause_Status_PickDuration"); return; }
-                User parent = staticClassApplication.liUsers?.FirstOrDefault(li.dko ?? (li.dko = li.dkm.dku));
+                User parent = staticClassApplication.liUsers?.FirstOrDefault(LambdaCache.ParentPredicate ?? (LambdaCache.ParentPredicate = LambdaCache.Instance.IsParent));
                 if (parent == null) { lblStatus.Text = L.Get("Pause_Status_NoAdmin"); return; }
                 if (parent.Pin.ToString() != pin) { lblStatus.Text = L.Get("Pause_Status_InvalidPin"); txtPin.SelectAll(); txtPin.Focus(); return; }
                 DateTime until = duration == TimeSpan.MaxValue ? DateTime.MaxValue : DateTime.Now.Add(duration);
@@ -222,9 +222,9 @@ namespace SeldeTro
                     staticClassApplication.diRelaxRestrictionUpto.Remove(userId);
                     staticClassApplication.diRelaxRestrictionUpto.Add(userId, until);
                 }
-                dlh.IsValid = true;
-                dlh.DialogResult = DialogResult.OK;
-                dlh.Close();
+                form.IsValid = true;
+                form.DialogResult = DialogResult.OK;
+                form.Close();
             }
         }
     }

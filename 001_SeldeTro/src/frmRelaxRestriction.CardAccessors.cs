@@ -12,25 +12,25 @@ namespace SeldeTro
 {
     public partial class frmRelaxRestriction : Form
     {
-        private sealed partial class lm
+        private sealed partial class FallbackUiClosure
         {
-            private static Panel SpacebarEnvironmentPermissionAttribute(lm closure) { return closure.rtCard; }
-            private static Label WindowsDeviceGroupSerializationInfo(lm closure) { return closure.lblRtIcon; }
-            private static Label SystemMaxDBCSCharSizeDYMd(lm closure) { return closure.lblRtTitle; }
-            private static Label CloseScopegetLeaseTime(lm closure) { return closure.lblRtDesc; }
-            private static TextBox NumberGroupSeparatorSymLanguageType(lm closure) { return closure.txtPin; }
-            private static Panel IsFinalizingForUnloadModeGB(lm closure) { return closure.pinWrap; }
-            private static Panel RevertDenyNumAmpm(lm closure) { return closure.cmbWrap; }
-            private static Panel AllocNullTextWriter(lm closure) { return closure.rtCard; }
-            private static Label UnsafeLoadFromAddOnLogMessage(lm closure) { return closure.lblRtIcon; }
-            private static Label AssemblyRegistrationFlagsgetAccessMask(lm closure) { return closure.lblRtTitle; }
-            private static Label ConstructionLevelActivatorReserved(lm closure) { return closure.lblRtDesc; }
-            private static Panel ModifiercFuncs(lm closure) { return closure.rtCard; }
-            private static Button RegisteredChannelListFindTokenByIndex(lm closure) { return closure.btnApply; }
-            private static Button GetLogicalDrivesSecurityAttribute(lm closure) { return closure.btnApply; }
-            private static frmRelaxRestriction ActivityOptionsConsoleCtrlHandlerRoutine(lm closure) { return closure.dlh; }
-            private static LinkLabel ParallelInvokegetEntryPoint(lm closure) { return closure.lnkCancelRequest; }
-            private static LinkLabel LocalizationResourcesLight(lm closure) { return closure.lnkSendRequest; }
+            private static Panel SpacebarEnvironmentPermissionAttribute(FallbackUiClosure closure) { return closure.rtCard; }
+            private static Label WindowsDeviceGroupSerializationInfo(FallbackUiClosure closure) { return closure.lblRtIcon; }
+            private static Label SystemMaxDBCSCharSizeDYMd(FallbackUiClosure closure) { return closure.lblRtTitle; }
+            private static Label CloseScopegetLeaseTime(FallbackUiClosure closure) { return closure.lblRtDesc; }
+            private static TextBox NumberGroupSeparatorSymLanguageType(FallbackUiClosure closure) { return closure.txtPin; }
+            private static Panel IsFinalizingForUnloadModeGB(FallbackUiClosure closure) { return closure.pinWrap; }
+            private static Panel RevertDenyNumAmpm(FallbackUiClosure closure) { return closure.cmbWrap; }
+            private static Panel AllocNullTextWriter(FallbackUiClosure closure) { return closure.rtCard; }
+            private static Label UnsafeLoadFromAddOnLogMessage(FallbackUiClosure closure) { return closure.lblRtIcon; }
+            private static Label AssemblyRegistrationFlagsgetAccessMask(FallbackUiClosure closure) { return closure.lblRtTitle; }
+            private static Label ConstructionLevelActivatorReserved(FallbackUiClosure closure) { return closure.lblRtDesc; }
+            private static Panel ModifiercFuncs(FallbackUiClosure closure) { return closure.rtCard; }
+            private static Button RegisteredChannelListFindTokenByIndex(FallbackUiClosure closure) { return closure.btnApply; }
+            private static Button GetLogicalDrivesSecurityAttribute(FallbackUiClosure closure) { return closure.btnApply; }
+            private static frmRelaxRestriction ActivityOptionsConsoleCtrlHandlerRoutine(FallbackUiClosure closure) { return closure.form; }
+            private static LinkLabel ParallelInvokegetEntryPoint(FallbackUiClosure closure) { return closure.lnkCancelRequest; }
+            private static LinkLabel LocalizationResourcesLight(FallbackUiClosure closure) { return closure.lnkSendRequest; }
             private static void ModeGBGetDynamicPartitions(Panel card, Label icon, Label title, Label description, FbReqState state, string text) { FbApplyRtState(card, icon, title, description, state, text); }
             private static void getIsLcidResourceManagerNeutralResourcesNotFound(Panel card, Label icon, Label title, Label description, FbReqState state, string text) { FbApplyRtState(card, icon, title, description, state, text); }
             private static object FormatPtrEncoderFallbackBuffer(Control control) { return control.Tag; }
@@ -89,49 +89,49 @@ namespace SeldeTro
             private static AsyncVoidMethodBuilder StringFormatMaskGetAwaiter() { return AsyncVoidMethodBuilder.Create(); }
             private static void getMaxDegreeOfParallelismObject(ref AsyncVoidMethodBuilder builder, ref ln stateMachine) { builder.Start(ref stateMachine); }
             private static lq SerializegetPermissionSetSection() { return new lq(); }
-            private static frmRelaxRestriction SetRangeStringToBSTR(lm closure) { return closure.dlh; }
+            private static frmRelaxRestriction SetRangeStringToBSTR(FallbackUiClosure closure) { return closure.form; }
             /// <summary>
             /// Control.Invoke blocks until the action has run on the UI thread. Calling it from the
             /// UI thread runs the action directly.
             /// </summary>
             private static void setPositionPointerEntryPointEntry(Control control, Action action) { control.Invoke(action); }
-            private static frmRelaxRestriction getSponsorshipTimeoutDesktop(lm closure) { return closure.dlh; }
+            private static frmRelaxRestriction getSponsorshipTimeoutDesktop(FallbackUiClosure closure) { return closure.form; }
             private static PauseApprovalHelper ConditionTypeRef(frmRelaxRestriction form) { return form._fbApprovalHelper; }
             /// <summary>
             /// Stops the approval helper's pending wait, for example when the request is cancelled.
             /// </summary>
             private static void AssemblyRefTryUpdate(PauseApprovalHelper helper) { helper.CancelWait(); }
 
-            private static void ArabicIsValueFaulted(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void ArabicIsValueFaulted(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Failure path: the dialog is marked invalid and closed with Cancel, so the caller
                 // sees no granted relaxation.
-                closure.dlh.IsValid = false;
-                closure.dlh.DialogResult = DialogResult.Cancel;
-                closure.dlh.Close();
+                closure.form.IsValid = false;
+                closure.form.DialogResult = DialogResult.Cancel;
+                closure.form.Close();
                 // After the handler, control resumes at state 20.
                 leaveTarget = 20;
             }
 
-            private static void getIsTypeRefLocalSignatureMetadataToken(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void getIsTypeRefLocalSignatureMetadataToken(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Finds the first stored user that matches the shared predicate. The predicate is
-                // built once and cached in li.dko, so later calls reuse the same delegate. A null
+                // built once and cached in LambdaCache.ParentPredicate, so later calls reuse the same delegate. A null
                 // user list gives null here rather than throwing.
-                parentUser = staticClassApplication.liUsers?.FirstOrDefault(li.dko ?? (li.dko = new Func<User, bool>(li.dkm.dku)));
+                parentUser = staticClassApplication.liUsers?.FirstOrDefault(LambdaCache.ParentPredicate ?? (LambdaCache.ParentPredicate = new Func<User, bool>(LambdaCache.Instance.IsParent)));
                 // With no matching user there is nothing to check the PIN against, so flow
                 // branches to state 9 instead of the comparison.
                 next = parentUser == null ? 9 : 10;
             }
 
-            private static void GetFileLPStr(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void GetFileLPStr(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Leaves the protected region toward state 23 without taking the lock-release
                 // path.
                 leaveTarget = 23;
             }
 
-            private static void GacIdentityPermissionAttributeIgnoreReturn(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void GacIdentityPermissionAttributeIgnoreReturn(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // The stored PIN is compared as text with the trimmed input. Leading zeros or
                 // surrounding spaces in the stored form would make an otherwise equal number fail
@@ -139,21 +139,21 @@ namespace SeldeTro
                 next = parentUser.Pin.ToString() != pin ? 11 : 12;
             }
 
-            private static void UnrecognizedsetAceFlags(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void UnrecognizedsetAceFlags(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Branches on whether the logged-in user is a kid: kids go to state 3, anyone else
                 // to state 2.
                 next = staticClassApplication.CurrentLoggedInUser.IsKid ? 3 : 2;
             }
 
-            private static void ThreadLocalCaptureOffset(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void ThreadLocalCaptureOffset(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Only durations present in DurationMap are accepted. A key the map lacks takes
                 // the same path (7) as no selection at all.
                 next = DurationMap.TryGetValue(durationKey, out duration) ? 8 : 7;
             }
 
-            private static void IsSubsetOfTypegetMvidValue(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void IsSubsetOfTypegetMvidValue(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Releases the monitor taken in state 15. This step is reached only when lockTaken
                 // is true.
@@ -161,7 +161,7 @@ namespace SeldeTro
                 leaveTarget = 23;
             }
 
-            private static void AllButOverflowDarkYellow(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void AllButOverflowDarkYellow(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Takes the monitor on the shared relax map before touching it. Passing lockTaken
                 // by ref lets the exit step decide whether Monitor.Exit is owed, even if Enter
@@ -180,14 +180,14 @@ namespace SeldeTro
                 finallyTarget = 19;
             }
 
-            private static void PlusIsAssembly(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void PlusIsAssembly(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // Only release the monitor if Enter actually took it. Calling Exit without owning
                 // the lock throws SynchronizationLockException.
                 next = lockTaken ? 17 : 18;
             }
 
-            private static void ISCIIEncodingNTAccount(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void ISCIIEncodingNTAccount(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // The lock object is the same dictionary instance that is written under it. Every
                 // writer of diRelaxRestrictionUpto must lock this same object for the lock to
@@ -198,7 +198,7 @@ namespace SeldeTro
                 next = 15;
             }
 
-            private static void getEndInvokeCalledRCCryptoServiceProvider(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void getEndInvokeCalledRCCryptoServiceProvider(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // SelectedItem is null when nothing is chosen, and "as string" also gives null for
                 // a non-string item. Both cases lead to state 7.
@@ -206,7 +206,7 @@ namespace SeldeTro
                 next = durationKey != null ? 6 : 7;
             }
 
-            private static void ValueFixupEnumGetNonZeroBytes(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, lm closure)
+            private static void ValueFixupEnumGetNonZeroBytes(ref int next, ref int leaveTarget, ref int finallyTarget, Exception error, ref object scratch, ref string pin, ref string durationKey, ref TimeSpan duration, ref User parentUser, ref DateTime time, ref DateTime relaxUntil, ref Dictionary<string, DateTime> relaxMap, ref bool lockTaken, ref string userId, ref DefaultInterpolatedStringHandler message, ref int? optionalValue, ref Color? optionalColor, FallbackUiClosure closure)
             {
                 // A null Text is turned into an empty string so the Trim below cannot throw.
                 string text = closure.txtPin.Text;
@@ -242,7 +242,7 @@ namespace SeldeTro
             private static unsafe void GetEventsgetApplicationTrustManager()
             {
                 CreateFallbackBuffergetDecoderFallback = new nint[9];
-                CreateFallbackBuffergetDecoderFallback[0] = (nint)(delegate*<lm, Panel>)&SpacebarEnvironmentPermissionAttribute;
+                CreateFallbackBuffergetDecoderFallback[0] = (nint)(delegate*<FallbackUiClosure, Panel>)&SpacebarEnvironmentPermissionAttribute;
                 CreateFallbackBuffergetDecoderFallback[1] = (nint)(delegate*<Control, object>)&FormatPtrEncoderFallbackBuffer;
                 CreateFallbackBuffergetDecoderFallback[2] = (nint)(delegate*<Color>)&getCurrencyGroupSizesIsDS;
                 CreateFallbackBuffergetDecoderFallback[3] = (nint)(delegate*<Color, float, Pen>)&setApplicationBaseNormal;
@@ -260,7 +260,7 @@ namespace SeldeTro
             private static unsafe void setAccessMaskUnstarted()
             {
                 StoreTransactionOperationTypeEnvironmentPermissionAttribute = new nint[3];
-                StoreTransactionOperationTypeEnvironmentPermissionAttribute[0] = (nint)(delegate*<lm, TextBox>)&NumberGroupSeparatorSymLanguageType;
+                StoreTransactionOperationTypeEnvironmentPermissionAttribute[0] = (nint)(delegate*<FallbackUiClosure, TextBox>)&NumberGroupSeparatorSymLanguageType;
                 StoreTransactionOperationTypeEnvironmentPermissionAttribute[1] = (nint)(delegate*<Control, bool>)&BinaryWriterAttlistDecl;
                 StoreTransactionOperationTypeEnvironmentPermissionAttribute[2] = (nint)(delegate*<TextBoxBase, void>)&WarningDefineLiteral;
             }
@@ -271,7 +271,7 @@ namespace SeldeTro
             private static unsafe void IDLFLAGFINgetDirectory()
             {
                 ArgsInArrayEventSourceException = new nint[3];
-                ArgsInArrayEventSourceException[0] = (nint)(delegate*<lm, Button>)&GetLogicalDrivesSecurityAttribute;
+                ArgsInArrayEventSourceException[0] = (nint)(delegate*<FallbackUiClosure, Button>)&GetLogicalDrivesSecurityAttribute;
                 ArgsInArrayEventSourceException[1] = (nint)(delegate*<Color>)&CheckAccessOnOverrideYearMonthDuration;
                 ArgsInArrayEventSourceException[2] = (nint)(delegate*<Control, Color, void>)&ManifestHashDXNDS;
             }
@@ -286,7 +286,7 @@ namespace SeldeTro
                 OnlyOnCanceledstream[0] = (nint)(delegate*<Color>)&getDeclaredEventsInteropXmlTypeEntry;
                 OnlyOnCanceledstream[1] = (nint)(delegate*<Color, float, Pen>)&ServerFaultGetSexagenaryYear;
                 OnlyOnCanceledstream[2] = (nint)(delegate*<PaintEventArgs, Graphics>)&BeginChildrensetChannelUris;
-                OnlyOnCanceledstream[3] = (nint)(delegate*<lm, Panel>)&RevertDenyNumAmpm;
+                OnlyOnCanceledstream[3] = (nint)(delegate*<FallbackUiClosure, Panel>)&RevertDenyNumAmpm;
                 OnlyOnCanceledstream[4] = (nint)(delegate*<Control, int>)&SZArrayHelperDispatchReplyMessage;
                 OnlyOnCanceledstream[5] = (nint)(delegate*<Control, int>)&getIsPinnedGetSizeMax;
                 OnlyOnCanceledstream[6] = (nint)(delegate*<Graphics, Pen, int, int, int, int, void>)&MovePreviousGetTypeInfoOfGuid;
@@ -299,7 +299,7 @@ namespace SeldeTro
             private static unsafe void DynamicPartitionerForIndexRangeAbstractAssemblyTrademarkAttribute()
             {
                 getSelfAffectingThreadinggetIsGuest = new nint[3];
-                getSelfAffectingThreadinggetIsGuest[0] = (nint)(delegate*<lm, Button>)&RegisteredChannelListFindTokenByIndex;
+                getSelfAffectingThreadinggetIsGuest[0] = (nint)(delegate*<FallbackUiClosure, Button>)&RegisteredChannelListFindTokenByIndex;
                 getSelfAffectingThreadinggetIsGuest[1] = (nint)(delegate*<Color>)&CallConvWinapiHashHelpers;
                 getSelfAffectingThreadinggetIsGuest[2] = (nint)(delegate*<Control, Color, void>)&VARSTATICRTDynamicMethod;
             }
@@ -311,7 +311,7 @@ namespace SeldeTro
             private static unsafe void setMonthGenitiveNamesPointer()
             {
                 DefaultNameClaimTypeEventName = new nint[4];
-                DefaultNameClaimTypeEventName[0] = (nint)(delegate*<lm, frmRelaxRestriction>)&ActivityOptionsConsoleCtrlHandlerRoutine;
+                DefaultNameClaimTypeEventName[0] = (nint)(delegate*<FallbackUiClosure, frmRelaxRestriction>)&ActivityOptionsConsoleCtrlHandlerRoutine;
                 DefaultNameClaimTypeEventName[1] = (nint)(delegate*<frmRelaxRestriction, bool, void>)&CryptDeriveKeyRunClassConstructor;
                 DefaultNameClaimTypeEventName[2] = (nint)(delegate*<Form, DialogResult, void>)&IMuiResourceTypeIdStringEntryStrongNameHelpers;
                 DefaultNameClaimTypeEventName[3] = (nint)(delegate*<Form, void>)&CheckSubTreeWritePermissionSerializedStreamHeaderEnd;
@@ -326,24 +326,24 @@ namespace SeldeTro
             {
                 SortedListEnumeratorWriteOnlyArrayAttribute = new nint[13];
                 SortedListEnumeratorWriteOnlyArrayAttribute[0] = (nint)(delegate*<lq>)&SerializegetPermissionSetSection;
-                SortedListEnumeratorWriteOnlyArrayAttribute[1] = (nint)(delegate*<lm, frmRelaxRestriction>)&SetRangeStringToBSTR;
+                SortedListEnumeratorWriteOnlyArrayAttribute[1] = (nint)(delegate*<FallbackUiClosure, frmRelaxRestriction>)&SetRangeStringToBSTR;
                 SortedListEnumeratorWriteOnlyArrayAttribute[2] = (nint)(delegate*<Control, bool>)&UrtUsergetXmlTypeNamespace;
                 SortedListEnumeratorWriteOnlyArrayAttribute[3] = (nint)(delegate*<Control, bool>)&GetOrAddgetIsErrorRedirected;
                 SortedListEnumeratorWriteOnlyArrayAttribute[4] = (nint)(delegate*<Control, bool>)&UNICODESTRINGAllFiles;
                 SortedListEnumeratorWriteOnlyArrayAttribute[6] = (nint)(delegate*<Control, Action, void>)&setPositionPointerEntryPointEntry;
-                SortedListEnumeratorWriteOnlyArrayAttribute[7] = (nint)(delegate*<lm, Panel>)&ModifiercFuncs;
-                SortedListEnumeratorWriteOnlyArrayAttribute[8] = (nint)(delegate*<lm, Label>)&WindowsDeviceGroupSerializationInfo;
-                SortedListEnumeratorWriteOnlyArrayAttribute[9] = (nint)(delegate*<lm, Label>)&SystemMaxDBCSCharSizeDYMd;
-                SortedListEnumeratorWriteOnlyArrayAttribute[10] = (nint)(delegate*<lm, Label>)&CloseScopegetLeaseTime;
+                SortedListEnumeratorWriteOnlyArrayAttribute[7] = (nint)(delegate*<FallbackUiClosure, Panel>)&ModifiercFuncs;
+                SortedListEnumeratorWriteOnlyArrayAttribute[8] = (nint)(delegate*<FallbackUiClosure, Label>)&WindowsDeviceGroupSerializationInfo;
+                SortedListEnumeratorWriteOnlyArrayAttribute[9] = (nint)(delegate*<FallbackUiClosure, Label>)&SystemMaxDBCSCharSizeDYMd;
+                SortedListEnumeratorWriteOnlyArrayAttribute[10] = (nint)(delegate*<FallbackUiClosure, Label>)&CloseScopegetLeaseTime;
                 SortedListEnumeratorWriteOnlyArrayAttribute[11] = (nint)(delegate*<lq, string>)&IsBitOperatingSystemopGreaterThanOrEqual;
                 SortedListEnumeratorWriteOnlyArrayAttribute[12] = (nint)(delegate*<Panel, Label, Label, Label, FbReqState, string, void>)&ModeGBGetDynamicPartitions;
             }
 
             /// <summary>
-            /// Every pointer table is filled once here, before any member of lm runs. Code that
+            /// Every pointer table is filled once here, before any member of FallbackUiClosure runs. Code that
             /// indexes a table relies on this having happened first.
             /// </summary>
-            static lm()
+            static FallbackUiClosure()
             {
                 FileSystemRightscbSize();
                 GetRawCertDataStringGetIndexParameters();

@@ -26,15 +26,15 @@ namespace SeldeTro
         private struct lp : IAsyncStateMachine { public void MoveNext() { } public void SetStateMachine(IAsyncStateMachine stateMachine) { } }
 
         /// <summary>Lambda cache: the parent-account predicate and the digits-only PIN key filter.</summary>
-        private sealed class li
+        private sealed class LambdaCache
         {
-            public static readonly li dkm = new li();
-            public static Func<User, bool> dko;
-            public static KeyPressEventHandler dkn = dkm.dkp;
+            public static readonly LambdaCache Instance = new LambdaCache();
+            public static Func<User, bool> ParentPredicate;
+            public static KeyPressEventHandler PinKeyPressHandler = Instance.AllowDigitsOnly;
 
-            internal bool dku(User u) => u != null && !u.IsKid;
+            internal bool IsParent(User u) => u != null && !u.IsKid;
 
-            private void dkp(object sender, KeyPressEventArgs e)
+            private void AllowDigitsOnly(object sender, KeyPressEventArgs e)
             {
                 if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar)) e.Handled = true;
             }

@@ -96,7 +96,7 @@ namespace SeldeTro
         static void SetComboWrapMargin(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Margin=b;
         static object CreateComboWrapPadding(int a)=>new System.Windows.Forms.Padding(a);
         static void SetComboWrapPadding(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Padding=b;
-        static Panel GetComboWrap(lm a)=>a.cmbWrap;
+        static Panel GetComboWrap(FallbackUiClosure a)=>a.cmbWrap;
         static ComboBox CreateDurationCombo()=>new();
         static void SetDropDownStyle(System.Windows.Forms.ComboBox a,System.Windows.Forms.ComboBoxStyle b)=>a.DropDownStyle=b;
         static void SetComboFlatStyle(System.Windows.Forms.ComboBox a,System.Windows.Forms.FlatStyle b)=>a.FlatStyle=b;
@@ -118,7 +118,7 @@ namespace SeldeTro
         /// looked up again in the map by this same key.
         /// </summary>
         static string GetCurrentDurationKey(ref Dictionary<string,TimeSpan>.KeyCollection.Enumerator a)=>a.Current;
-        static ComboBox GetDurationCombo(lm a)=>a.cmb;
+        static ComboBox GetDurationCombo(FallbackUiClosure a)=>a.cmb;
         static int AddComboItem(ComboBox.ObjectCollection a,object b)=>a.Add(b);
         /// <summary>
         /// Throws InvalidOperationException if the map is changed while the keys are being walked,
@@ -159,7 +159,7 @@ namespace SeldeTro
         static void AddInfoLinkToRow(System.Windows.Forms.TableLayoutControlCollection a,System.Windows.Forms.Control b,int c,int d)=>a.Add(b,c,d);
         static void AddRowToLayout(System.Windows.Forms.TableLayoutControlCollection a,System.Windows.Forms.Control b,int c,int d)=>a.Add(b,c,d);
         static void SetPinWrapWidth(System.Windows.Forms.Control a,int b)=>a.Width=b;
-        static Panel GetPinWrap(lm a)=>a.pinWrap;
+        static Panel GetPinWrap(FallbackUiClosure a)=>a.pinWrap;
         static TextBox CreatePinTextBox()=>new();
         /// <summary>
         /// When UseSystemPasswordChar is true, it takes precedence over any PasswordChar set on the
@@ -170,13 +170,13 @@ namespace SeldeTro
         static Color GetPinBackColor()=>Color.White;
         static object CreatePinMargin(int a)=>new System.Windows.Forms.Padding(a);
         static void SetPinMargin(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Margin=b;
-        static TextBox GetPinTextBox(lm a)=>a.txtPin;
+        static TextBox GetPinTextBox(FallbackUiClosure a)=>a.txtPin;
         /// <summary>
         /// Hands back the cached delegate as it stands. If it is still null, adding it to KeyPress
         /// does nothing, so no key filtering is attached.
         /// </summary>
-        static KeyPressEventHandler GetCachedPinKeyPressHandler()=>li.dkn;
-        static li GetLambdaCache()=>li.dkm;
+        static KeyPressEventHandler GetCachedPinKeyPressHandler()=>LambdaCache.PinKeyPressHandler;
+        static LambdaCache GetLambdaCache()=>LambdaCache.Instance;
         static void AddPinToWrap(System.Windows.Forms.Control.ControlCollection a,System.Windows.Forms.Control b)=>a.Add(b);
         static Color GetCardBackColor()=>FbAccentTint;
         static Color GetCardBorderColor()=>FbAccentBorder;
@@ -185,7 +185,7 @@ namespace SeldeTro
         /// here.
         /// </summary>
         static void SetTag(System.Windows.Forms.Control a,object b)=>a.Tag=b;
-        static System.Windows.Forms.Panel GetRestrictionCard(lm a)=>a.rtCard;
+        static System.Windows.Forms.Panel GetRestrictionCard(FallbackUiClosure a)=>a.rtCard;
         static RowStyle CreateSizedRowStyle(SizeType a,float b)=>new RowStyle(a,b);
         static Label CreateCardLabel()=>new();
         static void SetCardLabelText(System.Windows.Forms.Control a,string b)=>a.Text=b;
@@ -197,7 +197,7 @@ namespace SeldeTro
         static void SetCardLabelBackColor(System.Windows.Forms.Control a,System.Drawing.Color b)=>a.BackColor=b;
         static object CreateCardLabelMargin(int a,int b,int c,int d)=>new System.Windows.Forms.Padding(a,b,c,d);
         static void SetCardLabelMargin(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Margin=b;
-        static Label GetRestrictionIconLabel(lm a)=>a.lblRtIcon;
+        static Label GetRestrictionIconLabel(FallbackUiClosure a)=>a.lblRtIcon;
         /// <summary>
         /// The span counts rows from the control's own row and must be at least 1, or
         /// ArgumentOutOfRangeException is thrown.
@@ -206,14 +206,14 @@ namespace SeldeTro
         static string LocalizeCardText(string a)=>L.Get(a);
         static void SetCardTextAutoSize(System.Windows.Forms.Control a,bool b)=>a.AutoSize=b;
         static void SetCardTextAnchor(System.Windows.Forms.Control a,AnchorStyles b)=>a.Anchor=b;
-        static Label GetRestrictionTitleLabel(lm a)=>a.lblRtTitle;
+        static Label GetRestrictionTitleLabel(FallbackUiClosure a)=>a.lblRtTitle;
         /// <summary>
         /// A height of 0 in MaximumSize leaves the height free. A width such as 300 caps how wide
         /// an AutoSize label grows, which makes its text wrap.
         /// </summary>
         static object CreateDescriptionMaximumSize(int a,int b)=>new Size(a,b);
         static void SetDescriptionMaximumSize(System.Windows.Forms.Control a,Size b)=>a.MaximumSize=b;
-        static Label GetRestrictionDescriptionLabel(lm a)=>a.lblRtDesc;
+        static Label GetRestrictionDescriptionLabel(FallbackUiClosure a)=>a.lblRtDesc;
         static FlowLayoutPanel CreateRequestLinkPanel()=>new();
         static void SetLinkPanelAutoSize(System.Windows.Forms.Control a,bool b)=>a.AutoSize=b;
         static void SetLinkPanelAutoSizeMode(Panel a,AutoSizeMode b)=>a.AutoSizeMode=b;
@@ -243,14 +243,14 @@ namespace SeldeTro
         /// </summary>
         static Color CreateRgbColor(int a,int b,int c)=>Color.FromArgb(a,b,c);
         static Control.ControlCollection GetLinkPanelControls(Control a)=>a.Controls;
-        static LinkLabel GetSendRequestLink(lm a)=>a.lnkSendRequest;
+        static LinkLabel GetSendRequestLink(FallbackUiClosure a)=>a.lnkSendRequest;
         static void AddLinkToPanel(Control.ControlCollection a,Control b)=>a.Add(b);
-        static LinkLabel GetCancelRequestLink(lm a)=>a.lnkCancelRequest;
+        static LinkLabel GetCancelRequestLink(FallbackUiClosure a)=>a.lnkCancelRequest;
         static void AddCardItemToLayout(TableLayoutControlCollection a,Control b,int c,int d)=>a.Add(b,c,d);
         static void AddLayoutToCard(Control.ControlCollection a,Control b)=>a.Add(b);
         static Color GetStatusForeColor()=>FbRedFg;
         static void SetStatusHeight(System.Windows.Forms.Control a,int b)=>a.Height=b;
-        static Label GetStatusLabel(lm a)=>a.lblStatus;
+        static Label GetStatusLabel(FallbackUiClosure a)=>a.lblStatus;
         static void SetButtonRowHeight(System.Windows.Forms.Control a,int b)=>a.Height=b;
         static string LocalizeButton(string a)=>L.Get(a);
         static void SetButtonText(System.Windows.Forms.Control a,string b)=>a.Text=b;
@@ -265,7 +265,7 @@ namespace SeldeTro
         static void SetButtonSize(System.Windows.Forms.Control a,System.Drawing.Size b)=>a.Size=b;
         static object CreateButtonMargin(int a,int b,int c,int d)=>new System.Windows.Forms.Padding(a,b,c,d);
         static void SetButtonMargin(System.Windows.Forms.Control a,System.Windows.Forms.Padding b)=>a.Margin=b;
-        static Button GetApplyButton(lm a)=>a.btnApply;
+        static Button GetApplyButton(FallbackUiClosure a)=>a.btnApply;
         /// <summary>
         /// A border size of 0 removes the flat border. Negative values throw.
         /// </summary>
@@ -274,7 +274,7 @@ namespace SeldeTro
         static void AddMouseLeaveHandler(System.Windows.Forms.Control a,EventHandler b)=>a.MouseLeave+=b;
         static Color CreateButtonColor(int a,int b,int c)=>Color.FromArgb(a,b,c);
         static object CreateButtonPadding(int a)=>new System.Windows.Forms.Padding(a);
-        static Button GetCancelButton(lm a)=>a.btnCancel;
+        static Button GetCancelButton(FallbackUiClosure a)=>a.btnCancel;
         static void AddButtonToPanel(Control.ControlCollection a,Control b)=>a.Add(b);
         static Panel CreateScrollHost()=>new();
         static void SetScrollHostDock(System.Windows.Forms.Control a,System.Windows.Forms.DockStyle b)=>a.Dock=b;
