@@ -18,9 +18,9 @@ namespace SeldeTro
 
         private partial struct tv
         {
-            public int fak;
-            public AsyncTaskMethodBuilder<bool> fal;
-            public Main fam;
+            public int machineState;
+            public AsyncTaskMethodBuilder<bool> builder;
+            public Main owner;
 
             public void MoveNext() { }
             public void SetStateMachine(IAsyncStateMachine stateMachine) { }
@@ -40,14 +40,14 @@ namespace SeldeTro
             public static Action emi;
         }
         private sealed class ql { public Action esc; }
-        private sealed class qm { public string hostname; public Func<SeldeTro.BusinessLogic.WebsiteCategory, bool> esd; }
-        private sealed class qn { public Func<SeldeTro.BusinessLogic.NewRunningApp, bool> esf; }
-        private sealed class qo
+        private sealed class CategoryLookupClosure { public string hostname; public Func<SeldeTro.BusinessLogic.WebsiteCategory, bool> matchesHost; }
+        private sealed class ProcessClosure { public Func<SeldeTro.BusinessLogic.NewRunningApp, bool> matchesProcess; }
+        private sealed class DayClosure
         {
             public int appId;
             public string curDay;
-            public Func<SeldeTro.BusinessLogic.AppUserCurrentUsageDayWise, bool> esg;
-            public Func<SeldeTro.BusinessLogic.AppUserDurationLimit, bool> esh;
+            public Func<SeldeTro.BusinessLogic.AppUserCurrentUsageDayWise, bool> matchesUsage;
+            public Func<SeldeTro.BusinessLogic.AppUserDurationLimit, bool> matchesLimit;
         }
         private sealed class qs { public string prcN; public string processName; }
         private sealed class qt { public string domain; }

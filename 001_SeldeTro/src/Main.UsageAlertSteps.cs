@@ -23,7 +23,7 @@ namespace SeldeTro
 		/// found usage record through currentUsage, and sets returnState and continueState so the
 		/// caller resumes at step 377.
 		/// </summary>
-		private static AppUserCurrentUsageDayWise RecordAlertShownStep(ref int state, ref int returnState, ref int continueState, Exception exception, ref qn processClosure, ref object tempObject, ref bool flag1, ref qo dayClosure, ref DateTime today, ref DayOfWeek dayOfWeek, ref AppUserDurationLimit durationLimit, ref bool flag2, ref bool flag3, ref string text1, ref string text2, ref object tempValue, ref string text3, ref List<WhiteList>.Enumerator whiteListEnumerator, ref WhiteList whiteListItem, ref string text4, ref string text5, ref string text6, ref DefaultInterpolatedStringHandler messageBuilder, ref ProcessNames processNameEntry, ref TimeSpan timeSpan, ref AppUserCurrentUsageDayWise currentUsage, string processName, Main form, ref AppUserCurrentUsageDayWise foundUsage)
+		private static AppUserCurrentUsageDayWise RecordAlertShownStep(ref int state, ref int returnState, ref int continueState, Exception exception, ref ProcessClosure processClosure, ref object tempObject, ref bool flag1, ref DayClosure dayClosure, ref DateTime today, ref DayOfWeek dayOfWeek, ref AppUserDurationLimit durationLimit, ref bool flag2, ref bool flag3, ref string text1, ref string text2, ref object tempValue, ref string text3, ref List<WhiteList>.Enumerator whiteListEnumerator, ref WhiteList whiteListItem, ref string text4, ref string text5, ref string text6, ref DefaultInterpolatedStringHandler messageBuilder, ref ProcessNames processNameEntry, ref TimeSpan timeSpan, ref AppUserCurrentUsageDayWise currentUsage, string processName, Main form, ref AppUserCurrentUsageDayWise foundUsage)
 		{
 			// Taken just before the record is handed back, so the next alert check measures its
 			// interval from this moment.
@@ -40,12 +40,12 @@ namespace SeldeTro
 
 		private static EntityEntry<CategoryDailyUsage> AddCategoryDailyUsage(DbSet<CategoryDailyUsage> set, CategoryDailyUsage usage) => set.Add(usage);
 
-		private static AppUserCurrentUsageDayWise LookupTodayUsageStep(ref int state, ref int returnState, ref int continueState, Exception exception, ref qn processClosure, ref object tempObject, ref bool flag1, ref qo dayClosure, ref DateTime today, ref DayOfWeek dayOfWeek, ref AppUserDurationLimit durationLimit, ref bool flag2, ref bool flag3, ref string text1, ref string text2, ref object tempValue, ref string text3, ref List<WhiteList>.Enumerator whiteListEnumerator, ref WhiteList whiteListItem, ref string text4, ref string text5, ref string text6, ref DefaultInterpolatedStringHandler messageBuilder, ref ProcessNames processNameEntry, ref TimeSpan timeSpan, ref AppUserCurrentUsageDayWise currentUsage, string processName, Main form, ref AppUserCurrentUsageDayWise foundUsage)
+		private static AppUserCurrentUsageDayWise LookupTodayUsageStep(ref int state, ref int returnState, ref int continueState, Exception exception, ref ProcessClosure processClosure, ref object tempObject, ref bool flag1, ref DayClosure dayClosure, ref DateTime today, ref DayOfWeek dayOfWeek, ref AppUserDurationLimit durationLimit, ref bool flag2, ref bool flag3, ref string text1, ref string text2, ref object tempValue, ref string text3, ref List<WhiteList>.Enumerator whiteListEnumerator, ref WhiteList whiteListItem, ref string text4, ref string text5, ref string text6, ref DefaultInterpolatedStringHandler messageBuilder, ref ProcessNames processNameEntry, ref TimeSpan timeSpan, ref AppUserCurrentUsageDayWise currentUsage, string processName, Main form, ref AppUserCurrentUsageDayWise foundUsage)
 		{
 			dayClosure = new();
 			// FirstOrDefault yields null when no running app matches the process, and reading Id
 			// then throws a NullReferenceException.
-			dayClosure.appId = staticClassApplication.liRunApps.Where(processClosure.esf).FirstOrDefault().Id;
+			dayClosure.appId = staticClassApplication.liRunApps.Where(processClosure.matchesProcess).FirstOrDefault().Id;
 			today = DateTime.Now.Date;
 			dayOfWeek = today.DayOfWeek;
 			// The upper-cased English day name, for example "MONDAY", is the key the usage and
@@ -53,9 +53,9 @@ namespace SeldeTro
 			dayClosure.curDay = dayOfWeek.ToString().ToUpperInvariant();
 			// A null result means no usage has been recorded yet for this app today; it is kept as
 			// is in foundUsage.
-			var usage = staticClassApplication.liAppUserCurrentUsageDayWises.Where(dayClosure.esg).FirstOrDefault();
+			var usage = staticClassApplication.liAppUserCurrentUsageDayWises.Where(dayClosure.matchesUsage).FirstOrDefault();
 			foundUsage = usage;
-			durationLimit = staticClassApplication.liAppUserDurationLimits.Where(dayClosure.esh).FirstOrDefault();
+			durationLimit = staticClassApplication.liAppUserDurationLimits.Where(dayClosure.matchesLimit).FirstOrDefault();
 			// Picks the next step without a branch: state becomes 373 when no duration limit
 			// exists and 343 when one is found.
 			state = ((durationLimit == null) ? 1 : 0) * 30 + 343;
