@@ -63,11 +63,11 @@ namespace SeldeTro
             };
 
             // Owning the named mutex marks this process as the only running copy; a second launch
-            // gets flag false, brings the open window forward and exits. The using block keeps the
+            // gets createdNew false, brings the open window forward and exits. The using block keeps the
             // mutex held until Application.Run returns.
-            using (Mutex instanceMutex = new Mutex(true, "BrimeRexLauncherMutex", out bool flag))
+            using (Mutex instanceMutex = new Mutex(true, "BrimeRexLauncherMutex", out bool createdNew))
             {
-                if (!flag)
+                if (!createdNew)
                 {
                     BringRunningInstanceToFront();
                     return;
