@@ -113,17 +113,14 @@ namespace SeldeTro
                 // Users is the DbSet queried below. Reading it under the lock keeps the query from
                 // running while another thread uses the same context.
                 Microsoft.EntityFrameworkCore.DbSet<global::SeldeTro.BusinessLogic.User> users = staticClassApplication.ucCustomDbContextObj.Users;
-                Type typeFromHandle = typeof(SeldeTro.BusinessLogic.User);
                 // A one-character array built at run time supplies the lambda parameter's name.
                 // The name has no effect on how the query is translated.
                 char[] array = new char[1];
-                object obj = array;
-                scratch = obj;
+                scratch = array;
                 ((char[])scratch)[0] = (char)(231u ^ 146u);
                 // A ParameterExpression of type User, shared by both comparisons below so they
                 // refer to the same row.
-                global::System.Linq.Expressions.ParameterExpression parameterExpression = global::System.Linq.Expressions.Expression.Parameter(typeFromHandle, new string(array));
-                userParameter = parameterExpression;
+                userParameter = global::System.Linq.Expressions.Expression.Parameter(typeof(SeldeTro.BusinessLogic.User), new string(array));
                 // First condition: SyncId equals a null string constant. The property is found
                 // through its getter, get_SyncId, so renaming SyncId on User breaks this at run
                 // time, not at compile time.
@@ -132,8 +129,7 @@ namespace SeldeTro
                 global::System.Linq.Expressions.MemberExpression arg2 = global::System.Linq.Expressions.Expression.Property(userParameter, typeof(SeldeTro.BusinessLogic.User).GetMethod("get_SyncId", new Type[0]));
                 // The second comparison's constant is built from a zero-length char array.
                 char[] array2 = new char[0];
-                obj = array2;
-                scratch = obj;
+                scratch = array2;
                 // Loads users whose SyncId is null OR equal to that constant. The expression is
                 // built by hand, so Entity Framework Core can translate it to SQL and run the
                 // filter in SQLite. ToList runs the query at once while the lock is still held.
