@@ -81,7 +81,7 @@ namespace SeldeTro
                         if (validateCurrentUserTypeResponse.isValid)
                         {
                             DateTime now = DateTime.UtcNow;
-                            AppUserCurrentUsageDayWise usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats((int)user.Id, now);
+                            AppUserCurrentUsageDayWise usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats(user.Id, now);
                             if (user.TodayExtendedSeconds != 0)
                             {
                                 // Latest setting means the highest Id. An empty table yields 0, so
@@ -102,7 +102,7 @@ namespace SeldeTro
                                 // Negative entries are dropped. 0 and 300 are then always
                                 // appended, so a configured 300 or 0 appears twice and is
                                 // processed twice.
-                                fluKeepRemindingToUserTimeTillInSeconds = [.. ((int?)user.FluEnabledInSeconds).ConvertToList().Where(o => o >= 0)];
+                                fluKeepRemindingToUserTimeTillInSeconds = [.. user.FluEnabledInSeconds.ConvertToList().Where(o => o >= 0)];
                                 fluKeepRemindingToUserTimeTillInSeconds.AddRange([0, 300]);
                             }
 
@@ -127,7 +127,7 @@ namespace SeldeTro
 
                                         # region Logic for auto check and execute
                                         PreExecuteSyncUsageDataForUser(user, item);
-                                        usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats((int)user.Id, now);
+                                        usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats(user.Id, now);
                                         UtilityCl.BreakPointLog("usageRecord = " + usageRecord);
                                         UtilityCl.BreakPointLog($"usageRecord?.TotalTime = {usageRecord?.TotalTime}");
 
@@ -184,7 +184,7 @@ namespace SeldeTro
 
                                 UtilityCl.BreakPointLog("staticClassApplication.previousWait < 0");
                                 #region Logic for auto check and execute
-                                usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats((int)user.Id, now);
+                                usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats(user.Id, now);
                                 UtilityCl.BreakPointLog("usageRecord = " + usageRecord);
                                 UtilityCl.BreakPointLog($"usageRecord?.TotalTime = {usageRecord?.TotalTime}");
 
@@ -268,7 +268,7 @@ namespace SeldeTro
                         if (validateCurrentUserTypeResponse.isValid)
                         {
                             DateTime now = DateTime.UtcNow;
-                            AppUserCurrentUsageDayWise usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats((int)user.Id, now);
+                            AppUserCurrentUsageDayWise usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats(user.Id, now);
                             if (user.TodayExtendedSeconds != 0)
                             {
 
@@ -281,7 +281,7 @@ namespace SeldeTro
                             List<int> fluKeepRemindingToUserTimeTillInSeconds = new List<int>();
                             if (user.FluEnabledInSeconds != null && (user.FluEnabledInSeconds ?? 0) > 0)
                             {
-                                fluKeepRemindingToUserTimeTillInSeconds = [.. ((int?)user.FluEnabledInSeconds).ConvertToList().Where(o => o >= 0)];
+                                fluKeepRemindingToUserTimeTillInSeconds = [.. user.FluEnabledInSeconds.ConvertToList().Where(o => o >= 0)];
                                 fluKeepRemindingToUserTimeTillInSeconds.AddRange([0, 300]);
                             }
 
@@ -301,7 +301,7 @@ namespace SeldeTro
                                         
                                         #region Logic for auto check and execute
                                         PreExecuteSyncUsageDataForUser(user, item);
-                                        usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats((int)user.Id, now);
+                                        usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats(user.Id, now);
                                         UtilityCl.BreakPointLog("usageRecord = " + usageRecord);
                                         UtilityCl.BreakPointLog($"usageRecord?.TotalTime = {usageRecord?.TotalTime}");
 
@@ -349,7 +349,7 @@ namespace SeldeTro
 
                                 UtilityCl.BreakPointLog("staticClassApplication.previousWait < 0");
                                 #region Logic for auto check and execute
-                                usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats((int)user.Id, now);
+                                usageRecord = await UtilityCl.GetDayWiseCurrentUsageStats(user.Id, now);
                                 UtilityCl.BreakPointLog("usageRecord = " + usageRecord);
                                 UtilityCl.BreakPointLog($"usageRecord?.TotalTime = {usageRecord?.TotalTime}");
 
