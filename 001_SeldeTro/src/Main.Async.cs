@@ -18,16 +18,14 @@ namespace SeldeTro
             {
                 // Worked values: state -1 gives 73, state 0 gives 75. Only the sign of state
                 // matters here, not its size.
-                int target = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 73;
-                nextBlock = target;
+                nextBlock = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 73;
             }
 
             private static void GetBooleanEndScope(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
             {
                 // Branches on the application-wide debug flag. DebugOn true gives 0 * 1 + 59 = 59,
                 // and false gives 1 * 1 + 59 = 60.
-                int target = (staticClassApplication.DebugOn ? 0 : 1) * 1 + 59;
-                nextBlock = target;
+                nextBlock = (staticClassApplication.DebugOn ? 0 : 1) * 1 + 59;
             }
 
             private static void ManagedEventRegistrationImplDevPathValue(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
@@ -49,8 +47,7 @@ namespace SeldeTro
                 // lockTaken must be false before Monitor.Enter(object, ref bool) is called, or
                 // that call throws. The later release step also relies on it to tell whether the
                 // lock was really acquired.
-                bool initialLockTaken = false;
-                lockTaken = initialLockTaken;
+                lockTaken = false;
                 nextBlock = 309;
             }
 
@@ -62,8 +59,7 @@ namespace SeldeTro
                 lockObject = ucCustomDbContextObjLock;
                 // Resets lockTaken to false so a stale true left by an earlier locked section
                 // cannot cause a release of a lock this section never took.
-                bool initialLockTaken = false;
-                lockTaken = initialLockTaken;
+                lockTaken = false;
                 nextBlock = 143;
             }
 
@@ -72,8 +68,7 @@ namespace SeldeTro
                 // Decides whether the lock must be released. lockTaken true gives 0 * 1 + 137 =
                 // 137, and false gives 1 * 1 + 137 = 138. Monitor.Exit on a lock not held throws
                 // SynchronizationLockException, so this check must stay ahead of any release.
-                int target = (lockTaken ? 0 : 1) * 1 + 137;
-                nextBlock = target;
+                nextBlock = (lockTaken ? 0 : 1) * 1 + 137;
             }
 
             private static void SuppressIldasmAttributeGetRawConstantValue(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
@@ -86,8 +81,7 @@ namespace SeldeTro
             private static void RijndaelManagedWarning(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
             {
                 // Sign test on state: negative gives 0 + 380 = 380, otherwise 2 + 380 = 382.
-                int target = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 380;
-                nextBlock = target;
+                nextBlock = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 380;
             }
 
             private static void ToFileTimeLoadWithPartialName(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
@@ -96,8 +90,7 @@ namespace SeldeTro
                 // lockTaken are held by ref so the matching release block sees the same values.
                 object ucCustomDbContextObjLock = staticClassApplication.ucCustomDbContextObjLock;
                 lockObject = ucCustomDbContextObjLock;
-                bool initialLockTaken = false;
-                lockTaken = initialLockTaken;
+                lockTaken = false;
                 nextBlock = 397;
             }
 
@@ -154,14 +147,12 @@ namespace SeldeTro
                 // both the debug and the normal path.
                 form.soundController = new SoundController();
                 // DebugOn true gives 0 * 1 + 41 = 41, and false gives 1 * 1 + 41 = 42.
-                int target = (staticClassApplication.DebugOn ? 0 : 1) * 1 + 41;
-                nextBlock = target;
+                nextBlock = (staticClassApplication.DebugOn ? 0 : 1) * 1 + 41;
             }
             private static void orderedSourceRefresh(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
             {
                 // Negative state gives 322, otherwise 324.
-                int target = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 322;
-                nextBlock = target;
+                nextBlock = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 322;
             }
             private static void NVTraceIarrayIndex(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
             {
@@ -185,19 +176,16 @@ namespace SeldeTro
             {
                 // The client e-mail address is copied into the machine's email field so later
                 // blocks read one consistent value, even if the static property changes.
-                string clientEmail = staticClassApplication.ClientEmail;
-                email = clientEmail;
+                email = staticClassApplication.ClientEmail;
                 // Null and empty addresses both take the same path. A null or empty email gives 1
                 // * 1 + 418 = 419, and any other value gives 418.
-                int target = (string.IsNullOrEmpty(email) ? 1 : 0) * 1 + 418;
-                nextBlock = target;
+                nextBlock = (string.IsNullOrEmpty(email) ? 1 : 0) * 1 + 418;
             }
 
             private static void ReplacementFallbackVisualizerObjectSourceTypeName(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
             {
                 // Negative state gives 211, otherwise 213.
-                int target = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 211;
-                nextBlock = target;
+                nextBlock = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 211;
             }
             private static void getTotalSizeFirstPermissionThatFailed(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
             {
@@ -216,13 +204,11 @@ namespace SeldeTro
             {
                 // Moves to the next entry of parts. index is held by ref so the loop position
                 // survives between blocks.
-                int nextIndex = index + 1;
-                index = nextIndex;
+                index++;
                 // Loop test. While index < parts.Length the result is 1 * -11 + 318 = 307, the
                 // loop body. At the end it is 0 * -11 + 318 = 318, the loop exit. An empty parts
                 // array ends the loop as soon as this test runs.
-                int target = (index < parts.Length ? 1 : 0) * -11 + 318;
-                nextBlock = target;
+                nextBlock = (index < parts.Length ? 1 : 0) * -11 + 318;
             }
 
             private static void ReleaseMutexSuppressChangeType(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
@@ -239,8 +225,7 @@ namespace SeldeTro
                 object ucCustomDbContextObjLock = staticClassApplication.ucCustomDbContextObjLock;
                 lockObject = ucCustomDbContextObjLock;
                 // lockTaken must start false for Monitor.Enter(object, ref bool).
-                bool initialLockTaken = false;
-                lockTaken = initialLockTaken;
+                lockTaken = false;
                 nextBlock = 218;
             }
 
@@ -250,16 +235,14 @@ namespace SeldeTro
                 object ucCustomDbContextObjLock = staticClassApplication.ucCustomDbContextObjLock;
                 lockObject = ucCustomDbContextObjLock;
                 // Same reset of lockTaken as in the other locked sections.
-                bool initialLockTaken = false;
-                lockTaken = initialLockTaken;
+                lockTaken = false;
                 nextBlock = 263;
             }
 
             private static void RemoveAllEventHandlersCommonAcl(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
             {
                 // Negative state gives 154, otherwise 156.
-                int target = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 154;
-                nextBlock = target;
+                nextBlock = ((state < 0 ? 1 : 0) + -1) * -1 * 2 + 154;
             }
 
             private static void FromBinaryMdFieldInfo(ref int nextBlock, ref int exitCode, ref int leaveTarget, global::System.Exception pendingException, ref int state, ref Main form, ref object scratch, ref global::System.Threading.Tasks.Task<global::System.Version> versionTask, ref global::System.Version version, ref int index, ref KaizenModel.MagicString magicString, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler textHandler, ref string text, ref global::System.Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] parts, ref string sqlCommand, ref string line, ref global::System.Linq.Expressions.ParameterExpression userParameter, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User> userList, ref global::System.Collections.Generic.List<global::SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User currentUser, ref Guid guid, ref global::System.Exception firstException, ref global::System.Exception secondException, ref global::System.Exception thirdException, ref global::System.Runtime.CompilerServices.TaskAwaiter<bool> boolAwaiter, ref string email, ref global::System.Exception fourthException, ref global::System.Exception fifthException, ref global::SeldeTro.Main.tm machine)
@@ -288,8 +271,7 @@ namespace SeldeTro
             {
                 // Release check for this section: lockTaken true gives 332, which leads to the
                 // release, and false gives 333.
-                int target = (lockTaken ? 0 : 1) * 1 + 332;
-                nextBlock = target;
+                nextBlock = (lockTaken ? 0 : 1) * 1 + 332;
             }
         }
     }

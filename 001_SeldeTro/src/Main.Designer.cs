@@ -44,9 +44,7 @@ namespace SeldeTro
                 {
                     offset = 1;
                 }
-                int next = offset * 1 + 74;
-
-                nextState = next;
+                nextState = offset * 1 + 74;
             }
 
             private static void SystemAclAutoInheritRequiredRemovable(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
@@ -56,9 +54,7 @@ namespace SeldeTro
 
             private static void VTSTREAMEDOBJECTIncludeInstalled(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                int next = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 229;
-
-                nextState = next;
+                nextState = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 229;
             }
             private static void CommonDesktopDirectoryDWord(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
@@ -72,16 +68,12 @@ namespace SeldeTro
                 {
                     offset = 1;
                 }
-                int next = offset * 1 + 33;
-
-                nextState = next;
+                nextState = offset * 1 + 33;
             }
 
             private static void BeginExceptionBlockActivationTypeName(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                Version defaultVersion = new Version(1, 0, 0, 0);
-
-                version = defaultVersion;
+                version = new Version(1, 0, 0, 0);
 
                 jumpKind = 429;
                 jumpTarget = 13;
@@ -101,10 +93,8 @@ namespace SeldeTro
 
             private static void NumberDecimalSeparatorReadCache(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                Object lockSource =  staticClassApplication.ucCustomDbContextObjLock;
-                lockObject = lockSource;
-                bool taken = false;
-                lockTaken = taken;
+                lockObject =  staticClassApplication.ucCustomDbContextObjLock;
+                lockTaken = false;
                 nextState = 134;
             }
 
@@ -121,16 +111,12 @@ namespace SeldeTro
 
             private static void MathSetCachePath(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                int next = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 399;
-
-                nextState = next;
+                nextState = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 399;
             }
 
             private static void getIsBrowserSaveTypeNameNative(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                int next = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 100;
-
-                nextState = next;
+                nextState = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 100;
             }
 
             private static void VARFLAGFSOURCEcbSize(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
@@ -151,9 +137,7 @@ namespace SeldeTro
                 {
                     offset = 1;
                 }
-                int next = offset * 1 + 37;
-
-                nextState = next;
+                nextState = offset * 1 + 37;
             }
 
             private static void etwLogTypeLibFuncFlags(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
@@ -164,9 +148,7 @@ namespace SeldeTro
 
             private static void AuthorizationRulesetBindingRedirects(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                int next = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 82;
-
-                nextState = next;
+                nextState = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 82;
             }
 
             private static void getArgumentslcid(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
@@ -188,9 +170,7 @@ namespace SeldeTro
 
             private static void GetBytesEncodedArrayType(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                int next = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 311;
-
-                nextState = next;
+                nextState = ((asyncState < 0 ? 1 : 0) + -1) * -1 * 2 + 311;
             }
 
             private static void TablesDaylightDate(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
@@ -204,9 +184,7 @@ namespace SeldeTro
                 {
                     offset = 1;
                 }
-                int next = offset * 1 + 155;
-
-                nextState = next;
+                nextState = offset * 1 + 155;
             }
 
             private static void getItemsActor(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
@@ -222,10 +200,8 @@ namespace SeldeTro
 
             private static void getIsCompliantCmsUtils(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                Object lockSource =  staticClassApplication.ucCustomDbContextObjLock;
-                lockObject = lockSource;
-                bool taken = false;
-                lockTaken = taken;
+                lockObject =  staticClassApplication.ucCustomDbContextObjLock;
+                lockTaken = false;
                 nextState = 272;
             }
 
@@ -236,9 +212,7 @@ namespace SeldeTro
 
             private static void ISoapMessageSize(ref int nextState, ref int jumpKind, ref int jumpTarget, Exception exception, ref int asyncState, ref Main form, ref Object stateObject, ref Task<Version> versionTask, ref Version version, ref int releaseIndex, ref KaizenModel.MagicString magicString, ref DefaultInterpolatedStringHandler interpolatedText, ref string text, ref Exception caughtException, ref object lockObject, ref bool lockTaken, ref string[] releases, ref string lastRelease, ref string fallbackName, ref ParameterExpression parameterExpression, ref List<SeldeTro.BusinessLogic.User> users, ref List<SeldeTro.BusinessLogic.User>.Enumerator userEnumerator, ref SeldeTro.BusinessLogic.User user, ref Guid deviceId, ref Exception firstException, ref Exception secondException, ref Exception thirdException, ref TaskAwaiter<bool> boolAwaiter, ref string productName, ref Exception fourthException, ref Exception fifthException, ref tm stateMachine)
             {
-                int next = (releaseIndex < releases.Length ? 1 : 0) * -11 + 366;
-
-                nextState = next;
+                nextState = (releaseIndex < releases.Length ? 1 : 0) * -11 + 366;
             }
         }
     }
