@@ -53,8 +53,7 @@ namespace SeldeTro
 			dayClosure.curDay = dayOfWeek.ToString().ToUpperInvariant();
 			// A null result means no usage has been recorded yet for this app today; it is kept as
 			// is in foundUsage.
-			var usage = staticClassApplication.liAppUserCurrentUsageDayWises.Where(dayClosure.matchesUsage).FirstOrDefault();
-			foundUsage = usage;
+			foundUsage = staticClassApplication.liAppUserCurrentUsageDayWises.Where(dayClosure.matchesUsage).FirstOrDefault();
 			durationLimit = staticClassApplication.liAppUserDurationLimits.Where(dayClosure.matchesLimit).FirstOrDefault();
 			// Picks the next step without a branch: state becomes 373 when no duration limit
 			// exists and 343 when one is found.
@@ -73,9 +72,8 @@ namespace SeldeTro
 		private static string ProcessOwnerLookupStep(ref int state, ref int returnState, ref int continueState, Exception exception, ref DefaultInterpolatedStringHandler queryBuilder, ref object tempObject, ref ManagementObjectSearcher searcher, ref ManagementObjectCollection results, ref ManagementObjectCollection.ManagementObjectEnumerator resultEnumerator, ref ManagementObject item, ref string[] ownerParts, ref object[] arguments, ref string text1, ref string text2, Process process)
 		{
 			// Returns an empty owner, with returnState 0, whenever this step is the one reached.
-			var result = string.Empty;
 			returnState = 0;
-			return result;
+			return string.Empty;
 		}
 
 		private static void SetAppId(AppUserCurrentUsageDayWise usage, int appId) => usage.AppId = appId;
