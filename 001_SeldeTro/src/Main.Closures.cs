@@ -6,7 +6,7 @@ namespace SeldeTro
     /// <summary>
     /// The compiler-made pieces Main's obfuscated parts name: the closure classes (qd .. sz) with
     /// the members their use sites read, and the interface members of the async state machines
-    /// tm (Main.Async.cs + Main.Designer.cs) and tv (Main.CategoryBlockSteps.cs).
+    /// tm (Main.Async.cs + Main.Designer.cs) and CategoryBlockStateMachine (Main.CategoryBlockSteps.cs).
     /// </summary>
     public partial class Main
     {
@@ -16,7 +16,7 @@ namespace SeldeTro
             public void SetStateMachine(IAsyncStateMachine stateMachine) { }
         }
 
-        private partial struct tv
+        private partial struct CategoryBlockStateMachine
         {
             public int machineState;
             public AsyncTaskMethodBuilder<bool> builder;
@@ -25,7 +25,7 @@ namespace SeldeTro
             public void MoveNext() { }
             public void SetStateMachine(IAsyncStateMachine stateMachine) { }
 
-            /// <summary>The static constructor's call (Main.CategoryBlockSteps.cs); tv's step table is not among the given pieces, so there is nothing to fill.</summary>
+            /// <summary>The static constructor's call (Main.CategoryBlockSteps.cs); CategoryBlockStateMachine's step table is not among the given pieces, so there is nothing to fill.</summary>
             private static void GetConfigurationBytesLifetimeEntry() { }
         }
 
