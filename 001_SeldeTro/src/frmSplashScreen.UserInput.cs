@@ -14,7 +14,6 @@ namespace SeldeTro
     public partial class frmSplashScreen : Form
     {
         #region PrivateMethods
-        #region PrivateMethods
 
         #region NextPanelEvents
         private async void nextbtnStep1_Click(object sender, EventArgs e)
@@ -208,7 +207,6 @@ namespace SeldeTro
             }
         }
         #endregion SignUpCode
-        #endregion PrivateMethods
         #endregion PrivateMethods
     }
 }
