@@ -20,7 +20,7 @@ namespace SeldeTro
                     System.Diagnostics.Debug.WriteLine("✓ Screen watchdog started");
                 }
 
-                if (ucCustomDbContextObjLock != null)
+                if (lockFormDbContext != null)
                 {
                     User user = staticClassApplication.CurrentLoggedInUser;
                     if (user != null)
@@ -76,7 +76,7 @@ namespace SeldeTro
                         // decides again whether screens stay covered.
                         RestoreTaskbarsOnAllScreens();
 
-                        CommonService commonService = new CommonService(ucCustomDbContextObjLock);
+                        CommonService commonService = new CommonService(lockFormDbContext);
                         ValidateCurrentUserTypeResponse validateCurrentUserTypeResponse = await commonService.ValidateCurrentUserTypeAsync();
                         if (validateCurrentUserTypeResponse.isValid)
                         {
@@ -86,7 +86,7 @@ namespace SeldeTro
                             {
                                 // Latest setting means the highest Id. An empty table yields 0, so
                                 // total is zero and only the stored extension remains.
-                                TimeSpan total = TimeSpan.FromSeconds(ucCustomDbContextObjLock.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
+                                TimeSpan total = TimeSpan.FromSeconds(lockFormDbContext.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
                                 UtilityCl.BreakPointLog("Total = " + total);
                                 UtilityCl.BreakPointLog("user.TodayExtendedSeconds = " + user.TodayExtendedSeconds);
                                 // Runs when TodayExtendedSeconds is null as well as non-zero,
@@ -263,7 +263,7 @@ namespace SeldeTro
                         RestoreTaskbarsOnAllScreens();
 
                         // The context here is null in this branch, so CommonService receives null.
-                        CommonService commonService = new CommonService(ucCustomDbContextObjLock);
+                        CommonService commonService = new CommonService(lockFormDbContext);
                         ValidateCurrentUserTypeResponse validateCurrentUserTypeResponse = await commonService.ValidateCurrentUserTypeAsync();
                         if (validateCurrentUserTypeResponse.isValid)
                         {
@@ -272,7 +272,7 @@ namespace SeldeTro
                             if (user.TodayExtendedSeconds != 0)
                             {
 
-                                TimeSpan total = TimeSpan.FromSeconds(ucCustomDbContextObjLock.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
+                                TimeSpan total = TimeSpan.FromSeconds(lockFormDbContext.AppTotalDayWiseForceLockSettings.OrderByDescending(o => o.Id).Select(o => o.LockTimeInSeconds).FirstOrDefault());
                                 UtilityCl.BreakPointLog("Total = " + total);
                                 UtilityCl.BreakPointLog("user.TodayExtendedSeconds = " + user.TodayExtendedSeconds);
                                 user.TodayExtendedSeconds = (int)(total.TotalSeconds+(user.TodayExtendedSeconds ?? 0));
@@ -389,9 +389,9 @@ namespace SeldeTro
 
                 // The lock context is disposed once the shown logic finishes. Later handlers only
                 // test it for null, not for disposal.
-                if (ucCustomDbContextObjLock != null)
+                if (lockFormDbContext != null)
                 {
-                    await ucCustomDbContextObjLock.DisposeAsync();
+                    await lockFormDbContext.DisposeAsync();
                 }
 
             }
@@ -467,7 +467,7 @@ namespace SeldeTro
         /// </summary>
         private void OnFormResize(object sender, EventArgs e)
         {
-            if (WindowState != FormWindowState.Minimized && ucCustomDbContextObjLock != null)
+            if (WindowState != FormWindowState.Minimized && lockFormDbContext != null)
             {
                 if (!taskbarvisible)
                 {
@@ -482,7 +482,7 @@ namespace SeldeTro
 
         private void OnFocusGained(object sender, EventArgs e)
         {
-            if (ucCustomDbContextObjLock != null)
+            if (lockFormDbContext != null)
             {
                 if (!taskbarvisible)
                 {
@@ -503,8 +503,8 @@ namespace SeldeTro
         {
             // Without a lock context, only the cached current user is used. Otherwise the lookup
             // falls back to the Windows account name.
-            User user = ucCustomDbContextObjLock == null ? staticClassApplication.CurrentLoggedInUser
-                : staticClassApplication.CurrentLoggedInUser ?? ucCustomDbContextObjLock.Users.FirstOrDefault(u => u.Name == Environment.UserName);
+            User user = lockFormDbContext == null ? staticClassApplication.CurrentLoggedInUser
+                : staticClassApplication.CurrentLoggedInUser ?? lockFormDbContext.Users.FirstOrDefault(u => u.Name == Environment.UserName);
             // No user means the button does nothing and the SOS flag is not set.
             if (user == null) return;
             // Mark this form so other screens can remain visible while this one is open
@@ -519,7 +519,7 @@ namespace SeldeTro
                 this.timer1.Stop(); this.timer1.Enabled = false;
                 this.countDonwn.Stop(); this.countDonwn.Enabled = false;
                 this.KeepPortCounterInvoke.Stop(); this.KeepPortCounterInvoke.Enabled = false;
-                await ucCustomDbContextObjLock.DisposeAsync();
+                await lockFormDbContext.DisposeAsync();
                 return;
             }
             frmSosRequest_formClosedEvent(user);
@@ -583,11 +583,11 @@ namespace SeldeTro
             // blocks repeats.
             if (btnSaveOurSoulDataCount == 0)
             {
-                if (ucCustomDbContextObjLock != null)
+                if (lockFormDbContext != null)
                 {
                     if (currentLoggedInUser != null)
                     {
-                        var latestSettings = ucCustomDbContextObjLock.AppTotalDayWiseForceLockSettings
+                        var latestSettings = lockFormDbContext.AppTotalDayWiseForceLockSettings
                                 .OrderByDescending(s => s.Id)
                                 .FirstOrDefault();
                         if (latestSettings != null)
@@ -712,7 +712,7 @@ namespace SeldeTro
                     {
                         await SeldeTro.BusinessLogic.CacheFile.CommitUsageAsync(
                     user: staticClassApplication.CurrentLoggedInUser,        // AppUser
-                    contextRelatedToForceLockSetting: ucCustomDbContextObjLock,
+                    contextRelatedToForceLockSetting: lockFormDbContext,
                     usedSeconds: (int)(staticClassApplication.TotalUsageToday.GetValueOrDefault() * 60),
                     staticClassApplication.SwithingToOtherUserAllow,
                     staticClassApplication.TotalUsageToday.GetValueOrDefault(),
@@ -736,12 +736,12 @@ namespace SeldeTro
                     }
                 }
             }
-            if (ucCustomDbContextObjLock != null)
+            if (lockFormDbContext != null)
             {
-                staticClassApplication.logger.Debug($"timer1_Tick, Context State = {ucCustomDbContextObjLock.ContextState}");
+                staticClassApplication.logger.Debug($"timer1_Tick, Context State = {lockFormDbContext.ContextState}");
                 // The context is disposed only when its connection reports Open.
-                if (ucCustomDbContextObjLock.ContextState == System.Data.ConnectionState.Open)
-                    await ucCustomDbContextObjLock.DisposeAsync();
+                if (lockFormDbContext.ContextState == System.Data.ConnectionState.Open)
+                    await lockFormDbContext.DisposeAsync();
             }
             
             // These resets mark the lock time, clear the previous wait so the next shown runs the

@@ -21,7 +21,7 @@ namespace SeldeTro
 
         // The members LockForm.Lifecycle.cs (SOS, request more time) uses: the lock's own store context,
         // the SOS state of this form and the screens it was opened for.
-        private CustomDbContext ucCustomDbContextObjLock = new CustomDbContext(false);
+        private CustomDbContext lockFormDbContext = new CustomDbContext(false);
         private bool taskbarvisible;
         private bool isSOSBtndblClick;
         private int sosExpirySecondsLeft;
