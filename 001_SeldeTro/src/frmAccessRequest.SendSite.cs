@@ -29,7 +29,6 @@ namespace SeldeTro
     target = site;
    }
 
-   string note = string.Empty;
 
    AccessRequestScope scope;
    if (_segWhenSite.SelectedIndex == 1)
@@ -37,7 +36,7 @@ namespace SeldeTro
    else
     scope = AccessRequestScope.Today;
 
-   await SendAsync(AccessRequestType.Site, scope, target, wholeDomain, string.Empty, note, _txtReasonSite.Text, _btnSendSite);
+   await SendAsync(AccessRequestType.Site, scope, target, wholeDomain, string.Empty, string.Empty, _txtReasonSite.Text, _btnSendSite);
   }
  }
 }

@@ -21,8 +21,7 @@ public partial class frmAccessRequest : Form
             return;
         }
 
-        var blockedTodayItems = new List<BlockedTodayItem>();
-        blockedTodayItems = AccessRequestService.BlockedToday(_kid.Id);
+        var blockedTodayItems = AccessRequestService.BlockedToday(_kid.Id);
         _lvSite.SetItems(blockedTodayItems.Where(z => z.Type == AccessRequestType.Site));
         _lvChannel.SetItems(blockedTodayItems.Where(z => z.Type == AccessRequestType.Channel));
         _lvApp.SetItems(blockedTodayItems.Where(z => z.Type == AccessRequestType.App));
