@@ -651,7 +651,7 @@ namespace SeldeTro
             Name = "frmSplashScreen";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "For initial application";
-            FormClosing += frmLogin_FormClosing;
+            FormClosing += frmSplashScreen_FormClosing;
             Load += frmSplashScreen_Load;
             flpStep1.ResumeLayout(false);
             flpStep1.PerformLayout();

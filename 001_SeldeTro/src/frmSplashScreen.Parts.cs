@@ -44,7 +44,7 @@ namespace SeldeTro
             Close();
         }
 
-        private void frmLogin_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmSplashScreen_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (!step1Complete && !staticClassApplication.ClosingAllowed)
             {
