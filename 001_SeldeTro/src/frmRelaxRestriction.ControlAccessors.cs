@@ -14,7 +14,7 @@ namespace SeldeTro
         private static void SetLabelTextAlign(Label a, ContentAlignment b) => a.TextAlign = b;
         private static void SetVisible(Control a, bool b) => a.Visible = b;
         private static Button GetSubmitButton(frmRelaxRestriction a) => a.btnSubmit;
-        private static Color GetBrandPrimary(ls a) => a.BrandPrimary;
+        private static Color GetBrandPrimary(BrandColors a) => a.BrandPrimary;
         private static void SetBackColor(Control a, Color b) => a.BackColor = b;
         private static FlatButtonAppearance GetFlatAppearance(ButtonBase a) => a.FlatAppearance;
         private static void SetBorderSize(FlatButtonAppearance a, int b) => a.BorderSize = b;

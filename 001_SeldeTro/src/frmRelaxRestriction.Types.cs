@@ -10,7 +10,7 @@ namespace SeldeTro
     public partial class frmRelaxRestriction
     {
         /// <summary>Colour bag read through GetBrandPrimary.</summary>
-        private sealed class ls
+        private sealed class BrandColors
         {
             public Color BrandPrimary = Color.FromArgb(126, 99, 247);
         }
