@@ -140,7 +140,7 @@ namespace SeldeTro
                                         // when the extension is positive, else 0. For example,
                                         // 4500 used with 4200 extended gives 300.
                                         int? requireToLogOut = (todayExtendedSeconds ?? 0) > 0
-                                            ? (int?)totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
+                                            ? totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
                                             : 0;
 
                                         UtilityCl.BreakPointLog($"requireToLogOut = {requireToLogOut}");
@@ -194,7 +194,7 @@ namespace SeldeTro
                                 UtilityCl.BreakPointLog($"todayExtendedSeconds = {todayExtendedSeconds}");
 
                                 int? requireToLogOut = (todayExtendedSeconds ?? 0) > 0
-                                    ? (int?)totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
+                                    ? totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
                                     : 0;
 
                                 UtilityCl.BreakPointLog($"requireToLogOut = {requireToLogOut}");
@@ -311,7 +311,7 @@ namespace SeldeTro
                                         UtilityCl.BreakPointLog($"todayExtendedSeconds = {todayExtendedSeconds}");
 
                                         int? requireToLogOut = (todayExtendedSeconds ?? 0) > 0
-                                            ? (int?)totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
+                                            ? totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
                                             : 0;
 
                                         UtilityCl.BreakPointLog($"requireToLogOut = {requireToLogOut}");
@@ -359,7 +359,7 @@ namespace SeldeTro
                                 UtilityCl.BreakPointLog($"todayExtendedSeconds = {todayExtendedSeconds}");
 
                                 int? requireToLogOut = (todayExtendedSeconds ?? 0) > 0
-                                    ? (int?)totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
+                                    ? totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
                                     : 0;
 
                                 UtilityCl.BreakPointLog($"requireToLogOut = {requireToLogOut}");
@@ -644,7 +644,7 @@ namespace SeldeTro
                     UtilityCl.BreakPointLog($"todayExtendedSeconds = {todayExtendedSeconds}");
 
                     int? requireToLogOut = (todayExtendedSeconds ?? 0) > 0
-                        ? (int?)totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
+                        ? totalUsageToday.GetValueOrDefault() - todayExtendedSeconds
                         : 0;
 
                     UtilityCl.BreakPointLog($"requireToLogOut = {requireToLogOut}");
@@ -713,7 +713,7 @@ namespace SeldeTro
                         await SeldeTro.BusinessLogic.CacheFile.CommitUsageAsync(
                     user: staticClassApplication.CurrentLoggedInUser,        // AppUser
                     contextRelatedToForceLockSetting: lockFormDbContext,
-                    usedSeconds: (int)(staticClassApplication.TotalUsageToday.GetValueOrDefault() * 60),
+                    usedSeconds: staticClassApplication.TotalUsageToday.GetValueOrDefault() * 60,
                     staticClassApplication.SwithingToOtherUserAllow,
                     staticClassApplication.TotalUsageToday.GetValueOrDefault(),
                     staticClassApplication.RestartEntirePCCount,
@@ -725,7 +725,7 @@ namespace SeldeTro
                     {
                         UtilityCl.KeepRecordsinCache(
                         user: staticClassApplication.CurrentLoggedInUser,       // AppUser
-                        usedSeconds: (int)(staticClassApplication.TotalUsageToday.GetValueOrDefault() * 60),
+                        usedSeconds: staticClassApplication.TotalUsageToday.GetValueOrDefault() * 60,
                         staticClassApplication.PCShutdownAfterSeconds,
                         staticClassApplication.SoftwareCloseAfterSeconds,
                         staticClassApplication.SwithingToOtherUserAllow,
