@@ -522,7 +522,7 @@ namespace SeldeTro
                 await lockFormDbContext.DisposeAsync();
                 return;
             }
-            frmSosRequest_formClosedEvent(user);
+            HandleSosRequest(user);
         }
 
         private async void btnRequestMore_Click(object sender, EventArgs e)
@@ -558,7 +558,7 @@ namespace SeldeTro
             }
         }
 
-        private async void frmSosRequest_formClosedEvent(User userForm)
+        private async void HandleSosRequest(User user)
         {
             #region Timing bound
             // The countdown timers stop first so they cannot fire while the SOS result is
@@ -664,7 +664,7 @@ namespace SeldeTro
                         isSOSBtndblClick = false;
                         // On release, the SOS is recorded as used at the click time, every active
                         // SOS window ends, and the lock forms close.
-                        DowntimeSosStore.MarkUsed(userForm.Id, dt);
+                        DowntimeSosStore.MarkUsed(user.Id, dt);
                         DowntimeSosStore.EndAll();
                         UtilityCl.CloseAllLockForms();
                     }
