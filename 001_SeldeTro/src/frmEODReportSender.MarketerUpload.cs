@@ -87,7 +87,6 @@ namespace SeldeTro
             ShowSuccessDialog();
 
             Log(LogLevel.Debug, $"End process OnCompleted , {DateTime.Now} ");
-            cmbUsers.Enabled = true;
             Log(LogLevel.Debug, $"gUserMarketer is {gUserMarketer} ");
         }
     }
