@@ -23,7 +23,7 @@ namespace SeldeTro
             GetAllUsers();
             this.Load += new System.EventHandler(this.frmEODReportSender_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmEODReportSender_FormClosed);
-            this.FormClosing += new FormClosingEventHandler(frmEODInsightsReportSender_FormClosing);
+            this.FormClosing += new FormClosingEventHandler(frmEODReportSender_FormClosing);
         }
 
         private void frmEODReportSender_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)

@@ -9,7 +9,7 @@ public partial class frmEODReportSender : Form
     /// <summary>
     /// Any failure while releasing resources is logged and not rethrown, so the form still closes.
     /// </summary>
-    private void frmEODInsightsReportSender_FormClosing(object sender, FormClosingEventArgs e)
+    private void frmEODReportSender_FormClosing(object sender, FormClosingEventArgs e)
     {
         try
         {
