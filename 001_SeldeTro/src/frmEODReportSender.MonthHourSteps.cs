@@ -19,7 +19,7 @@ namespace SeldeTro
         /// Of all its parameters, this only writes minOneMonthHour and numSlicesInOneRun and only
         /// reads user; it always returns null.
         /// </summary>
-        private static string VariantBoolAsSeason(
+        private static string ReadMinOneMonthHourStep(
             ref int numSlicesInOneRun,
             ref int num_elements,
             ref int maxN,
@@ -127,27 +127,27 @@ namespace SeldeTro
         /// Scales a logical pixel value to the control's current DPI, e.g. 10 becomes 15 at 150%
         /// scaling.
         /// </summary>
-        private static int getStripAfterObfuscationAssemblyEvidenceFactory(Control control, int num) => control.LogicalToDeviceUnits(num);
+        private static int ScaleToDeviceUnits(Control control, int num) => control.LogicalToDeviceUnits(num);
 
         /// <summary>
         /// True when the caller is on a thread other than the one that created the control's
         /// handle, so the call must be marshalled with Invoke.
         /// </summary>
-        private static bool PinnedBufferMemoryStreamGenerateGuidForType(Control control) => control.InvokeRequired;
+        private static bool IsInvokeRequired(Control control) => control.InvokeRequired;
 
         /// <summary>
         /// Returns the builder's task; it is taken by ref so the caller's builder is read, not a
         /// copy.
         /// </summary>
-        private static Task getScheduledTasksDeclaredOnly(ref AsyncTaskMethodBuilder builder) => builder.Task;
+        private static Task GetBuilderTask(ref AsyncTaskMethodBuilder builder) => builder.Task;
 
         /// <summary>
         /// Subscribes to a static event, which keeps the handler's target alive until it is
         /// unsubscribed.
         /// </summary>
-        private static void FormatWithParameterRegular(EventHandler handler) => LocalizationManager.CultureChanged += handler;
+        private static void SubscribeToCultureChanged(EventHandler handler) => LocalizationManager.CultureChanged += handler;
 
-        private static void getDocumentTypeTYPEFLAGFCONTROL(
+        private static void StartStateMachine(
             ref AsyncTaskMethodBuilder builder,
             ref frmEODReportSender.ke stateMachine)
         {
@@ -156,9 +156,9 @@ namespace SeldeTro
             builder.Start<frmEODReportSender.ke>(ref stateMachine);
         }
 
-        private static void NotSetGenericWrite(ComboBox comboBox, EventHandler handler) => comboBox.SelectedIndexChanged += handler;
+        private static void SubscribeToSelectedIndexChanged(ComboBox comboBox, EventHandler handler) => comboBox.SelectedIndexChanged += handler;
 
-        private static EmailSendRecord ListBuildersetBlockSize(
+        private static EmailSendRecord FindFirstEmailSendRecord(
             IQueryable<EmailSendRecord> records,
             Expression<Func<EmailSendRecord, bool>> predicate)
         {
@@ -171,12 +171,12 @@ namespace SeldeTro
         /// <summary>
         /// With AutoSize on, the control sizes itself to its content, overriding any fixed size.
         /// </summary>
-        private static void FullTrustZoneInternetFlagsAttribute(Control control, bool autoSize) => control.AutoSize = autoSize;
+        private static void SetAutoSize(Control control, bool autoSize) => control.AutoSize = autoSize;
 
         /// <summary>
         /// Reading Value on an empty nullable throws InvalidOperationException, so callers must
         /// check HasValue first.
         /// </summary>
-        private static int ZeroFreeGlobalAllocAnsiDefineVersionInfoResource(ref int? value) => value.Value;
+        private static int GetNullableValue(ref int? value) => value.Value;
     }
 }
