@@ -16,11 +16,11 @@ namespace SeldeTro
     public partial class frmEODReportSender : Form
     {
         /// <summary>
-        /// Of all its parameters, this only writes minOneMonthHour and numSlicesInOneRun and only
+        /// Of all its parameters, this only writes minOneMonthHour and nextStep and only
         /// reads user; it always returns null.
         /// </summary>
         private static string ReadMinOneMonthHourStep(
-            ref int numSlicesInOneRun,
+            ref int nextStep,
             ref int num_elements,
             ref int maxN,
             Exception ex,
@@ -117,9 +117,9 @@ namespace SeldeTro
             // though this method returns null.
             minOneMonthHour = user.MinOneMonthHour;
             // Yields 290 when the user has a MinOneMonthHour value and 292 when it is null; the
-            // result is written back to numSlicesInOneRun through the ref parameter.
+            // result is written back to nextStep through the ref parameter.
             int season = (minOneMonthHour.HasValue ? 0 : 2) + 290;
-            numSlicesInOneRun = season;
+            nextStep = season;
             return null;
         }
 
