@@ -70,8 +70,7 @@ namespace SeldeTro
                             file = await StatisticsHelper.CreateUserWeeklyAndMonthlyStatics(progressMessage, user, user.ReportSendDesignatedTime).ConfigureAwait(false);
                             if (string.IsNullOrEmpty(file) || !File.Exists(file)) { 
                                 continue; }// No file to send
-                            var dto = user.ReportSendDesignatedTime;
-                            string bmp = await ChartToImageSender.GetWeeklyActivityChart(dto);
+                            string bmp = await ChartToImageSender.GetWeeklyActivityChart(user.ReportSendDesignatedTime);
                             string user_report_email_template = await SystemConfigFileManager.HtmlTemplatePath(
                                 SystemConfigFileManager.HtmlTemplate.user_report_email_template);
                             user_report_email_template = user_report_email_template
@@ -89,8 +88,7 @@ namespace SeldeTro
                             
                             // Statistics are built and then deleted even when the report is
                             // disabled. Only the send and the daily marker depend on this flag.
-                            bool isEnabled = user.WeeklyMonthlyReport;
-                            if (isEnabled)
+                            if (user.WeeklyMonthlyReport)
                             {
                                 await EmailSender.SendEmailAsync(
                                     email, staticClassApplication.sender,

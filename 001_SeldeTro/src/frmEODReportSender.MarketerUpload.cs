@@ -70,8 +70,7 @@ namespace SeldeTro
             }
             finally
             {
-            int resetValue = 0;
-            progressBar1.Value = resetValue;
+            progressBar1.Value = 0;
             progressBar1.Style = ProgressBarStyle.Continuous;
 
             // Close the progress dialog

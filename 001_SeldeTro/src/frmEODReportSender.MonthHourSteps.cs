@@ -118,8 +118,7 @@ namespace SeldeTro
             minOneMonthHour = user.MinOneMonthHour;
             // Yields 290 when the user has a MinOneMonthHour value and 292 when it is null; the
             // result is written back to nextStep through the ref parameter.
-            int season = (minOneMonthHour.HasValue ? 0 : 2) + 290;
-            nextStep = season;
+            nextStep = (minOneMonthHour.HasValue ? 0 : 2) + 290;
             return null;
         }
 
