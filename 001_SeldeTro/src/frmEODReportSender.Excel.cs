@@ -10,7 +10,7 @@ using SeldeTro.BusinessLogic.OrgPolicy;
 
 namespace SeldeTro
 {
-    // The form's members the Excel-attachment run (.30) and the remote rows (.32) call and no part holds.
+    // The form's members the Excel-attachment run (frmEODReportSender.EndOfDaySend) and the remote rows (frmEODReportSender.RemoteRows) call and no part holds.
     public partial class frmEODReportSender : Form
     {
         /// <summary>The user's tracked intervals in [start, end] from the store, one record per interval (its end and length).</summary>
