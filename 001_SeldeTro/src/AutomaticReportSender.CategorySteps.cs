@@ -115,7 +115,7 @@ namespace SeldeTro
 		{
 			// Returns the shared cached key selector, so every caller gets the same delegate
 			// instance.
-			return AutomaticReportSender.dw.bmz;
+			return AutomaticReportSender.ReportLambdaCache.bmz;
 		}
 		private static BinaryExpression SecurityControlEvidenceIsUnknownSurrogate(Expression left, Expression right)
 		{
@@ -249,7 +249,7 @@ namespace SeldeTro
 			int num = dailyMetrics.Any<DailyMetric>() ? 1 : 0;
 			if (num == 1)
 			{
-				averageMetric = (int)dailyMetrics.Average(AutomaticReportSender.dw.bnq ?? (AutomaticReportSender.dw.bnq = new Func<DailyMetric, int>(AutomaticReportSender.dw.bmf.bqj)));
+				averageMetric = (int)dailyMetrics.Average(AutomaticReportSender.ReportLambdaCache.ActiveSecondsSelector ?? (AutomaticReportSender.ReportLambdaCache.ActiveSecondsSelector = new Func<DailyMetric, int>(AutomaticReportSender.ReportLambdaCache.Instance.ActiveSecondsOf)));
 			}
 			// Goes to state 49 when there are metrics, and to 48 otherwise.
 			state = num + 48;

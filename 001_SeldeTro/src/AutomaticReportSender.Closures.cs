@@ -13,47 +13,47 @@ namespace SeldeTro
     public partial class AutomaticReportSender
     {
         /// <summary>Shared, capture-free lambdas and their cached delegates.</summary>
-        private sealed class dw
+        private sealed class ReportLambdaCache
         {
-            public static readonly dw bmf = new dw();
+            public static readonly ReportLambdaCache Instance = new ReportLambdaCache();
 
             public static Func<RawActivityData, int> bmu;
             public static Func<AppUserCurrentUsageDayWise, int> bmz;
-            public static Func<IGrouping<int, AppUserCurrentUsageDayWise>, z<int, int, DateTime, DateTime>> bnd;
-            public static Func<DailyMetric, int> bnq;
-            public static Func<RulesBroken, DateTime> bou;
+            public static Func<IGrouping<int, AppUserCurrentUsageDayWise>, z<int, int, DateTime, DateTime>> AppDaySummarySelector;
+            public static Func<DailyMetric, int> ActiveSecondsSelector;
+            public static Func<RulesBroken, DateTime> BrokenAtSelector;
 
             private static z<int, int, DateTime, DateTime> Row(object o) => (z<int, int, DateTime, DateTime>)o;
 
             // Daily metrics: usage seconds, active days and first/last activity.
-            internal int bqq(DailyMetric d) => (int)d.TotalTime.TotalSeconds;
-            internal int bqj(DailyMetric d) => (int)d.ActiveTime.TotalSeconds;
-            internal int brb(DailyMetric d) => (int)d.ActiveTime.TotalSeconds;
-            internal bool bre(DailyMetric d) => d.ActiveTime > TimeSpan.Zero;
-            internal TimeSpan brc(DailyMetric d) => d.ActiveTime;
-            internal bool bpp(DailyMetric d) => d.TotalTime > TimeSpan.Zero;
-            internal TimeSpan brf(DailyMetric d) => d.TotalTime;
-            internal bool bpk(DailyMetric d) => d.FirstActivity != DateTime.MinValue;
-            internal DateTime bra(DailyMetric d) => d.FirstActivity;
-            internal bool brj(DailyMetric d) => d.LastActivity != DateTime.MinValue;
-            internal DateTime boz(DailyMetric d) => d.LastActivity;
-            internal long bpc(TimeSpan t) => t.Ticks;
+            internal int TotalSecondsOf(DailyMetric d) => (int)d.TotalTime.TotalSeconds;
+            internal int ActiveSecondsOf(DailyMetric d) => (int)d.ActiveTime.TotalSeconds;
+            internal int ActiveSecondsOrderKey(DailyMetric d) => (int)d.ActiveTime.TotalSeconds;
+            internal bool HasActiveTime(DailyMetric d) => d.ActiveTime > TimeSpan.Zero;
+            internal TimeSpan ActiveTimeOf(DailyMetric d) => d.ActiveTime;
+            internal bool HasTotalTime(DailyMetric d) => d.TotalTime > TimeSpan.Zero;
+            internal TimeSpan TotalTimeOf(DailyMetric d) => d.TotalTime;
+            internal bool HasFirstActivity(DailyMetric d) => d.FirstActivity != DateTime.MinValue;
+            internal DateTime FirstActivityOf(DailyMetric d) => d.FirstActivity;
+            internal bool HasLastActivity(DailyMetric d) => d.LastActivity != DateTime.MinValue;
+            internal DateTime LastActivityOf(DailyMetric d) => d.LastActivity;
+            internal long TicksOf(TimeSpan t) => t.Ticks;
 
             // Application ranking: group key, totals, order.
-            internal object bqs(object o) => Row(o).AppId;
-            internal aa<object, int> brg(IGrouping<object, object> g) => new aa<object, int>(g.Key, g.Sum(o => Row(o).TotalDuration));
-            internal int bpb(aa<object, int> a) => a.TotalDuration;
-            internal bool bpj(object o) => Row(o).TotalDuration > 0;
-            internal int bps(object o) => Row(o).AppId;
-            internal ac<int, int> brh(IGrouping<int, object> g) => new ac<int, int>(g.Key, g.Sum(o => Row(o).TotalDuration));
-            internal int bqx(ac<int, int> a) => a.TotalDuration;
+            internal object AppKeyOf(object o) => Row(o).AppId;
+            internal aa<object, int> SumAppKeyDuration(IGrouping<object, object> g) => new aa<object, int>(g.Key, g.Sum(o => Row(o).TotalDuration));
+            internal int SummedDurationOf(aa<object, int> a) => a.TotalDuration;
+            internal bool HasDuration(object o) => Row(o).TotalDuration > 0;
+            internal int AppIdOf(object o) => Row(o).AppId;
+            internal ac<int, int> SumAppIdDuration(IGrouping<int, object> g) => new ac<int, int>(g.Key, g.Sum(o => Row(o).TotalDuration));
+            internal int SummedDurationByIdOf(ac<int, int> a) => a.TotalDuration;
 
             // Domain ranking: host of the visited url, visits and seconds; ordered by visits.
-            internal string bqc(WebsiteViewModel w) => Uri.TryCreate(w.Url ?? "", UriKind.Absolute, out var u) ? u.Host : (w.Url ?? "");
-            internal ab<string, int, int> bqu(IGrouping<string, WebsiteViewModel> g) => new ab<string, int, int>(g.Key, g.Count(), g.Sum(w => w.DurationInSec));
-            internal int bpe(ab<string, int, int> a) => a.Visits;
+            internal string SiteHostOf(WebsiteViewModel w) => Uri.TryCreate(w.Url ?? "", UriKind.Absolute, out var u) ? u.Host : (w.Url ?? "");
+            internal ab<string, int, int> SiteVisitsAndSeconds(IGrouping<string, WebsiteViewModel> g) => new ab<string, int, int>(g.Key, g.Count(), g.Sum(w => w.DurationInSec));
+            internal int VisitsOf(ab<string, int, int> a) => a.Visits;
 
-            internal DateTime bpg(RulesBroken r) => r.BrokenDateandTime;
+            internal DateTime BrokenAtOf(RulesBroken r) => r.BrokenDateandTime;
         }
 
         /// <summary>Closure of one user's period report.</summary>

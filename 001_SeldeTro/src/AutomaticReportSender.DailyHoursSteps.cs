@@ -61,16 +61,16 @@ namespace SeldeTro
             // Enumerable.Average throws InvalidOperationException on an empty sequence, so
             // dailyMetrics must hold at least one day here. The cast to int truncates toward zero,
             // so an average of 7.8 becomes 7 and 7.2 also becomes 7.
-            int end = (int)System.Linq.Enumerable.Average(dailyMetrics, new Func<DailyMetric, int>(dw.bmf.bqq));
+            int end = (int)System.Linq.Enumerable.Average(dailyMetrics, new Func<DailyMetric, int>(ReportLambdaCache.Instance.TotalSecondsOf));
             averageDailyUsage = end;
             // Only days that pass the filter go into dayDurations. The later Any check runs on
             // this list, not on dailyMetrics, so a range where no day passes the filter still
             // takes the empty-list path.
-            List<TimeSpan> all_days = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(dailyMetrics, new Func<DailyMetric, bool>(dw.bmf.bre)), new Func<DailyMetric, TimeSpan>(dw.bmf.brc)));
+            List<TimeSpan> all_days = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(dailyMetrics, new Func<DailyMetric, bool>(ReportLambdaCache.Instance.HasActiveTime)), new Func<DailyMetric, TimeSpan>(ReportLambdaCache.Instance.ActiveTimeOf)));
             dayDurations = all_days;
             // This is a second, separately filtered list of durations. It is built from the same
             // dailyMetrics as the line above, but a day may appear in both, one or neither list.
-            List<TimeSpan> minimum_day = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(dailyMetrics, new Func<DailyMetric, bool>(dw.bmf.bpp)), new Func<DailyMetric, TimeSpan>(dw.bmf.brf)));
+            List<TimeSpan> minimum_day = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(dailyMetrics, new Func<DailyMetric, bool>(ReportLambdaCache.Instance.HasTotalTime)), new Func<DailyMetric, TimeSpan>(ReportLambdaCache.Instance.TotalTimeOf)));
             otherDayDurations = minimum_day;
             // The next step is 53 when at least one filtered day exists and 52 when the list is
             // empty, so an empty period never reaches steps that take a maximum or minimum of
@@ -181,9 +181,9 @@ namespace SeldeTro
             // rather than null.
             List<aa<object, int>> appRanking = applicationFieldsList
                 .Where(new Func<object, bool>(scope.bsx))
-                .GroupBy(new Func<object, object>(dw.bmf.bqs))
-                .Select(new Func<IGrouping<object, object>, aa<object, int>>(dw.bmf.brg))
-                .OrderByDescending(new Func<aa<object, int>, int>(dw.bmf.bpb))
+                .GroupBy(new Func<object, object>(ReportLambdaCache.Instance.AppKeyOf))
+                .Select(new Func<IGrouping<object, object>, aa<object, int>>(ReportLambdaCache.Instance.SumAppKeyDuration))
+                .OrderByDescending(new Func<aa<object, int>, int>(ReportLambdaCache.Instance.SummedDurationOf))
                 .Take(10)
                 .ToList();
             top10AppByUsage = appRanking;
@@ -192,9 +192,9 @@ namespace SeldeTro
             // the same domain become one entry. At most ten entries are kept, ordered by the
             // second ranking value, largest first.
             List<ab<string, int, int>> domainRanking = domainStatistics
-                .GroupBy(new Func<WebsiteViewModel, string>(dw.bmf.bqc))
-                .Select(new Func<IGrouping<string, WebsiteViewModel>, ab<string, int, int>>(dw.bmf.bqu))
-                .OrderByDescending(new Func<ab<string, int, int>, int>(dw.bmf.bpe))
+                .GroupBy(new Func<WebsiteViewModel, string>(ReportLambdaCache.Instance.SiteHostOf))
+                .Select(new Func<IGrouping<string, WebsiteViewModel>, ab<string, int, int>>(ReportLambdaCache.Instance.SiteVisitsAndSeconds))
+                .OrderByDescending(new Func<ab<string, int, int>, int>(ReportLambdaCache.Instance.VisitsOf))
                 .Take(10)
                 .ToList();
             top10DomainByUsage = domainRanking;
@@ -203,7 +203,7 @@ namespace SeldeTro
             // in dailyMetrics is kept. With no days, FirstOrDefault yields null, so later steps
             // that read mostActiveDay must allow for null.
             DailyMetric busiestDay = dailyMetrics
-                .OrderByDescending(new Func<DailyMetric, int>(dw.bmf.brb))
+                .OrderByDescending(new Func<DailyMetric, int>(ReportLambdaCache.Instance.ActiveSecondsOrderKey))
                 .FirstOrDefault();
             mostActiveDay = busiestDay;
 
@@ -211,10 +211,10 @@ namespace SeldeTro
             // an int key, so its top entry need not match the first entry of the list above. With
             // no matching rows it yields the default value of ac<int, int>.
             ac<int, int> topApp = applicationFieldsList
-                .Where(new Func<object, bool>(dw.bmf.bpj))
-                .GroupBy(new Func<object, int>(dw.bmf.bps))
-                .Select(new Func<IGrouping<int, object>, ac<int, int>>(dw.bmf.brh))
-                .OrderByDescending(new Func<ac<int, int>, int>(dw.bmf.bqx))
+                .Where(new Func<object, bool>(ReportLambdaCache.Instance.HasDuration))
+                .GroupBy(new Func<object, int>(ReportLambdaCache.Instance.AppIdOf))
+                .Select(new Func<IGrouping<int, object>, ac<int, int>>(ReportLambdaCache.Instance.SumAppIdDuration))
+                .OrderByDescending(new Func<ac<int, int>, int>(ReportLambdaCache.Instance.SummedDurationByIdOf))
                 .FirstOrDefault();
             mostUsedApp = topApp;
 

@@ -80,14 +80,14 @@ namespace SeldeTro
             // must only be reached when at least one session duration exists. The double average
             // is truncated to whole ticks by the cast; for example, 30 and 45 minute sessions
             // average to 37.5 minutes, and that becomes an exact tick count.
-            averageSession = TimeSpan.FromTicks((long)sessionDurations.Average(dw.bmf.bpc));
+            averageSession = TimeSpan.FromTicks((long)sessionDurations.Average(ReportLambdaCache.Instance.TicksOf));
             // When no metric passes the filter, FirstOrDefault yields null and the value falls
             // back to DateTime.MinValue. Report code reading firstActivity must treat MinValue as
             // "no activity" rather than as a real time.
-            firstActivity = dailyMetrics.Where(dw.bmf.bpk).OrderBy(dw.bmf.bra).FirstOrDefault()?.FirstActivity ?? DateTime.MinValue;
+            firstActivity = dailyMetrics.Where(ReportLambdaCache.Instance.HasFirstActivity).OrderBy(ReportLambdaCache.Instance.FirstActivityOf).FirstOrDefault()?.FirstActivity ?? DateTime.MinValue;
             // The latest match is taken by ordering descending, and the same DateTime.MinValue
             // fallback applies when nothing matches.
-            lastActivity = dailyMetrics.Where(dw.bmf.brj).OrderByDescending(dw.bmf.boz).FirstOrDefault()?.LastActivity ?? DateTime.MinValue;
+            lastActivity = dailyMetrics.Where(ReportLambdaCache.Instance.HasLastActivity).OrderByDescending(ReportLambdaCache.Instance.LastActivityOf).FirstOrDefault()?.LastActivity ?? DateTime.MinValue;
             // The total is reset here because the following steps accumulate into it. A value left
             // over from an earlier pass would otherwise be added in.
             total = 0;

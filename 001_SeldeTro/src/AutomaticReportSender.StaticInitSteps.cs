@@ -530,7 +530,7 @@ public partial class AutomaticReportSender
             SEPTimeComSourceInterfacesAttribute[2] = (nint)(delegate*<object, nint, Func<DomainVisitedList, bool>>)&CMSTIMEUNITTYPEWEEKSGetSerialNumberString;
             SEPTimeComSourceInterfacesAttribute[3] = (nint)(delegate*<IEnumerable<DomainVisitedList>, Func<DomainVisitedList, bool>, IEnumerable<DomainVisitedList>>)&HIJRIFieldHandle;
             SEPTimeComSourceInterfacesAttribute[4] = (nint)(delegate*<Func<DomainVisitedList, WebsiteViewModel>>)&GenericAclXdrPrimitive;
-            SEPTimeComSourceInterfacesAttribute[5] = (nint)(delegate*<dw>)&getRequestedExecutionLevelUIAccessIContributeObjectSink;
+            SEPTimeComSourceInterfacesAttribute[5] = (nint)(delegate*<ReportLambdaCache>)&getRequestedExecutionLevelUIAccessIContributeObjectSink;
             SEPTimeComSourceInterfacesAttribute[6] = (nint)(delegate*<object, nint, Func<DomainVisitedList, WebsiteViewModel>>)&EnumFilesgetKeyAlgorithm;
             SEPTimeComSourceInterfacesAttribute[7] = (nint)(delegate*<IEnumerable<DomainVisitedList>, Func<DomainVisitedList, WebsiteViewModel>, IEnumerable<WebsiteViewModel>>)&UnsafeAddrOfPinnedArrayElementObjectAceType;
             SEPTimeComSourceInterfacesAttribute[8] = (nint)(delegate*<Func<WebsiteViewModel, int>>)&RuntimeMethodHandleAuthorizationDecision;
@@ -673,7 +673,7 @@ public partial class AutomaticReportSender
         /// <summary>
         /// Returns the shared cached delegate rather than allocating a new one per call.
         /// </summary>
-        private static Func<RawActivityData, int> UnboxAnyRijndaelManaged() => dw.bmu;
+        private static Func<RawActivityData, int> UnboxAnyRijndaelManaged() => ReportLambdaCache.bmu;
 
         /// <summary>
         /// A fresh, empty dictionary each call, using ordinal and case-sensitive keys.

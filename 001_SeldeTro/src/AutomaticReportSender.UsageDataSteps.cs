@@ -100,12 +100,12 @@ namespace SeldeTro
             // The matching rules are copied into a list before the walk starts. Later changes to
             // staticClassApplication.liRulesBrokens therefore do not affect this pass, and nothing
             // here throws because the collection changed during enumeration. The order comes from
-            // OrderBy on the date key that dw.bmf.bpg returns. OrderBy is stable, so rules with
+            // OrderBy on the date key that ReportLambdaCache.Instance.BrokenAtOf returns. OrderBy is stable, so rules with
             // the same time keep their original relative order. The selector is created on first
-            // use and stored in dw.bou, so every later report reuses one delegate. If no rule
+            // use and stored in ReportLambdaCache.BrokenAtSelector, so every later report reuses one delegate. If no rule
             // matches closure.bsw, the list is empty and the loop at step 117 ends on its first
             // MoveNext.
-            List<SeldeTro.BusinessLogic.RulesBroken>.Enumerator enumerator = Enumerable.ToList(Enumerable.OrderBy(Enumerable.Where(staticClassApplication.liRulesBrokens, new Func<SeldeTro.BusinessLogic.RulesBroken, bool>(closure.bsw)), dw.bou ?? (dw.bou = new Func<SeldeTro.BusinessLogic.RulesBroken, DateTime>(dw.bmf.bpg)))).GetEnumerator();
+            List<SeldeTro.BusinessLogic.RulesBroken>.Enumerator enumerator = Enumerable.ToList(Enumerable.OrderBy(Enumerable.Where(staticClassApplication.liRulesBrokens, new Func<SeldeTro.BusinessLogic.RulesBroken, bool>(closure.bsw)), ReportLambdaCache.BrokenAtSelector ?? (ReportLambdaCache.BrokenAtSelector = new Func<SeldeTro.BusinessLogic.RulesBroken, DateTime>(ReportLambdaCache.Instance.BrokenAtOf)))).GetEnumerator();
             // The enumerator is a struct. It must be stored through the ref so the loop steps
             // advance the same copy. Advancing a local copy would restart or repeat items.
             rulesBrokenEnumerator = enumerator;
@@ -171,7 +171,7 @@ namespace SeldeTro
         /// </summary>
         private static Func<IGrouping<int, SeldeTro.BusinessLogic.AppUserCurrentUsageDayWise>, z<int, int, DateTime, DateTime>> GetDayGroupSelector()
         {
-            return dw.bnd;
+            return ReportLambdaCache.AppDaySummarySelector;
         }
 
         /// <summary>
