@@ -57,32 +57,32 @@ namespace SeldeTro
         }
 
         /// <summary>Closure of one user's period report.</summary>
-        private sealed class ep
+        private sealed class PeriodReportClosure
         {
             public User user;
             public DateTime startDate;
             public DateTime endDate;
             public HashSet<int> excludedAppIds;
 
-            internal bool bsx(object o) => !excludedAppIds.Contains(((z<int, int, DateTime, DateTime>)o).AppId);
-            internal bool bsw(RulesBroken r) => r.BrokenDateandTime >= startDate && r.BrokenDateandTime < endDate.Date.AddDays(1);
-            internal bool bsz(RulesBroken r) => bsw(r) && string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase);
+            internal bool IsNotExcludedApp(object o) => !excludedAppIds.Contains(((z<int, int, DateTime, DateTime>)o).AppId);
+            internal bool IsBrokenInPeriod(RulesBroken r) => r.BrokenDateandTime >= startDate && r.BrokenDateandTime < endDate.Date.AddDays(1);
+            internal bool IsBrokenInPeriodByUser(RulesBroken r) => IsBrokenInPeriod(r) && string.Equals(r.EmailID, user.Email, StringComparison.OrdinalIgnoreCase);
         }
 
-        private sealed class ec
+        private sealed class SlotStartClosure
         {
             public DateTime currentSlotStart;
         }
 
         /// <summary>Closure of the timeline slot loop: the cached "app used in slot" predicate.</summary>
-        private sealed class ee
+        private sealed class SlotUsageClosure
         {
-            public Func<AppUsageInSlot, bool> bsl;
+            public Func<AppUsageInSlot, bool> UsedInSlotPredicate;
 
-            internal bool bsm(AppUsageInSlot a) => a.DurationInSeconds > 0;
+            internal bool IsUsedInSlot(AppUsageInSlot a) => a.DurationInSeconds > 0;
         }
 
-        private sealed class ey
+        private sealed class UserDayClosure
         {
             public int userId;
             public DateTime d0;

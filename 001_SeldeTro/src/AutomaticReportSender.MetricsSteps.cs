@@ -37,7 +37,7 @@ namespace SeldeTro
         /// This step only sets state to 147 and returns null; nothing else is changed.
         /// </summary>
         private static string MoveToNextReportStep
-                (ref int state, ref int b, ref int c, Exception d, ref ep closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
+                (ref int state, ref int b, ref int c, Exception d, ref PeriodReportClosure closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
                     ref List<object> l, ref List<WebsiteViewModel> m, ref object lockObject, ref object o, ref int p, ref int q, ref int r, ref DateTime s, ref DateTime t, ref int u, ref int position, ref int w, ref int x,
                     ref List<TimeSpan> y, ref List<TimeSpan> sessionDurations, ref TimeSpan at, ref TimeSpan averageSession, ref DateTime firstActivity, ref DateTime lastActivity, ref int total, ref int? ct, ref bool cu, ref eq cx, ref bool cy,
                     ref int db, ref List<aa<object, int>> dd, ref List<ab<string, int, int>> @do, ref DailyMetric dt, ref ac<int, int> en, ref Dictionary<string, int> ev, ref bool lockTaken,
@@ -64,7 +64,7 @@ namespace SeldeTro
         /// activity) from the collected durations and daily metrics. Like every step here, it
         /// returns null and reports progress only through state.
         /// </summary>
-        private static string ComputeSessionSummary(ref int state, ref int b, ref int c, Exception d, ref ep closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
+        private static string ComputeSessionSummary(ref int state, ref int b, ref int c, Exception d, ref PeriodReportClosure closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
             ref List<object> l, ref List<WebsiteViewModel> m, ref object lockObject, ref object o, ref int p, ref int q, ref int r, ref DateTime s, ref DateTime t, ref int u, ref int position, ref int w, ref int x,
             ref List<TimeSpan> y, ref List<TimeSpan> sessionDurations, ref TimeSpan at, ref TimeSpan averageSession, ref DateTime firstActivity, ref DateTime lastActivity, ref int total, ref int? ct, ref bool cu, ref eq cx, ref bool cy,
             ref int db, ref List<aa<object, int>> dd, ref List<ab<string, int, int>> @do, ref DailyMetric dt, ref ac<int, int> en, ref Dictionary<string, int> ev, ref bool lockTaken,
@@ -104,7 +104,7 @@ namespace SeldeTro
         /// non-null.
         /// </summary>
         private static string BeginReport
-                (ref int state, ref int b, ref int c, Exception d, ref ep closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
+                (ref int state, ref int b, ref int c, Exception d, ref PeriodReportClosure closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
                     ref List<object> l, ref List<WebsiteViewModel> m, ref object lockObject, ref object o, ref int p, ref int q, ref int r, ref DateTime s, ref DateTime t, ref int u, ref int position, ref int w,
                     ref int x, ref List<TimeSpan> y, ref List<TimeSpan> sessionDurations, ref TimeSpan at, ref TimeSpan averageSession, ref DateTime firstActivity, ref DateTime lastActivity, ref int total, ref int? ct, ref bool cu, ref eq cx,
                     ref bool cy, ref int db, ref List<aa<object, int>> dd, ref List<ab<string, int, int>> @do, ref DailyMetric dt, ref ac<int, int> en, ref Dictionary<string, int> ev, ref bool lockTaken,
@@ -120,7 +120,7 @@ namespace SeldeTro
             // The closure captures the user and the date range so later steps and lambdas read one
             // shared copy. The builders and lists start empty, and the day cursor begins at
             // startDate. Step 44 runs next.
-            closure = new ep{user = user, startDate = startDate, endDate = endDate}; builder = new StringBuilder(); items = new List<object>(); websites = new List<WebsiteViewModel>(); dailyMetrics = new List<DailyMetric>(); currentDate = closure.startDate; state = 44;
+            closure = new PeriodReportClosure{user = user, startDate = startDate, endDate = endDate}; builder = new StringBuilder(); items = new List<object>(); websites = new List<WebsiteViewModel>(); dailyMetrics = new List<DailyMetric>(); currentDate = closure.startDate; state = 44;
             return default;
         }
         private static MemberExpression MakeProperty(Expression instance, MethodInfo accessor) => Expression.Property(instance, accessor);
@@ -147,7 +147,7 @@ namespace SeldeTro
         /// The position is reset to 0 before the metrics are walked. An empty metric list goes to
         /// step 48 and skips the per-metric steps, while a non-empty list goes to step 49.
         /// </summary>
-        private static string CheckDailyMetrics(ref int state, ref int b, ref int c, Exception d, ref ep closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
+        private static string CheckDailyMetrics(ref int state, ref int b, ref int c, Exception d, ref PeriodReportClosure closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
                     ref List<object> l, ref List<WebsiteViewModel> m, ref object lockObject, ref object o, ref int p, ref int q, ref int r, ref DateTime s, ref DateTime t, ref int u, ref int position, ref int w, ref int x,
                     ref List<TimeSpan> y, ref List<TimeSpan> sessionDurations, ref TimeSpan at, ref TimeSpan averageSession, ref DateTime firstActivity, ref DateTime lastActivity, ref int total, ref int? ct, ref bool cu, ref eq cx, ref bool cy,
                     ref int db, ref List<aa<object, int>> dd, ref List<ab<string, int, int>> @do, ref DailyMetric dt, ref ac<int, int> en, ref Dictionary<string, int> ev, ref bool lockTaken,
@@ -166,7 +166,7 @@ namespace SeldeTro
         /// overload throws if the flag is already true. The lock object is shared application-wide,
         /// so database access through the shared context is serialised across callers.
         /// </summary>
-        private static string PrepareDatabaseLock(ref int state, ref int b, ref int c, Exception d, ref ep closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
+        private static string PrepareDatabaseLock(ref int state, ref int b, ref int c, Exception d, ref PeriodReportClosure closure, ref StringBuilder builder, ref List<object> items, ref List<WebsiteViewModel> websites, ref List<DailyMetric> dailyMetrics, ref DateTime currentDate,
                     ref List<object> l, ref List<WebsiteViewModel> m, ref object lockObject, ref object o, ref int p, ref int q, ref int r, ref DateTime s, ref DateTime t, ref int u, ref int position, ref int w, ref int x,
                     ref List<TimeSpan> y, ref List<TimeSpan> sessionDurations, ref TimeSpan at, ref TimeSpan averageSession, ref DateTime firstActivity, ref DateTime lastActivity, ref int total, ref int? ct, ref bool cu, ref eq cx, ref bool cy,
                     ref int db, ref List<aa<object, int>> dd, ref List<ab<string, int, int>> @do, ref DailyMetric dt, ref ac<int, int> en, ref Dictionary<string, int> ev, ref bool lockTaken,
@@ -180,14 +180,14 @@ namespace SeldeTro
         { lockObject = staticClassApplication.ucCustomDbContextObjLock; lockTaken = false; state = 66; return default; }
         private static BinaryExpression MakeEqual5(Expression left, Expression right) => Expression.Equal(left, right);
         private static Type GetTypeFromHandle2(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        private static int GetUserId(ey closure) => closure.userId;
+        private static int GetUserId(UserDayClosure closure) => closure.userId;
         private static CustomDbContext GetDbContext() => staticClassApplication.ucCustomDbContextObj;
         /// <summary>
         /// Usage is stored in seconds and plotted in minutes; for example, 90 seconds becomes a
         /// point at (SlotStart, 1.5). A slot with zero or negative minutes goes to step 21 instead
         /// of 20, so the two steps decide separately how empty slots are handled.
         /// </summary>
-        private static void AddSlotPoint(ref int state, ref int b, ref int c, Exception d, ref object e, ref TimeSpan f, ref ChartArea g, ref DefaultInterpolatedStringHandler h, ref List<j<int, string>>.Enumerator i, ref ee k, ref Color l, ref Series m, ref List<TimeSlotData>.Enumerator n, ref TimeSlotData slot, ref Func<AppUsageInSlot, bool> p, ref AppUsageInSlot usage, ref double minutes, ref DataPoint point, ref Legend t, ref DateTime u, ref DateTime v, Chart w, int x, List<TimeSlotData> y)
+        private static void AddSlotPoint(ref int state, ref int b, ref int c, Exception d, ref object e, ref TimeSpan f, ref ChartArea g, ref DefaultInterpolatedStringHandler h, ref List<j<int, string>>.Enumerator i, ref SlotUsageClosure k, ref Color l, ref Series m, ref List<TimeSlotData>.Enumerator n, ref TimeSlotData slot, ref Func<AppUsageInSlot, bool> p, ref AppUsageInSlot usage, ref double minutes, ref DataPoint point, ref Legend t, ref DateTime u, ref DateTime v, Chart w, int x, List<TimeSlotData> y)
         { minutes = usage.TotalSeconds / 60d; point = new DataPoint(); point.SetValueXY(slot.SlotStart, minutes); state = minutes <= 0d ? 21 : 20; }
         private static DbSet<EmailSendRecord> GetEmailSendRecords(CustomDbContext context) => context.EmailSendRecords;
         private static void SetAxisInterval2(Axis axis, double interval) => axis.Interval = interval;
@@ -201,7 +201,7 @@ namespace SeldeTro
         /// The two values are fixed at 5 and 25 whatever the chart, slot list or count passed in.
         /// Callers must not expect them to adapt to the data.
         /// </summary>
-        private static void SetChartDefaults(ref int state, ref int firstValue, ref int secondValue, Exception d, ref object e, ref TimeSpan f, ref ChartArea g, ref DefaultInterpolatedStringHandler h, ref List<j<int, string>>.Enumerator i, ref ee k, ref Color l, ref Series m, ref List<TimeSlotData>.Enumerator n, ref TimeSlotData slot, ref Func<AppUsageInSlot, bool> p, ref AppUsageInSlot usage, ref double minutes, ref DataPoint point, ref Legend t, ref DateTime u, ref DateTime v, Chart w, int x, List<TimeSlotData> y)
+        private static void SetChartDefaults(ref int state, ref int firstValue, ref int secondValue, Exception d, ref object e, ref TimeSpan f, ref ChartArea g, ref DefaultInterpolatedStringHandler h, ref List<j<int, string>>.Enumerator i, ref SlotUsageClosure k, ref Color l, ref Series m, ref List<TimeSlotData>.Enumerator n, ref TimeSlotData slot, ref Func<AppUsageInSlot, bool> p, ref AppUsageInSlot usage, ref double minutes, ref DataPoint point, ref Legend t, ref DateTime u, ref DateTime v, Chart w, int x, List<TimeSlotData> y)
         { firstValue = 5; secondValue = 25; }
         private static string ConcatStrings3(string first, string second) => first + second;
         private static string GetExceptionMessage(Exception exception) => exception.Message;

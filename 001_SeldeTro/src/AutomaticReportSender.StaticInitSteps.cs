@@ -76,7 +76,7 @@ public partial class AutomaticReportSender
             ref ChartArea chartArea,
             ref DefaultInterpolatedStringHandler labelHandler,
             ref List<Tuple<int, string>>.Enumerator seriesEnumerator,
-            ref ee chartState,
+            ref SlotUsageClosure chartState,
             ref Color seriesColor,
             ref Series series,
             ref List<TimeSlotData>.Enumerator slotEnumerator,
@@ -137,7 +137,7 @@ public partial class AutomaticReportSender
     ref int stage,
     ref int step,
     Exception error,
-    ref ep reportState,
+    ref PeriodReportClosure reportState,
     ref StringBuilder reportBuilder,
     ref List<object> appUsage,
     ref List<WebsiteViewModel> websiteUsage,
@@ -257,7 +257,7 @@ public partial class AutomaticReportSender
     ref int stage,
     ref int step,
     Exception error,
-    ref ep reportState,
+    ref PeriodReportClosure reportState,
     ref StringBuilder reportBuilder,
     ref List<object> appUsage,
     ref List<WebsiteViewModel> websiteUsage,
@@ -394,7 +394,7 @@ public partial class AutomaticReportSender
     ref int stage,
     ref int step,
     Exception error,
-    ref ep reportState,
+    ref PeriodReportClosure reportState,
     ref StringBuilder reportBuilder,
     ref List<object> appUsage,
     ref List<WebsiteViewModel> websiteUsage,
@@ -563,7 +563,7 @@ public partial class AutomaticReportSender
     ref int stage,
     ref int step,
     Exception error,
-    ref ep reportState,
+    ref PeriodReportClosure reportState,
     ref StringBuilder reportBuilder,
     ref List<object> appUsage,
     ref List<WebsiteViewModel> websiteUsage,
@@ -713,7 +713,7 @@ public partial class AutomaticReportSender
         /// </summary>
         private static ref DateTime GUIDSXSINSTALLREFERENCESCHEMEOPAQUESTRINGTimeZoneInfoComparer(object target, nint handle, object[] arguments, sbyte[] flags, int[] indices)
         {
-            return ref ((ey)target).d0;
+            return ref ((UserDayClosure)target).d0;
         }
 
         private static void AMDesignatorRegisteredWaitHandle(AutomaticReportSender sender) => sender.InitializeChartInfrastructure();
