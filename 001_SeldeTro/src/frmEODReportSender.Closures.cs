@@ -11,21 +11,21 @@ namespace SeldeTro
     public partial class frmEODReportSender : Form
     {
         /// <summary>Cached chart paint handler.</summary>
-        private sealed class hu
+        private sealed class ChartPaintLambdaCache
         {
-            public static PaintEventHandler cpi;
+            public static PaintEventHandler ChartPaintHandler;
         }
 
         private sealed class hy { }
 
         /// <summary>Closure of the timeline slot builder: raw rows of one app grouped into a slot entry.</summary>
-        private sealed class ij
+        private sealed class SlotGroupClosure
         {
-            public Func<IGrouping<int, RawActivityData>, AppUsageInSlot> cws;
+            public Func<IGrouping<int, RawActivityData>, AppUsageInSlot> ToAppUsageInSlot;
         }
 
         /// <summary>Per-application accumulator (seconds, first seen, last seen).</summary>
-        private sealed class ix
+        private sealed class AppAccumulatorClosure
         {
             public List<(long Duration, DateTime FirstSeen, DateTime LastSeen)> acc = new List<(long Duration, DateTime FirstSeen, DateTime LastSeen)>();
         }
@@ -48,15 +48,15 @@ namespace SeldeTro
         private sealed class jc { }
 
         /// <summary>Closure of the daily-goal count: days whose active time reaches the goal.</summary>
-        private sealed class jd
+        private sealed class DailyGoalClosure
         {
             public int goalSeconds;
 
-            internal bool cyi(DailyMetric d) => d.ActiveTime.TotalSeconds >= goalSeconds;
+            internal bool MeetsGoal(DailyMetric d) => d.ActiveTime.TotalSeconds >= goalSeconds;
         }
 
         /// <summary>Closure of one top-application row of the report.</summary>
-        private sealed class je
+        private sealed class TopAppClosure
         {
             public aa<object, int> app;
         }
