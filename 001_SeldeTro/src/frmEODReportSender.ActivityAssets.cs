@@ -56,7 +56,7 @@ namespace SeldeTro
                     // The chart image comes back as a base64 string and is taken as is from this
                     // call. Both chartInfo objects share bucketMin, so the two series line up
                     // bucket for bucket.
-                    base64 = new WindowsHookAPI().getTickCount(pcActivityBoolean, pcActivityNumeric, _captureChart);
+                    base64 = new ActivityChartRenderer().RenderPngBase64(pcActivityBoolean, pcActivityNumeric, _captureChart);
                 };
                 // Control.Invoke blocks this thread until render finishes, so base64 holds the
                 // rendered result when it is read below. Otherwise an empty string would be

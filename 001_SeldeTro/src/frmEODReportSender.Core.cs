@@ -257,10 +257,10 @@ namespace SeldeTro
         public object out_data;
     }
 
-    public class WindowsHookAPI
+    public class ActivityChartRenderer
     {
         /// <summary>Draws the PC-state and tracking buckets on the chart and returns its PNG image as base64.</summary>
-        public string getTickCount(chartInfo pcState, chartInfo tracking, System.Windows.Forms.DataVisualization.Charting.Chart chart)
+        public string RenderPngBase64(chartInfo pcState, chartInfo tracking, System.Windows.Forms.DataVisualization.Charting.Chart chart)
         {
             chart.Series.Clear();
             var on = new System.Windows.Forms.DataVisualization.Charting.Series("PC on");
