@@ -71,7 +71,7 @@ namespace SeldeTro
                             if (string.IsNullOrEmpty(file) || !File.Exists(file)) { 
                                 continue; }// No file to send
                             string bmp = await ChartToImageSender.GetWeeklyActivityChart(user.ReportSendDesignatedTime);
-                            string user_report_email_template = await SystemConfigFileManager.HtmlTemplatePath(
+                            string user_report_email_template = await SystemConfigFileManager.ReadHtmlTemplate(
                                 SystemConfigFileManager.HtmlTemplate.user_report_email_template);
                             user_report_email_template = user_report_email_template
                                 .Replace("[USERNAME]", user.WindowsAccountName)

@@ -19,7 +19,7 @@ namespace SeldeTro.BusinessLogic.SystemConfiguration
             "<p>This report was sent to [RECIPIENTEMAIL].</p></body></html>";
 
         /// <summary>The template's HTML text.</summary>
-        public static async Task<string> HtmlTemplatePath(HtmlTemplate template)
+        public static async Task<string> ReadHtmlTemplate(HtmlTemplate template)
         {
             var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", template + ".html");
             if (File.Exists(path))
