@@ -70,7 +70,7 @@ namespace SeldeTro
                             file = await StatisticsHelper.CreateUserWeeklyAndMonthlyStatics(progressMessage, user, user.ReportSendDesignatedTime).ConfigureAwait(false);
                             if (string.IsNullOrEmpty(file) || !File.Exists(file)) { 
                                 continue; }// No file to send
-                            string bmp = await ChartToImageSender.GetWeeklyActivityChart(user.ReportSendDesignatedTime);
+                            string chartFile = await ChartToImageSender.GetWeeklyActivityChart(user.ReportSendDesignatedTime);
                             string user_report_email_template = await SystemConfigFileManager.ReadHtmlTemplate(
                                 SystemConfigFileManager.HtmlTemplate.user_report_email_template);
                             user_report_email_template = user_report_email_template
@@ -80,10 +80,10 @@ namespace SeldeTro
                             
                             // When a chart image exists, it becomes the attachment. The statistics
                             // file path moves to tempFile so the finally block still deletes it.
-                            if (!string.IsNullOrEmpty(bmp) && File.Exists(bmp)) { 
+                            if (!string.IsNullOrEmpty(chartFile) && File.Exists(chartFile)) { 
                                 user_report_email_template = user_report_email_template.Replace("[CHARTNAME]", Properties.Resources.CHARTNAME);
                                 tempFile = file;
-                                file = bmp;
+                                file = chartFile;
                             }
                             
                             // Statistics are built and then deleted even when the report is
