@@ -157,8 +157,7 @@ namespace SeldeTro
                             // The total is the sum of today's rows in seconds. For example, three
                             // rows of 600 give 1800.
                             int usagetime = data.Sum(a => a.DurationInSecUsage);
-                            string? remainingTime = UtilityCl.ConvertSecondsToHMS(usagetime);
-                            lblActivity.Text = remainingTime;
+                            lblActivity.Text = UtilityCl.ConvertSecondsToHMS(usagetime);
                             // The last row of the returned list is taken as the latest activity.
                             DateTime dtLastActive = data[data.Count - 1].DtTimestamp;
 

@@ -293,8 +293,7 @@ namespace SeldeTro
 
                 await Task.WhenAny(_renderCompleteTcs.Task, Task.Delay(3000));
 
-                string printingReportBase64 = CaptureChartAsBase64();
-                return printingReportBase64;
+                return CaptureChartAsBase64();
             }
             catch (Exception ex)
             {

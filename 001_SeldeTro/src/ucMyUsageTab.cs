@@ -458,8 +458,7 @@ namespace SeldeTro
         {
             int rows;
             if (events.Count == 0) rows = 0; else { rows = 1; }
-            int result = rows * 1 + 120;
-            height = result;
+            height = rows + 120;
         }
 
 

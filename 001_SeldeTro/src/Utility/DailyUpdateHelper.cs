@@ -53,8 +53,7 @@ namespace SeldeTro.Utility
                 CustomDbContext toDoContext = staticClassApplication.ucCustomDbContextObj;
                 // Both date bounds are inclusive on StartTime, yet rows are ordered by EndTime,
                 // newest first.
-                List<DailyTaskUpdate> DailyUpdateList = toDoContext.DailyTaskUpdate.Where(x => x.IsDeleted == false && x.UserId == userId && x.StartTime >= startDate && x.StartTime <= endDate).OrderByDescending(x => x.EndTime).ToList();
-                return DailyUpdateList;
+                return toDoContext.DailyTaskUpdate.Where(x => x.IsDeleted == false && x.UserId == userId && x.StartTime >= startDate && x.StartTime <= endDate).OrderByDescending(x => x.EndTime).ToList();
             }
             catch (Exception ex)
             {

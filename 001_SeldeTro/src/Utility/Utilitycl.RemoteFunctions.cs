@@ -39,8 +39,7 @@ namespace SeldeTro.Utility
             }
             else
             {
-                IpInfo info = null;
-                return info;
+                return null;
             }
         }
         public static async Task<string> CallCategoryWebsiteFunction(string domain)
@@ -57,9 +56,7 @@ namespace SeldeTro.Utility
             // A non-success status throws here, and the exception propagates to the caller of
             // GetRelatedDomains' catch.
             response.EnsureSuccessStatusCode();
-            var response123 = await response.Content.ReadAsStringAsync();
-
-            return response123;
+            return await response.Content.ReadAsStringAsync();
         }
 
         public static async Task<string> GetRelatedDomains(string domain)
@@ -193,9 +190,7 @@ namespace SeldeTro.Utility
             request.Content = stringContent;
             var response = await client.SendAsync(request).ConfigureAwait(false);
             response.EnsureSuccessStatusCode();
-            var response123 = await response.Content.ReadAsStringAsync();
-
-            return response123;
+            return await response.Content.ReadAsStringAsync();
         }
         public static async Task SendEmailWithAzFn(string EncryptedMessageKey, string toEmail, string fromEmail, string subject, string body, string emailBase64)
         {

@@ -110,8 +110,7 @@ namespace SeldeTro.UtilityFolder
             iconLabel.Size = size;
 
             // Locate/pin to top-right
-            var loc = new Point(host.ClientSize.Width - size.Width - 14, 14);
-            iconLabel.Location = loc;
+            iconLabel.Location = new Point(host.ClientSize.Width - size.Width - 14, 14);
 
             // Style icon
             iconLabel.Text = glyph ?? "ⓘ";
