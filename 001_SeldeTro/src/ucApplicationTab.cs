@@ -169,10 +169,10 @@ namespace SeldeTro
         }
 
         // === Handle CRUD operations for nonWhitelist list ===
-        private void ApplyFilterToApplication(SfDataGrid grid1, SfDataGrid grid2, string ducNameString, Label SelectedFilterOption, User User, DateTime StartDate, DateTime EndDate)
+        private void ApplyFilterToApplication(SfDataGrid gridWithoutRestriction, SfDataGrid gridWithRestriction, string filter, Label SelectedFilterOption, User User, DateTime StartDate, DateTime EndDate)
         {
             // Pass the User parameter to utilityConfigure.ApplyFilterTpApplication
-            utilityConfigure.ApplyFilterTpApplication(grid1, grid2, ducNameString, SelectedFilterOption, User, StartDate, EndDate);
+            utilityConfigure.ApplyFilterTpApplication(gridWithoutRestriction, gridWithRestriction, filter, SelectedFilterOption, User, StartDate, EndDate);
         }
 
         private void ConfigureSfDatagrid_sfdgApplicationWithoutRestriction(SfDataGrid sfdg)
@@ -180,14 +180,14 @@ namespace SeldeTro
             utilityConfigure.ConfigureSfDatagrid_sfdgApplicationWithoutRestriction(sfdg);
         }
 
-        private void SetCopyOption(SfDataGrid sfdgApplicationWithoutRestriction, CopyOptions Userinput)
+        private void SetCopyOption(SfDataGrid grid, CopyOptions options)
         {
-            sfdgApplicationWithoutRestriction.CopyOption = Userinput;
+            grid.CopyOption = options;
         }
 
-        private void SetPasteOption(SfDataGrid sfdgApplicationWithoutRestriction, PasteOptions Userinput)
+        private void SetPasteOption(SfDataGrid grid, PasteOptions options)
         {
-            sfdgApplicationWithoutRestriction.PasteOption = Userinput;
+            grid.PasteOption = options;
         }
 
         private void CopySelectedRow(SfDataGrid grid)

@@ -609,8 +609,8 @@ namespace SeldeTro
                 {
                     // The user is asked only when the keyword is not already among the included
                     // keywords for this category.
-                    bool success = staticClassAllowedKeyword.ExistsIncludeEntryKeywords(_user.Id, keyword, record.Category);
-                    if (!success)
+                    bool alreadyIncluded = staticClassAllowedKeyword.ExistsIncludeEntryKeywords(_user.Id, keyword, record.Category);
+                    if (!alreadyIncluded)
                     {
                         var result = UIUtils.AskYesNo(
                               this,

@@ -70,9 +70,9 @@ namespace SeldeTro.Utility
                 request.Content = stringContent;
                 var response = await client.SendAsync(request);
                 response.EnsureSuccessStatusCode();
-                var response123 = await response.Content.ReadAsStringAsync();
+                var responseBody = await response.Content.ReadAsStringAsync();
 
-                JArray domainsarray = JArray.Parse(response123);
+                JArray domainsarray = JArray.Parse(responseBody);
                 // An empty array returns an empty string without calling the fallback.
                 if (domainsarray.Count == 0)
                 {

@@ -63,13 +63,13 @@ namespace SeldeTro.UtilityFolder
         /// </summary>
         public sealed class Entry(string title, string content)
         {
-            private readonly string getpopover = title;
-            private readonly string getpopovers = content;
+            private readonly string _title = title;
+            private readonly string _content = content;
 
             /// <summary>The short text (tooltip / title).</summary>
-            public string Short => getpopover;
+            public string Short => _title;
             /// <summary>The detail text shown in the popover.</summary>
-            public string Detail => getpopovers;
+            public string Detail => _content;
         }
 
         /// <summary>The catalogue entry for a help key; an unknown key gives an entry titled by the key with no detail.</summary>
