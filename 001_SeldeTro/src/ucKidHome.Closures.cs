@@ -8,8 +8,8 @@ namespace SeldeTro
     {
         private sealed class xf
         {
-            public static readonly xf fou = new xf();
-            public static System.Func<SeldeTro.BusinessLogic.User, bool> fov;
+            public static readonly xf Instance = new xf();
+            public static System.Func<SeldeTro.BusinessLogic.User, bool> cachedUserFilter;
         }
         private sealed class xg { }
         private struct xj : IAsyncStateMachine

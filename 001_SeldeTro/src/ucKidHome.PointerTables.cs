@@ -142,9 +142,9 @@ namespace SeldeTro
         /// Hands back a filter delegate cached in a static field, so every call shares one instance
         /// instead of allocating a new one.
         /// </summary>
-        private static Func<User, bool> GetCachedUserFilter() => ucKidHome.xf.fov;
+        private static Func<User, bool> GetCachedUserFilter() => ucKidHome.xf.cachedUserFilter;
         
-        private static ucKidHome.xf GetLambdaCache() => ucKidHome.xf.fou;
+        private static ucKidHome.xf GetLambdaCache() => ucKidHome.xf.Instance;
         
         private static IEnumerable<User> FilterUsers(IEnumerable<User> a0, Func<User, bool> a1) => a0.Where(a1);
         

@@ -8,7 +8,7 @@ namespace SeldeTro
     {
         private sealed class xz
         {
-            public static readonly xz ftf = new xz();
+            public static readonly xz Instance = new xz();
         }
         private sealed class ya
         {
@@ -16,7 +16,7 @@ namespace SeldeTro
             public UsageStatistics stats;
 
             // The stats update runs on the UI thread with the captured figures.
-            public void fvd() => owner.UpdateProfileUI(stats);
+            public void UpdateProfile() => owner.UpdateProfileUI(stats);
         }
         private sealed class yb
         {
@@ -34,16 +34,16 @@ namespace SeldeTro
         }
         private sealed class yt
         {
-            public ys fwr;
+            public ys slotStartScope;
             public System.DateTime currentSlotEnd;
         }
         private sealed class yw
         {
             public j<int, string> app;
-            public System.Func<AppUsageInSlot, bool> fwv;
+            public System.Func<AppUsageInSlot, bool> cachedIsForApp;
 
             // Finds the slot's entry for the captured app.
-            public bool fww(AppUsageInSlot usage) => usage.AppId == app.Id;
+            public bool IsForApp(AppUsageInSlot usage) => usage.AppId == app.Id;
         }
         private struct yy { }
         private struct yz { }

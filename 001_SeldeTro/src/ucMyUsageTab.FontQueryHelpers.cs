@@ -67,7 +67,7 @@ namespace SeldeTro
             state = 104;
         }
 
-        private static ucMyUsageTab.xz GetDefaultState() => ucMyUsageTab.xz.ftf;
+        private static ucMyUsageTab.xz GetDefaultState() => ucMyUsageTab.xz.Instance;
 
 
 

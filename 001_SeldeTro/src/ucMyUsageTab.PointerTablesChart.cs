@@ -378,7 +378,7 @@ namespace SeldeTro
         }
         private static ys IIDIEnumSTORECATEGORYINSTANCESite(yt a)
         {
-            return a.fwr;
+            return a.slotStartScope;
         }
         /// <summary>
         /// The format string is applied with the current culture, so the same date may read
@@ -450,14 +450,14 @@ namespace SeldeTro
             // apps that matches the predicate.
             o = n.Current;
             List<AppUsageInSlot> topApps = o.TopApps;
-            Func<AppUsageInSlot, bool> predicate = k.fwv;
-            // The predicate delegate is built on first use and stored in k.fwv, so later slots
+            Func<AppUsageInSlot, bool> predicate = k.cachedIsForApp;
+            // The predicate delegate is built on first use and stored in k.cachedIsForApp, so later slots
             // reuse it instead of allocating a new one each time.
             if (predicate == null)
             {
-                Func<AppUsageInSlot, bool> created = new Func<AppUsageInSlot, bool>(k.fww);
+                Func<AppUsageInSlot, bool> created = new Func<AppUsageInSlot, bool>(k.IsForApp);
                 p = created;
-                k.fwv = created;
+                k.cachedIsForApp = created;
                 predicate = p;
             }
             // FirstOrDefault gives null when TopApps has no match. The next state is 51 when an

@@ -102,7 +102,7 @@ namespace SeldeTro
         {
             // Invoke runs the closure on the thread that owns the control and blocks until it
             // finishes. It throws if the control's handle has not been created yet.
-            owner.Invoke(new Action(closure.fvd));
+            owner.Invoke(new Action(closure.UpdateProfile));
             // Reset to 0 only after Invoke returns, so an exception from the closure leaves
             // nextState unchanged.
             nextState = 0;
