@@ -41,7 +41,7 @@ namespace SeldeTro
                 if (sfdgvWebsite.SelectedItem is WebsiteViewModel w && !string.IsNullOrWhiteSpace(w.Url))
                     ActivityDetailsWindow.ShowForUrl(this, _user, w.Url, dtStart, dtEnd);
             });
-            menu.Items.Add(L.Get("Allow keyword"), null, (_, _) => ProcessRowCategoryAndSourceAllo(true, true, true));
+            menu.Items.Add(L.Get("Allow keyword"), null, (_, _) => ProcessRowCategoryAndSourceAllow(true, true, true));
             sfdgvWebsite.ContextMenuStrip = menu;
         }
 

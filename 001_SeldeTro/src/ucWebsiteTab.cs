@@ -591,7 +591,7 @@ namespace SeldeTro
         {
         }
 
-        private void ProcessRowCategoryAndSourceAllo(bool fFlow, bool fFileSide, bool fProgram)
+        private void ProcessRowCategoryAndSourceAllow(bool fFlow, bool fFileSide, bool fProgram)
         {
             if (sfdgvWebsite.View.SelectedItem is WebsiteViewModel record)
             {
