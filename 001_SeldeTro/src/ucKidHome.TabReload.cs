@@ -55,8 +55,7 @@ namespace SeldeTro
                 ShowLoadingIndicator(false);
                 // Runs even if a tab throws, so the flag is cleared and the timer restarts.
                 isReloading = false;
-                // 60000 ms is one minute.
-                tmr10Sec.Interval = 60000;
+                tmr10Sec.Interval = TIMER_INTERVAL_MILLISECONDS;
                 tmr10Sec.Start();
             }
         }
