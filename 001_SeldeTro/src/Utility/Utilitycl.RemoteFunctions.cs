@@ -28,7 +28,7 @@ namespace SeldeTro.Utility
             string content = JsonConvert.SerializeObject(new
             {
                 input = string.IsNullOrWhiteSpace(ipAddress) ? GetPublicIpAddress() : ipAddress
-            }); ;
+            });
 
             IpInfoResponse ipinfo = await LicUtilityCl.CallAzureFunctionUsingHttpPollyGeneric<IpInfoResponse>(LicUtilityCl.azFnRedisIpInfo, content, "");
 
@@ -48,7 +48,7 @@ namespace SeldeTro.Utility
             using var request = new HttpRequestMessage(HttpMethod.Post, ApiConfig.BaseUrl + "/api/categoryCheck?");
             // The domain is sent as a bare JSON string, not an object.
             var json = JsonConvert.SerializeObject(domain);
-            using var stringContent = new StringContent(json, Encoding.UTF8, "application/json"); ;
+            using var stringContent = new StringContent(json, Encoding.UTF8, "application/json");
             request.Content = stringContent;
             using HttpResponseMessage response = await client
                 .SendAsync(request, HttpCompletionOption.ResponseHeadersRead)
