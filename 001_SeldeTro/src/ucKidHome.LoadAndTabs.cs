@@ -30,7 +30,7 @@ namespace SeldeTro
                 return;
 
             // The day timer is paused so it cannot tick while the kid's data is being swapped. It
-            // is re-enabled at 803 and again in HideLoading, so every early return below also
+            // is re-enabled before the tabs are initialized and again in HideLoading, so every early return below also
             // restarts it.
             ucProfile.timerDay.Enabled = false;
             await Task.Delay(100); // give timer time to finish any in-flight Tick

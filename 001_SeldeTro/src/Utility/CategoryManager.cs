@@ -84,7 +84,7 @@ namespace SeldeTro.Utility
                 InitializeCache(userId);
 
             // This cannot throw, because InitializeCache always creates the user key when it is
-            // missing. The one exception is an error thrown before line 28.
+            // missing. The one exception is an error thrown while it opens the store, before it creates the key.
             var userCache = _appCategoryCache[userId];
 
             if (userCache.ContainsKey(appId))
