@@ -165,11 +165,11 @@ public partial class IpTrackingService
 
         try
         {
-            var locLog = await LicUtilityCl.CallAzureFunctionUsingHttpPollyGeneric<IpInfoResponse>(LicUtilityCl.azFnRedisIpInfo, JsonConvert.SerializeObject(new { ipAddress = ipAddress }));
+            var ipInfoResponse = await LicUtilityCl.CallAzureFunctionUsingHttpPollyGeneric<IpInfoResponse>(LicUtilityCl.azFnRedisIpInfo, JsonConvert.SerializeObject(new { ipAddress = ipAddress }));
             // Both Success true and Data present are required. Otherwise the result is null.
-            if (locLog != null && locLog.Success == true && locLog.Data != null)
+            if (ipInfoResponse != null && ipInfoResponse.Success == true && ipInfoResponse.Data != null)
             {
-                return locLog.Data;
+                return ipInfoResponse.Data;
             }
             else
             {

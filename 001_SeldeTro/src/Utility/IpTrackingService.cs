@@ -184,11 +184,11 @@ public partial class IpTrackingService
 
         try
         {
-            var locLog = await LicUtilityCl.CallAzureFunctionUsingHttpPollyGeneric<IpInfoResponse>(LicUtilityCl.azFnRedisIpInfo, JsonConvert.SerializeObject(new { ipAddress = ipAddress }));
+            var ipInfoResponse = await LicUtilityCl.CallAzureFunctionUsingHttpPollyGeneric<IpInfoResponse>(LicUtilityCl.azFnRedisIpInfo, JsonConvert.SerializeObject(new { ipAddress = ipAddress }));
             // Success must be true and Data present. Null, false or missing Data all give null.
-            if (locLog != null && locLog.Success == true && locLog.Data != null)
+            if (ipInfoResponse != null && ipInfoResponse.Success == true && ipInfoResponse.Data != null)
             {
-                return locLog.Data;
+                return ipInfoResponse.Data;
             }
             else
             {
