@@ -35,7 +35,7 @@ namespace SeldeTro
             }
 
             _wpfView = new SeldeTro.Dashboard.EditName.EditNameView(usr);
-            _wpfView.Completed += cop;
+            _wpfView.Completed += OnSaveCompleted;
             _wpfHost = new System.Windows.Forms.Integration.ElementHost
             {
                 Dock = System.Windows.Forms.DockStyle.Fill,
@@ -71,7 +71,7 @@ namespace SeldeTro
         }
 
         /// <summary>The view (or the plain fields) saved: the dialog closes with OK.</summary>
-        private void cop(object? sender, EventArgs e)
+        private void OnSaveCompleted(object? sender, EventArgs e)
         {
             DialogResult = DialogResult.OK;
             Close();
@@ -94,7 +94,7 @@ namespace SeldeTro
                 staticClassApplication.ucCustomDbContextObj.SaveChanges();
                 staticClassApplication.ucCustomDbContextObj.ChangeTracker.Clear();
             }
-            cop(this, EventArgs.Empty);
+            OnSaveCompleted(this, EventArgs.Empty);
         }
 
         private void btnEdit_MouseEnter(object sender, EventArgs e) => btnSave.BackColor = System.Drawing.Color.FromArgb(210, 224, 245);

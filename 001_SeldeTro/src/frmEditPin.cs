@@ -42,13 +42,13 @@ namespace SeldeTro
             foreach (Control c in Controls) existing.Add(c);
             foreach (Control c in existing) Controls.Remove(c);
             _wpfView = new EditPinView(usr);
-            _wpfView.Completed += cot;
+            _wpfView.Completed += OnSaveCompleted;
             _wpfHost = new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Fill, Child = _wpfView };
             Controls.Add(_wpfHost);
             _wpfHosted = true;
         }
 
-        private void cot(object? sender, EventArgs e)
+        private void OnSaveCompleted(object? sender, EventArgs e)
         {
             DialogResult = DialogResult.OK;
             Close();
