@@ -43,7 +43,7 @@ public static partial class OrgPolicyApplier
     private static void getIsThreadPoolThreadNumUTCTimeMark() { }
 
     /// <summary>Start and end of one downtime slot as the document carries them; an absent slot (or list) is (null, null).</summary>
-    private static (DateTime?, DateTime?) kba(List<OrgTimeWindowDto> windows, int slot)
+    private static (DateTime?, DateTime?) DowntimeSlot(List<OrgTimeWindowDto> windows, int slot)
     {
         var w = windows != null && slot < windows.Count ? windows[slot] : null;
         return w == null ? (null, null) : (ParseDt(w.start), ParseDt(w.end));

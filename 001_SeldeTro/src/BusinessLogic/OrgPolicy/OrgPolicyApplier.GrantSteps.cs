@@ -39,7 +39,7 @@ public static partial class OrgPolicyApplier
     private static List<OrgCategoryLimitDto> NewCategoryLimitList() => new List<OrgCategoryLimitDto>();
     private static void ApplySecondAllowWindow(ref int state, ref int handlerState, ref int nextState, ref (DateTime?, DateTime?) window1, ref (DateTime?, DateTime?) window2, ref (DateTime?, DateTime?) window3, ref (DateTime?, DateTime?) window4, ref (DateTime?, DateTime?) window5, ref (DateTime?, DateTime?) window6, ref (DateTime?, DateTime?) window7, ref (DateTime?, DateTime?) window8, OrgDowntimeDto downtime, User user)
     {
-        (DateTime?, DateTime?) o = kba(null, 1);
+        (DateTime?, DateTime?) o = DowntimeSlot(null, 1);
         window6 = o;
         // Both ends of the second allow window come from the same tuple, so start and end are
         // always set together, including both to null.

@@ -24,8 +24,8 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         // cuarta franja permitida del downtime
         private static void ApplyFourthAllowWindow(OrgDowntimeDto downtime, User user)
         {
-            (DateTime?, DateTime?) window = kba(downtime.allow, 3);
-            // kba is called with index 3, the fourth entry of downtime.allow; both ends are
+            (DateTime?, DateTime?) window = DowntimeSlot(downtime.allow, 3);
+            // DowntimeSlot is called with index 3, the fourth entry of downtime.allow; both ends are
             // nullable, so a missing window clears the user's fourth start and end.
             user.dtFourStartAllow = window.Item1;
             user.dtFourEndAllow = window.Item2;

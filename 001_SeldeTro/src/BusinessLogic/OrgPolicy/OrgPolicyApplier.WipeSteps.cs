@@ -87,12 +87,12 @@ public static partial class OrgPolicyApplier
     /// </summary>
     private static User AsyncCausalityTracergetParamValues(System.Linq.IQueryable<User> a, System.Linq.Expressions.Expression<Func<User, bool>> b) => System.Linq.Queryable.FirstOrDefault<User>(a, b);
     /// <summary>
-    /// Stores the pair that kba returns for slot 2 in the user's third allow window. It then sets a
+    /// Stores the pair that DowntimeSlot returns for slot 2 in the user's third allow window. It then sets a
     /// to 204 when a downtime DTO is present and to 203 when it is null.
     /// </summary>
     private static void getCurrentSizegetExceptionHandlingClauses(ref int a, ref int b, ref int c, ref (DateTime? Start, DateTime? End) d, ref (DateTime? Start, DateTime? End) e, ref (DateTime? Start, DateTime? End) f, ref (DateTime? Start, DateTime? End) g, ref (DateTime? Start, DateTime? End) h, ref (DateTime? Start, DateTime? End) i, ref (DateTime? Start, DateTime? End) k, ref (DateTime? Start, DateTime? End) l, OrgDowntimeDto m, User n)
     {
-        (DateTime? Start, DateTime? End) o = kba(null, 2);
+        (DateTime? Start, DateTime? End) o = DowntimeSlot(null, 2);
         k = o;
         // Both ends of the window are written together, so Start and End never come from different
         // pairs.
@@ -134,12 +134,12 @@ public static partial class OrgPolicyApplier
     private static string SystemDirectoryDependentAssembly(OrgProfileFields a) => a.avatarBase64;
     private static void VersionCompatibilityInternet(WhiteList a, string b) => a.RequestId = b;
     /// <summary>
-    /// Clears the first deny window on the user by storing the pair that kba returns for slot 0. It
+    /// Clears the first deny window on the user by storing the pair that DowntimeSlot returns for slot 0. It
     /// then sets a to 192 when m is present and to 191 when m is null.
     /// </summary>
     private static void ThaiBuddhistEraMultiSeparate(ref int a, ref int b, ref int c, ref (DateTime? Start, DateTime? End) d, ref (DateTime? Start, DateTime? End) e, ref (DateTime? Start, DateTime? End) f, ref (DateTime? Start, DateTime? End) g, ref (DateTime? Start, DateTime? End) h, ref (DateTime? Start, DateTime? End) i, ref (DateTime? Start, DateTime? End) k, ref (DateTime? Start, DateTime? End) l, OrgDowntimeDto m, User n)
     {
-        (DateTime? Start, DateTime? End) o = kba(null, 0);
+        (DateTime? Start, DateTime? End) o = DowntimeSlot(null, 0);
         d = o;
         n.dtOneStartDeny = d.Item1;
         n.dtOneEndDeny = d.Item2;
