@@ -33,7 +33,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         private static string GetCategoryLimitName(OrgCategoryLimitDto a) =>
             a.categoryName;
 
-        private static int GetUid(aqp a) => a.uid;
+        private static int GetUid(UserIdClosure a) => a.uid;
 
         private static Type TypeFromHandle1(System.RuntimeTypeHandle a) =>
             System.Type.GetTypeFromHandle(a);
@@ -233,7 +233,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         private static
             OrgPolicyApplier.ApplyOutcome
             ApplyDocumentDeleteUser(ref int a, ref int b, ref int c, System.Exception d,
-                ref OrgPolicyApplier.ApplyOutcome e, ref string f, ref OrgPolicyApplier.aqm g,
+                ref OrgPolicyApplier.ApplyOutcome e, ref string f, ref OrgPolicyApplier.LoggedUserClosure g,
                 ref object h, ref bool i, ref CustomDbContext k,
                 ref System.Collections.Generic.Dictionary<string, int> l,
                 ref System.Collections.Generic.List<User> m,
@@ -357,7 +357,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             void
             ApplyWipesStep(ref int a, ref int b, ref int c, System.Exception d, ref string e,
                 ref System.Collections.Generic.List<OrgWipeDirectiveDto>.Enumerator f,
-                ref OrgPolicyApplier.aql g, ref object h, ref System.Linq.Expressions.ParameterExpression i,
+                ref OrgPolicyApplier.WipeDirectiveClosure g, ref object h, ref System.Linq.Expressions.ParameterExpression i,
                 ref ao<int, string> k, ref int l, ref DateTime m, ref int n, ref int o,
                 ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler p,
                 ref System.Exception q,
@@ -448,7 +448,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             OrgPolicyApplier.ApplyOutcome
             ApplyDocumentStep91(ref int a, ref int b, ref int c,
                 System.Exception d, ref OrgPolicyApplier.ApplyOutcome e, ref string f,
-                ref OrgPolicyApplier.aqm g, ref object h, ref bool i, ref CustomDbContext k,
+                ref OrgPolicyApplier.LoggedUserClosure g, ref object h, ref bool i, ref CustomDbContext k,
                 ref System.Collections.Generic.Dictionary<string, int> l,
                 ref System.Collections.Generic.List<User> m,
                 ref System.Collections.Generic.Dictionary<string, User> n,
@@ -490,7 +490,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             void
             ApplyWipesReadMachineId(ref int a, ref int b, ref int c, System.Exception d, ref string e,
                 ref System.Collections.Generic.List<OrgWipeDirectiveDto>.Enumerator f,
-                ref OrgPolicyApplier.aql g, ref object h, ref System.Linq.Expressions.ParameterExpression i,
+                ref OrgPolicyApplier.WipeDirectiveClosure g, ref object h, ref System.Linq.Expressions.ParameterExpression i,
                 ref ao<int, string> k, ref int l, ref DateTime m, ref int n, ref int o,
                 ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler p,
                 ref System.Exception q,
@@ -529,7 +529,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// </summary>
         private static OrgPolicyApplier.ApplyOutcome ApplyDocumentStep114(ref int a, ref int b, ref int c,
             System.Exception d, ref OrgPolicyApplier.ApplyOutcome e, ref string f,
-            ref OrgPolicyApplier.aqm g, ref object h, ref bool i, ref CustomDbContext k,
+            ref OrgPolicyApplier.LoggedUserClosure g, ref object h, ref bool i, ref CustomDbContext k,
             ref System.Collections.Generic.Dictionary<string, int> l,
             ref System.Collections.Generic.List<User> m,
             ref System.Collections.Generic.Dictionary<string, User> n,
@@ -630,7 +630,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// </summary>
         private static OrgPolicyApplier.ApplyOutcome ApplyDocumentCheckLoggedUser(ref int a, ref int b,
             ref int c, System.Exception d, ref OrgPolicyApplier.ApplyOutcome e, ref string f,
-            ref OrgPolicyApplier.aqm g, ref object h, ref bool i, ref CustomDbContext k,
+            ref OrgPolicyApplier.LoggedUserClosure g, ref object h, ref bool i, ref CustomDbContext k,
             ref System.Collections.Generic.Dictionary<string, int> l,
             ref System.Collections.Generic.List<User> m,
             ref System.Collections.Generic.Dictionary<string, User> n,
@@ -702,7 +702,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// </summary>
         private static OrgPolicyApplier.ApplyOutcome ApplyDocumentNullCheck(ref int a, ref int b,
             ref int c, System.Exception d, ref OrgPolicyApplier.ApplyOutcome e, ref string f,
-            ref OrgPolicyApplier.aqm g, ref object h, ref bool i, ref CustomDbContext k,
+            ref OrgPolicyApplier.LoggedUserClosure g, ref object h, ref bool i, ref CustomDbContext k,
             ref System.Collections.Generic.Dictionary<string, int> l,
             ref System.Collections.Generic.List<User> m,
             ref System.Collections.Generic.Dictionary<string, User> n,

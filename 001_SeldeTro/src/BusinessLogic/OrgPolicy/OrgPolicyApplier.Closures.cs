@@ -8,14 +8,14 @@ namespace SeldeTro.BusinessLogic.OrgPolicy;
 public static partial class OrgPolicyApplier
 {
     // Closure of the apply: the user logged in when it started.
-    internal sealed class aqm { public User cur; }
+    internal sealed class LoggedUserClosure { public User cur; }
 
     // Closure of one wipe directive.
-    internal sealed class aql { public OrgWipeDirectiveDto w; }
+    internal sealed class WipeDirectiveClosure { public OrgWipeDirectiveDto w; }
 
     internal sealed class aqq { }
 
-    internal sealed class aqp { public int uid; }
+    internal sealed class UserIdClosure { public int uid; }
 
     internal sealed class ApplyClosure { }
 
