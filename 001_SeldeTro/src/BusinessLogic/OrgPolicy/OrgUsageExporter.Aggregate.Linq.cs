@@ -17,7 +17,7 @@ public static partial class OrgUsageExporter
 		ref string by, ref Dictionary<string, (DateTime s, DateTime e)> cb, ref ask ct,
 		ref IEnumerator<IGrouping<string, ay<int, DateTime>>> groupEnumerator, ref IGrouping<string, ay<int, DateTime>> cx,
 		ref Exception cy, ref int db, ref asl dd, ref string @do, ref string dt, ref List<User>.Enumerator en,
-		ref asm ev, ref asn ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
+		ref ExportUserScope ev, ref ExportUserScopeHolder ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
 		ref int @if, ref int @in, ref int ip, ref int @is, ref int ki, ref int kv, ref int lo, ref DateTime lv,
 		ref DateTime me, ref Dictionary<ItemCategory, int>.Enumerator mg, ref KeyValuePair<ItemCategory, int> ok,
 		ref Dictionary<int, int>.Enumerator on, ref aso or, ref string pb, ref Exception pe,
@@ -45,7 +45,7 @@ public static partial class OrgUsageExporter
 		ref string by, ref Dictionary<string, (DateTime s, DateTime e)> cb, ref ask ct,
 		ref IEnumerator<IGrouping<string, ay<int, DateTime>>> groupEnumerator, ref IGrouping<string, ay<int, DateTime>> cx,
 		ref Exception cy, ref int db, ref asl dd, ref string @do, ref string dt, ref List<User>.Enumerator en,
-		ref asm ev, ref asn ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
+		ref ExportUserScope ev, ref ExportUserScopeHolder ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
 		ref int @if, ref int @in, ref int ip, ref int @is, ref int ki, ref int kv, ref int lo, ref DateTime lv,
 		ref DateTime me, ref Dictionary<ItemCategory, int>.Enumerator mg, ref KeyValuePair<ItemCategory, int> ok,
 		ref Dictionary<int, int>.Enumerator on, ref aso or, ref string pb, ref Exception pe,
@@ -116,8 +116,8 @@ public static partial class OrgUsageExporter
 		// The synthetic ids are computed once per window so that per-user entries can be tested
 		// with a set lookup instead of a list scan.
 		context.syntheticIds =
-			new HashSet<int>(runningApps.Where(ary.kpx ?? (ary.kpx = new Func<NewRunningApp, bool>(ary.knq.kqv)))
-				.Select(ary.kpy ?? (ary.kpy = new Func<NewRunningApp, int>(ary.knq.kqn))));
+			new HashSet<int>(runningApps.Where(ExportLambdaCache.kpx ?? (ExportLambdaCache.kpx = new Func<NewRunningApp, bool>(ExportLambdaCache.knq.kqv)))
+				.Select(ExportLambdaCache.kpy ?? (ExportLambdaCache.kpy = new Func<NewRunningApp, int>(ExportLambdaCache.knq.kqn))));
 		// The shared lock object is captured and lockTaken starts false before state 177, so a
 		// later exit step can tell whether the lock was actually acquired.
 		dbLock = staticClassApplication.ucCustomDbContextObjLock;
@@ -157,7 +157,7 @@ public static partial class OrgUsageExporter
 		ref string by, ref Dictionary<string, (DateTime s, DateTime e)> cb, ref ask ct,
 		ref IEnumerator<IGrouping<string, ay<int, DateTime>>> groupEnumerator, ref IGrouping<string, ay<int, DateTime>> cx,
 		ref Exception cy, ref int db, ref asl dd, ref string @do, ref string dt, ref List<User>.Enumerator en,
-		ref asm ev, ref asn ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
+		ref ExportUserScope ev, ref ExportUserScopeHolder ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
 		ref int @if, ref int @in, ref int ip, ref int @is, ref int ki, ref int kv, ref int lo, ref DateTime lv,
 		ref DateTime me, ref Dictionary<ItemCategory, int>.Enumerator mg, ref KeyValuePair<ItemCategory, int> ok,
 		ref Dictionary<int, int>.Enumerator on, ref aso or, ref string pb, ref Exception pe,
@@ -214,7 +214,7 @@ public static partial class OrgUsageExporter
 		// With on-time recorded, active time is on-time minus idle, floored at zero: 3600 - 600
 		// gives 3000, and 3600 - 4000 gives 0. Without on-time (zero or less), it falls back to
 		// summing the per-id seconds that pass the context filter.
-		report.ActiveSec = onTimeSeconds > 0 ? Math.Max(0, onTimeSeconds - idleDeduction) : secondsById.Where(context.ktd).Sum(ary.kqg ?? (ary.kqg = new Func<KeyValuePair<int, int>, int>(ary.knq.kri)));
+		report.ActiveSec = onTimeSeconds > 0 ? Math.Max(0, onTimeSeconds - idleDeduction) : secondsById.Where(context.ktd).Sum(ExportLambdaCache.kqg ?? (ExportLambdaCache.kqg = new Func<KeyValuePair<int, int>, int>(ExportLambdaCache.knq.kri)));
 		// The total is reset here so that seconds from an earlier window never carry into this
 		// one.
 		websiteSeconds = 0;
@@ -282,7 +282,7 @@ public static partial class OrgUsageExporter
 		ref string by, ref Dictionary<string, (DateTime s, DateTime e)> cb, ref ask ct,
 		ref IEnumerator<IGrouping<string, ay<int, DateTime>>> groupEnumerator, ref IGrouping<string, ay<int, DateTime>> cx,
 		ref Exception cy, ref int db, ref asl dd, ref string @do, ref string dt, ref List<User>.Enumerator en,
-		ref asm ev, ref asn ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
+		ref ExportUserScope ev, ref ExportUserScopeHolder ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
 		ref int @if, ref int @in, ref int ip, ref int @is, ref int ki, ref int kv, ref int lo, ref DateTime lv,
 		ref DateTime me, ref Dictionary<ItemCategory, int>.Enumerator mg, ref KeyValuePair<ItemCategory, int> ok,
 		ref Dictionary<int, int>.Enumerator on, ref aso or, ref string pb, ref Exception pe,
@@ -312,7 +312,7 @@ public static partial class OrgUsageExporter
 		ref string by, ref Dictionary<string, (DateTime s, DateTime e)> cb, ref ask ct,
 		ref IEnumerator<IGrouping<string, ay<int, DateTime>>> groupEnumerator, ref IGrouping<string, ay<int, DateTime>> cx,
 		ref Exception cy, ref int db, ref asl dd, ref string @do, ref string dt, ref List<User>.Enumerator en,
-		ref asm ev, ref asn ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
+		ref ExportUserScope ev, ref ExportUserScopeHolder ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
 		ref int @if, ref int @in, ref int ip, ref int @is, ref int ki, ref int kv, ref int lo, ref DateTime lv,
 		ref DateTime me, ref Dictionary<ItemCategory, int>.Enumerator mg, ref KeyValuePair<ItemCategory, int> ok,
 		ref Dictionary<int, int>.Enumerator on, ref aso or, ref string pb, ref Exception pe,
@@ -336,7 +336,7 @@ public static partial class OrgUsageExporter
 		ref string by, ref Dictionary<string, (DateTime s, DateTime e)> cb, ref ask ct,
 		ref IEnumerator<IGrouping<string, ay<int, DateTime>>> groupEnumerator, ref IGrouping<string, ay<int, DateTime>> cx,
 		ref Exception cy, ref int db, ref asl dd, ref string @do, ref string dt, ref List<User>.Enumerator en,
-		ref asm ev, ref asn ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
+		ref ExportUserScope ev, ref ExportUserScopeHolder ex, ref Dictionary<int, int> fd, ref int fg, ref int fl, ref int fn, ref int hi, ref int id,
 		ref int @if, ref int @in, ref int ip, ref int @is, ref int ki, ref int kv, ref int lo, ref DateTime lv,
 		ref DateTime me, ref Dictionary<ItemCategory, int>.Enumerator mg, ref KeyValuePair<ItemCategory, int> ok,
 		ref Dictionary<int, int>.Enumerator on, ref aso or, ref string pb, ref Exception pe,

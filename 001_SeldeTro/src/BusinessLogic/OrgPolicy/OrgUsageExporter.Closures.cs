@@ -13,8 +13,8 @@ public static partial class OrgUsageExporter
     internal sealed class ask { }
     internal sealed class asl { }
     // The scope of one user of the export.
-    internal sealed class asm { public User u; }
-    internal sealed class asn { public asm ktv; }
+    internal sealed class ExportUserScope { public User u; }
+    internal sealed class ExportUserScopeHolder { public ExportUserScope ktv; }
     internal sealed class aso { }
     internal sealed class asq { }
     internal sealed class asr { }
@@ -22,7 +22,7 @@ public static partial class OrgUsageExporter
 }
 
 // Lambda cache of the usage export's steps (OrgUsageExporter.UserLoopSteps).
-internal sealed class ary
+internal sealed class ExportLambdaCache
 {
     public static System.Func<IpTrackingLogs, System.DateTime?> kpb = l => l.LastCheckTime;
     public static System.Func<System.Collections.Generic.KeyValuePair<int, int>, int> kpo = kv => kv.Value;

@@ -51,8 +51,8 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
     ref string text2,
     ref string text3,
     ref List<User>.Enumerator userEnumerator,
-    ref asm scope6,
-    ref asn userScope,
+    ref ExportUserScope scope6,
+    ref ExportUserScopeHolder userScope,
     ref Dictionary<int, int> countsById,
     ref int value6,
     ref int value7,
@@ -158,8 +158,8 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
     ref string text2,
     ref string text3,
     ref List<User>.Enumerator userEnumerator,
-    ref asm scope6,
-    ref asn userScope,
+    ref ExportUserScope scope6,
+    ref ExportUserScopeHolder userScope,
     ref Dictionary<int, int> countsById,
     ref int value6,
     ref int value7,
@@ -448,7 +448,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             resumeState = 0;
             return result;
         }
-        static Func<IpTrackingLogs, DateTime?> getAsyncResultControlThread() => ary.kpb;
+        static Func<IpTrackingLogs, DateTime?> getAsyncResultControlThread() => ExportLambdaCache.kpb;
         static Type IFormattableCast(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
 
         static System.Linq.Expressions.MemberExpression CompoundAceTypeIsDiscretionaryAclCanonical(System.Linq.Expressions.Expression instance, System.Reflection.MethodInfo propertyAccessor) => System.Linq.Expressions.Expression.Property(instance, propertyAccessor);
@@ -492,8 +492,8 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
     ref string text2,
     ref string text3,
     ref List<User>.Enumerator userEnumerator,
-    ref asm scope6,
-    ref asn userScope,
+    ref ExportUserScope scope6,
+    ref ExportUserScopeHolder userScope,
     ref Dictionary<int, int> countsById,
     ref int value6,
     ref int value7,
@@ -553,11 +553,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         /// </summary>
         static bool GCHandleCookieTableFormatJapaneseFirstYearAsANumber(Dictionary<int, int> counts, int key, ref int value) => counts.TryGetValue(key, out value);
 
-        static Func<KeyValuePair<int, int>, int> DefinitionIdentitySoapOptions() => ary.kpo;
+        static Func<KeyValuePair<int, int>, int> DefinitionIdentitySoapOptions() => ExportLambdaCache.kpo;
 
-        static Func<IGrouping<string, OrgUsageDayDto>, OrgUsageDayDto> IsFromThisProcessIsSubsetOfPathDiscovery() => ary.kpa;
+        static Func<IGrouping<string, OrgUsageDayDto>, OrgUsageDayDto> IsFromThisProcessIsSubsetOfPathDiscovery() => ExportLambdaCache.kpa;
         static bool getResolvedAssemblyFilesStringSection(string value) => string.IsNullOrWhiteSpace(value);
-        static Func<NewRunningApp, int> LeftCtrlPressedUseSpacesInMonthNames() => ary.kpq;
+        static Func<NewRunningApp, int> LeftCtrlPressedUseSpacesInMonthNames() => ExportLambdaCache.kpq;
 
         static void PoprefpopipopiWin() => SystemAclDefaultedgetSchemaVersion();
         static void ResetConnectAccessWaitHandleExtensions() => startIndexConcurrentSetItem();
