@@ -20,7 +20,7 @@ public static partial class OrgPolicyHash
         FindConnectionPointSettings = new nint[10];
         FindConnectionPointSettings[0] = (nint)(delegate* managed<List<OrgWebCategoryDto>>)(&StoreOperationSetDeploymentMetadataEnsureCharCapacity);
         FindConnectionPointSettings[1] = (nint)(delegate* managed<Func<OrgWebCategoryDto, OrgWebCategoryDto>>)(&ToOADateRegistryAccessRule);
-        FindConnectionPointSettings[2] = (nint)(delegate* managed<aqv>)(&IsClrTypeNamespaceResourceManagerFoundResourceSetInCacheUnexpected);
+        FindConnectionPointSettings[2] = (nint)(delegate* managed<HashLambdaCache>)(&IsClrTypeNamespaceResourceManagerFoundResourceSetInCacheUnexpected);
         FindConnectionPointSettings[3] = (nint)(delegate* managed<object, nint, Func<OrgWebCategoryDto, OrgWebCategoryDto>>)(&PermissionRequestEvidenceGenerateManifest);
         FindConnectionPointSettings[4] = (nint)(delegate* managed<IEnumerable<OrgWebCategoryDto>, Func<OrgWebCategoryDto, OrgWebCategoryDto>, IEnumerable<OrgWebCategoryDto>>)(&IgnoreSymbolStoreSequencePointsGetAccessRules);
         FindConnectionPointSettings[5] = (nint)(delegate* managed<Func<OrgWebCategoryDto, string>>)(&getLongDatePatternReplace);
@@ -37,12 +37,12 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgAppGroupDto, OrgAppGroupDto> AppGroupIdentitySelector()
     {
-        return aqv.kfs;
+        return HashLambdaCache.CanonicalAppGroup;
     }
 
-    private static aqv AppGroupLambdaCache()
+    private static HashLambdaCache AppGroupLambdaCache()
     {
-        return aqv.ken;
+        return HashLambdaCache.Instance;
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgAppGroupDto, string> AppGroupKeySelector()
     {
-        return aqv.kft;
+        return HashLambdaCache.AppGroupKey;
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ public static partial class OrgPolicyHash
         CalendargetLevel = new nint[10];
         CalendargetLevel[0] = (nint)(delegate* managed<List<OrgAppGroupDto>>)(&NewAppGroupList);
         CalendargetLevel[1] = (nint)(delegate* managed<Func<OrgAppGroupDto, OrgAppGroupDto>>)(&AppGroupIdentitySelector);
-        CalendargetLevel[2] = (nint)(delegate* managed<aqv>)(&AppGroupLambdaCache);
+        CalendargetLevel[2] = (nint)(delegate* managed<HashLambdaCache>)(&AppGroupLambdaCache);
         CalendargetLevel[4] = (nint)(delegate* managed<IEnumerable<OrgAppGroupDto>, Func<OrgAppGroupDto, OrgAppGroupDto>, IEnumerable<OrgAppGroupDto>>)(&SelectAppGroups);
         CalendargetLevel[5] = (nint)(delegate* managed<Func<OrgAppGroupDto, string>>)(&AppGroupKeySelector);
         CalendargetLevel[7] = (nint)(delegate* managed<StringComparer>)(&AppGroupComparer);
@@ -117,12 +117,12 @@ public static partial class OrgPolicyHash
 
     private static Func<string, string> TextProjection()
     {
-        return aqv.kfu;
+        return HashLambdaCache.TrimPart;
     }
 
-    private static aqv TextLambdaCache()
+    private static HashLambdaCache TextLambdaCache()
     {
-        return aqv.ken;
+        return HashLambdaCache.Instance;
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ public static partial class OrgPolicyHash
 
     private static Func<string, bool> TextFilter()
     {
-        return aqv.kfv;
+        return HashLambdaCache.IsNonEmpty;
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public static partial class OrgPolicyHash
 
     private static Func<string, string> TextKeySelector()
     {
-        return aqv.kfw;
+        return HashLambdaCache.SameText;
     }
 
     /// <summary>
@@ -183,7 +183,7 @@ public static partial class OrgPolicyHash
         ToSingleChangeType = new nint[13];
         ToSingleChangeType[0] = (nint)(delegate* managed<string, char[], StringSplitOptions, string[]>)(&SplitText);
         ToSingleChangeType[1] = (nint)(delegate* managed<Func<string, string>>)(&TextProjection);
-        ToSingleChangeType[2] = (nint)(delegate* managed<aqv>)(&TextLambdaCache);
+        ToSingleChangeType[2] = (nint)(delegate* managed<HashLambdaCache>)(&TextLambdaCache);
         ToSingleChangeType[4] = (nint)(delegate* managed<IEnumerable<string>, Func<string, string>, IEnumerable<string>>)(&SelectTexts);
         ToSingleChangeType[5] = (nint)(delegate* managed<Func<string, bool>>)(&TextFilter);
         ToSingleChangeType[7] = (nint)(delegate* managed<IEnumerable<string>, Func<string, bool>, IEnumerable<string>>)(&WhereTexts);
@@ -200,12 +200,12 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgSiteDto, OrgSiteDto> SiteIdentitySelector()
     {
-        return aqv.kfx;
+        return HashLambdaCache.CanonicalSite;
     }
 
-    private static aqv SiteLambdaCache()
+    private static HashLambdaCache SiteLambdaCache()
     {
-        return aqv.ken;
+        return HashLambdaCache.Instance;
     }
 
     private static IEnumerable<OrgSiteDto> SelectSites(IEnumerable<OrgSiteDto> enumerable, Func<OrgSiteDto, OrgSiteDto> func)
@@ -215,7 +215,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgSiteDto, string> SitePrimaryKeySelector()
     {
-        return aqv.kfy;
+        return HashLambdaCache.SiteUrlExcluded;
     }
 
     private static StringComparer SitePrimaryComparer()
@@ -234,7 +234,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgSiteDto, string> SiteSecondaryKeySelector()
     {
-        return aqv.kfz;
+        return HashLambdaCache.SiteChannelName;
     }
 
     private static StringComparer SiteSecondaryComparer()
@@ -253,7 +253,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgSiteDto, bool> SiteFlagSelector()
     {
-        return aqv.kga;
+        return HashLambdaCache.SiteFullDomainAllow;
     }
 
     /// <summary>
@@ -266,7 +266,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgSiteDto, bool> SiteSecondFlagSelector()
     {
-        return aqv.kgb;
+        return HashLambdaCache.SiteFullChannelAllow;
     }
 
     private static List<OrgSiteDto> SitesToList(IEnumerable<OrgSiteDto> enumerable)
@@ -283,7 +283,7 @@ public static partial class OrgPolicyHash
         IntegrityStreamNoGCInProgress = new nint[18];
         IntegrityStreamNoGCInProgress[0] = (nint)(delegate* managed<List<OrgSiteDto>>)(&NewSiteList);
         IntegrityStreamNoGCInProgress[1] = (nint)(delegate* managed<Func<OrgSiteDto, OrgSiteDto>>)(&SiteIdentitySelector);
-        IntegrityStreamNoGCInProgress[2] = (nint)(delegate* managed<aqv>)(&SiteLambdaCache);
+        IntegrityStreamNoGCInProgress[2] = (nint)(delegate* managed<HashLambdaCache>)(&SiteLambdaCache);
         IntegrityStreamNoGCInProgress[4] = (nint)(delegate* managed<IEnumerable<OrgSiteDto>, Func<OrgSiteDto, OrgSiteDto>, IEnumerable<OrgSiteDto>>)(&SelectSites);
         IntegrityStreamNoGCInProgress[5] = (nint)(delegate* managed<Func<OrgSiteDto, string>>)(&SitePrimaryKeySelector);
         IntegrityStreamNoGCInProgress[7] = (nint)(delegate* managed<StringComparer>)(&SitePrimaryComparer);
@@ -304,12 +304,12 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgAppAllowanceDto, OrgAppAllowanceDto> AppAllowanceIdentitySelector()
     {
-        return aqv.kgc;
+        return HashLambdaCache.CanonicalAppAllowance;
     }
 
-    private static aqv AppAllowanceLambdaCache()
+    private static HashLambdaCache AppAllowanceLambdaCache()
     {
-        return aqv.ken;
+        return HashLambdaCache.Instance;
     }
 
     private static IEnumerable<OrgAppAllowanceDto> SelectAppAllowances(IEnumerable<OrgAppAllowanceDto> enumerable, Func<OrgAppAllowanceDto, OrgAppAllowanceDto> func)
@@ -319,7 +319,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgAppAllowanceDto, bool> AppAllowanceFilter()
     {
-        return aqv.kgd;
+        return HashLambdaCache.AllowanceHasExe;
     }
 
     /// <summary>
@@ -332,7 +332,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgAppAllowanceDto, string> AppAllowancePrimaryKeySelector()
     {
-        return aqv.kge;
+        return HashLambdaCache.AllowanceExe;
     }
 
     private static StringComparer AppAllowancePrimaryComparer()
@@ -350,7 +350,7 @@ public static partial class OrgPolicyHash
 
     private static Func<OrgAppAllowanceDto, string> AppAllowanceSecondaryKeySelector()
     {
-        return aqv.kgf;
+        return HashLambdaCache.AllowanceExpiresAt;
     }
 
     private static StringComparer AppAllowanceSecondaryComparer()
@@ -377,7 +377,7 @@ public static partial class OrgPolicyHash
         CngAlgorithmIDRemoteLogonIdSid = new nint[17];
         CngAlgorithmIDRemoteLogonIdSid[0] = (nint)(delegate* managed<List<OrgAppAllowanceDto>>)(&NewAppAllowanceList);
         CngAlgorithmIDRemoteLogonIdSid[1] = (nint)(delegate* managed<Func<OrgAppAllowanceDto, OrgAppAllowanceDto>>)(&AppAllowanceIdentitySelector);
-        CngAlgorithmIDRemoteLogonIdSid[2] = (nint)(delegate* managed<aqv>)(&AppAllowanceLambdaCache);
+        CngAlgorithmIDRemoteLogonIdSid[2] = (nint)(delegate* managed<HashLambdaCache>)(&AppAllowanceLambdaCache);
         CngAlgorithmIDRemoteLogonIdSid[4] = (nint)(delegate* managed<IEnumerable<OrgAppAllowanceDto>, Func<OrgAppAllowanceDto, OrgAppAllowanceDto>, IEnumerable<OrgAppAllowanceDto>>)(&SelectAppAllowances);
         CngAlgorithmIDRemoteLogonIdSid[5] = (nint)(delegate* managed<Func<OrgAppAllowanceDto, bool>>)(&AppAllowanceFilter);
         CngAlgorithmIDRemoteLogonIdSid[7] = (nint)(delegate* managed<IEnumerable<OrgAppAllowanceDto>, Func<OrgAppAllowanceDto, bool>, IEnumerable<OrgAppAllowanceDto>>)(&WhereAppAllowances);

@@ -47,10 +47,10 @@ public static partial class OrgPolicyHash
         .OrderBy(x => x.categoryName, StringComparer.Ordinal).ThenBy(x => x.weekday, StringComparer.Ordinal).ToList();
 
     private static List<OrgSiteDto> CanonicalSites(List<OrgSiteDto>? xs) => (xs ?? new List<OrgSiteDto>())
-        .Select(aqv.kfx).OrderBy(aqv.kfy, StringComparer.Ordinal).ThenBy(aqv.kfz, StringComparer.Ordinal).ThenBy(aqv.kga).ThenBy(aqv.kgb).ToList();
+        .Select(HashLambdaCache.CanonicalSite).OrderBy(HashLambdaCache.SiteUrlExcluded, StringComparer.Ordinal).ThenBy(HashLambdaCache.SiteChannelName, StringComparer.Ordinal).ThenBy(HashLambdaCache.SiteFullDomainAllow).ThenBy(HashLambdaCache.SiteFullChannelAllow).ToList();
 
     private static List<OrgAppAllowanceDto> CanonAllowances(List<OrgAppAllowanceDto>? xs) => (xs ?? new List<OrgAppAllowanceDto>())
-        .Select(aqv.kgc).Where(aqv.kgd).OrderBy(aqv.kge, StringComparer.Ordinal).ThenBy(aqv.kgf, StringComparer.Ordinal).ToList();
+        .Select(HashLambdaCache.CanonicalAppAllowance).Where(HashLambdaCache.AllowanceHasExe).OrderBy(HashLambdaCache.AllowanceExe, StringComparer.Ordinal).ThenBy(HashLambdaCache.AllowanceExpiresAt, StringComparer.Ordinal).ToList();
 
     private static List<OrgAppCategoryDto> CanonAppCats(List<OrgAppCategoryDto>? xs) => (xs ?? new List<OrgAppCategoryDto>())
         .Select(x => new OrgAppCategoryDto { exename = T(x.exename), prodCategory = T(x.prodCategory) })
@@ -61,7 +61,7 @@ public static partial class OrgPolicyHash
         .OrderBy(x => x.domain, StringComparer.Ordinal).ThenBy(x => x.produCategory, StringComparer.Ordinal).ToList();
 
     private static List<OrgAppGroupDto> CanonGroups(List<OrgAppGroupDto>? xs) => (xs ?? new List<OrgAppGroupDto>())
-        .Select(aqv.kfs).OrderBy(aqv.kft, StringComparer.Ordinal).ToList();
+        .Select(HashLambdaCache.CanonicalAppGroup).OrderBy(HashLambdaCache.AppGroupKey, StringComparer.Ordinal).ToList();
 
     private static OrgDowntimeDto CanonicalDowntime(OrgDowntimeDto? d)
     {
@@ -85,7 +85,7 @@ public static partial class OrgPolicyHash
     // Web-category table slots of OrgPolicyHash.PointerTablesSorting (InitWebCategoryTable).
     private static List<OrgWebCategoryDto> StoreOperationSetDeploymentMetadataEnsureCharCapacity() => new();
     private static Func<OrgWebCategoryDto, OrgWebCategoryDto> ToOADateRegistryAccessRule() => x => new OrgWebCategoryDto { domain = T(x.domain), produCategory = T(x.produCategory) };
-    private static aqv IsClrTypeNamespaceResourceManagerFoundResourceSetInCacheUnexpected() => aqv.ken;
+    private static HashLambdaCache IsClrTypeNamespaceResourceManagerFoundResourceSetInCacheUnexpected() => HashLambdaCache.Instance;
     private static Func<OrgWebCategoryDto, OrgWebCategoryDto> PermissionRequestEvidenceGenerateManifest(object target, nint method) => ToOADateRegistryAccessRule();
     private static IEnumerable<OrgWebCategoryDto> IgnoreSymbolStoreSequencePointsGetAccessRules(IEnumerable<OrgWebCategoryDto> e, Func<OrgWebCategoryDto, OrgWebCategoryDto> f) => e.Select(f);
     private static Func<OrgWebCategoryDto, string> getLongDatePatternReplace() => x => x.domain;
@@ -96,31 +96,31 @@ public static partial class OrgPolicyHash
 }
 
 // Lambda cache of OrgPolicyHash's canonical list helpers (compiler-made; written from its use sites in OrgPolicyHash.PointerTablesSorting).
-internal sealed class aqv
+internal sealed class HashLambdaCache
 {
-    public static readonly aqv ken = new aqv();
+    public static readonly HashLambdaCache Instance = new HashLambdaCache();
     private static string T(string s) => (s ?? "").Trim();
-    public static Func<OrgAppGroupDto, OrgAppGroupDto> kfs = g => new OrgAppGroupDto
+    public static Func<OrgAppGroupDto, OrgAppGroupDto> CanonicalAppGroup = g => new OrgAppGroupDto
     {
-        exenameCsv = string.Join(",", T(g.exenameCsv).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(kfu).Where(kfv).OrderBy(kfw, StringComparer.Ordinal)),
+        exenameCsv = string.Join(",", T(g.exenameCsv).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(TrimPart).Where(IsNonEmpty).OrderBy(SameText, StringComparer.Ordinal)),
         weekday = T(g.weekday), durationInSecAllowed = g.durationInSecAllowed, durationSelectedText = T(g.durationSelectedText), windowText = T(g.windowText),
         violationAction = T(g.violationAction), pauseKeepsGroupLimit = g.pauseKeepsGroupLimit, scope = T(g.scope), initialSec = g.initialSec, initialPerPeriod = T(g.initialPerPeriod)
     };
-    public static Func<OrgAppGroupDto, string> kft = g => g.exenameCsv + "\t" + g.weekday;
-    public static Func<string, string> kfu = s => s.Trim();
-    public static Func<string, bool> kfv = s => s.Length > 0;
-    public static Func<string, string> kfw = s => s;
-    public static Func<OrgSiteDto, OrgSiteDto> kfx = s => new OrgSiteDto
+    public static Func<OrgAppGroupDto, string> AppGroupKey = g => g.exenameCsv + "\t" + g.weekday;
+    public static Func<string, string> TrimPart = s => s.Trim();
+    public static Func<string, bool> IsNonEmpty = s => s.Length > 0;
+    public static Func<string, string> SameText = s => s;
+    public static Func<OrgSiteDto, OrgSiteDto> CanonicalSite = s => new OrgSiteDto
     {
         urlExcluded = T(s.urlExcluded), youtubeChannelName = T(s.youtubeChannelName), fullDomainAllow = s.fullDomainAllow, fullYoutubeChannelAllow = s.fullYoutubeChannelAllow,
         urlAsTyped = T(s.urlAsTyped), expiresAt = T(s.expiresAt), source = T(s.source), approvedUtc = T(s.approvedUtc), requestId = T(s.requestId), channelHandleUrl = T(s.channelHandleUrl)
     };
-    public static Func<OrgSiteDto, string> kfy = s => s.urlExcluded;
-    public static Func<OrgSiteDto, string> kfz = s => s.youtubeChannelName;
-    public static Func<OrgSiteDto, bool> kga = s => s.fullDomainAllow;
-    public static Func<OrgSiteDto, bool> kgb = s => s.fullYoutubeChannelAllow;
-    public static Func<OrgAppAllowanceDto, OrgAppAllowanceDto> kgc = a => new OrgAppAllowanceDto { exename = T(a.exename), channelHandleUrl = T(a.channelHandleUrl), expiresAt = T(a.expiresAt), source = T(a.source), approvedUtc = T(a.approvedUtc), requestId = T(a.requestId) };
-    public static Func<OrgAppAllowanceDto, bool> kgd = a => a.exename.Length > 0;
-    public static Func<OrgAppAllowanceDto, string> kge = a => a.exename;
-    public static Func<OrgAppAllowanceDto, string> kgf = a => a.expiresAt;
+    public static Func<OrgSiteDto, string> SiteUrlExcluded = s => s.urlExcluded;
+    public static Func<OrgSiteDto, string> SiteChannelName = s => s.youtubeChannelName;
+    public static Func<OrgSiteDto, bool> SiteFullDomainAllow = s => s.fullDomainAllow;
+    public static Func<OrgSiteDto, bool> SiteFullChannelAllow = s => s.fullYoutubeChannelAllow;
+    public static Func<OrgAppAllowanceDto, OrgAppAllowanceDto> CanonicalAppAllowance = a => new OrgAppAllowanceDto { exename = T(a.exename), channelHandleUrl = T(a.channelHandleUrl), expiresAt = T(a.expiresAt), source = T(a.source), approvedUtc = T(a.approvedUtc), requestId = T(a.requestId) };
+    public static Func<OrgAppAllowanceDto, bool> AllowanceHasExe = a => a.exename.Length > 0;
+    public static Func<OrgAppAllowanceDto, string> AllowanceExe = a => a.exename;
+    public static Func<OrgAppAllowanceDto, string> AllowanceExpiresAt = a => a.expiresAt;
 }
