@@ -34,7 +34,7 @@ namespace SeldeTro.Dashboard.Team
             HaveSecondgetRole[10] = (nint)(delegate*<List<OrgUsageRow>, int>)(&TargetTypeTokenSafeBuffer);
             HaveSecondgetRole[11] = (nint)(delegate*<TeamReportResult, int, void>)(&EnumApplicationPrivateFilesCRYPTOIDINFO);
             HaveSecondgetRole[12] = (nint)(delegate*<Func<OrgUsageRow, string>>)(&GetRowKeySelector4);
-            HaveSecondgetRole[13] = (nint)(delegate*<afv>)(&getMaximumAgeResetAbort);
+            HaveSecondgetRole[13] = (nint)(delegate*<TeamLambdaCache>)(&getMaximumAgeResetAbort);
             HaveSecondgetRole[14] = (nint)(delegate*<object, nint, Func<OrgUsageRow, string>>)(&GetNumberOfFramesGetLineNumber);
             HaveSecondgetRole[15] = (nint)(delegate*<IEnumerable<OrgUsageRow>, Func<OrgUsageRow, string>, IEnumerable<string>>)(&EventLevelPathTooLongException);
             HaveSecondgetRole[16] = (nint)(delegate*<Func<string, bool>>)(&ContinueWhenAllIsJITOptimizerDisabled);
@@ -96,7 +96,7 @@ namespace SeldeTro.Dashboard.Team
         /// </summary>
         private static bool IsEmpty(string value) => string.IsNullOrEmpty(value);
 
-        private static Func<DateTime?, TimeSpan> GetDateToTimeSpanSelector() => afv.hqo;
+        private static Func<DateTime?, TimeSpan> GetDateToTimeSpanSelector() => TeamLambdaCache.hqo;
 
         /// <summary>
         /// Case-insensitive ordinal comparer, used where names that differ only in case must match.
@@ -116,7 +116,7 @@ namespace SeldeTro.Dashboard.Team
         /// 54 is taken only when a label exists, otherwise 56. Like the other state steps, it
         /// returns a default row and passes its real output through the ref parameters.
         /// </summary>
-        private static AttendanceRow ClearMarkAndCheckHoliday(ref int nextState, ref int value2, ref int value3, ref afw goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
+        private static AttendanceRow ClearMarkAndCheckHoliday(ref int nextState, ref int value2, ref int value3, ref GoalClosure goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
         {
             marked = false;
             nextState = holidayLabel != null ? 54 : 56;
@@ -134,9 +134,9 @@ namespace SeldeTro.Dashboard.Team
         private static IEnumerable<IGrouping<string, OrgUsageRow>> GroupRows(IEnumerable<OrgUsageRow> rows, Func<OrgUsageRow, string> keySelector)
             => rows.GroupBy(keySelector);
 
-        private static Func<AttendanceRow, int> GetRowIntSelector() => afv.hsg;
+        private static Func<AttendanceRow, int> GetRowIntSelector() => TeamLambdaCache.hsg;
 
-        private static Func<DateTime?, TimeSpan> GetDateToTimeSpanSelector2() => afv.hpr;
+        private static Func<DateTime?, TimeSpan> GetDateToTimeSpanSelector2() => TeamLambdaCache.hpr;
 
         /// <summary>
         /// Returns a reference to the account's WorkEnd field, so writes through it change the
@@ -148,7 +148,7 @@ namespace SeldeTro.Dashboard.Team
             return ref ((AttendanceAccount)account).WorkEnd;
         }
 
-        private static Func<OrgUsageRow, bool> GetRowFilter() => afv.hpn;
+        private static Func<OrgUsageRow, bool> GetRowFilter() => TeamLambdaCache.hpn;
 
         private static void SetMultimediaPct(AttendanceRow row, string value) => row.MultimediaPct = value;
 
@@ -193,9 +193,9 @@ namespace SeldeTro.Dashboard.Team
 
         private static void SetActiveHrs(AttendanceRow row, string value) => row.ActiveHrs = value;
 
-        private static Func<OrgUsageRow, DateTime?> GetRowTimeSelector() => afv.hqj;
+        private static Func<OrgUsageRow, DateTime?> GetRowTimeSelector() => TeamLambdaCache.hqj;
 
-        private static Func<AttendanceRow, int> GetRowIntSelector2() => afv.hsl;
+        private static Func<AttendanceRow, int> GetRowIntSelector2() => TeamLambdaCache.hsl;
 
         /// <summary>
         /// Uses the default string comparer, which is culture-aware, unlike the overload above that
@@ -246,7 +246,7 @@ namespace SeldeTro.Dashboard.Team
         /// the time of day held in ticks. WorkStart.Value throws when no start time is set, so this
         /// step needs a scheduled account.
         /// </summary>
-        private static AttendanceRow MeasureMinutesSinceStart(ref int nextState, ref int value2, ref int value3, ref afw goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
+        private static AttendanceRow MeasureMinutesSinceStart(ref int nextState, ref int value2, ref int value3, ref GoalClosure goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
         {
             started = true;
             // For example, ticks for 09:20 minus a start of 09:00 gives 20 minutes. A first
@@ -284,7 +284,7 @@ namespace SeldeTro.Dashboard.Team
         /// </summary>
         private static bool IsBlank(string value) => string.IsNullOrWhiteSpace(value);
 
-        private static Func<string, string> GetStringMap() => afv.hqz;
+        private static Func<string, string> GetStringMap() => TeamLambdaCache.hqz;
 
         private static bool IsAccountHoliday(AttendanceAccount account, string day) => account.IsHoliday(day);
 
@@ -311,7 +311,7 @@ namespace SeldeTro.Dashboard.Team
 
         private static bool SetContains(HashSet<string> set, string value) => set.Contains(value);
 
-        private static Func<OrgUsageRow, string> GetRowKeySelector() => afv.hqv;
+        private static Func<OrgUsageRow, string> GetRowKeySelector() => TeamLambdaCache.hqv;
 
         /// <summary>
         /// A value of Unspecified kind is treated as UTC when converted, so its shown hour shifts
@@ -332,19 +332,19 @@ namespace SeldeTro.Dashboard.Team
         /// </summary>
         private static KeyValuePair<string, List<OrgUsageRow>> CurrentEntry(ref Dictionary<string, List<OrgUsageRow>>.Enumerator enumerator) => enumerator.Current;
 
-        private static Func<OrgUsageRow, int> GetUsageIntSelector() => afv.hss;
+        private static Func<OrgUsageRow, int> GetUsageIntSelector() => TeamLambdaCache.hss;
 
         /// <summary>
         /// Decides whether the daily goal was met. A worked time exactly equal to goalSec counts as
         /// reached (state 45); only a strictly smaller value goes to 44.
         /// </summary>
-        private static AttendanceRow CheckGoalReached(ref int nextState, ref int value2, ref int value3, ref afw goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
+        private static AttendanceRow CheckGoalReached(ref int nextState, ref int value2, ref int value3, ref GoalClosure goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
         {
             nextState = workedSeconds < goal.goalSec ? 44 : 45;
             return default;
         }
 
-        private static Func<OrgUsageRow, string> GetRowKeySelector2() => afv.hqq;
+        private static Func<OrgUsageRow, string> GetRowKeySelector2() => TeamLambdaCache.hqq;
 
         private static TimeSpan? GetTrackingEndTime(User user) => user.TrackingEndTime;
 
@@ -352,7 +352,7 @@ namespace SeldeTro.Dashboard.Team
 
         private static bool IsAccountWorkDay(AttendanceAccount account, DateTime date) => account.IsWorkDay(date);
 
-        private static Func<string, string> GetStringMap2() => afv.hrf;
+        private static Func<string, string> GetStringMap2() => TeamLambdaCache.hrf;
 
         /// <summary>
         /// Same test as IsEmpty: null or empty only.
@@ -363,7 +363,7 @@ namespace SeldeTro.Dashboard.Team
         /// Branches on whether the minutes-since-start step has run for this day: 69 if it has, 70
         /// if not.
         /// </summary>
-        private static AttendanceRow CheckStarted(ref int nextState, ref int value2, ref int value3, ref afw goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
+        private static AttendanceRow CheckStarted(ref int nextState, ref int value2, ref int value3, ref GoalClosure goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
         {
             nextState = started ? 69 : 70;
             return default;
@@ -382,7 +382,7 @@ namespace SeldeTro.Dashboard.Team
         /// null label means the day is not a holiday and moves to state 52; any label, even an
         /// empty one, moves to 53.
         /// </summary>
-        private static AttendanceRow LoadScheduleTipAndHoliday(ref int nextState, ref int value2, ref int value3, ref afw goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
+        private static AttendanceRow LoadScheduleTipAndHoliday(ref int nextState, ref int value2, ref int value3, ref GoalClosure goal, ref int value5, ref int value6, ref int value7, ref int value8, ref int value9, ref int value10, ref int value11, ref int value12, ref int value13, ref List<DateTime> times1, ref List<DateTime> times2, ref long ticks, ref long ticks2, ref DateTime moment, ref TimeSpan elapsed, ref int workedSeconds, ref bool flag1, ref object boxed, ref int value14, ref string text1, ref int value15, ref int value16, ref bool started, ref bool flag2, ref bool flag3, ref string text2, ref string scheduleTip, ref int minutesSinceStart, ref int value17, ref DateTime moment2, ref string holidayLabel, ref bool marked, ref TimeSpan span2, ref DefaultInterpolatedStringHandler builder, ref int value18, int index, List<OrgUsageRow> rows, bool enabled, AttendanceAccount account, string text3, string day, string text4, string text5, string text6, string text7)
         {
             scheduleTip = ScheduleTip(account);
             holidayLabel = account.HolidayLabel(day);
@@ -408,9 +408,9 @@ namespace SeldeTro.Dashboard.Team
 
         private static TeamReportResult CreateResult() => new TeamReportResult();
 
-        private static Func<TrendVm, int> GetTrendIntSelector() => afv.hsz;
+        private static Func<TrendVm, int> GetTrendIntSelector() => TeamLambdaCache.hsz;
 
-        private static Func<OrgUsageRow, string> GetRowKeySelector4() => afv.hpe;
+        private static Func<OrgUsageRow, string> GetRowKeySelector4() => TeamLambdaCache.hpe;
 
         private static void SetIdleHrs(AttendanceRow row, string value) => row.IdleHrs = value;
     }

@@ -10,13 +10,13 @@ namespace SeldeTro.Dashboard.Team
     {
         private static List<TimeSpan> ToSpanList(IEnumerable<TimeSpan> spans) => spans.ToList();
 
-        private static Func<OrgUsageRow, string> PersonSelector() => afv.hsu;
+        private static Func<OrgUsageRow, string> PersonSelector() => TeamLambdaCache.hsu;
 
         /// <summary>
         /// The many ref parameters share one set of locals across all step methods. Each step reads
         /// and writes them in place, so a value set in one step is seen by the next.
         /// </summary>
-        private static AttendanceRow StepFirstCheckIn(ref int state, ref int index, ref int limit, ref afw report, ref int position, ref int offset, ref int step, ref int innerStep, ref int lastIndex, ref int maxIndex, ref int dayIndex, ref int gapCount, ref int runLength, ref List<DateTime> checkIns, ref List<DateTime> gaps, ref long firstTicks, ref long totalTicks, ref DateTime firstCheckIn, ref TimeSpan firstTimeOfDay, ref int minutes, ref bool found, ref object result, ref int count, ref string text, ref int seconds, ref int total, ref bool hasCheckIn, ref bool hasCheckOut, ref bool hasBreak, ref string label, ref string dayKey, ref int width, ref int height, ref DateTime day, ref string format, ref bool isToday, ref TimeSpan span, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler builder, ref int pct, int totalMs, List<OrgUsageRow> rows, bool singleDay, AttendanceAccount account, string email, string name, string start, string end, string section, string suffix)
+        private static AttendanceRow StepFirstCheckIn(ref int state, ref int index, ref int limit, ref GoalClosure report, ref int position, ref int offset, ref int step, ref int innerStep, ref int lastIndex, ref int maxIndex, ref int dayIndex, ref int gapCount, ref int runLength, ref List<DateTime> checkIns, ref List<DateTime> gaps, ref long firstTicks, ref long totalTicks, ref DateTime firstCheckIn, ref TimeSpan firstTimeOfDay, ref int minutes, ref bool found, ref object result, ref int count, ref string text, ref int seconds, ref int total, ref bool hasCheckIn, ref bool hasCheckOut, ref bool hasBreak, ref string label, ref string dayKey, ref int width, ref int height, ref DateTime day, ref string format, ref bool isToday, ref TimeSpan span, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler builder, ref int pct, int totalMs, List<OrgUsageRow> rows, bool singleDay, AttendanceAccount account, string email, string name, string start, string end, string section, string suffix)
         {
             // Min throws InvalidOperationException when checkIns is empty, so this step must only
             // be reached once at least one check-in has been collected.
@@ -55,9 +55,9 @@ namespace SeldeTro.Dashboard.Team
 
         private static int RowCount(List<AttendanceRow> rows) => rows.Count;
 
-        private static Func<IGrouping<string, OrgUsageRow>, List<OrgUsageRow>> GroupToListSelector() => afv.hpl;
+        private static Func<IGrouping<string, OrgUsageRow>, List<OrgUsageRow>> GroupToListSelector() => TeamLambdaCache.hpl;
 
-        private static Func<TrendVm, int> TrendSelector() => afv.hta;
+        private static Func<TrendVm, int> TrendSelector() => TeamLambdaCache.hta;
 
         private static int? MinOneMonthHourOf(User user) => user.MinOneMonthHour;
 
@@ -83,7 +83,7 @@ namespace SeldeTro.Dashboard.Team
         /// </summary>
         private static DateTime Now() => DateTime.Now;
 
-        private static AttendanceRow StepCheckPair(ref int state, ref int index, ref int limit, ref afw report, ref int position, ref int offset, ref int step, ref int innerStep, ref int lastIndex, ref int maxIndex, ref int dayIndex, ref int gapCount, ref int runLength, ref List<DateTime> checkIns, ref List<DateTime> gaps, ref long firstTicks, ref long totalTicks, ref DateTime firstCheckIn, ref TimeSpan firstTimeOfDay, ref int minutes, ref bool found, ref object result, ref int count, ref string text, ref int seconds, ref int total, ref bool hasCheckIn, ref bool hasCheckOut, ref bool hasBreak, ref string label, ref string dayKey, ref int width, ref int height, ref DateTime day, ref string format, ref bool isToday, ref TimeSpan span, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler builder, ref int pct, int totalMs, List<OrgUsageRow> rows, bool singleDay, AttendanceAccount account, string email, string name, string start, string end, string section, string suffix)
+        private static AttendanceRow StepCheckPair(ref int state, ref int index, ref int limit, ref GoalClosure report, ref int position, ref int offset, ref int step, ref int innerStep, ref int lastIndex, ref int maxIndex, ref int dayIndex, ref int gapCount, ref int runLength, ref List<DateTime> checkIns, ref List<DateTime> gaps, ref long firstTicks, ref long totalTicks, ref DateTime firstCheckIn, ref TimeSpan firstTimeOfDay, ref int minutes, ref bool found, ref object result, ref int count, ref string text, ref int seconds, ref int total, ref bool hasCheckIn, ref bool hasCheckOut, ref bool hasBreak, ref string label, ref string dayKey, ref int width, ref int height, ref DateTime day, ref string format, ref bool isToday, ref TimeSpan span, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler builder, ref int pct, int totalMs, List<OrgUsageRow> rows, bool singleDay, AttendanceAccount account, string email, string name, string start, string end, string section, string suffix)
         {
             // The non-short-circuit & evaluates both flags. Only a day with both a check-in and a
             // check-out goes to step 67; a missing half of the pair goes to 68.
@@ -91,7 +91,7 @@ namespace SeldeTro.Dashboard.Team
             return default;
         }
 
-        private static Func<IGrouping<string, OrgUsageRow>, string> GroupKeySelector() => afv.hqw;
+        private static Func<IGrouping<string, OrgUsageRow>, string> GroupKeySelector() => TeamLambdaCache.hqw;
 
         private static AttendanceRow AbsentRow(string sourceText, string delim, string scheme, string keyword, AttendanceAccount account) => MakeAbsentRow(sourceText, delim, scheme, keyword, account);
 
@@ -107,14 +107,14 @@ namespace SeldeTro.Dashboard.Team
             IsCompatibilityBehaviorDefinedBadHash[2] = (nint)(delegate*<string, string, string, string>)(&RClpValue);
         }
 
-        private static AttendanceRow StepNameCheck(ref int state, ref int index, ref int limit, ref afw report, ref int position, ref int offset, ref int step, ref int innerStep, ref int lastIndex, ref int maxIndex, ref int dayIndex, ref int gapCount, ref int runLength, ref List<DateTime> checkIns, ref List<DateTime> gaps, ref long firstTicks, ref long totalTicks, ref DateTime firstCheckIn, ref TimeSpan firstTimeOfDay, ref int minutes, ref bool found, ref object result, ref int count, ref string text, ref int seconds, ref int total, ref bool hasCheckIn, ref bool hasCheckOut, ref bool hasBreak, ref string label, ref string dayKey, ref int width, ref int height, ref DateTime day, ref string format, ref bool isToday, ref TimeSpan span, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler builder, ref int pct, int totalMs, List<OrgUsageRow> rows, bool singleDay, AttendanceAccount account, string email, string name, string start, string end, string section, string suffix)
+        private static AttendanceRow StepNameCheck(ref int state, ref int index, ref int limit, ref GoalClosure report, ref int position, ref int offset, ref int step, ref int innerStep, ref int lastIndex, ref int maxIndex, ref int dayIndex, ref int gapCount, ref int runLength, ref List<DateTime> checkIns, ref List<DateTime> gaps, ref long firstTicks, ref long totalTicks, ref DateTime firstCheckIn, ref TimeSpan firstTimeOfDay, ref int minutes, ref bool found, ref object result, ref int count, ref string text, ref int seconds, ref int total, ref bool hasCheckIn, ref bool hasCheckOut, ref bool hasBreak, ref string label, ref string dayKey, ref int width, ref int height, ref DateTime day, ref string format, ref bool isToday, ref TimeSpan span, ref System.Runtime.CompilerServices.DefaultInterpolatedStringHandler builder, ref int pct, int totalMs, List<OrgUsageRow> rows, bool singleDay, AttendanceAccount account, string email, string name, string start, string end, string section, string suffix)
         {
             // A null or empty name both route to step 74; any other name continues at step 50.
             state = string.IsNullOrEmpty(name) ? 74 : 50;
             return default;
         }
 
-        private static Func<OrgUsageRow, int> RowSecondsSelector() => afv.hqb;
+        private static Func<OrgUsageRow, int> RowSecondsSelector() => TeamLambdaCache.hqb;
 
         private static ProductivityVm NewProductivity() => new ProductivityVm();
 
@@ -149,9 +149,9 @@ namespace SeldeTro.Dashboard.Team
 
         private static int SpanCount(List<TimeSpan> spans) => spans.Count;
 
-        private static Func<TimeSpan, long> TicksSelector() => afv.htd;
+        private static Func<TimeSpan, long> TicksSelector() => TeamLambdaCache.htd;
 
-        private static afv LambdaCache() => afv.hpd;
+        private static TeamLambdaCache LambdaCache() => TeamLambdaCache.Instance;
 
         /// <summary>
         /// Average throws on an empty sequence. The result is a mean tick count, and BoxSpan turns
@@ -166,7 +166,7 @@ namespace SeldeTro.Dashboard.Team
 
         private static string FormatSpan(ref TimeSpan span, string format) => span.ToString(format);
 
-        private static afz NewSparkScale() => new afz();
+        private static SparkScaleClosure NewSparkScale() => new SparkScaleClosure();
 
         private static int ValueCount(List<double> values) => values.Count;
 
@@ -176,7 +176,7 @@ namespace SeldeTro.Dashboard.Team
         /// </summary>
         private static double MaxValue(IEnumerable<double> values) => values.Max();
 
-        private static double ScaleMax(afz scale) => scale.max;
+        private static double ScaleMax(SparkScaleClosure scale) => scale.max;
 
         private static char[] GetSparkChars() => SparkChars;
 
@@ -202,10 +202,10 @@ namespace SeldeTro.Dashboard.Team
         private static unsafe void InitSparkPointers()
         {
             setKeyPairIRuntimeMethodInfo = new nint[11];
-            setKeyPairIRuntimeMethodInfo[0] = (nint)(delegate*<afz>)(&NewSparkScale);
+            setKeyPairIRuntimeMethodInfo[0] = (nint)(delegate*<SparkScaleClosure>)(&NewSparkScale);
             setKeyPairIRuntimeMethodInfo[1] = (nint)(delegate*<List<double>, int>)(&ValueCount);
             setKeyPairIRuntimeMethodInfo[2] = (nint)(delegate*<IEnumerable<double>, double>)(&MaxValue);
-            setKeyPairIRuntimeMethodInfo[3] = (nint)(delegate*<afz, double>)(&ScaleMax);
+            setKeyPairIRuntimeMethodInfo[3] = (nint)(delegate*<SparkScaleClosure, double>)(&ScaleMax);
             setKeyPairIRuntimeMethodInfo[4] = (nint)(delegate*<char[]>)(&GetSparkChars);
             setKeyPairIRuntimeMethodInfo[5] = (nint)(delegate*<List<double>, int>)(&SampleCount);
             setKeyPairIRuntimeMethodInfo[6] = (nint)(delegate*<char, int, string>)(&RepeatChar);

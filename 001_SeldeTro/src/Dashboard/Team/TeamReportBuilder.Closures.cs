@@ -15,9 +15,9 @@ namespace SeldeTro.Dashboard.Team
         }
 
         /// <summary>Shared instance and cached delegates of the capture-free lambdas.</summary>
-        private sealed class afv
+        private sealed class TeamLambdaCache
         {
-            public static readonly afv hpd = new afv();
+            public static readonly TeamLambdaCache Instance = new TeamLambdaCache();
             public static Func<OrgUsageRow, string> hpe, hqq, hqv, hsu;
             public static Func<IGrouping<string, OrgUsageRow>, List<OrgUsageRow>> hpl;
             public static Func<IGrouping<string, OrgUsageRow>, string> hqw;
@@ -32,7 +32,7 @@ namespace SeldeTro.Dashboard.Team
         }
 
         /// <summary>Closure of the attendance steps: the day's goal in seconds.</summary>
-        private sealed class afw
+        private sealed class GoalClosure
         {
             public int goalSec;
         }
@@ -40,7 +40,7 @@ namespace SeldeTro.Dashboard.Team
         private sealed class afy { }
 
         /// <summary>Closure of the sparkline: the largest sample, the scale's top.</summary>
-        private sealed class afz
+        private sealed class SparkScaleClosure
         {
             public double max;
         }
