@@ -12,12 +12,12 @@ namespace SeldeTro
 {
     public partial class frmVerifyAllEmails : Form
     {
-        private HashSet<string> ehr = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        private HashSet<string> _verifiedEmails = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         private ElementHost _host;
         private VerifyEmailsView _view;
 
-        public HashSet<string> VerifiedEmails => ehr;
+        public HashSet<string> VerifiedEmails => _verifiedEmails;
 
         public frmVerifyAllEmails(User u, IEnumerable<string> selectedEmails)
         {
@@ -41,7 +41,7 @@ namespace SeldeTro
             _view = new VerifyEmailsView(u, selectedEmails);
             // The field is replaced by the view's own set, so VerifiedEmails reads whatever the
             // view holds at close time; the initial empty set is never returned once this runs.
-            ehr = _view.VerifiedEmails;
+            _verifiedEmails = _view.VerifiedEmails;
 
             // Any completion closes with OK, whether or not hasSuccess is true.
             _view.Completed += (_, hasSuccess) =>
