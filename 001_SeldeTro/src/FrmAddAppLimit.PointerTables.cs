@@ -73,7 +73,7 @@ namespace SeldeTro
 			handlerState = 54;
 			return default;
 		}
-		private static void SaveStepLeave(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref gx outerScope, ref gy pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref gz userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
+		private static void SaveStepLeave(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref SavePickClosure outerScope, ref SaveAppClosure pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref SaveUserClosure userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
 		{
 			// This sets the leave target (4) and the handler state (81) for the save region.
 			leaveState = 4;
@@ -88,7 +88,7 @@ namespace SeldeTro
 			state = ((entryEnumerator == null ? 1 : 0)) + 57;
 			return default;
 		}
-		private static void SaveStepDisposePicks(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref gx outerScope, ref gy pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref gz userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
+		private static void SaveStepDisposePicks(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref SavePickClosure outerScope, ref SaveAppClosure pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref SaveUserClosure userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
 		{
 			// The pick enumerator is disposed once here before the loop region is left with target
 			// 3.
@@ -159,14 +159,14 @@ namespace SeldeTro
 		private static void AddFormClosedHandler(Form form, FormClosedEventHandler handler) => form.FormClosed += handler;
 		private static void CallUpdateSelectedCount(SeldeTro.FrmAddAppLimit form) => form.UpdateSelectedCount();
 		private static ImageList.ImageCollection GetImages(ImageList imageList) => imageList.Images;
-		private static void SaveStepCreateApp(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref gx outerScope, ref gy pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref gz userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
+		private static void SaveStepCreateApp(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref SavePickClosure outerScope, ref SaveAppClosure pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref SaveUserClosure userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
 		{
 			appType = SeldeTro.BusinessLogic.ApplicationType.NEUTRAL;
 			char[] emptyIcon = new char[0];
 			boxedValue = emptyIcon;
 			// New apps start as NEUTRAL and are stored with their type as its enum name string.
 			// exename and customname come from the pick's first and second items.
-			newApp = new SeldeTro.BusinessLogic.NewRunningApp { exename = pickScope.cko.pick.Item1, customname = pickScope.cko.pick.Item2, appType = appType.ToString(), iconPath = new string(emptyIcon) };
+			newApp = new SeldeTro.BusinessLogic.NewRunningApp { exename = pickScope.pickClosure.pick.Item1, customname = pickScope.pickClosure.pick.Item2, appType = appType.ToString(), iconPath = new string(emptyIcon) };
 			staticClassApplication.ucCustomDbContextObj.RunningApps.Add(newApp);
 			// SaveChanges must run before Id is read, because Id is only filled in by the database
 			// on insert. Reading it earlier would record the wrong app id.
@@ -175,14 +175,14 @@ namespace SeldeTro
 			// When flag is set the next state is 78 (72 + 6), which skips the per-user step at 72.
 			state = ((flag ? 1 : 0) * 6) + 72;
 		}
-		private static void SaveStepUseExistingApp(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref gx outerScope, ref gy pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref gz userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
+		private static void SaveStepUseExistingApp(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref SavePickClosure outerScope, ref SaveAppClosure pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref SaveUserClosure userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
 		{
 			// Item3 holds the id of an app already stored in the database. Value throws if Item3
 			// is null, so this step applies only to picks that already have an id.
-			pickScope.appId = pickScope.cko.pick.Item3.Value;
+			pickScope.appId = pickScope.pickClosure.pick.Item3.Value;
 			state = 71;
 		}
-		private static void SaveStepNextUser(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref gx outerScope, ref gy pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref gz userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
+		private static void SaveStepNextUser(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref SavePickClosure outerScope, ref SaveAppClosure pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref SaveUserClosure userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
 		{
 			// While users remain the next state is 73 (78 - 5); after the last user it is 78. For
 			// example, with two users, indexes 0 and 1 are handled and the step then moves on.
@@ -205,7 +205,7 @@ namespace SeldeTro
 			leaveState = 0;
 			return result;
 		}
-		private static void StartAsync(ref System.Runtime.CompilerServices.AsyncVoidMethodBuilder builder, ref SeldeTro.FrmAddAppLimit.hc stateMachine) => builder.Start<SeldeTro.FrmAddAppLimit.hc>(ref stateMachine);
+		private static void StartAsync(ref System.Runtime.CompilerServices.AsyncVoidMethodBuilder builder, ref SeldeTro.FrmAddAppLimit.SaveStateMachine stateMachine) => builder.Start<SeldeTro.FrmAddAppLimit.SaveStateMachine>(ref stateMachine);
 		private static string GetControlText(Control control) => control.Text;
 		private static List<InstalledAppInfo> ScanStepStartNames(ref int state, ref int leaveState, ref int handlerState, Exception error, ref List<InstalledAppInfo> apps, ref HashSet<string> seenNames, ref string[] keyNames, ref object keyObject, ref Type shellType, ref object shellObject, ref List<InstalledAppInfo> collected, ref string[] namesCopy, ref int nameIndex, ref string folder, ref IEnumerable<string> entries, ref IEnumerator<string> entryEnumerator, ref string entry, ref object valueObject, ref string path, ref string windowsFolder, ref string displayName, ref string location, ref InstalledAppInfo app, ref string iconPath, ref bool isSystem, ref string command, ref int separatorIndex, ref string candidatePath, SeldeTro.FrmAddAppLimit form)
 		{
@@ -220,7 +220,7 @@ namespace SeldeTro
 			state = 54;
 			return default;
 		}
-		private static void SaveStepCommit(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref gx outerScope, ref gy pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref gz userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
+		private static void SaveStepCommit(ref int state, ref int leaveState, ref int handlerState, Exception error, ref object lockObject, ref bool lockTaken, ref List<(string, string, int?)>.Enumerator pickEnumerator, ref SavePickClosure outerScope, ref SaveAppClosure pickScope, ref object boxedValue, ref ParameterExpression parameter, ref SeldeTro.BusinessLogic.NewRunningApp existingApp, ref SeldeTro.BusinessLogic.ApplicationType appType, ref SeldeTro.BusinessLogic.NewRunningApp newApp, ref string[] userNames, ref int userIndex, ref SaveUserClosure userScope, ref AppUserDurationLimit limit, List<(string, string, int?)> picks, SeldeTro.FrmAddAppLimit form, bool flag, string[] selectedUsers, int minutes, string durationText)
 		{
 			// All limits queued for this save are written in one SaveChanges call.
 			staticClassApplication.ucCustomDbContextObj.SaveChanges();

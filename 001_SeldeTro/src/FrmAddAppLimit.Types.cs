@@ -7,23 +7,23 @@ namespace SeldeTro
     public partial class FrmAddAppLimit
     {
         /// <summary>Outer closure of the save loop: the picked (exe, display name, known app id).</summary>
-        private sealed class gx { public (string, string, int?) pick; }
+        private sealed class SavePickClosure { public (string, string, int?) pick; }
 
         /// <summary>Per-pick closure: the app id the limits are written for.</summary>
-        private sealed class gy { public gx cko; public int appId; }
+        private sealed class SaveAppClosure { public SavePickClosure pickClosure; public int appId; }
 
         /// <summary>Per-user closure of the save loop.</summary>
-        private sealed class gz { }
+        private sealed class SaveUserClosure { }
 
         /// <summary>State machine of the async save; only started through AsyncVoidMethodBuilder.Start.</summary>
-        internal struct hc : IAsyncStateMachine { public void MoveNext() { } public void SetStateMachine(IAsyncStateMachine stateMachine) { } }
+        internal struct SaveStateMachine : IAsyncStateMachine { public void MoveNext() { } public void SetStateMachine(IAsyncStateMachine stateMachine) { } }
     }
 
     public partial class FrmAppLimitEditor
     {
         /// <summary>Bag holding a day row's duration combo.</summary>
-        private sealed class hp { public ComboBox combo; }
+        private sealed class DayComboBag { public ComboBox combo; }
 
-        private static hp SoapAnyUriModifyAuditRule() => new hp();
+        private static DayComboBag SoapAnyUriModifyAuditRule() => new DayComboBag();
     }
 }

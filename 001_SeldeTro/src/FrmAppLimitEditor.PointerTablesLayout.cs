@@ -23,7 +23,7 @@ public partial class FrmAppLimitEditor : Form
         // rebuilds the same table.
         setViewAndModifyBatchSid = new nint[]
         {
-            (nint)(delegate*<hp>)&SoapAnyUriModifyAuditRule,
+            (nint)(delegate*<DayComboBag>)&SoapAnyUriModifyAuditRule,
             (nint)(delegate*<TableLayoutPanel>)&getRuleSetDangerousGetRawExecutionContext,
             (nint)(delegate*<TableLayoutPanel, int, void>)&GetDirectoryRootgetIsLayoutSequential,
             (nint)(delegate*<TableLayoutPanel, int, void>)&appendNewLineWorkingSet,
@@ -80,7 +80,7 @@ public partial class FrmAppLimitEditor : Form
             (nint)(delegate*<ComboBox, int, void>)&IHashElementEntryPopDirectionalFormat,
             (nint)(delegate*<int, int, int, int, object>)&CreatePadding2,
             (nint)(delegate*<Control, Padding, void>)&SetMargin2,
-            (nint)(delegate*<hp, ComboBox>)&GetCombo,
+            (nint)(delegate*<DayComboBag, ComboBox>)&GetCombo,
             (nint)(delegate*<ComboBox, ComboBox.ObjectCollection>)&setQuotaRegisterWellKnownClientType,
             (nint)(delegate*<string[]>)&NextDoubleMillisecond,
             (nint)(delegate*<ComboBox.ObjectCollection, object[], void>)&GetLastWriteTimeUtcExecuteSynchronously,
@@ -276,7 +276,7 @@ public partial class FrmAppLimitEditor : Form
     /// <summary>
     /// The combo comes straight from the bag with no null check.
     /// </summary>
-    private static ComboBox GetCombo(hp bag)
+    private static ComboBox GetCombo(DayComboBag bag)
     {
         return bag.combo;
     }
