@@ -17,8 +17,7 @@ public static partial class FocusLockEngine
     // After a heads-up or lock ends, it can't re-fire for this long.
     private const int CooldownMinutes = 90;
     /// <summary>
-    /// Equals the 600-second cap that MeasureWindowUsage and StatusMeasureWindowUsage put on the
-    /// minimum active time. Those methods use the literal, so change both together.
+    /// The cap that MeasureWindowUsage and StatusMeasureWindowUsage put on the minimum active time.
     /// </summary>
     private const int MinActiveSecToEvaluate = 600;
     // Evaluate no more often than this.
@@ -158,13 +157,12 @@ public static partial class FocusLockEngine
     }
     private static FocusDecision CheckJudgeDue(ref int state, ref int exitKind, ref int exitValue, Exception error, ref FocusDecision result, ref FocusDecision noneDecision, ref object scratch, ref User user, ref DateTime nowUtc, ref string text, ref FocusDecision pending, ref TimeSpan elapsed, ref int windowMin, ref int unprodPct, ref DateTime now, ref DateTime windowStart, ref DateTime? earliest, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int spare, ref int breakActiveSec, ref int idleMaxMin, ref int streakSec, ref int spareCount, ref Exception caught, ref DefaultInterpolatedStringHandler message)
     {
-        // Rate limit for the distraction judgement. The literal 600 matches
-        // DistractionJudgeEverySeconds and must move with it.
+        // Rate limit for the distraction judgement.
         TimeSpan sinceJudge = nowUtc - _lastDistractionJudgeUtc;
         elapsed = sinceJudge;
         // A judgement is due once 600 seconds have passed since the last one. Exactly 600 counts
         // as due.
-        state = elapsed.TotalSeconds >= 600 ? 42 : 48;
+        state = elapsed.TotalSeconds >= DistractionJudgeEverySeconds ? 42 : 48;
         return default;
     }
     private static (string, string) StatusExit114A(ref int state, ref int exitKind, ref int exitValue, Exception error, ref object scratch, ref string title, ref string detail, ref (string, string) status, ref DateTime nowUtc, ref bool flag, ref string text, ref DateTime until, ref string currentState, ref DefaultInterpolatedStringHandler message, ref TimeSpan elapsed, ref int windowMin, ref DateTime now, ref DateTime windowStart, ref int unprodPct, ref DateTime? earliest, ref double minutesSinceStart, ref int spare, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int breakActiveMin, ref int idleMaxMin, ref int streakMin, ref int remainingMin, ref string streakText, ref string targetText, ref Exception caught, int userId, bool isKid, bool focusLockEnabled, int windowMinSetting, int unprodPctSetting, bool screenBreakEnabled, int breakActiveSetting, int idleMaxSetting)
@@ -376,9 +374,8 @@ public static partial class FocusLockEngine
     {
         TimeSpan sinceEval = nowUtc - _lastEvalUtc;
         elapsed = sinceEval;
-        // The literal 55 matches EvalEverySeconds and must move with it. Calls that come sooner
-        // take step 39 and do no work.
-        state = elapsed.TotalSeconds >= 55 ? 40 : 39;
+        // Calls that come sooner take step 39 and do no work.
+        state = elapsed.TotalSeconds >= EvalEverySeconds ? 40 : 39;
         return default;
     }
     private static (string, string) StatusTitleFromState(ref int state, ref int exitKind, ref int exitValue, Exception error, ref object scratch, ref string title, ref string detail, ref (string, string) status, ref DateTime nowUtc, ref bool flag, ref string text, ref DateTime until, ref string currentState, ref DefaultInterpolatedStringHandler message, ref TimeSpan elapsed, ref int windowMin, ref DateTime now, ref DateTime windowStart, ref int unprodPct, ref DateTime? earliest, ref double minutesSinceStart, ref int spare, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int breakActiveMin, ref int idleMaxMin, ref int streakMin, ref int remainingMin, ref string streakText, ref string targetText, ref Exception caught, int userId, bool isKid, bool focusLockEnabled, int windowMinSetting, int unprodPctSetting, bool screenBreakEnabled, int breakActiveSetting, int idleMaxSetting)
@@ -736,7 +733,7 @@ public static partial class FocusLockEngine
         // Minimum active time needed before the share is trusted. It is one third of the window,
         // kept between 60 and 600 seconds. A 5-minute window needs 100 s, a 30-minute window needs
         // 600 s, and a 90-minute window is capped at 600 s.
-        int minimum = Math.Min(600, Math.Max(60, windowMin * 60 / 3));
+        int minimum = Math.Min(MinActiveSecToEvaluate, Math.Max(60, windowMin * 60 / 3));
         minActiveSec = minimum;
         // Too little activity (48) means the share is not judged. This also guarantees activeSec >
         // 0 for the division in CheckUnprodShare.
@@ -852,7 +849,7 @@ public static partial class FocusLockEngine
         unprodSec = unproductive;
         // Same minimum as MeasureWindowUsage, so the status and the decision agree on when there
         // is enough data.
-        int minimum = Math.Min(600, Math.Max(60, windowMin * 60 / 3));
+        int minimum = Math.Min(MinActiveSecToEvaluate, Math.Max(60, windowMin * 60 / 3));
         minActiveSec = minimum;
         // Too little activity (102) means the status does not report a percentage.
         state = activeSec < minActiveSec ? 102 : 101;
