@@ -5,14 +5,14 @@ using System.Linq;
 using SeldeTro.BusinessLogic;
 using SeldeTro.BusinessLogic.OrgPolicy;
 
-namespace SeldeTro.Dashboard.Team // line 3
-{ // line 4
-    public static partial class TeamReportBuilder // line 5
-    { // line 6
+namespace SeldeTro.Dashboard.Team
+{
+    public static partial class TeamReportBuilder
+    {
         /// <summary>
         /// Grace minutes before a start counts late; const, so other assemblies bake it in.
         /// </summary>
-        public const int LateGraceMin = 15; // line 7
+        public const int LateGraceMin = 15;
         private static readonly char[] SparkChars;
 
         /// <summary>Display name of a usage row: the user name, else the sync id.</summary>
@@ -116,5 +116,5 @@ namespace SeldeTro.Dashboard.Team // line 3
 
         private static DateTime? ParseUtc(string? iso) => DateTime.TryParse(iso, CultureInfo.InvariantCulture,
             DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out var d) ? d : null;
-    } // line 163
-} // line 164
+    }
+}
