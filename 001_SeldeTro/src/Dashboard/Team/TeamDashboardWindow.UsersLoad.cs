@@ -31,7 +31,7 @@ namespace SeldeTro.Dashboard.Team
                 {
                     List<OrgUsageRow> list;
                     string to = DateTime.Today.ToString("yyyy-MM-dd");
-                    string from = DateTime.Today.AddDays(-180).ToString("yyyy-MM-dd");
+                    string from = DateTime.Today.AddDays(-UsersWindowDays).ToString("yyyy-MM-dd");
                     // Title caches are reset on every reload because _usersRows is replaced and
                     // earlier hydration no longer applies to it.
                     _titlesHydrated.Clear();
@@ -173,7 +173,7 @@ namespace SeldeTro.Dashboard.Team
                 {
                     OrgPolicyHttp.UsageQueryResult result =
                         await
-                        OrgPolicyHttp.UsageQueryAsync(OrgPolicyState.OrgCode, DateTime.Today.AddDays(-180).ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), "lite,topTitlesJson", new List<string>()
+                        OrgPolicyHttp.UsageQueryAsync(OrgPolicyState.OrgCode, DateTime.Today.AddDays(-UsersWindowDays).ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), "lite,topTitlesJson", new List<string>()
                         {
                             syncId
                         });
@@ -187,7 +187,7 @@ namespace SeldeTro.Dashboard.Team
                         string empty = staticClassApplication.CurrentLoggedInUser?.SyncId ?? "";
                         OrgPolicyHttp.UsageQueryResult result =
                             await
-                            OrgPolicyHttp.UsageQueryGrantedAsync(OrgPolicyState.OrgCode, DateTime.Today.AddDays(-180).ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), empty, new List<string>()
+                            OrgPolicyHttp.UsageQueryGrantedAsync(OrgPolicyState.OrgCode, DateTime.Today.AddDays(-UsersWindowDays).ToString("yyyy-MM-dd"), DateTime.Today.ToString("yyyy-MM-dd"), empty, new List<string>()
                             {
                                 syncId
                             }, "lite,topTitlesJson");
