@@ -158,8 +158,7 @@ public static partial class FocusLockEngine
     private static FocusDecision CheckJudgeDue(ref int state, ref int exitKind, ref int exitValue, Exception error, ref FocusDecision result, ref FocusDecision noneDecision, ref object scratch, ref User user, ref DateTime nowUtc, ref string text, ref FocusDecision pending, ref TimeSpan elapsed, ref int windowMin, ref int unprodPct, ref DateTime now, ref DateTime windowStart, ref DateTime? earliest, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int spare, ref int breakActiveSec, ref int idleMaxMin, ref int streakSec, ref int spareCount, ref Exception caught, ref DefaultInterpolatedStringHandler message)
     {
         // Rate limit for the distraction judgement.
-        TimeSpan sinceJudge = nowUtc - _lastDistractionJudgeUtc;
-        elapsed = sinceJudge;
+        elapsed = nowUtc - _lastDistractionJudgeUtc;
         // A judgement is due once 600 seconds have passed since the last one. Exactly 600 counts
         // as due.
         state = elapsed.TotalSeconds >= DistractionJudgeEverySeconds ? 42 : 48;
@@ -225,8 +224,7 @@ public static partial class FocusLockEngine
     {
         // earliest must have a value here. StatusStartWindow only sends the run to this step when
         // earliest.HasValue is true.
-        TimeSpan sinceEarliest = DateTime.Now - earliest.Value;
-        elapsed = sinceEarliest;
+        elapsed = DateTime.Now - earliest.Value;
         double minutes = elapsed.TotalMinutes;
         minutesSinceStart = minutes;
         // The window counts as filled if activity reaches back at least windowMin minus 2 minutes.
@@ -239,8 +237,7 @@ public static partial class FocusLockEngine
     {
         // Local time is used because earliest comes from OrgUsageExporter, which is queried with
         // DateTime.Now. Mixing in the UTC nowUtc here would shift the result by the UTC offset.
-        TimeSpan sinceEarliest = DateTime.Now - earliest.Value;
-        elapsed = sinceEarliest;
+        elapsed = DateTime.Now - earliest.Value;
         // Same 2-minute slack as the status path. Too little history (state 48) means the
         // unproductive share is not judged.
         state = elapsed.TotalMinutes >= windowMin - 2 ? 45 : 48;
@@ -372,8 +369,7 @@ public static partial class FocusLockEngine
     }
     private static FocusDecision CheckEvalDue(ref int state, ref int exitKind, ref int exitValue, Exception error, ref FocusDecision result, ref FocusDecision noneDecision, ref object scratch, ref User user, ref DateTime nowUtc, ref string text, ref FocusDecision pending, ref TimeSpan elapsed, ref int windowMin, ref int unprodPct, ref DateTime now, ref DateTime windowStart, ref DateTime? earliest, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int spare, ref int breakActiveSec, ref int idleMaxMin, ref int streakSec, ref int spareCount, ref Exception caught, ref DefaultInterpolatedStringHandler message)
     {
-        TimeSpan sinceEval = nowUtc - _lastEvalUtc;
-        elapsed = sinceEval;
+        elapsed = nowUtc - _lastEvalUtc;
         // Calls that come sooner take step 39 and do no work.
         state = elapsed.TotalSeconds >= EvalEverySeconds ? 40 : 39;
         return default;
@@ -445,16 +441,12 @@ public static partial class FocusLockEngine
         // is kept within 1 to 100 percent, so 0 becomes 1 and 150 becomes 100.
         int window = Math.Max(5, windowMinSetting);
         windowMin = window;
-        DateTime current = DateTime.Now;
-        now = current;
-        DateTime start = now.AddMinutes(-windowMin);
-        windowStart = start;
-        int pct = Math.Min(100, Math.Max(1, unprodPctSetting));
-        unprodPct = pct;
+        now = DateTime.Now;
+        windowStart = now.AddMinutes(-windowMin);
+        unprodPct = Math.Min(100, Math.Max(1, unprodPctSetting));
         // The window is queried in local time from windowStart to now. earliest is null when
         // nothing was recorded in that span.
-        DateTime? first = OrgUsageExporter.EarliestActivity(userId, windowStart, DateTime.Now);
-        earliest = first;
+        earliest = OrgUsageExporter.EarliestActivity(userId, windowStart, DateTime.Now);
         state = earliest.HasValue ? 98 : 97;
         return default;
     }
@@ -504,13 +496,11 @@ public static partial class FocusLockEngine
         char[] emptyTitle = new char[0];
         object holder = emptyTitle;
         scratch = holder;
-        string titleText = new string(emptyTitle);
-        title = titleText;
+        title = new string(emptyTitle);
         char[] emptyDetail = new char[0];
         holder = emptyDetail;
         scratch = holder;
-        string detailText = new string(emptyDetail);
-        detail = detailText;
+        detail = new string(emptyDetail);
         state = 74;
         return default;
     }
@@ -522,14 +512,10 @@ public static partial class FocusLockEngine
         // Same clamps as the status path: at least 5 minutes, and a percentage of 1 to 100.
         int window = Math.Max(5, user.FocusLockWindowMin);
         windowMin = window;
-        int pct = Math.Min(100, Math.Max(1, user.FocusLockUnprodPct));
-        unprodPct = pct;
-        DateTime current = DateTime.Now;
-        now = current;
-        DateTime start = now.AddMinutes(-windowMin);
-        windowStart = start;
-        DateTime? first = OrgUsageExporter.EarliestActivity(user.Id, windowStart, DateTime.Now);
-        earliest = first;
+        unprodPct = Math.Min(100, Math.Max(1, user.FocusLockUnprodPct));
+        now = DateTime.Now;
+        windowStart = now.AddMinutes(-windowMin);
+        earliest = OrgUsageExporter.EarliestActivity(user.Id, windowStart, DateTime.Now);
         // No activity in the window (44) means there is no history to judge.
         state = earliest.HasValue ? 43 : 44;
         return default;
@@ -550,8 +536,7 @@ public static partial class FocusLockEngine
     }
     private static (string, string) StatusStampNowAndCheckUser(ref int state, ref int exitKind, ref int exitValue, Exception error, ref object scratch, ref string title, ref string detail, ref (string, string) status, ref DateTime nowUtc, ref bool flag, ref string text, ref DateTime until, ref string currentState, ref DefaultInterpolatedStringHandler message, ref TimeSpan elapsed, ref int windowMin, ref DateTime now, ref DateTime windowStart, ref int unprodPct, ref DateTime? earliest, ref double minutesSinceStart, ref int spare, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int breakActiveMin, ref int idleMaxMin, ref int streakMin, ref int remainingMin, ref string streakText, ref string targetText, ref Exception caught, int userId, bool isKid, bool focusLockEnabled, int windowMinSetting, int unprodPctSetting, bool screenBreakEnabled, int breakActiveSetting, int idleMaxSetting)
     {
-        DateTime stamp = DateTime.UtcNow;
-        nowUtc = stamp;
+        nowUtc = DateTime.UtcNow;
         state = staticClassApplication.CurrentLoggedInUser != null ? 77 : 78;
         return default;
     }
@@ -579,8 +564,7 @@ public static partial class FocusLockEngine
         // activeSec is at least minActiveSec (at least 60) before this step runs, so the division
         // never divides by zero. For example, 450 unproductive seconds out of 900 active rounds to
         // 50 percent.
-        int pct = (int)Math.Round(unprodSec * 100.0 / activeSec);
-        actualPct = pct;
+        actualPct = (int)Math.Round(unprodSec * 100.0 / activeSec);
         // Below the threshold, the status reports focus as fine (104). At or above it, the status
         // reports the threshold as reached (103).
         state = actualPct < unprodPct ? 104 : 103;
@@ -598,8 +582,7 @@ public static partial class FocusLockEngine
         // Reached only after MeasureWindowUsage has confirmed activeSec >= minActiveSec >= 60, so
         // activeSec is never zero here. Math.Round uses banker's rounding, so 12.5 percent becomes
         // 12.
-        int pct = (int)Math.Round(unprodSec * 100.0 / activeSec);
-        actualPct = pct;
+        actualPct = (int)Math.Round(unprodSec * 100.0 / activeSec);
         // A share equal to the setting counts as distracted. With a 40 percent setting, 40 percent
         // goes on to step 47.
         state = actualPct < unprodPct ? 48 : 47;
@@ -733,8 +716,7 @@ public static partial class FocusLockEngine
         // Minimum active time needed before the share is trusted. It is one third of the window,
         // kept between 60 and 600 seconds. A 5-minute window needs 100 s, a 30-minute window needs
         // 600 s, and a 90-minute window is capped at 600 s.
-        int minimum = Math.Min(MinActiveSecToEvaluate, Math.Max(60, windowMin * 60 / 3));
-        minActiveSec = minimum;
+        minActiveSec = Math.Min(MinActiveSecToEvaluate, Math.Max(60, windowMin * 60 / 3));
         // Too little activity (48) means the share is not judged. This also guarantees activeSec >
         // 0 for the division in CheckUnprodShare.
         state = activeSec < minActiveSec ? 48 : 46;
@@ -775,8 +757,7 @@ public static partial class FocusLockEngine
     }
     private static FocusDecision LoadUserAndCheckKillSwitch(ref int state, ref int exitKind, ref int exitValue, Exception error, ref FocusDecision result, ref FocusDecision noneDecision, ref object scratch, ref User user, ref DateTime nowUtc, ref string text, ref FocusDecision pending, ref TimeSpan elapsed, ref int windowMin, ref int unprodPct, ref DateTime now, ref DateTime windowStart, ref DateTime? earliest, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int spare, ref int breakActiveSec, ref int idleMaxMin, ref int streakSec, ref int spareCount, ref Exception caught, ref DefaultInterpolatedStringHandler message)
     {
-        User loggedIn = staticClassApplication.CurrentLoggedInUser;
-        user = loggedIn;
+        user = staticClassApplication.CurrentLoggedInUser;
         // A present kill switch sends the run to 12, which bypasses all focus logic.
         state = KillSwitch() ? 12 : 7;
         return default;
@@ -849,8 +830,7 @@ public static partial class FocusLockEngine
         unprodSec = unproductive;
         // Same minimum as MeasureWindowUsage, so the status and the decision agree on when there
         // is enough data.
-        int minimum = Math.Min(MinActiveSecToEvaluate, Math.Max(60, windowMin * 60 / 3));
-        minActiveSec = minimum;
+        minActiveSec = Math.Min(MinActiveSecToEvaluate, Math.Max(60, windowMin * 60 / 3));
         // Too little activity (102) means the status does not report a percentage.
         state = activeSec < minActiveSec ? 102 : 101;
         return default;
@@ -875,15 +855,12 @@ public static partial class FocusLockEngine
     private static FocusDecision MeasureScreenBreakStreak(ref int state, ref int exitKind, ref int exitValue, Exception error, ref FocusDecision result, ref FocusDecision noneDecision, ref object scratch, ref User user, ref DateTime nowUtc, ref string text, ref FocusDecision pending, ref TimeSpan elapsed, ref int windowMin, ref int unprodPct, ref DateTime now, ref DateTime windowStart, ref DateTime? earliest, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int spare, ref int breakActiveSec, ref int idleMaxMin, ref int streakSec, ref int spareCount, ref Exception caught, ref DefaultInterpolatedStringHandler message)
     {
         // At least 1 minute, and the limit is stored in seconds. A setting of 0 becomes 60 s.
-        int activeLimit = Math.Max(1, user.ScreenBreakActiveMin) * 60;
-        breakActiveSec = activeLimit;
-        int idleLimit = Math.Max(1, user.ScreenBreakIdleMaxMin);
-        idleMaxMin = idleLimit;
+        breakActiveSec = Math.Max(1, user.ScreenBreakActiveMin) * 60;
+        idleMaxMin = Math.Max(1, user.ScreenBreakIdleMaxMin);
         // Passes the raw ScreenBreakActiveMin setting, not the clamped value, while the idle limit
         // passed is the clamped one.
         var streak = OrgUsageExporter.ScreenBreakStreak(user.Id, DateTime.Now, user.ScreenBreakActiveMin, idleMaxMin);
-        int seconds = streak.Item1;
-        streakSec = seconds;
+        streakSec = streak.Item1;
         // Item2 tells whether a streak was found at all. With none (52), no screen break is
         // considered.
         state = streak.Item2 ? 50 : 52;
@@ -902,30 +879,23 @@ public static partial class FocusLockEngine
     private static (string, string) StatusMeasureScreenBreak(ref int state, ref int exitKind, ref int exitValue, Exception error, ref object scratch, ref string title, ref string detail, ref (string, string) status, ref DateTime nowUtc, ref bool flag, ref string text, ref DateTime until, ref string currentState, ref DefaultInterpolatedStringHandler message, ref TimeSpan elapsed, ref int windowMin, ref DateTime now, ref DateTime windowStart, ref int unprodPct, ref DateTime? earliest, ref double minutesSinceStart, ref int spare, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int breakActiveMin, ref int idleMaxMin, ref int streakMin, ref int remainingMin, ref string streakText, ref string targetText, ref Exception caught, int userId, bool isKid, bool focusLockEnabled, int windowMinSetting, int unprodPctSetting, bool screenBreakEnabled, int breakActiveSetting, int idleMaxSetting)
     {
         // Same clamps as MeasureScreenBreakStreak, but kept in minutes for display.
-        int activeLimit = Math.Max(1, breakActiveSetting);
-        breakActiveMin = activeLimit;
-        int idleLimit = Math.Max(1, idleMaxSetting);
-        idleMaxMin = idleLimit;
+        breakActiveMin = Math.Max(1, breakActiveSetting);
+        idleMaxMin = Math.Max(1, idleMaxSetting);
         var streak = OrgUsageExporter.ScreenBreakStreak(userId, DateTime.Now, breakActiveSetting, idleMaxMin);
         // The streak comes back in seconds. Integer division drops partial minutes, so 179 s shows
         // as 2 minutes.
-        int minutes = streak.Item1 / 60;
-        streakMin = minutes;
+        streakMin = streak.Item1 / 60;
         // Never negative. With a 45-minute target and a 50-minute streak, 0 remains, which means a
         // break is due (109).
-        int remaining = Math.Max(0, breakActiveMin - streakMin);
-        remainingMin = remaining;
-        string streakLabel = FmtHrsMin(streakMin);
-        streakText = streakLabel;
-        string targetLabel = FmtHrsMin(breakActiveMin);
-        targetText = targetLabel;
+        remainingMin = Math.Max(0, breakActiveMin - streakMin);
+        streakText = FmtHrsMin(streakMin);
+        targetText = FmtHrsMin(breakActiveMin);
         state = remainingMin > 0 ? 110 : 109;
         return default;
     }
     private static (string, string) StatusDetailFromState(ref int state, ref int exitKind, ref int exitValue, Exception error, ref object scratch, ref string title, ref string detail, ref (string, string) status, ref DateTime nowUtc, ref bool flag, ref string text, ref DateTime until, ref string currentState, ref DefaultInterpolatedStringHandler message, ref TimeSpan elapsed, ref int windowMin, ref DateTime now, ref DateTime windowStart, ref int unprodPct, ref DateTime? earliest, ref double minutesSinceStart, ref int spare, ref int activeSec, ref int unprodSec, ref int minActiveSec, ref int actualPct, ref int breakActiveMin, ref int idleMaxMin, ref int streakMin, ref int remainingMin, ref string streakText, ref string targetText, ref Exception caught, int userId, bool isKid, bool focusLockEnabled, int windowMinSetting, int unprodPctSetting, bool screenBreakEnabled, int breakActiveSetting, int idleMaxSetting)
     {
-        string stateText = currentState;
-        detail = stateText;
+        detail = currentState;
         state = 111;
         return default;
     }
