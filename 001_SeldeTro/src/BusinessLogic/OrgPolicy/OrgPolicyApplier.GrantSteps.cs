@@ -47,8 +47,7 @@ public static partial class OrgPolicyApplier
         user.dtTwoEndAllow = window6.Item2;
         // Picks the next state by whether a downtime entry exists: null gives 0 + 201 = 201,
         // non-null gives 1 + 201 = 202.
-        int p = ((downtime != null ? 1 : 0) * 1) + 201;
-        state = p;
+        state = ((downtime != null ? 1 : 0) * 1) + 201;
     }
     private static bool MoveNextUser(ref List<User>.Enumerator enumerator) => enumerator.MoveNext();
     private static FieldInfo GetFieldFromHandle(RuntimeFieldHandle handle) => FieldInfo.GetFieldFromHandle(handle);
@@ -104,8 +103,7 @@ public static partial class OrgPolicyApplier
     {
         // A fresh closure object is made for each directive, so expression trees built for one
         // directive keep their own value and are not changed by the next iteration.
-        OrgPolicyApplier.WipeDirectiveClosure local = new OrgPolicyApplier.WipeDirectiveClosure();
-        closure = local;
+        closure = new OrgPolicyApplier.WipeDirectiveClosure();
         // Must be set before the state moves to 163, because the machine-id branch reads
         // closure.w.
         closure.w = directiveEnumerator.Current;
@@ -182,8 +180,7 @@ public static partial class OrgPolicyApplier
         // The next state comes from whether count is over 180. For count 181 the flag is 1: (1 -
         // 1) * -1 * -2 = 0, so the state is 176. For count 180 or less the flag is 0: (0 - 1) * -1
         // * -2 = -2, so the state is 174.
-        int le = ((((count > 180) ? 1 : 0) + -1) * -1 * -2) + 176;
-        state = le;
+        state = ((((count > 180) ? 1 : 0) + -1) * -1 * -2) + 176;
     }
     private static int? GetMinOneDayHour(OrgProfileFields profile) => profile.minOneDayHour;
     private static OrgPolicyApplier.ApplyOutcome ReplaceViewGrants(ref int state, ref int handlerState, ref int nextState, Exception exception, ref OrgPolicyApplier.ApplyOutcome outcome, ref string key, ref OrgPolicyApplier.LoggedUserClosure closure, ref object boxed, ref bool flag, ref CustomDbContext db, ref Dictionary<string, int> counts, ref List<User> users, ref Dictionary<string, User> usersBySyncId, ref HashSet<string> seenIds, ref List<OrgUserDto>.Enumerator orgUserEnumerator, ref OrgUserDto orgUser, ref User user, ref object userState, ref DateTime? modifiedUtc, ref DateTime startDate, ref DateTime endDate, ref string text, ref int number, ref List<User>.Enumerator userEnumerator, ref User existingUser, ref DefaultInterpolatedStringHandler message, ref loggedUser currentUser, ref Exception userError, ref List<OrgCategoryPolicyDto>.Enumerator categoryPolicyEnumerator, ref OrgCategoryPolicyDto categoryPolicy, ref ItemCategory itemCategory, ref List<OrgAppPolicyDto>.Enumerator appPolicyEnumerator, ref OrgAppPolicyDto appPolicy, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator overrideEnumerator, ref OrgWebsiteCategoryOverrideDto websiteOverride, ref List<OrgHolidayCalendarDto>.Enumerator holidayEnumerator, ref OrgHolidayCalendarDto holiday, ref DateTime holidayDate, ref Exception holidayError, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> subjectIdEnumerator, ref string subjectId, ref Exception error1, ref Exception error2, ref Exception error3, ref string id, ref Exception error4, ref Exception error5, OrgPolicyDocument document)
@@ -209,8 +206,7 @@ public static partial class OrgPolicyApplier
     {
         // An empty directive list goes to state 154 (0 + 154); any directives send the flow to
         // 155.
-        int xo = ((directives.Count == 0) ? 0 : 1) * 1 + 154;
-        state = xo;
+        state = ((directives.Count == 0) ? 0 : 1) * 1 + 154;
     }
     private static Expression<Func<CategoryDurationLimit, bool>> MakeCategoryLimitPredicate(
     Expression body, ParameterExpression[] parameters) =>
@@ -219,8 +215,7 @@ public static partial class OrgPolicyApplier
     {
         // A null or empty machineId goes to state 166; any other value goes to 167. Both null and
         // "" take the same path.
-        int xp = (((string.IsNullOrEmpty(closure.w.machineId)) ? 0 : 1) * 1) + 166;
-        state = xp;
+        state = (((string.IsNullOrEmpty(closure.w.machineId)) ? 0 : 1) * 1) + 166;
     }
     private static Type GetTypeFromHandle8(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
     private static ParameterExpression MakeParameter6(Type type, string name) => Expression.Parameter(type, name);

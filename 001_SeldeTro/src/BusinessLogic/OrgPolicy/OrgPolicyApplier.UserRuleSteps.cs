@@ -23,8 +23,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         {
             // Counts the ids that pass the cached predicate. The delegate is created on first use
             // and stored in LambdaCache, so later calls reuse the same instance.
-            int filteredCount = hashSet.Count(OrgPolicyApplier.LambdaCache.IdPredicate ?? (OrgPolicyApplier.LambdaCache.IdPredicate = new Func<string, bool>(OrgPolicyApplier.LambdaCache.Instance.MatchesId)));
-            count = filteredCount;
+            count = hashSet.Count(OrgPolicyApplier.LambdaCache.IdPredicate ?? (OrgPolicyApplier.LambdaCache.IdPredicate = new Func<string, bool>(OrgPolicyApplier.LambdaCache.Instance.MatchesId)));
             // The count picks the next step. Zero moves to state 21 and any non-zero count moves
             // to state 22, so an empty or fully filtered set takes its own branch.
             int next = (count == 0) ? 0 : 1;

@@ -30,8 +30,7 @@ public static partial class OrgPolicyApplier
         @as = @is;
         // Sets a to 26 when the user's SyncId is null or empty and to 25 otherwise, so the next
         // step differs only by whether the record came from a sync.
-        int ki = (string.IsNullOrEmpty(@as.SyncId) ? 1 : 0) * 1 + 25;
-        a = ki;
+        a = (string.IsNullOrEmpty(@as.SyncId) ? 1 : 0) * 1 + 25;
         ApplyOutcome kv = default;
         return kv;
     }
@@ -42,8 +41,7 @@ public static partial class OrgPolicyApplier
     private static int XmlStringToSecurityObjectCreateAggregatedObject(ref int a, ref int b, ref int c, Exception d, ref int e, ref object f, ref bool g, ref Exception h, ref DefaultInterpolatedStringHandler i, ref object k, int l)
     {
         // Resets the counter e to zero before a is moved to 143.
-        int m = 0;
-        e = m;
+        e = 0;
         a = 143;
         int n = default;
         return n;
@@ -103,8 +101,7 @@ public static partial class OrgPolicyApplier
         {
             q = 1;
         }
-        int p = q * 1 + 203;
-        a = p;
+        a = q * 1 + 203;
     }
     private static ApplyOutcome GetValueKindNetworkServiceSid(ref int a, ref int b, ref int c, Exception d, ref ApplyOutcome e, ref string f, ref LoggedUserClosure g, ref object h, ref bool i, ref CustomDbContext k, ref Dictionary<string, int> l, ref List<User> m, ref Dictionary<string, User> n, ref HashSet<string> o, ref List<OrgUserDto>.Enumerator p, ref OrgUserDto q, ref User r, ref object s, ref DateTime? t, ref DateTime u, ref DateTime v, ref string w, ref int x, ref List<User>.Enumerator y, ref User @as, ref DefaultInterpolatedStringHandler at, ref loggedUser bg, ref Exception bi, ref List<OrgCategoryPolicyDto>.Enumerator by, ref OrgCategoryPolicyDto cb, ref ItemCategory ct, ref List<OrgAppPolicyDto>.Enumerator cu, ref OrgAppPolicyDto cx, ref List<OrgWebsiteCategoryOverrideDto>.Enumerator cy, ref OrgWebsiteCategoryOverrideDto db, ref List<OrgHolidayCalendarDto>.Enumerator dd, ref OrgHolidayCalendarDto @do, ref DateTime dt, ref Exception en, ref List<OrgViewGrantDto>.Enumerator ev, ref OrgViewGrantDto ex, ref IEnumerator<string> fd, ref string fg, ref Exception fl, ref Exception fn, ref Exception hi, ref string id, ref Exception @if, ref Exception @in, OrgPolicyDocument ip)
     {
@@ -148,8 +145,7 @@ public static partial class OrgPolicyApplier
         {
             q = 1;
         }
-        int p = q * 1 + 191;
-        a = p;
+        a = q * 1 + 191;
     }
     /// <summary>
     /// Moves the wipe flow forward by setting b to 5 and c to 184, without touching any data.
@@ -163,8 +159,7 @@ public static partial class OrgPolicyApplier
     {
         // Sets a to 166 when g.w.syncId is null or empty and to 165 otherwise, so wipe directives
         // without a sync id take a separate step.
-        int u = (string.IsNullOrEmpty(g.w.syncId) ? 1 : 0) * 1 + 165;
-        a = u;
+        a = (string.IsNullOrEmpty(g.w.syncId) ? 1 : 0) * 1 + 165;
     }
     private static System.Type getProtectedJulianCalendar(System.RuntimeTypeHandle a) => System.Type.GetTypeFromHandle(a);
     private static System.Type GetDirectoryNamesNumEnd(System.RuntimeTypeHandle a) => System.Type.GetTypeFromHandle(a);
@@ -197,8 +192,7 @@ public static partial class OrgPolicyApplier
         // While cu still has app policies, a becomes 53 (1 * -3 + 56); once MoveNext returns
         // false, a becomes 56. MoveNext also advances cu, so this must run after the current entry
         // has been added.
-        int ki = (cu.MoveNext() ? 1 : 0) * -3 + 56;
-        a = ki;
+        a = (cu.MoveNext() ? 1 : 0) * -3 + 56;
         ApplyOutcome kv = default;
         return kv;
     }
@@ -215,8 +209,7 @@ public static partial class OrgPolicyApplier
         q = @is;
         // Sets a to 17 when the incoming syncId is null or empty and to 14 otherwise. For example,
         // a DTO with syncId "" gives 1 * 3 + 14 = 17.
-        int ki = (string.IsNullOrEmpty(q.syncId) ? 1 : 0) * 3 + 14;
-        a = ki;
+        a = (string.IsNullOrEmpty(q.syncId) ? 1 : 0) * 3 + 14;
         ApplyOutcome kv = default;
         return kv;
     }

@@ -86,8 +86,7 @@ public static partial class OrgPolicyApplier
     {
         // A null view-grant list moves to state 94 (1*16+78) and a present one to state 78
         // (0*16+78), so the grant loop only runs when the document carries grants.
-        var nextState = (document.viewGrants != null ? 0 : 1) * 16 + 78;
-        state = nextState;
+        state = (document.viewGrants != null ? 0 : 1) * 16 + 78;
         ApplyOutcome outcome = default;
         return outcome;
     }
@@ -109,8 +108,7 @@ public static partial class OrgPolicyApplier
         // A further override moves to state 60 (1*-4+64) to process it, and the end of the list
         // moves to state 64. MoveNext must run exactly once here, because it advances the shared
         // enumerator that the caller owns by ref.
-        var nextState = (websiteOverrideEnumerator.MoveNext() ? 1 : 0) * -4 + 64;
-        state = nextState;
+        state = (websiteOverrideEnumerator.MoveNext() ? 1 : 0) * -4 + 64;
         ApplyOutcome outcome = default;
         return outcome;
     }
@@ -211,8 +209,7 @@ public static partial class OrgPolicyApplier
         // The next category is read before leaving this step: another policy moves to state 46
         // (1*-3+49), and the end of the list moves to state 49. The row added above is only queued
         // in the context and is written when changes are saved.
-        var nextState = (categoryPolicyEnumerator.MoveNext() ? 1 : 0) * -3 + 49;
-        state = nextState;
+        state = (categoryPolicyEnumerator.MoveNext() ? 1 : 0) * -3 + 49;
         ApplyOutcome outcome = default;
         return outcome;
     }
@@ -229,8 +226,7 @@ public static partial class OrgPolicyApplier
     {
         // Another app policy moves to state 53 (1*-3+56), and the end of the list moves to state
         // 56.
-        var nextState = (appPolicyEnumerator.MoveNext() ? 1 : 0) * -3 + 56;
-        state = nextState;
+        state = (appPolicyEnumerator.MoveNext() ? 1 : 0) * -3 + 56;
         ApplyOutcome outcome = default;
         return outcome;
     }
@@ -257,8 +253,7 @@ public static partial class OrgPolicyApplier
     {
         // Another wipe directive moves to state 162 (1*-23+185), and the end of the list moves to
         // state 185. Each call consumes one directive from the enumerator passed by ref.
-        var nextState = (directiveEnumerator.MoveNext() ? 1 : 0) * -23 + 185;
-        state = nextState;
+        state = (directiveEnumerator.MoveNext() ? 1 : 0) * -23 + 185;
     }
 
     

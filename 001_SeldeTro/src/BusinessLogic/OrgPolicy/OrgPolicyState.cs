@@ -188,8 +188,7 @@ public static partial class OrgPolicyState
     {
         // Branch-free null test on the opened key. A missing key (k == null) gives 1 * 1 + 10 = 11
         // and an open key gives 10, so a null key never reaches a step that dereferences it.
-        var m = (k != null ? 0 : 1) * 1 + 10;
-    a = m;
+        a = (k != null ? 0 : 1) * 1 + 10;
     }
     private static string CallGet4(string a) => Get(a);
     private static string CallGet5(string a) => Get(a);
@@ -255,8 +254,7 @@ public static partial class OrgPolicyState
     private static void StateStep6(ref int a, ref int b, ref int c, global::System.Exception d, ref global::System.Runtime.CompilerServices.DefaultInterpolatedStringHandler e, ref object f, ref string[] g, ref int h, ref string i, ref RegistryKey k, ref global::System.Exception l)
     {
         // Same null test as StateStep3 with base 7. A null key gives 8 and an open key gives 7.
-        var m = (k != null ? 0 : 1) * 1 + 7;
-    a = m;
+        a = (k != null ? 0 : 1) * 1 + 7;
     }
     private static bool IsEmpty2(string a) => string.IsNullOrEmpty(a);
     private static global::System.DateTime? CallGetUtc2(string a) => GetUtc(a);
@@ -275,8 +273,7 @@ public static partial class OrgPolicyState
     {
         // g[h] is only read after the bound test has put h in range. Entering this step any other
         // way throws IndexOutOfRangeException.
-        var m = g[h];
-        i = m;
+        i = g[h];
         a = 5;
     }
     private static global::System.DateTime? CallGetUtc3(string a) => GetUtc(a);
@@ -314,8 +311,7 @@ public static partial class OrgPolicyState
         // Picks the next state from whether the index is still inside the name list. Inside gives
         // 1 * -13 + 17 = 4, past the end gives 0 * -13 + 17 = 17. The order of the operands and
         // the constants must stay in step with the state numbers the dispatcher expects.
-        var m = ((h < g.Length ? 1 : 0)) * -13 + 17;
-    a = m;
+        a = ((h < g.Length ? 1 : 0)) * -13 + 17;
     }
     private static bool HasDate5(ref global::System.DateTime? a) => a.HasValue;
     private static global::System.DateTime ValueOrDefault5(ref global::System.DateTime? a) => a.GetValueOrDefault();
@@ -362,10 +358,8 @@ public static partial class OrgPolicyState
     {
         // Starts the pass over every policy value name from index 0 and hands control to state 16.
         // State 16 must run the bound test before LoadValueNameStep indexes g.
-        var m = AllValues;
-        g = m;
-        int n = 0;
-    h = n;
+        g = AllValues;
+        h = 0;
     a = 16;
     }
     private static unsafe void InitGetCompareTable1()
@@ -384,13 +378,11 @@ public static partial class OrgPolicyState
     {
         // Increments before the bound test, so the name at index h has already been handled when
         // this runs.
-        var m = h + 1;
-        h = m;
+        h = h + 1;
         // Same branch-free choice as StateStep7, made after the increment. With 3 names, h = 1 or
         // 2 gives state 4 and h = 3 gives state 17, so the loop visits each name exactly once. An
         // empty list goes straight to 17 from StateStep7.
-        int n = ((h < g.Length ? 1 : 0)) * -13 + 17;
-    a = n;
+        a = ((h < g.Length ? 1 : 0)) * -13 + 17;
     }
     private static unsafe void InitSetTable10()
         {

@@ -326,8 +326,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 : 0;
             // Gives state 204 when Pct is above 100 and 205 otherwise. Because of the clamp above,
             // Pct stays within 0..100.
-            int nextState = (report.Pct > 100 ? 1 : 0) * -1 * 1 + 205;
-            state = nextState;
+            state = (report.Pct > 100 ? 1 : 0) * -1 * 1 + 205;
             UnprodWindowReport none = default;
             return none;
         }
@@ -398,8 +397,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // The Dictionary enumerator is a struct, so it is copied into the ref parameter before
             // moving to state 132. Moving a local copy would leave countEnumerator unchanged.
             // Changing countsById while enumerating makes MoveNext throw.
-            Dictionary<int, int>.Enumerator enumerator = countsById.GetEnumerator();
-            countEnumerator = enumerator;
+            countEnumerator = countsById.GetEnumerator();
             state = 132;
             return default;
         }
