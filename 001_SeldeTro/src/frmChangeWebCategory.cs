@@ -97,8 +97,7 @@ namespace SeldeTro
             ref CategoryPickerWindow picker, ref bool? pickerResult, ref Exception caught,
             ref DefaultInterpolatedStringHandler message, ref object returnValue, frmChangeWebCategory form)
         {
-            bool? showDialog = picker.ShowDialog();
-            pickerResult = showDialog;
+            pickerResult = picker.ShowDialog();
             int num;
             // GetValueOrDefault treats a null dialog result as false.
             if (pickerResult.GetValueOrDefault())
@@ -179,8 +178,7 @@ namespace SeldeTro
         {
             // The picker starts from this dialog's domain and current category. Both fields are
             // read-only, so the picker always receives the values the dialog was built with.
-            CategoryPickerWindow categoryPickerWindow = new CategoryPickerWindow(form._domain, form._currentCategory);
-            picker = categoryPickerWindow;
+            picker = new CategoryPickerWindow(form._domain, form._currentCategory);
             // State 1 follows creation. Owner wiring (states 2 to 4) has to happen before
             // ShowDialog, or the picker opens without an owner.
             state = 1;

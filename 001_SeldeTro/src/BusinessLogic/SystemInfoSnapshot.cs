@@ -93,8 +93,7 @@ namespace SeldeTro.BusinessLogic
             {
                 num = 1;
             }
-            int num2 = num * 1 + 8;
-            state = num2;
+            state = num * 1 + 8;
             return default;
         }
 
@@ -102,8 +101,7 @@ namespace SeldeTro.BusinessLogic
         {
             // IntPtr.Zero gives the desktop's device context. It must be disposed on every path
             // afterwards.
-            Graphics created = Graphics.FromHwnd(IntPtr.Zero);
-            graphics = created;
+            graphics = Graphics.FromHwnd(IntPtr.Zero);
             // The next step is 6.
             state = 6;
             return default;
@@ -127,8 +125,7 @@ namespace SeldeTro.BusinessLogic
             Rectangle? primaryBounds = rectangle2;
             bounds = primaryBounds;
             // State 2 when bounds exist and state 1 when there is no primary screen.
-            int num = (bounds.HasValue ? 1 : 0) * 1 + 1;
-            state = num;
+            state = (bounds.HasValue ? 1 : 0) * 1 + 1;
             return default;
         }
 
