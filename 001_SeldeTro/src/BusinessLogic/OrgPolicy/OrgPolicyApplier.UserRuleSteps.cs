@@ -31,8 +31,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             state = next + 21;
             // Step methods return a default outcome. The caller reads the new state, not this
             // value, to decide what runs next.
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static BinaryExpression EqualExpression(Expression left, Expression right)
@@ -95,8 +94,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // is 1 * -5 + 18. When the list is exhausted it becomes 18, which is 0 * -5 + 18, and
             // the user loop ends.
             state = ((orgUserEnumerator.MoveNext() ? 1 : 0) * -5 + 18);
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static Type EntityTypeFromHandle(RuntimeTypeHandle handle)
@@ -130,8 +128,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // that are skipped still move the enumerator forward, so the loop always ends when the
             // list ends.
             state = ((orgUserEnumerator.MoveNext() ? 1 : 0) * -5 + 18);
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static Type ParameterTypeFromHandle(RuntimeTypeHandle handle)
@@ -148,8 +145,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         {
             // Jumps straight to state 63 without touching any data.
             state = 63;
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static OrgPolicyApplier.ApplyOutcome StepSetHandlerState127(
@@ -162,8 +158,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // Sets handlerState to 127, which selects the handler that runs if a later step
             // throws. It does not change the next normal state.
             handlerState = 127;
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static OrgCategoryLimitDto CurrentCategoryLimit(ref List<OrgCategoryLimitDto>.Enumerator enumerator)
@@ -271,8 +266,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // Sets resumeState to 10. After the handler at 126 finishes, execution continues at
             // state 10.
             resumeState = 10;
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static List<OrgSiteDto> SiteWhitelistOf(OrgUserRulesDto value)
@@ -303,8 +297,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             ref Exception holidayError, ref List<OrgViewGrantDto>.Enumerator viewGrantEnumerator, ref OrgViewGrantDto viewGrant, ref IEnumerator<string> idEnumerator, ref string currentId, ref Exception viewGrantError, ref Exception cleanupError, ref Exception saveError, ref string errorText, ref Exception reloadError, ref Exception outerError, OrgPolicyDocument doc)
         {
             state = 17;
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         /// <summary>
@@ -353,8 +346,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // 68, which is 1 * -3 + 71. When the entries are exhausted it becomes 71, which is 0 *
             // -3 + 71, and processing continues after the holiday step.
             state = ((holidayEnumerator.MoveNext() ? 1 : 0) * -3 + 71);
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static void DisposeAppGroupEnumerator(ref List<OrgAppGroupDto>.Enumerator enumerator2)
@@ -396,8 +388,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // Sets resumeState to 33. After the handler at 126 finishes, execution continues at
             // state 33.
             resumeState = 33;
-            OrgPolicyApplier.ApplyOutcome result2 = default;
-            return result2;
+            return default;
         }
 
         private static Type ValueTypeFromHandle(RuntimeTypeHandle handle)

@@ -31,8 +31,7 @@ public static partial class OrgPolicyApplier
         // Sets a to 26 when the user's SyncId is null or empty and to 25 otherwise, so the next
         // step differs only by whether the record came from a sync.
         a = (string.IsNullOrEmpty(@as.SyncId) ? 1 : 0) * 1 + 25;
-        ApplyOutcome kv = default;
-        return kv;
+        return default;
     }
     private static System.Linq.Expressions.ConstantExpression getTotalSizegetExceptionMessage(object a, System.Type b) => System.Linq.Expressions.Expression.Constant(a, b);
     /// <summary>
@@ -43,8 +42,7 @@ public static partial class OrgPolicyApplier
         // Resets the counter e to zero before a is moved to 143.
         e = 0;
         a = 143;
-        int n = default;
-        return n;
+        return default;
     }
     private static System.Reflection.FieldInfo ToUnixTimeMillisecondsgetObjectFlags(System.RuntimeFieldHandle a) => System.Reflection.FieldInfo.GetFieldFromHandle(a);
     /// <summary>
@@ -75,8 +73,7 @@ public static partial class OrgPolicyApplier
         List<User>.Enumerator @is = m.GetEnumerator();
         y = @is;
         a = 23;
-        ApplyOutcome ki = default;
-        return ki;
+        return default;
     }
     private static List<OrgAppCategoryDto> WriteAsyncConcurrentDictionaryAcquiringAllLocks() => new List<OrgAppCategoryDto>();
     /// <summary>
@@ -193,8 +190,7 @@ public static partial class OrgPolicyApplier
         // false, a becomes 56. MoveNext also advances cu, so this must run after the current entry
         // has been added.
         a = (cu.MoveNext() ? 1 : 0) * -3 + 56;
-        ApplyOutcome kv = default;
-        return kv;
+        return default;
     }
     private static ParameterExpression ReplaceStringMacrosgetPrivateBinPathProbe(Type a, string b) => Expression.Parameter(a, b);
     /// <summary>
@@ -210,8 +206,7 @@ public static partial class OrgPolicyApplier
         // Sets a to 17 when the incoming syncId is null or empty and to 14 otherwise. For example,
         // a DTO with syncId "" gives 1 * 3 + 14 = 17.
         a = (string.IsNullOrEmpty(q.syncId) ? 1 : 0) * 3 + 14;
-        ApplyOutcome kv = default;
-        return kv;
+        return default;
     }
     private static Type RoundWinNative(System.RuntimeTypeHandle a) => System.Type.GetTypeFromHandle(a);
     private static DbSet<BlackList> AssemblyRequestEntryFieldIdLogMessageEventHandler(CustomDbContext a) => a.liBlacklist;
@@ -227,8 +222,7 @@ public static partial class OrgPolicyApplier
         // be stored.
         int @is = (cy.MoveNext() ? 1 : 0) * -4 + 64;
         a = @is;
-        ApplyOutcome ki = default;
-        return ki;
+        return default;
     }
     private static Microsoft.EntityFrameworkCore.ChangeTracking.EntityEntry<BlackList> VectorToCollectionAdaptergetActivationTypeName(DbSet<BlackList> a, BlackList b) => a.Add(b);
     private static BlackList FileLocationPlatformNotSupportedException() => new BlackList();

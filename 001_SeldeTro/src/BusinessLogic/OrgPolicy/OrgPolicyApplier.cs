@@ -59,8 +59,7 @@ public static partial class OrgPolicyApplier
         // State 127 is the final resume point after all sections have run. The outcome returned
         // here is the default, and the caller reads the result through the ref parameter.
         resumeState = 127;
-        ApplyOutcome outcome = default;
-        return outcome;
+        return default;
     }
 
     private static OrgDowntimeDto GetDowntime(OrgUserRulesDto rules) => rules.downtime;
@@ -87,8 +86,7 @@ public static partial class OrgPolicyApplier
         // A null view-grant list moves to state 94 (1*16+78) and a present one to state 78
         // (0*16+78), so the grant loop only runs when the document carries grants.
         state = (document.viewGrants != null ? 0 : 1) * 16 + 78;
-        ApplyOutcome outcome = default;
-        return outcome;
+        return default;
     }
 
     /// <summary>
@@ -109,8 +107,7 @@ public static partial class OrgPolicyApplier
         // moves to state 64. MoveNext must run exactly once here, because it advances the shared
         // enumerator that the caller owns by ref.
         state = (websiteOverrideEnumerator.MoveNext() ? 1 : 0) * -4 + 64;
-        ApplyOutcome outcome = default;
-        return outcome;
+        return default;
     }
 
     private static DbSet<RunningAppListForCombined> GetRunningAppsSet2(CustomDbContext context) => context.RunningAppListForCombineds;
@@ -139,8 +136,7 @@ public static partial class OrgPolicyApplier
         // parameter.
         resumeState = 5;
         handlerState = 131;
-        Dictionary<string, int> outcome = default;
-        return outcome;
+        return default;
     }
 
     private static void SetFullDomainAllow(WhiteList entry, bool allow) => entry.fullDomainAllow = allow;
@@ -154,8 +150,7 @@ public static partial class OrgPolicyApplier
         // the normal flow rejoins the same point.
         resumeState = 126;
         handlerState = 95;
-        ApplyOutcome outcome = default;
-        return outcome;
+        return default;
     }
 
     private static IQueryable<CategoryDailyUsage> WhereCategoryDailyUsage(IQueryable<CategoryDailyUsage> source, Expression<Func<CategoryDailyUsage, bool>> predicate) => Queryable.Where(source, predicate);
@@ -210,8 +205,7 @@ public static partial class OrgPolicyApplier
         // (1*-3+49), and the end of the list moves to state 49. The row added above is only queued
         // in the context and is written when changes are saved.
         state = (categoryPolicyEnumerator.MoveNext() ? 1 : 0) * -3 + 49;
-        ApplyOutcome outcome = default;
-        return outcome;
+        return default;
     }
 
     
@@ -227,8 +221,7 @@ public static partial class OrgPolicyApplier
         // Another app policy moves to state 53 (1*-3+56), and the end of the list moves to state
         // 56.
         state = (appPolicyEnumerator.MoveNext() ? 1 : 0) * -3 + 56;
-        ApplyOutcome outcome = default;
-        return outcome;
+        return default;
     }
 
     private static Type ResolveType3(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
@@ -273,8 +266,7 @@ public static partial class OrgPolicyApplier
         // differs. Keep the two pairs in step if either changes.
         resumeState = 126;
         handlerState = 98;
-        ApplyOutcome outcome = default;
-        return outcome;
+        return default;
     }
 
     private static Type ResolveType6(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);

@@ -97,13 +97,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 case 1:
                     int found = 52;
                     state = found;
-                    List<OrgUsageDayDto> series = default;
-                    return series;
+                    return default;
                 default:
                     int finished = 95;
                     state = finished;
-                    List<OrgUsageDayDto> target = default;
-                    return target;
+                    return default;
             }
         }
 
@@ -205,13 +203,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 case 0:
                     int otherUser = 92;
                     state = otherUser;
-                    List<OrgUsageDayDto> series = default;
-                    return series;
+                    return default;
                 default:
                     int sameUser = 91;
                     state = sameUser;
-                    List<OrgUsageDayDto> target = default;
-                    return target;
+                    return default;
             }
         }
         /// <summary>
@@ -266,13 +262,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 case 1:
                     int counted = 163;
                     state = counted;
-                    List<(string processName, int sec, DateTime first, DateTime last)> series = default;
-                    return series;
+                    return default;
                 default:
                     int skipped = 166;
                     state = skipped;
-                    List<(string processName, int sec, DateTime first, DateTime last)> target = default;
-                    return target;
+                    return default;
             }
         }
 
@@ -327,8 +321,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // Gives state 204 when Pct is above 100 and 205 otherwise. Because of the clamp above,
             // Pct stays within 0..100.
             state = (report.Pct > 100 ? 1 : 0) * -1 * 1 + 205;
-            UnprodWindowReport none = default;
-            return none;
+            return default;
         }
         static bool getEventTagSectionFullName(string value) => string.IsNullOrEmpty(value);
 
@@ -352,13 +345,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
                 case 1:
                     int more = 4;
                     state = more;
-                    HashSet<string> pending = default;
-                    return pending;
+                    return default;
                 default:
                     int done = 6;
                     state = done;
-                    HashSet<string> element = default;
-                    return element;
+                    return default;
             }
         }
         static IEnumerable<IpTrackingLogs> setAsIGetCommandLineArgs(IEnumerable<IpTrackingLogs> logs, int count) => logs.Take(count);
@@ -534,8 +525,7 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
             // its outcome from those two values only.
             resumeState = 3;
             exitState = 14;
-            List<OrgUsageDayDto> none = default;
-            return none;
+            return default;
         }
         /// <summary>
         /// Sum is checked, so it throws OverflowException if the selected values exceed int range.
