@@ -47,13 +47,11 @@ namespace SeldeTro.BusinessLogic.OrgPolicy {
         /// </summary>
         public static string Hash(byte[] data) {
             byte[] hash = SHA256.HashData(data);
-            string result = Convert.ToHexString(hash);
-            return result;
+            return Convert.ToHexString(hash);
         }
 
         public static string ToBase64(byte[] data) {
-            string result = Convert.ToBase64String(data);
-            return result;
+            return Convert.ToBase64String(data);
         }
     }
 }

@@ -73,14 +73,12 @@ namespace SeldeTro.BusinessLogic.OrgPolicy
         public static string Hash(byte[] data)
         {
             var hash = SHA256.HashData(data);
-            var result = Convert.ToHexString(hash);
-            return result;
+            return Convert.ToHexString(hash);
         }
 
         public static string ToBase64(byte[] data)
         {
-            var res = Convert.ToBase64String(data);
-            return res;
+            return Convert.ToBase64String(data);
         }
     }
 }
