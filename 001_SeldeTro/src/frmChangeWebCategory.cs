@@ -69,7 +69,7 @@ namespace SeldeTro
             else
                 num = 1;
             // State 3 when the owner's handle already exists, state 4 when it does not.
-            checked { var j = num * 1 + 3; state = j; }
+            checked { state = num * 1 + 3; }
         }
 
         private static void SetFormLocation(Form form, Point location) => form.Location = location;
@@ -106,7 +106,7 @@ namespace SeldeTro
                 num = 1;
             // Only a true result reaches state 7. Both false and null from ShowDialog map to state
             // 8, so closing the picker without confirming counts as a refusal.
-            checked { var j = num * 1 + 7; state = j; }
+            checked { state = num * 1 + 7; }
         }
 
         private static void BranchToSeventeen(ref int state, ref int branch, ref int target, Exception error,
@@ -125,7 +125,7 @@ namespace SeldeTro
                 num = 1;
             // Routes to state 2 when an owner is set and to state 4 when it is not. The multiplier
             // is 2, so the null case skips state 3 and the handle check.
-            checked { var j = num * 2 + 2; state = j; }
+            checked { state = num * 2 + 2; }
         }
 
         private static void SetStartPosition(Form form, FormStartPosition position) => form.StartPosition = position;
