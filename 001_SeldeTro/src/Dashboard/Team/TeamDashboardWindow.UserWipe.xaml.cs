@@ -147,7 +147,7 @@ namespace SeldeTro.Dashboard.Team
                         {
                             // The online rows are cleared by pushing an empty usage day for each
                             // date from today back UsersWindowDays days, both ends included. With
-                            // UsersWindowDays = 7 that is 8 days, today through today-7. Rows
+                            // UsersWindowDays = 180 that is 181 days, today through today-180. Rows
                             // older than that window stay online.
                             var wDays = new List<OrgUsageDayDto>();
                             for (int i = 0; i <= UsersWindowDays; i++)
