@@ -79,20 +79,7 @@ namespace SeldeTro.Tests.KidHome
             OrgPolicyState.Clear();
             try
             {
-                string rules = "[{\"ts\":\"" + DateTime.Today.AddSeconds(1).ToUniversalTime().ToString("o") + "\",\"msg\":\"Blocked app\",\"exe\":\"chat.exe\"}]";
-                Task.Run(async () =>
-                {
-                    var (ok, code) = await OrgPolicyService.FetchMyCodeAsync();
-                    Assert.True(ok, code);
-                    Assert.Equal(OrgPolicyService.CreateOutcome.Success, await OrgPolicyService.CreateOfficeAsync(code, "PC-A"));
-                    using var http = new HttpClient();
-                    foreach (string fn in new[] { "azFnOfficeJoin", "azFnOfficeUsagePush" })
-                    {
-                        string body = "{\"officeCode\":\"" + OrgPolicyState.OrgCode + "\",\"machineId\":\"PC-B\",\"machineName\":\"PC-B\",\"usageDays\":[{\"syncId\":\"" + sync
-                            + "\",\"usageDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\",\"rulesJson\":" + Newtonsoft.Json.JsonConvert.SerializeObject(rules) + "}]}";
-                        (await http.PostAsync(ApiConfig.OpBaseUrl + "/" + fn + "?code=k", new StringContent(body))).EnsureSuccessStatusCode();
-                    }
-                }).GetAwaiter().GetResult();
+                PushBreakFromOtherPc(sync);
                 staticClassApplication.CurrentLoggedInUser = new User { Id = kid.Id + 100, Name = "Dad" };
                 tab.ReloadData();
                 Pump(() => Rows<RulesBrokenViewModel>(grid).Count == 2);
@@ -119,20 +106,7 @@ namespace SeldeTro.Tests.KidHome
             OrgPolicyState.Clear();
             try
             {
-                string rules = "[{\"ts\":\"" + DateTime.Today.AddSeconds(1).ToUniversalTime().ToString("o") + "\",\"msg\":\"Blocked app\",\"exe\":\"chat.exe\"}]";
-                Task.Run(async () =>
-                {
-                    var (ok, code) = await OrgPolicyService.FetchMyCodeAsync();
-                    Assert.True(ok, code);
-                    Assert.Equal(OrgPolicyService.CreateOutcome.Success, await OrgPolicyService.CreateOfficeAsync(code, "PC-A"));
-                    using var http = new HttpClient();
-                    foreach (string fn in new[] { "azFnOfficeJoin", "azFnOfficeUsagePush" })
-                    {
-                        string body = "{\"officeCode\":\"" + OrgPolicyState.OrgCode + "\",\"machineId\":\"PC-B\",\"machineName\":\"PC-B\",\"usageDays\":[{\"syncId\":\"" + sync
-                            + "\",\"usageDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\",\"rulesJson\":" + Newtonsoft.Json.JsonConvert.SerializeObject(rules) + "}]}";
-                        (await http.PostAsync(ApiConfig.OpBaseUrl + "/" + fn + "?code=k", new StringContent(body))).EnsureSuccessStatusCode();
-                    }
-                }).GetAwaiter().GetResult();
+                PushBreakFromOtherPc(sync);
                 staticClassApplication.CurrentLoggedInUser = new User { Id = kid.Id + 100, Name = "Dad" };
                 tab.ReloadData();
                 tab.ReloadData();
@@ -142,6 +116,26 @@ namespace SeldeTro.Tests.KidHome
                 Assert.Equal(new[] { "chat.exe", "game.exe" }, Rows<RulesBrokenViewModel>(grid).Select(r => r.exename));
             }
             finally { OrgPolicyState.Clear(); Close(home); }
+        }
+
+        // Makes this PC an office and has PC-B join it and push the kid's break "chat.exe: Blocked app"
+        // of a second after midnight.
+        private static void PushBreakFromOtherPc(string sync)
+        {
+            string rules = "[{\"ts\":\"" + DateTime.Today.AddSeconds(1).ToUniversalTime().ToString("o") + "\",\"msg\":\"Blocked app\",\"exe\":\"chat.exe\"}]";
+            Task.Run(async () =>
+            {
+                var (ok, code) = await OrgPolicyService.FetchMyCodeAsync();
+                Assert.True(ok, code);
+                Assert.Equal(OrgPolicyService.CreateOutcome.Success, await OrgPolicyService.CreateOfficeAsync(code, "PC-A"));
+                using var http = new HttpClient();
+                foreach (string fn in new[] { "azFnOfficeJoin", "azFnOfficeUsagePush" })
+                {
+                    string body = "{\"officeCode\":\"" + OrgPolicyState.OrgCode + "\",\"machineId\":\"PC-B\",\"machineName\":\"PC-B\",\"usageDays\":[{\"syncId\":\"" + sync
+                        + "\",\"usageDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\",\"rulesJson\":" + Newtonsoft.Json.JsonConvert.SerializeObject(rules) + "}]}";
+                    (await http.PostAsync(ApiConfig.OpBaseUrl + "/" + fn + "?code=k", new StringContent(body))).EnsureSuccessStatusCode();
+                }
+            }).GetAwaiter().GetResult();
         }
 
         // The detail viewer's and frmImgShow's delete steps (their windows ask the admin PIN, which no
