@@ -398,8 +398,7 @@ namespace SeldeTro
         #endregion
 
         /// <summary>
-        /// Order matters: on_start runs before dtEndDate is read a few lines later, so the saved
-        /// end date is what gets searched.
+        /// on_start saves the end picker's value; the search reads the picker as it stands.
         /// </summary>
         public void applySearch()
         {
@@ -653,9 +652,6 @@ namespace SeldeTro
         {
             // The picker value is saved so it can be read back after leaving the tab.
             prevDtEnd = dtEndDate.Value;  // ذخیره قبل از رفتن به تب دیگر
-
-            // نمایش همان تاریخ ذخیره شده
-            dtEndDate.Value = prevDtEnd;
         }
 
         // خروج به صفحه دیگه از صفحه جستجو
