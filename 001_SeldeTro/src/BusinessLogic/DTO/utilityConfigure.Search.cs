@@ -188,10 +188,6 @@ namespace SeldeTro.BusinessLogic.DTO
 
                 // For a kid account the query above already keeps only the kid's records, so the
                 // latest record per domain is the kid's own latest visit.
-                if (usr.IsKid == true)
-                {
-                    latestDomainsView = latestDomainsView.Where(x => x.UserId == usr.Id).ToList();
-                }
 
                 // Copies each row into a view model so the grid binds to DomainViewModel rather
                 // than to the stored records.
@@ -243,10 +239,6 @@ namespace SeldeTro.BusinessLogic.DTO
 
                 // As in the filtered branch, the kid's records are selected before the latest
                 // record per domain is chosen.
-                if (usr.IsKid == true)
-                {
-                    latestDomainsView = latestDomainsView.Where(x => x.UserId == usr.Id).ToList();
-                }
 
                 List<DomainViewModel> liDomainViewDisplays = new List<DomainViewModel>();
 
@@ -302,10 +294,6 @@ namespace SeldeTro.BusinessLogic.DTO
 
                 // For a kid account the query above already keeps only the kid's events, so the
                 // latest event per exename is the kid's own.
-                if (usr.IsKid == true)
-                {
-                    latestRulesBrokens = latestRulesBrokens.Where(x => x.UserId == usr.Id).ToList();
-                }
 
                 // Only the listed fields are copied into the view model the grid binds to.
                 List<RulesBrokenViewModel> ruleBrokenDisplays = new List<RulesBrokenViewModel>();
@@ -357,10 +345,6 @@ namespace SeldeTro.BusinessLogic.DTO
 
                 // As in the filtered branch, the kid's events are selected before the latest
                 // event per exename is chosen.
-                if (usr.IsKid == true)
-                {
-                    latestRulesBrokens = latestRulesBrokens.Where(x => x.UserId == usr.Id).ToList();
-                }
 
                 List<RulesBrokenViewModel> ruleBrokenDisplays = new List<RulesBrokenViewModel>();
 
