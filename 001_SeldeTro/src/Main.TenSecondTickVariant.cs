@@ -78,10 +78,12 @@ namespace SeldeTro
                     {
                         DateTime now = CommonMethods.getModifyServerDateTime();
                         bool isWeekend = now.DayOfWeek == DayOfWeek.Saturday || now.DayOfWeek == DayOfWeek.Sunday;
-                        // On weekends the Saturday limit takes precedence and Sunday is only a
-                        // fallback, so one value serves both days.
+                        // On weekends each day's own limit takes precedence and the other
+                        // weekend day's limit is only a fallback.
                         TimeSpan? maxAllowed = isWeekend
-                            ? staticClassApplication.currentUser.TimeSaturday ?? staticClassApplication.currentUser.TimeSunday
+                            ? now.DayOfWeek == DayOfWeek.Sunday
+                                ? staticClassApplication.currentUser.TimeSunday ?? staticClassApplication.currentUser.TimeSaturday
+                                : staticClassApplication.currentUser.TimeSaturday ?? staticClassApplication.currentUser.TimeSunday
                             : staticClassApplication.currentUser.TimeOtherThanSaturdaySunday;
 
                         // If no limit is set for today's kind of day, no usage is summed and no
