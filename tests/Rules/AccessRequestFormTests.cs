@@ -67,7 +67,7 @@ namespace SeldeTro.Tests.Rules
         }
 
         // Ask for access from the window's link (frmAccessRequest(user, false, true)), App tab: each app goes
-        // out with the scope chosen in the (Today, Always) selector.
+        // out as an app request with the scope chosen in the (Today, Always) selector.
         [Fact]
         public void AppAskedForGoesOutWithTheChosenScope()
         {
@@ -82,7 +82,8 @@ namespace SeldeTro.Tests.Rules
                 when.GetType().GetProperty("SelectedIndex").SetValue(when, index);
                 KidHome.KidHomeTests.ClickControl(Field<Control>(frm, "_btnSendApp"));
                 for (int i = 0; i < 500 && !AccessRequestStore.Load(kid.Id).Any(r => r.Target == app); i++) { Application.DoEvents(); Thread.Sleep(10); }
-                Assert.Equal(scope, AccessRequestStore.Load(kid.Id).Single(r => r.Target == app).Scope);
+                var record = AccessRequestStore.Load(kid.Id).Single(r => r.Target == app);
+                Assert.Equal((AccessRequestType.App, scope), (record.Type, record.Scope));
             }
         }
     }
