@@ -423,7 +423,7 @@ namespace SeldeTro
                 // Close all locked screens
                 OpenedScreenPageKept.Clear();
 
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.OfType<Form>().ToList())
                 {
                     if (form is LockForm && !form.IsDisposed)
                     {
@@ -618,7 +618,7 @@ namespace SeldeTro
                     // Close all locked screens
                     OpenedScreenPageKept.Clear();
 
-                    foreach (Form form in Application.OpenForms)
+                    foreach (Form form in Application.OpenForms.OfType<Form>().ToList())
                     {
                         if (form is LockForm && !form.IsDisposed)
                         {
@@ -759,7 +759,7 @@ namespace SeldeTro
                 // Close all locked screens
                 OpenedScreenPageKept.Clear();
 
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.OfType<Form>().ToList())
                 {
                     if (form is LockForm && !form.IsDisposed)
                     {

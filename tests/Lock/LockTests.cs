@@ -103,6 +103,33 @@ namespace SeldeTro.Tests.Lock
             finally { staticClassApplication.CurrentLoggedInUser = null; }
         }
 
+        // The screens changed while the lock was up (it was opened for one screen more than there are
+        // now): closing it closes every lock form, and nothing fails in its closing handler.
+        [Fact]
+        public void ClosingTheLockAfterTheScreensChangedClosesEveryLockForm()
+        {
+            var old = SynchronizationContext.Current;
+            var context = new KidHome.KidHomeTests.TestThreadContext();
+            using Main main = Setup();
+            try
+            {
+                Call(main, "ShowFormOnAllScreensSafe");
+                LockForm form = staticClassApplication.liLockForms[0];
+                typeof(LockForm).GetField("screensCount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, Screen.AllScreens.Length + 1);
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(context);
+                UtilityCl.CloseAllLockForms();
+                context.RunPosted();
+                Assert.Empty(Application.OpenForms.OfType<LockForm>());
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(old);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                UtilityCl.CloseAllLockForms(); staticClassApplication.CurrentLoggedInUser = null;
+            }
+        }
+
         // Request more time on the lock of an adult asks for the admin PIN (ValidateAdminPIN). Its PIN box
         // is the WPF AdminPinValidationView, absent under Mono, so the view's answer is given as the
         // view gives it: a wrong PIN keeps the dialog, closing it keeps the lock, the right PIN lifts it.
