@@ -142,6 +142,15 @@ namespace SeldeTro
                 }
 
                 var adminLabel = string.IsNullOrWhiteSpace(fullAdminName) ? "Admin" : fullAdminName;
+                adminUser.Name = adminLabel;
+                adminUser.Pin = adminPin;
+                // The second account takes the entered values only when a name was given, as only
+                // then were its PINs checked.
+                if (!string.IsNullOrEmpty(subName))
+                {
+                    subUser.Name = subName;
+                    subUser.Pin = subPin;
+                }
                 // The context is shared through a static field and is not thread-safe. Every use
                 // of it here, including the error path, takes the same lock on that object.
                 lock (staticClassApplication.ucCustomDbContextObj)
