@@ -268,7 +268,7 @@ namespace SeldeTro.Dashboard.Rules
             var results = await Task.Run(() => RuleTemplateService.Apply(payload, targets, replace));
 
             // Reflect the just-applied rules for the signed-in parent if they happen to be in the set.
-            if (results.Any(r => r.Item2 && string.Equals(r.Item1.SyncId, _currentUser.SyncId, StringComparison.Ordinal)))
+            if (results.Any(r => r.Item2 && string.Equals(r.Item1.SyncId, _currentUser?.SyncId, StringComparison.Ordinal)))
             {
                 var (liveRules, liveExtra) = RuleTemplateService.CurrentRulesOf(_currentUser);
                 _ = new SeldeTro.BusinessLogic.Services.DashboardService()
