@@ -302,9 +302,9 @@ namespace SeldeTro.Dashboard.Rules
                 Owner = this,
             };
 
-            // Returns only when the picker was not confirmed and nothing was picked; a closed
-            // picker that still holds picked labels goes on to overwrite the template.
-            if (pick.ShowDialog() != true && pick.PickedGroupLabels.Count == 0) { return; }
+            // A cancelled or closed picker aborts the Add; only a confirmed pick goes on to
+            // overwrite the template.
+            if (pick.ShowDialog() != true) { return; }
 
             var added = RuleTemplateService.Capture(_currentUser, liveRules, liveExtra, pick.PickedGroupLabels);
             // The category filter keeps the template's own value when present, while the rules and
