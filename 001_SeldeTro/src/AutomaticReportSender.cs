@@ -200,9 +200,8 @@ namespace SeldeTro
                             await EnableSmtpConfigurationMethod();
                             // Passing false for retryIfNeeded limits this to one enable-and-retry
                             // round, so the prompt cannot repeat. The retried call logs its own
-                            // outcome, and this call returns true whatever that outcome is.
-                            await SendAutomaticReportMethod(user, targetDate, sendAsSingleEmail, isReSend, isReadyForGoodDayMonthEmail, skipUsageChartsBecauseWeCannotGetSitesVisited, false);
-                            return true;
+                            // outcome, and this call returns that outcome.
+                            return await SendAutomaticReportMethod(user, targetDate, sendAsSingleEmail, isReSend, isReadyForGoodDayMonthEmail, skipUsageChartsBecauseWeCannotGetSitesVisited, false);
                         }
                     }
                     else
@@ -214,17 +213,15 @@ namespace SeldeTro
                 {
                     if (retryIfNeeded)
                     {
-                        // Choosing Cancel still returns true, so the caller shows no further
-                        // failure message.
-                        if (!MessageBoxManager.OK_Cancel($"SMTP is disabled in this package. Would you like to enable SMTP?", $"{ApplicationName.Value} - Enable SMTP", MessageBoxIcon.Question))
+                        // Any other failure is shown as it is, with a retry; choosing Cancel
+                        // returns false, as nothing was sent.
+                        if (!MessageBoxManager.OK_Cancel($"Error sending manual report: {ex.Message}\n\nWould you like to try again?", $"{ApplicationName.Value} - Send failed", MessageBoxIcon.Question))
                         {
-                            return true;
+                            return false;
                         }
-                        await EnableSmtpConfigurationMethod();
                         // This is the same single retry as the branch above, with retryIfNeeded
                         // set to false so the prompt is shown at most once.
-                        await SendAutomaticReportMethod(user, targetDate, sendAsSingleEmail, isReSend, isReadyForGoodDayMonthEmail, skipUsageChartsBecauseWeCannotGetSitesVisited, false);
-                        return true;
+                        return await SendAutomaticReportMethod(user, targetDate, sendAsSingleEmail, isReSend, isReadyForGoodDayMonthEmail, skipUsageChartsBecauseWeCannotGetSitesVisited, false);
                     }
                     else
                     {

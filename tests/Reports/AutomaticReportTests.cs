@@ -67,6 +67,26 @@ namespace SeldeTro.Tests.Reports
             Assert.Null(MailWith(user.Name));
         }
     
+        // A manual send with retry asked that fails for a reason other than disabled SMTP (here the
+        // mail server does not answer) shows that failure and returns false; the SMTP prompt is not offered.
+        [Fact]
+        public async System.Threading.Tasks.Task ManualReportWithRetry_OtherFailure_IsShownAndNotReportedAsSent()
+        {
+            var day = DateTime.Today.AddDays(-1);
+            var user = Seed(day, 40, "retry@x.test");
+            string asked = null;
+            // The dialog comes up on the thread the send resumes on, so it is answered through the form.
+            using var answer = new System.Threading.Timer(_ =>
+            {
+                foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible && f.Modal).ToList())
+                    f.BeginInvoke(() => { asked = f.Text; f.DialogResult = System.Windows.Forms.DialogResult.Cancel; });
+            }, null, 50, 50);
+            Environment.SetEnvironmentVariable("SMTP_PORT", "1");   // nothing listens there
+            try { Assert.False(await new AutomaticReportSender(5, 23, 60, 1).SendAutomaticReportMethod(user, day, retryIfNeeded: true)); }
+            finally { Environment.SetEnvironmentVariable("SMTP_PORT", null); }
+            Assert.EndsWith("Send failed", asked);
+        }
+
         // Due-time rules of the scheduled run: nothing outside the hours; inside them yesterday's
         // reports go out once, and a second check the same day sends nothing.
         [Fact]
