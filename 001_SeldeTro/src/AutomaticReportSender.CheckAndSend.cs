@@ -28,9 +28,9 @@ namespace SeldeTro
             {
                 if (_isRunning || staticClassApplication.liUsers == null || !staticClassApplication.liUsers.Any()) 
                 { return; } // no users configured for report generation and sending
-                // This is one date shared by all users. Once any user's report is sent, every
-                // other user is skipped for the rest of that day.
-                if (DateTime.Now.Date == Properties.Settings.Default.LastDateReportSent) { return; } // only 1 report sent per day
+                // This holds the designated time of the last report sent. Ticks inside its minute
+                // return, so that report goes out once; other users' designated times still match.
+                if (DateTime.Now < Properties.Settings.Default.LastDateReportSent.AddMinutes(1)) { return; } // only 1 report sent per designated time
 
                 _isRunning = true;
 
@@ -100,8 +100,8 @@ namespace SeldeTro
                                     file, Properties.Resources.CHARTNAME);
 
                                 // The marker is saved only after a send completes. A failed send
-                                // leaves it unchanged, so another user can still be sent that day.
-                                Properties.Settings.Default.LastDateReportSent = now.Date;
+                                // leaves it unchanged, so a later tick in the minute tries again.
+                                Properties.Settings.Default.LastDateReportSent = designatedTime;
                                 Properties.Settings.Default.Save();
                             }
                         }

@@ -119,20 +119,12 @@ namespace SeldeTro.Tests.Reports
             Assert.Contains(Path.GetFileName(pdf), eml);
         }
     
-        // The weekly & monthly statistics go out in the minute of the user's designated time, named
-        // after the user, with the week's chart inline, and mark the day as sent; yesterday's daily report still goes out
-        // in the daily hours after them.
-        [Fact]
-        public async System.Threading.Tasks.Task WeeklyStatistics_GoOutAtTheDesignatedMinute_DailyReportFollows()
+        // Runs the statistics check as on Main's UI thread: the sender is made on a thread of its own
+        // that pumps the WinForms messages, so the timer ticks and its awaits come back there. Returns
+        // the statistics mail named after the user once it arrives (null after 20 s).
+        static string StatisticsMail(System.Collections.Generic.List<User> users, string name)
         {
-            var user = Seed(DateTime.Today.AddDays(-1), 30, "stats@x.test");
-            user.ReportSendDesignatedTime = DateTime.Now.AddSeconds(-1);
-            user.WeeklyMonthlyReport = true;
-            var users = new System.Collections.Generic.List<User> { user };
-            Properties.Settings.Default.LastDateReportSent = DateTime.Today.AddDays(-1);
             var start = DateTime.Now.AddSeconds(-2);
-            // As on Main's UI thread: the sender is made on a thread of its own that pumps the
-            // WinForms messages, so the timer ticks and its awaits come back there.
             string eml = null;
             var ui = new System.Threading.Thread(() =>
             {
@@ -145,7 +137,7 @@ namespace SeldeTro.Tests.Reports
                     staticClassApplication.liUsers = users;   // the program's user list, which other tests may reload meanwhile
                     eml = new DirectoryInfo(Environment.GetEnvironmentVariable("SMTP_STUB_DIR") ?? "/tmp/smtp-stub").GetFiles("*.eml")
                         .Where(f => f.LastWriteTime >= start).Select(f => File.ReadAllText(f.FullName))
-                        .FirstOrDefault(t => t.Contains("Weekly & Monthly Statistics " + user.Name));
+                        .FirstOrDefault(t => t.Contains("Weekly & Monthly Statistics " + name));
                     if (eml != null || ++ticks > 100) form.Close();
                 };
                 form.Load += (s, e) => poll.Start();
@@ -155,13 +147,42 @@ namespace SeldeTro.Tests.Reports
             ui.Start();
             ui.Join();
             staticClassApplication.liUsers = null;
+            return eml;
+        }
+
+        // The weekly & monthly statistics go out in the minute of the user's designated time, named
+        // after the user, with the week's chart inline, and mark that designated time as sent; yesterday's daily report still goes out
+        // in the daily hours after them.
+        [Fact]
+        public async System.Threading.Tasks.Task WeeklyStatistics_GoOutAtTheDesignatedMinute_DailyReportFollows()
+        {
+            var user = Seed(DateTime.Today.AddDays(-1), 30, "stats@x.test");
+            user.ReportSendDesignatedTime = DateTime.Now.AddSeconds(-1);
+            user.WeeklyMonthlyReport = true;
+            var users = new System.Collections.Generic.List<User> { user };
+            Properties.Settings.Default.LastDateReportSent = DateTime.Today.AddDays(-1);
+            string eml = StatisticsMail(users, user.Name);
             Assert.NotNull(eml);
             Assert.Contains("<Chart.png>", eml);
-            Assert.Equal(DateTime.Today, Properties.Settings.Default.LastDateReportSent);
+            Assert.Equal(user.ReportSendDesignatedTime, Properties.Settings.Default.LastDateReportSent);
 
             Properties.Settings.Default.LastDailyReportSent = DateTime.Today.AddDays(-2);
             Assert.Equal(1, await new AutomaticReportSender(5, 23, 60, 1).CheckDueReportsAsync(DateTime.Today.AddHours(9)));
             Assert.NotNull(MailWith($"Activity Report - {user.Name} - {DateTime.Today.AddDays(-1):yyyy-MM-dd}"));
+        }
+
+        // Two users with their own designated times on one day: after the first one's statistics went
+        // out, the second one's still go out in their minute.
+        [Fact]
+        public void WeeklyStatistics_SecondUsersDesignatedTimeTheSameDay_IsStillSent()
+        {
+            var first = Seed(DateTime.Today.AddDays(-1), 30, "first@x.test");
+            first.ReportSendDesignatedTime = DateTime.Now.AddSeconds(-55);
+            first.WeeklyMonthlyReport = true;
+            var second = new User { Name = "Sibling " + Guid.NewGuid().ToString("N").Substring(0, 8), Email = "second@x.test", WeeklyMonthlyReport = true, ReportSendDesignatedTime = DateTime.Now.AddSeconds(6) };
+            Properties.Settings.Default.LastDateReportSent = DateTime.Today.AddDays(-1);
+            Assert.NotNull(StatisticsMail(new System.Collections.Generic.List<User> { first, second }, second.Name));
+            Assert.NotNull(MailWith("Weekly & Monthly Statistics " + first.Name));
         }
     }
 }
