@@ -210,7 +210,7 @@ namespace SeldeTro
 
                 using var sfd = new SaveFileDialog
                 {
-                    Filter = "PNG Image (*.png)|*.png|JPEG Image (*.jpg;*.jpeg)|*.jpg;*.jpeg|BMP Image (*.bmp)|*.bmp",
+                    Filter = "PNG Image (*.png)|*.png",   // the chart renders as PNG only
                     FileName = $"timeline_{DateTime.Now:yyyyMMdd}"
                 };
                 if (sfd.ShowDialog() != DialogResult.OK)
@@ -249,8 +249,7 @@ namespace SeldeTro
                     return;
                 }
 
-                // The returned value is discarded. For all three file types the status line
-                // reports success.
+                // The returned value is discarded; the status line reports success.
                 _ = TimelineProcessChartControl.RenderAsPngFile(export.Snapshot, sfd.FileName);
                 lblStatus.Text = $"Exported: {System.IO.Path.GetFileName(sfd.FileName)}";
             }
