@@ -387,11 +387,12 @@ namespace SeldeTro
                     }
                 }
 
-                // The lock context is disposed once the shown logic finishes. Later handlers only
-                // test it for null, not for disposal.
+                // The lock context is disposed once the shown logic finishes, and a fresh one takes
+                // its place for the later handlers (SOS, timer), which only test it for null.
                 if (lockFormDbContext != null)
                 {
                     await lockFormDbContext.DisposeAsync();
+                    lockFormDbContext = new CustomDbContext(false);
                 }
 
             }
