@@ -147,8 +147,8 @@ namespace SeldeTro
                 var cols = grid.Columns.Where(c => c.Visible).Select(c => grid.View.GetPropertyAccessProvider().GetValue(row, c.MappingName)?.ToString() ?? "");
                 lines.AppendLine(string.Join("\t", cols));
             }
-            // An empty selection puts an empty string on the clipboard.
-            System.Windows.Forms.Clipboard.SetText(lines.ToString());
+            // An empty selection leaves the clipboard untouched (SetText refuses empty text).
+            if (lines.Length > 0) System.Windows.Forms.Clipboard.SetText(lines.ToString());
         }
 
         private void ApplyLayoutAndLocalization()
