@@ -381,7 +381,7 @@ namespace SeldeTro
             btnDelete.Text = "Delete";
             toolTip1.SetToolTip(btnDelete, "Delete this screenshot");
             btnDelete.UseVisualStyleBackColor = false;
-            btnDelete.Visible = false;
+            btnDelete.Visible = true;
             btnDelete.Click += btnDelete_Click;
             btnDelete.MouseEnter += btnDelete_MouseEnter;
             btnDelete.MouseLeave += btnDelete_MouseLeave;
