@@ -142,7 +142,9 @@ namespace SeldeTro.Dashboard.Team
                 // Every row for the person counts as one present day. Duplicate rows for the same
                 // date are counted separately.
                 int presentEnd = sorted.Count;
-                int presentStart = presentEnd > 0 ? EpochOf(sorted[0].firstActivityUtc, sorted[0].date) : 0;
+                // Averages over the days whose first (last) activity parses, in milliseconds.
+                var starts = sorted.Select(r => EpochOf(r.firstActivityUtc, r.date)).Where(s => s > 0).ToList();
+                var ends = sorted.Select(r => EpochOf(r.lastActivityUtc, r.date)).Where(s => s > 0).ToList();
                 list.Add(new AttendanceVm
                 {
                     Person = g.First().syncId,
@@ -150,8 +152,8 @@ namespace SeldeTro.Dashboard.Team
                     DaysOnTrack = sorted.Count(r => r.idleSec <= 30*60 && isWorkStart(r.firstActivityUtc)),
                     DaysIdleOrShort = sorted.Count(r => r.idleSec > 30*60 || !isWorkStart(r.firstActivityUtc)),
                     DaysNoData = Math.Max(0, expectedDays - presentEnd),
-                    AvgStartEpochMs = presentStart,
-                    AvgEndEpochMs = presentEnd > 0 ? EpochOf(sorted[presentEnd-1].firstActivityUtc, sorted[presentEnd-1].date) : 0
+                    AvgStartEpochMs = starts.Count > 0 ? (long)(starts.Average(s => (double)s) * 1000) : 0,
+                    AvgEndEpochMs = ends.Count > 0 ? (long)(ends.Average(s => (double)s) * 1000) : 0
                 });
             }
             return list;
