@@ -389,12 +389,10 @@ namespace SeldeTro
                     // + 3 = Now - 7 days and an end of Now + 0 days.
                     return (DateTime.Now.AddDays((today == 0 ? 7 : (7 + today)) * ((impt * -2) + 1)).AddDays(today == 0 ? 6 : (6 - today)), DateTime.Now.AddDays(((impt * -2) + 2) * (today == 0 ? 7 : (7 + today))));
                 case 2:
+                case 3:
+                case 4:
                     // Cases 2 to 4 give the Sunday-to-Saturday week impt - 1 weeks back. For example,
                     // on a Wednesday case 2 gives Now - 10 through Now - 4 days.
-                    return (DateTime.Now.AddDays((impt * -7) + 7).AddDays(today == 0 ? 0 : -today), DateTime.Now.AddDays((impt * -7) + 7).AddDays(today == 0 ? 6 : (6 - today)));
-                case 3:
-                    return (DateTime.Now.AddDays((impt * -7) + 7).AddDays(today == 0 ? 0 : -today), DateTime.Now.AddDays((impt * -7) + 7).AddDays(today == 0 ? 6 : (6 - today)));
-                case 4:
                     return (DateTime.Now.AddDays((impt * -7) + 7).AddDays(today == 0 ? 0 : -today), DateTime.Now.AddDays((impt * -7) + 7).AddDays(today == 0 ? 6 : (6 - today)));
                 case 5:
                     return (DateTime.Now.AddDays((impt * -2) + 2).AddDays(today == 0 ? 6 : (6 - today)), DateTime.Now.AddDays((impt * -2) - 5).AddDays(today == 0 ? 0 : -today));

@@ -152,8 +152,8 @@ namespace SeldeTro.Dashboard.Team
                     DaysOnTrack = sorted.Count(r => r.idleSec <= 30*60 && isWorkStart(r.firstActivityUtc)),
                     DaysIdleOrShort = sorted.Count(r => r.idleSec > 30*60 || !isWorkStart(r.firstActivityUtc)),
                     DaysNoData = Math.Max(0, expectedDays - presentEnd),
-                    AvgStartEpochMs = starts.Count > 0 ? (long)(starts.Average(s => (double)s) * 1000) : 0,
-                    AvgEndEpochMs = ends.Count > 0 ? (long)(ends.Average(s => (double)s) * 1000) : 0
+                    AvgStartEpochMs = starts.Count > 0 ? (long)(starts.Average() * 1000) : 0,
+                    AvgEndEpochMs = ends.Count > 0 ? (long)(ends.Average() * 1000) : 0
                 });
             }
             return list;
